@@ -1,0 +1,23 @@
+namespace FenteRio
+{
+    /// <summary>
+    /// Plain, unobscured counts for the stamina purchase screen, filled from the obscured table
+    /// rows for display.
+    /// </summary>
+    public class st_stamina_charge_ui_info
+	{
+        // uint 
+        public uint _cost_cash;
+		public uint _charge_stamina;
+
+		public uint _used_count;
+		public uint _usable_count;
+
+        //================
+        //  function
+        //================
+        public st_stamina_charge_ui_info()
+        {
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.IO;
+
+public class info_avatar_level {
+	public int info_id;
+
+	public float info_ATK;
+	public float info_PHY_DEF;
+	public float info_MAG_DEF;
+	public float info_HP;
+
+	public float info_RECOVERY_HP; // bonu 20130716
+	public float info_critical_damage; // bonu 20130716
+	public float info_critical_rate; // bonu 20130716
+	public float info_dodge_rate; // bonu 20130716
+	public float info_hit_rate; // bonu 20130716
+
+	/// <summary>
+	/// Order must match read_file: id then nine floats.
+	/// </summary>
+	public void write_file(BinaryWriter p_writer)
+	{
+		p_writer.Write(info_id);
+		p_writer.Write(info_ATK);
+		p_writer.Write(info_PHY_DEF);
+		p_writer.Write(info_MAG_DEF);
+		p_writer.Write(info_HP);
+		p_writer.Write(info_RECOVERY_HP);
+		p_writer.Write(info_critical_damage);
+		p_writer.Write(info_critical_rate);
+		p_writer.Write(info_dodge_rate);
+		p_writer.Write(info_hit_rate);
+	}
+	
+	public void read_file(BinaryReader p_reader)
+	{
+		info_id = p_reader.ReadInt32();
+		info_ATK = p_reader.ReadSingle();
+		info_PHY_DEF = p_reader.ReadSingle();
+		info_MAG_DEF = p_reader.ReadSingle();
+		info_HP = p_reader.ReadSingle();
+		info_RECOVERY_HP = p_reader.ReadSingle();
+		info_critical_damage = p_reader.ReadSingle();
+		info_critical_rate = p_reader.ReadSingle();
+		info_dodge_rate = p_reader.ReadSingle();
+		info_hit_rate = p_reader.ReadSingle();
+	}
+}

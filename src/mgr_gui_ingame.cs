@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+using FenteRio;
+
+public partial class mgr_gui : MonoBehaviour 
+{
+        #region - define -
+        public List<ui_panel_base>      _lst_game_hud = new List<ui_panel_base>();
+        public List<ui_panel_hud_bg>    _lst_hud_bg = new List<ui_panel_hud_bg>();
+        #endregion
+
+        #region stage setting
+        void init_gemboard()
+        {
+                set_hud_bg_info(_i_res__hud_bg__gem_board);
+
+                _lst_game_hud.Add( _pl_hud );
+                _pl_hud.init_panel_by_reference( _ui_hud__curr );
+
+                show_panel( _pl_hud );
+        }
+
+
+        #endregion stage setting
+
+        void OnDestoryGemboard()
+        {
+        }
+}

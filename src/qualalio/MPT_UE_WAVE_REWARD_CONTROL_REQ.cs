@@ -1,0 +1,81 @@
+using Lidgren.Network;
+
+namespace qualalio
+{
+    //웨이브 보상 정보 컨트롤(목록조회,추가,수정,제거) - DB로드
+    public class MPT_UE_WAVE_REWARD_CONTROL_REQ
+    {
+        //관련 처리(조회,추가,수정,삭제)
+        public custom_service.e_cs_db_control _e_cs_db_control;
+        //index
+        public int _index;
+        //랭킹 보상 범위 타입
+        public e_rank_reward_range_type _e_rank_reward_range_type;
+        /// <summary>
+        /// _min and _max are sent unchecked; nothing here requires _min to be no greater than _max.
+        /// </summary>
+        public int _min;
+        public int _max;
+        //보상 정보(item code&num*item code&num*item code&num 여러개일 경우 * 구분자)
+        public string _reward_info;
+        //컨텐츠
+        public string _content;
+
+        public MPT_UE_WAVE_REWARD_CONTROL_REQ() { }
+
+        /// <summary>
+        /// The wire layout matches MPT_UE_PVP_REWARD_CONTROL_REQ field for field. The range type
+        /// uses the enum declared beside that class and goes out as one byte.
+        /// </summary>
+        public void write(NetOutgoingMessage _om)
+        {
+            //_e_cs_db_control
+            _om.Write((byte)_e_cs_db_control);
+
+            //_index
+            _om.Write(_index);
+
+            //_e_rank_reward_range_type
+            _om.Write((byte)_e_rank_reward_range_type);
+
+            //_min
+            _om.Write(_min);
+
+            //_max
+            _om.Write(_max);
+
+            //_reward_info
+            _om.Write(_reward_info);
+
+            //_content
+            _om.Write(_content);
+        }
+
+        /// <summary>
+        /// Read must take fields in write's order, or every later field shifts.
+        /// </summary>
+        public void read(NetIncomingMessage _im)
+        {
+            //_e_cs_db_control
+            _e_cs_db_control = (custom_service.e_cs_db_control)_im.ReadByte();
+
+            //_index
+            _index = _im.ReadInt32();
+
+            //_e_rank_reward_range_type
+            _e_rank_reward_range_type = (e_rank_reward_range_type)_im.ReadByte();
+
+            //_min
+            _min = _im.ReadInt32();
+
+            //_max
+            _max = _im.ReadInt32();
+
+            //_reward_info
+            _reward_info = _im.ReadString();
+
+            //_content
+            _content = _im.ReadString();
+        }
+    }
+}

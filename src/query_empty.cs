@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// No arguments and no result; fits any plain notification.
+/// </summary>
+public delegate void query_empty();

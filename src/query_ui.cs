@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// UI
+public delegate void query_ui( ui_panel_base p_ui );

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Trial dungeon table loaded from a bundled binary asset and keyed by info_id.
+/// </summary>
+public class table_trial_dungeon : MonoBehaviour
+{
+    //traial dungeon
+    public Dictionary<int, info_trial> _dic_info = new Dictionary<int, info_trial>();
+    static table_trial_dungeon m_singleton = null;
+    public static table_trial_dungeon singleton
+    {
+        get { return m_singleton; }
+    }
+
+    public void save_data(string p_path)
+    {
+        FileStream fs = File.Open(p_path, FileMode.Create);
+
+        using (BinaryWriter output = new BinaryWriter(fs))
+        {
+            // Count comes first, matching the Int32 load_data reads before the records.
+            output.Write((int)this._dic_info.Count);
+            Debug.Log("achieve --------- " + this._dic_info.Count);
+            foreach (var cur in _dic_info.Values)
+            {
+                cur.write_file(output);
+            }
+        }
+
+        fs.Close();
+    }
+
+    public void load_data(string p_path)
+    {
+        TextAsset asset = mgr_resource.singleton.Load("game_data", p_path) as TextAsset;
+        Stream ms = new MemoryStream(asset.bytes);
+
+        int id_count = 0;
+
+        using (BinaryReader input = new BinaryReader(ms))
+        {
+            id_count = input.ReadInt32();
+
+            for (int i = 0; i < id_count; i++)
+            {
+                info_trial info = new info_trial();
+                info.read_file(input);
+                
+                // Duplicate ids are reported and skipped, so the first record with a given id wins
+                // and the loaded count can be below the stored count.
+                if (_dic_info.ContainsKey(info.info_id) == true)
+                {
+                    log_reporter.ReportError("already has key. info_trial.id = " + info.info_id);
+                    continue;
+                }
+
+                _dic_info.Add(info.info_id, info);
+            }
+        }
+        ms.Close();
+    }
+
+    public void Awake()
+    {
+        m_singleton = this;
+    }
+
+    public info_trial find_info_trial(int p_id)
+    {
+        // Returns null rather than throwing for an unknown id; callers must check.
+        if (_dic_info.ContainsKey(p_id) == false)
+            return null;
+
+        return _dic_info[p_id];
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class util_dm_url
+{
+	
+}

@@ -1,0 +1,7 @@
+using PROTOCOL;
+
+public class xls_gen_value
+{
+    public string _field = string.Empty;
+    public string _value = string.Empty;
+}
