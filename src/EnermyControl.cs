@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using FenteRio;
-using FenteRioStructures;
 
 /// <summary>
 /// Drives one enemy: steers its rigidbody toward the hero, tracks hit points, applies slow, freeze

@@ -134,7 +134,7 @@ public class table_banned_word : MonoBehaviour
 	public void load_data_by_language()
 	{
 		string str_load_file = "data_base/";
-		if(e_language_type._e_kor == mgr_gui.singleton.m_e_lan_type)
+		if(e_language_type._e_ko == mgr_gui.singleton.m_e_lan_type)
 			str_load_file += "banned_word_kr";
 		else if(e_language_type._e_en == mgr_gui.singleton.m_e_lan_type)
 			str_load_file += "banned_word_us";

@@ -1,6 +1,5 @@
 using System.IO;
 using UnityEngine;
-using PROTOCOL;
 
 /// <summary>
 /// Same layout as the element atlas, with the class stored as one byte.

@@ -1,6 +1,5 @@
 using System.IO;
 using UnityEngine;
-using PROTOCOL;
 
 /// <summary>
 /// Same layout, with the grade stored as one byte.

@@ -1,6 +1,5 @@
 using System.IO;
 using UnityEngine;
-using PROTOCOL;
 
 /// <summary>
 /// Row layout is one byte for the element, then int atlas, then the string icon. read_file must

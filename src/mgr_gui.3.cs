@@ -1,26 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PROTOCOL.GAME;
 using System;
 using FenteRio;
 using qualalio;
 using System.Linq;
 using ZENVOVIA;
-using RUQQ;
-public enum e_lobby_type
-{
-	lobby_3d = 0,
-	lobby_2d = 1,
-}
-public enum e_language_type
-{
-	kor,
-	usa,
-	hk,
-	tw,
-	cn,
-	jpn
-}
 public partial class mgr_gui : MonoBehaviour
 {
 	/// <summary>

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.Advertisements;
-using Spine.Unity;
 
-using Network;
 using AnimationOrTween;
 using System.Text;
 

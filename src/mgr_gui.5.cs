@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using FenteRio;
-using FenteRio.web;
+using static FenteRio.web;
 
 public partial class mgr_gui : MonoBehaviour
 {
@@ -35,10 +35,6 @@ public partial class mgr_gui : MonoBehaviour
         return 20 + p_offset;
     }
 
-    public int get_popup_depth()
-    {
-        return _popup_depth;
-    }
     
     /// <summary>
     /// Undoes one create_popup_depth by integer division. When the value is not an exact multiple,

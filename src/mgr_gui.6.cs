@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using PROTOCOL;
 using FenteRio;
 
 using Random = UnityEngine.Random;

@@ -14,16 +14,6 @@ public partial class mgr_gui : MonoBehaviour {
 
     // ---------------------------------------------------
     // ---------------------------------------------------
-    public class send_and_wait_server_response_parameters
-    {
-        public send_and_wait_server_response__send_packet _send_packet_func;
-        public object[] _parameters_to_send_packet;
-
-        public send_and_wait_server_response__check_get_server_response _check_get_server_response_func;
-
-        public FenteRio.web.on_req__callback _callback;
-        public float _wait_time;
-    }
 
     
     public enum e_top_menu_type

@@ -1,10 +1,7 @@
 using UnityEngine;
-using PROTOCOL;
-using PROTOCOL.GAME;
 using System.Collections.Generic;
 using FenteRio;
 using System;
-using Pathfinding.Serialization.JsonFx;
 using System.Security.Cryptography;
 
 public partial class mgr_gui : MonoBehaviour

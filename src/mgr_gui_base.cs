@@ -21,16 +21,6 @@ public partial class mgr_gui : MonoBehaviour
         ui_panel_top_menu_base          _panel_top_center;
         ui_panel_top_menu_base          _panel_top_right;
 
-        public enum                     e_top_menu_type
-        {
-                invalid,
-                default_top_menu,
-                mail,
-                gacha_level_up,
-                gacha_result,
-                equip_stat_compare_view,
-                inventory_info,
-        }
 
         /// <summary>
         /// Which top-menu layout is active. The invalid value means none.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using FenteRio;
-using UnityEngine.SceneManagement;
 
 public partial class mgr_gui : MonoBehaviour 
 {

@@ -1,5 +1,3 @@
-using DarkTonic.MasterAudio;
-using OddWorm;
 using System.Collections.Generic;
 using UnityEngine;
 

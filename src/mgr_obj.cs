@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-using PROTOCOL;
 
 public class mgr_obj : MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataBase;
 using Lidgren.Network;
 /// <summary>
 /// Singleton sound manager: two music sources for crossfading, dedicated sources for button, shop

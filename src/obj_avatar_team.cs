@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using PROTOCOL;
-using PROTOCOL.GAME.zTeamPVP;
 using UnityEngine;
 
 /// <summary>

@@ -2,12 +2,9 @@ using UnityEngine;
 using System;
 using System.Security.Cryptography;
 using FenteRio;
-using TsBundle;
 using CodeStage.AntiCheat.ObscuredTypes;
 using ZENVOVIA;
 using Lidgren.Network;
-using Spine.Unity;
-using RC_Render;
 
 //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
 public partial class obj_container : obj_base_tf_pooling

@@ -2120,7 +2120,7 @@ public class obj_container : MonoBehaviour
 	#region Animation
 	private e_anim _cur_anim;
 	public int _loop_anicount = 0;
-	public bool play_ani(e_anim p_anim, int p_idx, WrapMode p_mode, float p_speed)
+	public bool play_ani(e_anim p_anim, int p_idx, WrapMode p_mode, float p_speed = 1.0f)
 	{
 		if(null == _avatar)
 			return false;

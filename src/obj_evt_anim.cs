@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Receives animation events from the avatar's clips and turns them into skill hits, start effects,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PROTOCOL.GAME;
 using ZENVOVIA;
 
 public class obj_stat: MonoBehaviour

@@ -1,4 +1,3 @@
-using TypeLibrary;
 using UnityEngine;
 
 /// <summary>

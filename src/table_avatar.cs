@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
-using PROTOCOL;
 
 /// <summary>
 /// Holds the hero tables loaded from one binary blob and the lookup indexes built from them. Most

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
-using PROTOCOL;
 
 public class table_buff : MonoBehaviour
 {

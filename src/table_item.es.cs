@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using System.Text;
-using UnityEngine.UI;
 
 using FenteRio;
 

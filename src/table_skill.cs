@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using PROTOCOL;
 
 /// <summary>
 /// One dictionary keyed by skill id; the data and skill method pairs read and write the same

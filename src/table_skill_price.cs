@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using PROTOCOL;
 
 /// <summary>
 /// Prices are keyed by equip type and then by target skill level; the file stores no equip key, so

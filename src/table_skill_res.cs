@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using PROTOCOL;
 
 /// <summary>
 /// Skill resources keyed by id; save_res and load_res mirror save_data and load_data byte for byte.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using PROTOCOL.GAME.CS_AVATAR;
 using UnityEngine;
 
 /// <summary>

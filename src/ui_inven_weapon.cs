@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using ZENVOVIA;
-using JsonFx.Json;
 
 /// <summary>
 /// Panel that lists a character's exclusive and wearable weapons, either for equipping or for

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ZENVOVIA;
-using DG.Tweening;
 
 //==================================================
 // note : 범용 리스트 용 슬롯에 표시해야하는 정보

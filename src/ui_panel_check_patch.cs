@@ -1,13 +1,6 @@
-using game;
-using bb;
-using cs;
-using msg;
-using sc;
-using protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ICSharpCode.SharpZipLib.Zip;
 
 public class ui_panel_check_patch : ui_panel_base
 {

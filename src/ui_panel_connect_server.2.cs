@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using FenteRio;
 
-public class ui_panel_connect_server : ui_panel_base {
+public partial class ui_panel_connect_server : ui_panel_base {
         #region view setup connect server
         
         IEnumerator _coroutine__show_connect_server;

@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-public class ui_panel_connect_server : ui_panel_base
+public partial class ui_panel_connect_server : ui_panel_base
 {
     public GameObject m_btn_enter;
     public UIInput m_input_id;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ZENVOVIA;
-using t_data;
 
 /// <summary>
 /// 방생성창

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using FenteRio;
-using FenteRioStructures;
 
 /// <summary>
 /// Lobby panel for putting owned skills into five slots before starting the quest set by

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SA.Common.Models;
 
 /// <summary>
 /// Game-service sign-in panel. It waits for the player to connect, and on disconnect asks whether

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using ZENVOVIA;
 using System.Collections.Generic;
-using t_data;
 
 public class ui_panel_lobby_bottom_left : ui_panel_base
 {

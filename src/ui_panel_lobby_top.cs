@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Net.Mail;
-using UnityStandardAssets.ImageEffects;
 
 public class ui_panel_lobby_top : ui_panel_base
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Net.Mail;
-using UnityStandardAssets.ImageEffects;
 
 public class ui_panel_lobby_top_right : ui_panel_base
 {

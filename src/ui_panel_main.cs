@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Net.Mail;
-using UnityStandardAssets.ImageEffects;
 
 public class ui_panel_main : ui_panel_base
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using PROTOTYPE.CONFIG;
-using PROTOTYPE.R_EVENT;
 using FenteRio;
 using ZENVOVIA;
 

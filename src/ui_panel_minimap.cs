@@ -1,4 +1,3 @@
-using UniRx;
 using UnityEngine;
 
 public class ui_panel_minimap : ui_panel_base {

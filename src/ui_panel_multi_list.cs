@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PROTOCOL.GAME;
-using PROTOCOL;
-using PROTOCOLD;
 
 /// <summary>
 /// Battle room list panel. Rows are rebuilt from the room cache in mgr_msg_process. Manual

@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using PROTOCOL;
-using PROTOCOL.GAME;
-using PROTOCOLD;
 
-using CLIENT_NET_DATA;
-using CLIENT_NET_MSG;
 /// <summary>
 /// Player profile panel: rank, experience, account, server and guild, plus menu buttons. It locks
 /// camera input while open and owns a background layer that it destroys on finish.

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using PROCGF.Tables;
 using UnityEngine.Advertisements;
 using System.Linq;
-using UnityEngine.UI;
 
 //	---------------------------------------------------------------------------
 public class cs_seleted_item {

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using ZENVOVIA;
 using FenteRio;
 
-using Origin2.net.protocol;
-using Origin2.net;
-using UnityEngine.Rendering;
 
 using CodeStage.AntiCheat.ObscuredTypes;
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using PROTOCOL;
 
 /// <summary>
 /// Waiting panel that reports load completion to the server and closes once the matching

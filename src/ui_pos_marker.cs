@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using PROTOCOL;
-using PROTOCOL.GAME;
-using PROTOCOL.BASE;
 
 /// <summary>
 /// ui_pos_marker

@@ -1,12 +1,3 @@
-using PROTOCOL;
-using PROTOCOL.GAME;
-using PROTOCOL.LOBBY;
-using PROTOCOL.LOBBY.DS;
-using PROTOCOL.LOBBY.DS.CLINET;
-using PROTOCOL.LOBBY.DS.SERVER;
-using PROTOCOL.LOBBY.GSA;
-using PROTOCOL.LOBBY.GSA.CLINET;
-using PROTOCOL.LOBBY.GSA.SERVER;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

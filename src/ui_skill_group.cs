@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PROTOCOL.GAME;
 
 /**
 * @brief 스킬 종류별 카테고리화.

@@ -1,7 +1,6 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using Lidgren.Network;
 using FenteRio;
-using TsBundle;
 using UnityEngine;
 
 //----------------------------------------------------------------------------------------------------

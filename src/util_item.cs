@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using PROTOCOL;
-using PROTOCOL.GAME;
-using PROTOCOL.GAME.MapVote;
 
 public class util_item{
     /// <summary>

@@ -1,4 +1,3 @@
-using PROTOCOL;
 
 public class xls_gen_value
 {

@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
-using LitJson;
 using Lidgren.Network;
-using RFS;
-using RTable;
-using RDefine;
-using ProtoDefine;
 using UnityEngine;
-using UniLinq;
 
 namespace FenteRio
 {

@@ -3,7 +3,6 @@ namespace FenteRio
     using System.Collections.Generic;
     using System.Text;
     using UnityEngine;
-    using Ext.FenteRio;
     using MiniJSON;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace FenteRio
 {
     using System.Collections.Generic;
     using System.Text;
-    using Ext.FenteRio;
     using MiniJSON;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace FenteRio
 {
     using System.Text;
     using UnityEngine;
-    using Ext.FenteRio;
     using MiniJSON;
 
     /// <summary>

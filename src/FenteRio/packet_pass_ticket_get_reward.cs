@@ -5,7 +5,6 @@ namespace FenteRio
 	using System.Collections.Generic;
 	using System.Text;
 	using UnityEngine;
-	using Ext.FenteRio;
 	using MiniJSON;
 
 	/// <summary>

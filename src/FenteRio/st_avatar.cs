@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
-using SmartLocalization;
 using UnityEngine;
 
 namespace FenteRio {

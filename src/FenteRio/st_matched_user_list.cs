@@ -1,6 +1,4 @@
 using CodeStage.AntiCheat.ObscuredTypes;
-using Lean;
-using Lean.Pool;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,9 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-using SimpleJSON;
 using UnityEngine;
-using UnityEngine.Networking;
 using WebSocketSharp;
 
 

@@ -1,35 +1,9 @@
 using UnityEngine;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using ZENVOVIA;
-using Common;
-using XNetwork;
-using XRandom;
-using Constants;
-using UnityEngine.SceneManagement;
-using SceneState;
 using schedule;
-using FenteRioData;
-using XFileIOS;
-using ICSharpCode.SharpZipLib.Zip;
-using XExternalData;
-using XAssertBundle;
-using XAssertScript;
-using Table;
-using XActiveObj;
-using XPropertys;
-using BasicData;
-using BasicData.Independent;
-using UI.Common;
-using UI.GameWorld;
-using UI.Global;
 using e_error = XPropertys.basis_property.e_error;
-using RequestBuilderSpace;
-using XUtils;
-using UI.BaseWorld;
-using Blocker;
 
 namespace FenteRio
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ICSharpCode.SharpZipLib.Zip;
 using Lidgren.Network;
 using schedule;
 using UnityEngine;

@@ -3,12 +3,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 using MiniJSON;
 using Lidgren.Network;
 using CodeStage.AntiCheat.ObscuredTypes;
-using ClientCommon;
 
 namespace FenteRio
 {

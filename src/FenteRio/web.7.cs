@@ -6,11 +6,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Lidgren.Network;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 
-using PROTOCOL;
 
 
 namespace FenteRio

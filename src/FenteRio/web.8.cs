@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using AssetBundles;
-using DG.Tweening;
 using ZENVOVIA;
 using FenteRio;
 using schedule;
-using schedule.schedule_job;
 using UnityEngine;
-using UnityEngine.Networking;
 
 namespace FenteRio
 {

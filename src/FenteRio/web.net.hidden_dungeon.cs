@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Lidgren.Network;
 
-using UnityEngine.Networking;
-using Common;
-using Newtonsoft.Json;
 
 namespace FenteRio 
 {

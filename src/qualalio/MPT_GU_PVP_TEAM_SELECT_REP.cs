@@ -1,4 +1,3 @@
-using custom_data;
 
 
 namespace qualalio

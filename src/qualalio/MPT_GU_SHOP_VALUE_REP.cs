@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using custom_data;
 
 
 namespace qualalio

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Net;
 using System; // for DateTime
 using Lidgren.Network;
-using Mod;
 
 namespace qualalio
 {

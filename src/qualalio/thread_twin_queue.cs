@@ -105,7 +105,7 @@ namespace qualalio
             if (m_priority_input_event.WaitOne(0))
             {
                 m_priority_queue_lock.Lock();
-                _value = m_priority_queue.Dequeue();
+                value = m_priority_queue.Dequeue();
                 if (m_priority_queue.Count == 0)
                 {
                     m_priority_input_event.Reset();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace schedule_{
+namespace schedule{
 	/// <summary>
 	/// Base for schedules. m_schedule_timer is set by event_scheduler.set_schedule and is what
 	/// delete_schedule uses to find the queued timers.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using qualalio;
 
-namespace schedule_{
+namespace schedule{
     /// <summary>
     /// Wraps a timer_mng. Callbacks fire only when process is called, because begin starts no
     /// thread.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-namespace schedule_{
+namespace schedule{
 	/// <summary>
 	/// _start_datetime is the first firing. _next_datetime is kept up to date by the scheduler.
 	/// </summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-namespace schedule_{
+namespace schedule{
 	/// <summary>
 	/// _loop_timespan must be positive, because set_schedule takes a modulo by its milliseconds.
 	/// </summary>

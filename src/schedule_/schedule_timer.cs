@@ -1,7 +1,7 @@
 using UnityEngine;
 using qualalio;
 
-namespace schedule_{
+namespace schedule{
     public class schedule_timer : timer {
         public enum e_timer_id{
             e_schedule_begin,
