@@ -1,0 +1,112 @@
+// Stand-in for UnityEngine's animation types (Animation, AnimationState, AnimationClip, Animator,
+// AnimatorStateInfo, StateMachineBehaviour, AnimationCurve and the enums). They hold their values;
+// clips carry no keys (length 0), so nothing plays and nothing is ever "playing".
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
+	public class AnimationClip : Object
+	{
+		public WrapMode wrapMode;
+		public float length { get { return 0f; } }
+	}
+
+	public class AnimationState
+	{
+		public AnimationClip clip { get; internal set; }
+		public string name { get; internal set; }
+		public float speed { get; set; } = 1f;
+		public WrapMode wrapMode { get; set; }
+		public float time { get; set; }
+		public bool enabled { get; set; }
+		public float length { get { return null != (object)clip ? clip.length : 0f; } }
+		public float normalizedTime
+		{
+			get { return length > 0f ? time / length : 0f; }
+			set { time = value * length; }
+		}
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly List<AnimationState> m_states = new List<AnimationState>();
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+		public WrapMode wrapMode;
+
+		public AnimationState this[string name] { get { return m_states.Find(s => s.name == name); } }
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			m_states.RemoveAll(s => s.name == newName);
+			m_states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode });
+		}
+		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return null == s ? null : s.clip; }
+		public IEnumerator GetEnumerator() { return m_states.ToArray().GetEnumerator(); }
+
+		public bool isPlaying { get { return false; } }
+		public bool IsPlaying(string name) { return false; }
+		public bool Play() { return null != (object)clip; }
+		public bool Play(string animation) { return null != this[animation]; }
+		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { }
+		public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer) { return this[animation]; }
+		public void Stop() { }
+		public void Stop(string name) { }
+		public void Rewind() { foreach (AnimationState s in m_states) s.time = 0f; }
+		public void Sample() { }
+	}
+
+	public struct AnimatorStateInfo
+	{
+		public float length { get { return 0f; } }
+	}
+
+	public abstract class StateMachineBehaviour : Object
+	{
+		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+	}
+
+	// No controller asset is here, so there are no states or state behaviours; parameters are kept.
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
+		public void SetInteger(string name, int value) { m_params[name] = value; }
+		public void SetBool(string name, bool value) { m_params[name] = value; }
+		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return default(AnimatorStateInfo); }
+		public T GetBehaviour<T>() where T : StateMachineBehaviour { return null; }
+	}
+
+	public struct Keyframe
+	{
+		public float time, value, inTangent, outTangent;
+		public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
+		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+	}
+
+	// Keys with Hermite interpolation between them, clamped at the ends.
+	[Serializable]
+	public class AnimationCurve
+	{
+		public Keyframe[] keys;
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
+		public float Evaluate(float time)
+		{
+			if (keys.Length == 0) return 0f;
+			if (time <= keys[0].time) return keys[0].value;
+			for (int i = 1; i < keys.Length; i++)
+			{
+				Keyframe a = keys[i - 1], b = keys[i];
+				if (time > b.time) continue;
+				float dt = b.time - a.time, t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
+				return (2 * t3 - 3 * t2 + 1) * a.value + (t3 - 2 * t2 + t) * dt * a.outTangent + (-2 * t3 + 3 * t2) * b.value + (t3 - t2) * dt * b.inTangent;
+			}
+			return keys[keys.Length - 1].value;
+		}
+	}
+}

@@ -1,0 +1,60 @@
+// Stand-in for UnityEngine.Resources, TextAsset and AssetBundle. Resources.Load finds TextAssets
+// in <AppContext.BaseDirectory>/Resources/<path>.bytes (or .txt/.xml/.json); anything else
+// (prefabs, textures, sounds...) is not there and gives null, as Unity does without the asset.
+// Asset bundles load nothing.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		readonly byte[] m_bytes;
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+		internal TextAsset(string name, byte[] bytes) { this.name = name; m_bytes = bytes; }
+		public byte[] bytes { get { return m_bytes; } }
+		public string text { get { return new StreamReader(new MemoryStream(m_bytes), Encoding.UTF8, true).ReadToEnd(); } }
+		public override string ToString() { return text; }
+	}
+
+	public static class Resources
+	{
+		static readonly string[] s_extensions = { ".bytes", ".txt", ".xml", ".json" };
+		static readonly Dictionary<string, TextAsset> s_loaded = new Dictionary<string, TextAsset>();
+
+		internal static void reset() { s_loaded.Clear(); }
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
+			TextAsset asset;
+			if (s_loaded.TryGetValue(path, out asset) && asset) return asset;
+			foreach (string ext in s_extensions)
+			{
+				string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
+				if (!File.Exists(file)) continue;
+				asset = new TextAsset(Path.GetFileName(path), File.ReadAllBytes(file));
+				s_loaded[path] = asset;
+				return asset;
+			}
+			return null;
+		}
+		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest(Load(path, type)); }
+		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(true); }
+	}
+
+	public class AssetBundle : Object
+	{
+		internal AssetBundle() { }
+		public Object LoadAsset(string name) { return null; }
+		public Object LoadAsset(string name, Type type) { return null; }
+		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(); }
+		public void Unload(bool unloadAllLoadedObjects) { }
+	}
+}
