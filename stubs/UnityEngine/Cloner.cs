@@ -80,7 +80,7 @@ namespace UnityEngine
 				bool engine = t.Assembly == typeof(Object).Assembly && null != t.Namespace && t.Namespace.StartsWith("UnityEngine");
 				foreach (FieldInfo f in t.GetFields(FIELDS))
 				{
-					if (!engine && (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) continue;
+					if (!engine && (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) continue;
 					object v;
 					if (copy_value(f.GetValue(from), f.FieldType, map, depth, engine, out v)) f.SetValue(to, v);
 				}
@@ -128,7 +128,7 @@ namespace UnityEngine
 				result = nl;
 				return true;
 			}
-			object n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+			object n = null != type.GetConstructor(Type.EmptyTypes) ? Activator.CreateInstance(type) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 			copy_fields(v, n, type, map, depth + 1);
 			result = n;
 			return true;
@@ -139,7 +139,7 @@ namespace UnityEngine
 		{
 			return typeof(Object).IsAssignableFrom(type) || type.IsPrimitive || type.IsEnum || type == typeof(string)
 				|| (type.IsValueType && type.Assembly == typeof(Object).Assembly)
-				|| (type.IsSerializable && !type.IsAbstract && type != typeof(object) && !typeof(Delegate).IsAssignableFrom(type) && !type.IsGenericType);
+				|| (type.IsDefined(typeof(SerializableAttribute), false) && !type.IsAbstract && type != typeof(object) && !typeof(Delegate).IsAssignableFrom(type) && !type.IsGenericType);
 		}
 	}
 }
