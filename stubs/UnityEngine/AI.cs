@@ -7,8 +7,6 @@ namespace UnityEngine.AI
 	public struct NavMeshHit
 	{
 		public Vector3 position { get; set; }
-		public float distance { get; set; }
-		public bool hit { get; set; }
 	}
 
 	public sealed class NavMeshPath
@@ -32,7 +30,7 @@ namespace UnityEngine.AI
 		}
 		public static bool Raycast(Vector3 sourcePosition, Vector3 targetPosition, out NavMeshHit hit, int areaMask)
 		{
-			hit = new NavMeshHit { position = sourcePosition, hit = true };
+			hit = new NavMeshHit { position = sourcePosition };
 			return true;
 		}
 		public static bool FindClosestEdge(Vector3 sourcePosition, out NavMeshHit hit, int areaMask)

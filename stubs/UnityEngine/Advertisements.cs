@@ -9,7 +9,6 @@ namespace UnityEngine.Advertisements
 	public class ShowOptions
 	{
 		public Action<ShowResult> resultCallback { get; set; }
-		public string gamerSid { get; set; }
 	}
 
 	public static class Advertisement
@@ -18,8 +17,7 @@ namespace UnityEngine.Advertisements
 		internal static void reset() { test_ready = false; }
 
 		public static bool isSupported { get { return false; } }
-		public static bool isInitialized { get; private set; }
-		public static void Initialize(string gameId, bool testMode = false) { isInitialized = true; }
+		public static void Initialize(string gameId, bool testMode = false) { }
 		public static bool IsReady(string placementId = null) { return test_ready; }
 		public static void Show(string placementId = null, ShowOptions showOptions = null)
 		{

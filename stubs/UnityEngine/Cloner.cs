@@ -16,7 +16,7 @@ namespace UnityEngine
 		{
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
 			if (null == (object)src) return original.clone_asset();
-			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject copy;
 			EngineLoop.s_cloning++;
 			try

@@ -120,6 +120,8 @@ namespace UnityEngine
 			frame_count = 0;
 			s_fixed_steps = 0;
 			quit_requested = false;
+			frame_seconds = 1f / 60f;
+			paced = false;
 			s_in_frame = false;
 			Time.reset();
 			Input.reset();

@@ -76,12 +76,6 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components)
-				if (c.GetType().Name == type && !c.m_destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() { return convert<T>(collect(typeof(T), 0, true)); }
 		public Component[] GetComponents(Type type) { return collect(type, 0, true).ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { T[] a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default(T); }
@@ -136,6 +130,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (Component c in collect(typeof(MonoBehaviour), dir, false))
 			{
+				if (!c.m_gameObject.activeInHierarchy) continue;
 				MethodInfo m = EngineLoop.find_method(c.GetType(), method, value);
 				if (null == m) continue;
 				received = true;
@@ -171,6 +166,5 @@ namespace UnityEngine
 				if (go.m_tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return s_all.FindAll(go => go.m_tag == tag && go.activeInHierarchy).ToArray(); }
 	}
 }

@@ -48,8 +48,6 @@ namespace UnityEngine
 			if (null != (object)m_parent) p = m_parent.InverseTransformPoint(p);
 			return Vector3.Scale(inverse(m_local_scale), Quaternion.Inverse(m_local_rotation) * (p - m_local_position));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 		static Vector3 inverse(Vector3 s) { return new Vector3(s.x == 0 ? 0 : 1 / s.x, s.y == 0 ? 0 : 1 / s.y, s.z == 0 ? 0 : 1 / s.z); }
 
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
@@ -101,12 +99,6 @@ namespace UnityEngine
 				m_local_scale = null == (object)parent ? scale : Vector3.Scale(scale, inverse(parent.lossyScale));
 			}
 			if (was_active != m_gameObject.activeInHierarchy) EngineLoop.hierarchy_changed(m_gameObject);
-		}
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; null != (object)t; t = t.m_parent)
-				if (t == parent) return true;
-			return false;
 		}
 
 		// "a/b/c": a child named a, its child b, its child c (inactive ones included).
