@@ -55,6 +55,8 @@ namespace UnityEngine
 					if (call(mb, messages(mb)[START], null) is IEnumerator e) start_coroutine(mb, e, null);
 				}
 
+			// At most 0.333 s of fixed steps in one frame, as Unity's maximumDeltaTime.
+			if (Time.s_time - Time.s_fixed_time > 0.33333334f) Time.s_fixed_time = Time.s_time - 0.33333334f;
 			while (Time.s_fixed_time + Time.fixedDeltaTime <= Time.s_time)
 			{
 				Time.s_fixed_time += Time.fixedDeltaTime;
