@@ -275,6 +275,11 @@ namespace UnityEngine
 		internal static void destroy_now(Object obj)
 		{
 			if (obj.m_destroyed || obj.m_dying) return;
+			if (obj is Transform)
+			{
+				Debug.LogError("Destroying the transform component is not allowed.");
+				return;
+			}
 			obj.m_dying = true;
 			if (obj is GameObject go)
 			{
@@ -303,8 +308,6 @@ namespace UnityEngine
 					GameObject.s_all.Remove(g);
 				}
 			}
-			else if (obj is Transform)
-				Debug.LogError("Destroying the transform component is not allowed.");
 			else if (obj is Component c)
 			{
 				if (c is MonoBehaviour mb)
@@ -317,7 +320,7 @@ namespace UnityEngine
 					end_behaviour(mb);
 				}
 				c.m_destroyed = true;
-				c.m_gameObject.m_components.Remove(c);
+				c.m_gameObject?.m_components.Remove(c);
 			}
 			else obj.m_destroyed = true;
 		}
@@ -422,6 +425,12 @@ namespace UnityEngine
 			foreach (Coroutine co in s_coroutines.ToArray())
 			{
 				if (co.m_done) continue;
+				if (!co.m_owner.alive)
+				{
+					co.m_done = true;
+					s_coroutines.Remove(co);
+					continue;
+				}
 				bool ready;
 				switch (co.m_kind)
 				{
