@@ -1670,7 +1670,7 @@ public class Network
 	public void send_zone_exit(int _charid)
 	{
 		NetOutgoingMessage _om = m_server.CreateMessage();
-		_om.Write((Int16)eMobilePid.MPID_UG_ZONE_EXIT_REQ);
+		_om.Write((Int16)eMobilePid.MPID_UG_ZONE_EXIT);
 		_om.Write(_charid);
 		send_msg(m_to_gs_connection, _om, NetDeliveryMethod.ReliableOrdered);
 		if( m_self_charid == _charid)
@@ -1682,7 +1682,7 @@ public class Network
 	public void send_create_npc( st_npc _st_npc)
 	{
 		NetOutgoingMessage _om = m_server.CreateMessage();
-		_om.Write((Int16)eMobilePid.MPID_UG_CREATE_NPC_REQ);
+		_om.Write((Int16)eMobilePid.MPID_UG_CREATE_NPC);
 		_st_npc.write(_om);
 		send_msg(m_to_gs_connection, _om, NetDeliveryMethod.ReliableOrdered);
 	}
@@ -1690,7 +1690,7 @@ public class Network
 	public void send_update_position( int _charid, st_vec _st_pos, st_vec _st_dir)
 	{
 		NetOutgoingMessage _om = m_server.CreateMessage();
-		_om.Write((Int16)eMobilePid.MPID_UG_UPDATE_POSITION_REQ);
+		_om.Write((Int16)eMobilePid.MPID_UG_UPDATE_POSITION);
 		_om.Write(_charid);
 		_st_pos.write(_om);
 		_st_dir.write(_om);
@@ -1700,7 +1700,7 @@ public class Network
 	public void send_skill_use( int _charid, int _skillcode, st_vec _st_pos, st_vec _st_dir)
 	{
 		NetOutgoingMessage _om = m_server.CreateMessage();
-		_om.Write((Int16)eMobilePid.MPID_UG_SKILL_USE_REQ);
+		_om.Write((Int16)eMobilePid.MPID_UG_SKILL_USE);
 		_om.Write(_charid);
 		_om.Write(_skillcode);
 		_st_pos.write(_om);
@@ -1711,7 +1711,7 @@ public class Network
 	public void send_item_use( int _charid, int _itemcode)
 	{
 		NetOutgoingMessage _om = m_server.CreateMessage();
-		_om.Write((Int16)eMobilePid.MPID_UG_ITEM_USE_REQ);
+		_om.Write((Int16)eMobilePid.MPID_UG_ITEM_USE);
 		_om.Write(_charid);
 		_om.Write(_itemcode);
 		send_msg(m_to_gs_connection, _om, NetDeliveryMethod.ReliableOrdered);
@@ -1720,7 +1720,7 @@ public class Network
 	public void send_state_change( int _charid, int _statecode, st_vec _st_pos, st_vec _st_dir)
 	{
 		NetOutgoingMessage _om = m_server.CreateMessage();
-		_om.Write((Int16)eMobilePid.MPID_UG_STATE_CHANGE_REQ);
+		_om.Write((Int16)eMobilePid.MPID_UG_STATE_CHANGE);
 		_om.Write(_charid);
 		_om.Write(_statecode);
 		_st_pos.write(_om);
@@ -1731,7 +1731,7 @@ public class Network
 	public void send_damage_change( int _charid, int _damage)
 	{
 		NetOutgoingMessage _om = m_server.CreateMessage();
-		_om.Write((Int16)eMobilePid.MPID_UG_DAMAGE_CHANGE_REQ);
+		_om.Write((Int16)eMobilePid.MPID_UG_DAMAGE_CHANGE);
 		_om.Write(_charid);
 		_om.Write(_damage);
 		send_msg(m_to_gs_connection, _om, NetDeliveryMethod.ReliableOrdered);
@@ -1740,7 +1740,7 @@ public class Network
 	public void send_char_act( int _charid, int _act_code, int _hitter_charid)
 	{
 		NetOutgoingMessage _om = m_server.CreateMessage();
-		_om.Write((Int16)eMobilePid.MPID_UG_CHAR_ACT_REQ);
+		_om.Write((Int16)eMobilePid.MPID_UG_CHAR_ACT);
 		_om.Write(_charid);
 		_om.Write(_act_code);
 		_om.Write(_hitter_charid);

@@ -4,5 +4,6 @@
 public enum e_os_type
 {
 	android,
-	iphone_or_else
+	iphone_or_else,
+	WIN
 }

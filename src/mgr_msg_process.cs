@@ -190,7 +190,7 @@ public class mgr_msg_process : MonoBehaviour
 
 		// On failure the string callback gets an empty string, so listeners must treat empty as a
 		// failed registration.
-		if( _packet._e_result_code != eRES_RESULT.eRR_SUCCEED)
+		if( _packet._e_result_code != MPT_GU_NICKNAME_REGISTER_REP.e_result_code.e_succeed)
 		{
 			// error
 

@@ -1,0 +1,7 @@
+/// <summary>
+/// The consume_item a mail gift or an equipment reward names (controller_packets.cs). It is only held
+/// there: no code reads or sets a member.
+/// </summary>
+public class consume_item
+{
+}

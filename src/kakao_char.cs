@@ -1,0 +1,25 @@
+using Lidgren.Network;
+
+/// <summary>
+/// One character of a kakao friend in kakao_user's list: id, class and level, as Int32 each.
+/// </summary>
+public class kakao_char
+{
+	public int _charid;
+	public int _class;
+	public int _lv;
+
+	public void read(NetIncomingMessage _im)
+	{
+		_charid = _im.ReadInt32();
+		_class = _im.ReadInt32();
+		_lv = _im.ReadInt32();
+	}
+
+	public void write(NetOutgoingMessage _om)
+	{
+		_om.Write(_charid);
+		_om.Write(_class);
+		_om.Write(_lv);
+	}
+}

@@ -1,0 +1,12 @@
+// Stand-in for Lidgren.Network's NetOutgoingMessage: a NetBuffer that is written and then sent,
+// or written into another message.
+namespace Lidgren.Network
+{
+	public class NetOutgoingMessage : NetBuffer
+	{
+		public override string ToString()
+		{
+			return "[NetOutgoingMessage " + LengthBytes + " bytes]";
+		}
+	}
+}
