@@ -25,13 +25,15 @@ public static class NGUITools
 		return go;
 	}
 
-	// The first camera whose culling mask includes layer.
+	// The first enabled camera, on an active object, whose culling mask includes layer (the
+	// engine stand-in's list of objects stands in for Camera.allCameras).
 	public static Camera FindCameraForLayer(int layer)
 	{
 		int mask = 1 << layer;
-		foreach (Camera cam in Camera.allCameras)
+		foreach (GameObject go in GameObject.s_all.ToArray())
 		{
-			if (0 != (cam.cullingMask & mask))
+			Camera cam = go.activeInHierarchy ? go.GetComponent<Camera>() : null;
+			if (null != cam && cam.enabled && 0 != (cam.cullingMask & mask))
 			{
 				return cam;
 			}
