@@ -1,0 +1,5 @@
+// Stand-in for iOS Native's IOSProductTemplate: a product's App Store entry.
+public class IOSProductTemplate
+{
+	public string Id;
+}

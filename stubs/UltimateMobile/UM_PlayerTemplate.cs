@@ -1,0 +1,5 @@
+// Stand-in for Ultimate Mobile's UM_PlayerTemplate: the signed-in game service player (never made here).
+public class UM_PlayerTemplate
+{
+	public string PlayerId;
+}
