@@ -1,5 +1,5 @@
 // Stand-in for PreviewLabs' PlayerPrefs: string and bool values kept in memory, read from and written (on Flush)
-// to a JSON file under UnityEngine.Application.persistentDataPath.
+// to a JSON file under UnityEngine.Application.persistentDataPath (read again when that path changes).
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -11,6 +11,7 @@ namespace PreviewLabs
 		private const string FileName = "PreviewLabsPlayerPrefs.json";
 
 		private static Dictionary<string, object> values;
+		private static string valuesPath;
 
 		private static string FilePath
 		{
@@ -21,9 +22,10 @@ namespace PreviewLabs
 		{
 			get
 			{
-				if (null == values)
+				if (null == values || valuesPath != FilePath)
 				{
 					values = new Dictionary<string, object>();
+					valuesPath = FilePath;
 					if (File.Exists(FilePath))
 					{
 						Dictionary<string, JsonElement> saved = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath));
@@ -64,7 +66,6 @@ namespace PreviewLabs
 
 		public static void Flush()
 		{
-			Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
 		}
 	}
