@@ -912,7 +912,7 @@ public partial class mgr_gui : MonoBehaviour
     
     public void on_finish_idp_change_curr()
     {
-        hide_type_msg( mgr_gui.e_ui_msg_type._e_processing );
+        hide_type_msg( e_ui_msg_type._e_processing );
         
         if (null == _pl_connect_sns)
             return;
@@ -922,7 +922,7 @@ public partial class mgr_gui : MonoBehaviour
     
     public void on_finish_idp_change_past()
     {
-        hide_type_msg( mgr_gui.e_ui_msg_type._e_processing );
+        hide_type_msg( e_ui_msg_type._e_processing );
         
         if (null == _pl_connect_sns)
             return;

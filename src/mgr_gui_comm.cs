@@ -142,6 +142,19 @@ public partial class mgr_gui : MonoBehaviour
         #endregion grade star
 
         #region config to STAGE
+        /// <summary>
+        /// The child of p_parent named p_name, or null.
+        /// </summary>
+        GameObject find_adjacent( GameObject p_parent, string p_name )
+        {
+                Transform _tf = p_parent.transform.Find( p_name );
+                if( null == _tf )
+                {
+                        return null;
+                }
+                return _tf.gameObject;
+        }
+
         public void init_stage()
         {
                 // HUD panels are rebound only for a valid stage index within m_res_ui. Each

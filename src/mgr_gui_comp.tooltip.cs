@@ -9,6 +9,16 @@ public partial class mgr_gui : MonoBehaviour
 
         #region tooltip
         #region create_tooltip
+        /// <summary>
+        /// A gui_variables made from _prefab_gui_variabled under _gui_variable_parent.
+        /// </summary>
+        gui_variables create_gui_variale()
+        {
+                gui_variables _z_gui_variables = (gui_variables)GameObject.Instantiate( _prefab_gui_variabled );
+                util_common.set_parent( _gui_variable_parent, _z_gui_variables.transform );
+                return _z_gui_variables;
+        }
+
         void create_tooltip()
         {
                 var _gui_variable = create_gui_variale();

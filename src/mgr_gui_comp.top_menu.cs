@@ -6,6 +6,48 @@ using System.Collections;
 public partial class mgr_gui : MonoBehaviour 
 {
         #region top menu
+        // back key at the top left of the top menus
+        public ui_button_back_key       _button_top_left__back_key;
+
+        /// <summary>
+        /// Creates a top-menu panel from its prefab at the top anchor p_anchor; null for an anchor
+        /// the top UI does not have.
+        /// </summary>
+        public GameObject create_top_panel_at( GameObject p_prefab, e_ui_anchor p_anchor )
+        {
+                int i_anchor = (int)p_anchor;
+                if( i_anchor >= m_ui_top_anchor.Length )
+                        return null;
+
+                return create_ui_by_prefabs( p_prefab, m_ui_top_anchor[ i_anchor ] );
+        }
+
+        /// <summary>
+        /// One frame later, parks the top-menu bars and forgets the top-menu states, as before any
+        /// top menu was shown.
+        /// </summary>
+        public IEnumerator co__back_to_frist_top_menu()
+        {
+                yield return null;
+
+                request_finish_top_menu();
+
+                ui_state_mgr.singleton.clear_state();
+        }
+
+        //! removes the check shop panel of the left-top HUD
+        void destroy_check_shop_system()
+        {
+                if( null == _ui_hud__left_top )
+                        return;
+
+                GameObject _check_shop_panel = find_adjacent( _ui_hud__left_top, "panel_check_shop" );
+                if( null != _check_shop_panel )
+                {
+                        Destroy( _check_shop_panel );
+                }
+        }
+
         public void back_to_frist_top_menu()
         {
                 StartCoroutine( co__back_to_frist_top_menu() );
@@ -26,7 +68,7 @@ public partial class mgr_gui : MonoBehaviour
                 yield return null;
 
                 // + center
-                ui_panel_top_menu_center     _panel_top_center                  = create_top_panel_at( ui_state_mgr.singleton._ui_top_menu_mail__center, e_ui_anchor._e_top_center ).GetComponent<ui_panel_top_menu_center>();
+                ui_panel_top_menu_center     _panel_top_center                  = create_top_panel_at( ui_state_mgr.singleton._ui_top_menu_mail__center, e_ui_anchor._e_top ).GetComponent<ui_panel_top_menu_center>();
                 _panel_top_center.ui_begin( );
 
                 // + left

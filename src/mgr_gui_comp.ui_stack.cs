@@ -6,6 +6,15 @@ using System.Collections;
 public partial class mgr_gui : MonoBehaviour 
 {
         #region bkup previous panel states
+        //! hides the back key of the top menu
+        void hide_state_back()
+        {
+                if( null != _button_top_left__back_key )
+                {
+                        _button_top_left__back_key.gameObject.SetActive( false );
+                }
+        }
+
         List< panel_stack_data >        _current_ui_stack = new List<panel_stack_data>();
 
         // set, back state box area

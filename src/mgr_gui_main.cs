@@ -15,6 +15,12 @@ public partial class mgr_gui : MonoBehaviour
                 _pl_connect_server.stop_coroutine();
         }
 
+        //! effect sounds follow the saved option (PlayerPrefs "effectsound2": 1 is muted)
+        void effect_sound_fix()
+        {
+                mgr_sound.singleton.muteSfx = ( PlayerPrefs.GetInt( "effectsound2", 0 ) == 1 );
+        }
+
         void process_main()
         {
         }

@@ -4,6 +4,15 @@ using FenteRio;
 public partial class mgr_gui : MonoBehaviour 
 {
         #region - check element -
+        // which HUD elements the stage has: element panel, back panel, or both
+        public bool                     _s_has_ele;
+        public bool                     _s_has_back;
+        public bool                     _s_has_ele_back;
+
+        // height of the left-top HUD, as placed and after the layout moved it
+        public float                    _left_top_start_pos;
+        public float                    _left_top_change_start_pos;
+
         /// <summary>
         /// Index 0 stacks the layouts by flag. Because single and double both call triple at the
         /// end, triple can run several times in one call. Other indices only check that the table
@@ -174,6 +183,21 @@ public partial class mgr_gui : MonoBehaviour
                 {
                         anchor.runOnlyOnce = false;
                 }
+        }
+
+        /// <summary>
+        /// World position of the 2D anchor p_anchor at the depth (z) of p_obj.
+        /// </summary>
+        void get_anchor_position(GameObject p_obj, e_ui_anchor p_anchor, out Vector3 p_pos)
+        {
+                p_pos = get_ui_anchor(p_anchor).transform.position;
+                p_pos.z = p_obj.transform.position.z;
+        }
+
+        //! the gui object of that name; null when there is none
+        public GameObject get_gui_by_string(string p_name)
+        {
+                return GameObject.Find(p_name);
         }
 
         public void set_exact(ui_panel_other_npc _p_npc )

@@ -289,7 +289,7 @@ public class ui_panel_equip : ui_panel_base
         info_quest_form _ifo = table_quest_form.singleton.find_quest_form(mgr_ingame.singleton._info_quest.info_id);
         if (_ifo != null)
         {
-            mgr_loader.singleton.request_next_scene((e_scene)_ifo.load_scene);
+            mgr_loader.singleton.request_next_scene(_ifo.load_scene);
         }
         if (mgr_gui.singleton._pl_main_menu != null)
         {

@@ -603,6 +603,23 @@ public class ui_panel_tooltip : MonoBehaviour
 	{
 	}
 
+	//! puts the tooltip under p_parent (the panel of the pressed control)
+	public void set_parent( Transform p_parent )
+	{
+		util_common.set_parent( p_parent, transform );
+	}
+
+	//! places the tooltip on p_target
+	public void set_anchor( Transform p_target )
+	{
+		transform.position = p_target.position;
+	}
+
+	public void show()
+	{
+		start_panel();
+	}
+
 	public void request_finish_this()
 	{
 		_tween_scale.eventReceiver = gameObject;

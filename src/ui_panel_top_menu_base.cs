@@ -15,4 +15,10 @@ public class ui_panel_top_menu_base : ui_panel_base
 	{
 		_panel.depth = p_depth;
 	}
+
+	//! opens a top-menu panel made from a prefab (mgr_gui.create_top_panel_at)
+	public void ui_begin()
+	{
+		start_panel();
+	}
 }

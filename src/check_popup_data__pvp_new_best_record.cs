@@ -1,0 +1,16 @@
+using FenteRio;
+
+/// <summary>
+/// New best PvP rank, queued from the pvp2 end reply.
+/// </summary>
+public class check_popup_data__pvp_new_best_record : check_popup_data
+{
+	public int				_new_best_record	= 0;
+	public int				_prev_best_record	= 0;
+	public st_pvp2_reward	_st_pvp2_reward		= null;
+
+	public override void show_ui()
+	{
+		show_new_best_record( _prev_best_record, _new_best_record );
+	}
+}
