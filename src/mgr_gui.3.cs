@@ -211,7 +211,7 @@ public partial class mgr_gui : MonoBehaviour
 	/// Stores the panel in _pl_request_loding, so web_pause_stop can finish it later. A second call
 	/// replaces the stored reference, and only the newest panel can then be stopped that way.
 	/// </summary>
-	public void request_req_loading(float pWaitTime, query_empty query_process)
+	public void request_req_loading(float pWaitTime, query_empty query_process = null)
 	{
 		GameObject l_obj = singleton.create_ui_by_path("prefabs_ui/panel_req_loading", e_ui_anchor._e_top );
 		if( null != l_obj )

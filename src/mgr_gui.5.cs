@@ -25,7 +25,7 @@ public partial class mgr_gui : MonoBehaviour
     /// Normal popups sit at 10 plus the offset, and front popups at 20 plus the offset. An offset
     /// of 10 or more on a normal popup reaches or passes the front range.
     /// </summary>
-    public int get_popup_depth_normal(int p_offset)
+    public int get_popup_depth_normal(int p_offset = 0)
     {
         return 10 + p_offset;
     }

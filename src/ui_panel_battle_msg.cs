@@ -263,7 +263,7 @@ public class ui_panel_battle_msg : ui_panel_base {
                 
                 if (null != con._avatar)
                 {
-                    con._avatar.request_alpha_reest(0.1f);
+                    con._avatar.request_alpha_reest(0.1f, null);
                 }
 
 				con.end_pd_skill_info ();
@@ -322,7 +322,7 @@ public class ui_panel_battle_msg : ui_panel_base {
                 
                 if (null != con._avatar)
                 {
-                    con._avatar.request_alpha_reest(0.1f);
+                    con._avatar.request_alpha_reest(0.1f, null);
                 }
 
 				con.end_pd_skill_info ();
@@ -370,7 +370,7 @@ public class ui_panel_battle_msg : ui_panel_base {
                     
                     if (null != con._avatar)
                     {
-                        con._avatar.request_alpha_reest(0.1f);
+                        con._avatar.request_alpha_reest(0.1f, null);
                     }
 
 					con.end_pd_skill_info ();

@@ -69,6 +69,12 @@ public class ui_panel_hud : ui_panel_base {
         start();
     }
 
+    //! the stage's HUD root becomes the HUD's top layer
+    public void init_panel_by_reference(GameObject p_ref)
+    {
+        _layer_top = p_ref;
+    }
+
     public void reset()
     {
         mgr_gui.singleton.reset_hud_reward();

@@ -22,6 +22,10 @@ public class ui_panel_info
 	public e_type				_e_type;
 	public int					_value;
 	public int					_value_1;
+	public int					_value_2;		//!< hidden dungeon: damage dealt so far
+	public bool					_b_value;		//!< hidden dungeon: opened, played with the server
+	public string				_str_val;
+	public string				_str_val_1;
 
 	public bool					_update_skill	= false;	//!< skills added since the HUD last read them
 	public List<char_skill>		_lst_skill		= new List<char_skill>();
@@ -31,12 +35,16 @@ public class ui_panel_info
 		_e_type = e_type._collection;
 		_value = 0;
 		_value_1 = 0;
+		_value_2 = 0;
+		_b_value = false;
+		_str_val = string.Empty;
+		_str_val_1 = string.Empty;
 		_update_skill = false;
 		_lst_skill.Clear();
 	}
 
 	public void debug_text()
 	{
-		UnityEngine.Debug.Log( string.Format( "ui_panel_info : {0} {1} {2} skills {3}", _e_type, _value, _value_1, _lst_skill.Count ) );
+		UnityEngine.Debug.Log( string.Format( "ui_panel_info : {0} {1} {2} {3} {4} {5} {6} skills {7}", _e_type, _value, _value_1, _value_2, _b_value, _str_val, _str_val_1, _lst_skill.Count ) );
 	}
 }

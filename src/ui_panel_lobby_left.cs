@@ -1,4 +1,5 @@
 using UnityEngine;
+using FenteRio;
 using System.Collections;
 using System.Collections.Generic;
 

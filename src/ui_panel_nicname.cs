@@ -226,7 +226,7 @@ public class ui_panel_nicname : ui_panel_base
 		}
 
 		// Reports the last name sent; it is empty if nothing was ever sent.
-		mgr_ad_plugin.singleton.send_event( "Nickname", "Nickname", m_str_nicname );
+		mgr_ad_plugin.singleton.send_event( "Nickname", "Nickname", m_str_nicname, string.Empty, 0 );
 		mgr_gui.singleton.hide_type_msg( e_ui_msg_type._e_processing );
 
 		base.finish();

@@ -40,6 +40,12 @@ public class ui_panel_qt_shop : ui_panel_base
         request_finish();
     }
 
+    //! the apply button closes the shop as exit does
+    void on_callback()
+    {
+        request_finish();
+    }
+
     public void on_finish_scale()
     {
 

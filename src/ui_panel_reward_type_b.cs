@@ -144,7 +144,7 @@ public class ui_panel_reward_type_b : ui_panel_base
         }
 
         // Any cost type other than CASH or COIN skips the balance check.
-        if (FenteRio.e_cost_type.CASH == _rw_resp._e_cost_type)
+        if (ZENVOVIA.e_cost_type.CASH == _rw_resp._e_cost_type)
         {
             // This is only a client-side balance check before the exit sequence starts. No
             // currency is deducted here.
@@ -156,7 +156,7 @@ public class ui_panel_reward_type_b : ui_panel_base
                 return;
             }
         }
-        else if (FenteRio.e_cost_type.COIN == _rw_resp._e_cost_type)
+        else if (ZENVOVIA.e_cost_type.COIN == _rw_resp._e_cost_type)
         {
             if (FenteRio.web.singleton._user_info._coin < _rw_resp._cost)
             {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ui_top_menu_base : MonoBehaviour
 {
-	public virtual void initialize(ui_panel_top_menu_base p_parent_top_menu_panel, MonoBehaviour p_event_target, string p_callback_name)
+	public virtual void initialize(ui_panel_top_menu_base p_parent_top_menu_panel, MonoBehaviour p_event_target = null, string p_callback_name = null)
 	{
 	}
 
