@@ -1,3 +1,6 @@
+// Needs mgr_gui and the panels, which enter the build with the manager/panel ring: define
+// PANEL_RING_BUILT (or drop this #if) once they do.
+#if PANEL_RING_BUILT
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -79,3 +82,4 @@ public class panel_tests
 		Assert.Equal( new[] { "start_panel", "start", "end_panel", "finish", "removed" }, pl._steps );
 	}
 }
+#endif
