@@ -164,7 +164,7 @@ public class ui_panel_msg : ui_panel_base
 
         // Only ok_cancel and yes_no panels close on back, and they close as a cancel.
         // Single-button, regen and input panels ignore back so the player must pick on screen.
-        if (_type_msg == e_ui_msg._e_invalid)
+        if (_type_msg == e_ui_msg._e_none)
         {
         }
         else if (_type_msg == e_ui_msg._e_ok_cancel)
@@ -337,7 +337,7 @@ public class ui_panel_msg : ui_panel_base
     {
         _type_msg = p_type;
 
-        if (p_type == e_ui_msg._e_invalid)
+        if (p_type == e_ui_msg._e_none)
         {
             if (null != m_btn_confirm)
             {
@@ -955,7 +955,7 @@ public class ui_panel_msg : ui_panel_base
             _lbl_notice.text = p_notice;
         }
 
-        if (p_type == e_ui_msg._e_invalid)
+        if (p_type == e_ui_msg._e_none)
         {
         }
         else if (p_type == e_ui_msg._e_ok_cancel)
