@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
+using ZENVOVIA;
 using UnityEngine;
 using FenteRio;
 

@@ -1,6 +1,7 @@
 using FenteRio;
 using System;
 using System.Collections.Generic;
+using ZENVOVIA;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 

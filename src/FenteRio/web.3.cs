@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using ZENVOVIA;
 using schedule;
-using e_error = XPropertys.basis_property.e_error;
 
 namespace FenteRio
 {

@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using ZENVOVIA;
 using UnityEngine;
 
 using MiniJSON;
@@ -188,9 +189,9 @@ namespace FenteRio
 				_request._account_id = _account_id;
 			}
 			_request._app_platform = (uint)Application.platform;
-			// When the market is still e_none, the request reports e_google instead of leaving the
+			// When the market is still unset (0), the request reports GOOGLE instead of leaving the
 			// field unset. send_relogin_req applies the same rule.
-			_request._market_type = (uint)(e_market_type.e_none == mgr_charge.singleton._e_market ? e_market_type.e_google : mgr_charge.singleton._e_market);
+			_request._market_type = (uint)(default(e_market_type) == mgr_charge.singleton._e_market ? e_market_type.GOOGLE : mgr_charge.singleton._e_market);
 			_request._device_id = _device_id;
 			_request._nickname = _nickname;
 			_request._bundle_ver = _player_setting_identification.current.version;
@@ -601,7 +602,7 @@ namespace FenteRio
 			// 로긴 후 생성 된 값.
 			_request._aid = _user_info._st_player._aid;
 			_request._app_platform = (uint)Application.platform;
-			_request._market_type = (uint)(e_market_type.e_none == mgr_charge.singleton._e_market ? e_market_type.e_google : mgr_charge.singleton._e_market);
+			_request._market_type = (uint)(default(e_market_type) == mgr_charge.singleton._e_market ? e_market_type.GOOGLE : mgr_charge.singleton._e_market);
 			_request._bundle_ver = _player_setting_identification.current.version;
 			// 로긴 후 받은 값.
 			_request._server_open_unxs = _server_open_unxs;

@@ -2,6 +2,7 @@ using System;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Collections.Generic;
+using ZENVOVIA;
 
 using UnityEngine;
 

@@ -686,7 +686,7 @@ public partial class web : MonoBehaviour
             {
                 return;
             }
-            schedule.mgr_gui.singleton._recommand_data = _resp._st_recommend_package_evaluation;
+            mgr_gui.singleton._recommand_data = _resp._st_recommend_package_evaluation;
             mgr_gui.singleton._list_recommand_product.Clear();
 
             if (_resp._st_recommend_package_evaluation._cash > 0)
@@ -750,11 +750,11 @@ public partial class web : MonoBehaviour
                 }
             }
 
-            schedule.mgr_gui.singleton._recommand_data = null;
-            schedule.mgr_gui.singleton._list_total_select_item.Clear();
+            mgr_gui.singleton._recommand_data = null;
+            mgr_gui.singleton._list_total_select_item.Clear();
 
             string _msg = table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.MSG_NORMAL_PURCHASE_COMPLETE);
-            schedule.mgr_gui.singleton.request_pl_infomation(_msg);
+            mgr_gui.singleton.request_pl_infomation(_msg);
         }
 
 
