@@ -179,7 +179,7 @@ namespace FenteRio
         /// "SP 충전" 요청 패킷을 전송합니다.
         /// SP 가 남아 있거나 충전 가능 횟수를 초과한 경우에는 전송하지 않습니다.
         /// </summary>
-        public void send_sp_charge_req(web.on_req__callback p_callback)
+        public void send_sp_charge_req(web.on_req__callback p_callback = null)
         {
             // SP is refilled only when the player has none left. With no SP coin entry, or any SP
             // remaining, nothing is sent, so no reply arrives for this call.

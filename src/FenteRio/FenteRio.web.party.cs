@@ -16,7 +16,7 @@ namespace FenteRio
 		/// </summary>
 		/// <param name="_team">팀 </param>
 		/// <param name="_array_idx">아바타배열의 몇번째인덱스?</param>
-		public void send_party_leader_select_req(uint _team, uint _array_idx, on_req__callback p_callback)
+		public void send_party_leader_select_req(uint _team, uint _array_idx, on_req__callback p_callback = null)
 		{
             // Every check in this method runs against local party data. When a check fails, no
             // packet is sent and p_callback is never called. The web test scene gets a log line
@@ -57,7 +57,7 @@ namespace FenteRio
 			}
 			// The string "0" in a party slot means that slot holds no avatar. A slot with no
 			// avatar cannot become leader, so the request is dropped here.
-			if( st_party._array[_array_idx] == "0" )
+			if( st_party._array[(int)_array_idx] == "0" )
 			{
 				if( web_test_scene.is_web_test() )
 				{
@@ -252,7 +252,7 @@ namespace FenteRio
 
         public void send_pass_ticket_get_reward_req(uint _quest_info_id, 
                                                     uint _use_count, 
-                                                    on_req__callback p_callback)
+                                                    on_req__callback p_callback = null)
         {
             // The ticket count is checked only against the locally cached value. If there are not
             // enough tickets, the method returns without sending, and no callback is registered or
@@ -853,7 +853,7 @@ namespace FenteRio
         /// <summary>
         /// pvp 매칭 요청
         /// </summary>
-        public void send_pvp_matching_req(on_req__callback p_callback)
+        public void send_pvp_matching_req(on_req__callback p_callback = null)
         {
 			packet_pvp_matching packet = new packet_pvp_matching();
             register_on_rep_callback_with_packet(packet, out _on_pvp_matching_rep__callback, p_callback);

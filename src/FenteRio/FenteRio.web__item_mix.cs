@@ -299,7 +299,7 @@ namespace FenteRio
 		//  Item Mix.
 		//
 
-		public void send_item_mix_req(uint _target_consume_item_info_id, on_req__callback p_callback)
+		public void send_item_mix_req(uint _target_consume_item_info_id, on_req__callback p_callback = null)
 		{
 			Debug.Log("web.send_item_mix_req()");
 			//	지금부터 보낼 패킷을 생성합니다.

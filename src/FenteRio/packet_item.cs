@@ -610,7 +610,7 @@ namespace FenteRio {
   public class lobby_ui_new_info {
     public long         _hero_refresh_unxs;
     public long         _collection_refresh_unxs;
-    public long         _items_refresh_unxs;
+    public ulong        _items_refresh_unxs;
     public bool         _b_Newmail;
     public bool         _b_NewAttend;
     public bool         _b_first_ui_open;

@@ -17,7 +17,7 @@ public class quest_info
 	public List<e_quest_end_type>						_quest_end_type_list		= new List<e_quest_end_type>();
 	public List<uint>									_open_episode_list_id_list	= new List<uint>();
 
-				 				quest_info						() { }
+				 				public quest_info						() { }
 	/// <summary>
 	/// Lists are appended to and never cleared, so each call adds to what earlier calls stored.
 	/// </summary>

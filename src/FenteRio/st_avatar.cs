@@ -135,8 +135,8 @@ namespace FenteRio {
 				Debug.LogError("_info_avatar is null. _avatar_index:" + _avatar_index);
 				return null;
 			}
-			// Heroes whose weapon type is e_none get no default weapon, and this is not an error.
-			if ( info_avatar.e_weapon_type.e_none == _info_avatar.info_weapon_type ) {
+			// Heroes whose weapon type is NONE get no default weapon, and this is not an error.
+			if ( ZENVOVIA.e_weapon.NONE == _info_avatar.info_weapon_type ) {
 				return null;
 			}
 			// The weapon set entry is tried first, and the single weapon entry only if the set is

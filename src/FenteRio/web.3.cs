@@ -628,7 +628,7 @@ namespace FenteRio
 		}
 
 		// attr bead use
-		public void send_attr_bead_use_req(uint _bead_id, on_req__callback p_callback)
+		public void send_attr_bead_use_req(uint _bead_id, on_req__callback p_callback = null)
 		{
 			packet_attr_bead_use.request _req
 				= new packet_attr_bead_use.request();
@@ -1135,7 +1135,7 @@ namespace FenteRio
 		}
 
 		// buddy summon
-		public void send_buddy_summon_req(string _summon_player_id, on_req__callback p_callback)
+		public void send_buddy_summon_req(string _summon_player_id, on_req__callback p_callback = null)
 		{
 			if (string.IsNullOrEmpty(_summon_player_id))
 			{

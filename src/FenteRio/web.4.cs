@@ -738,7 +738,7 @@ namespace FenteRio
             }
         }
 
-        public void send_hidden_dungeon_enemies_info_req(string _quest_id, string _quest_uuid, on_req__callback p_callback)
+        public void send_hidden_dungeon_enemies_info_req(string _quest_id, string _quest_uuid, on_req__callback p_callback = null)
         {
             var req_packet = new packet_hidden_dungeon_enemies_info.request();
             req_packet._quest_id = _quest_id;
@@ -770,7 +770,7 @@ namespace FenteRio
             }
         }
 
-        public void send_hidden_dungeon_get_detail_req(string _quest_id, string _quest_uuid, on_req__callback p_callback)
+        public void send_hidden_dungeon_get_detail_req(string _quest_id, string _quest_uuid, on_req__callback p_callback = null)
         {
             var req_packet = new packet_hidden_dungeon_get_detail.request();
             req_packet._quest_id = _quest_id;
@@ -799,7 +799,7 @@ namespace FenteRio
             }
         }
         
-        public void send_hidden_dungeon_get_list_req(on_req__callback p_callback)
+        public void send_hidden_dungeon_get_list_req(on_req__callback p_callback = null)
         {
             packet_hidden_dungeon_get_list packet = new packet_hidden_dungeon_get_list();
             register_on_rep_callback_with_packet( packet, out _on_hidden_dungeon_get_list_rep__callback, p_callback);
@@ -836,7 +836,7 @@ namespace FenteRio
             }
         }
 
-        public void send_hidden_dungeon_get_reward_req(uint _quest_index, string _quest_id, string _quest_uuid, on_req__callback p_callback)
+        public void send_hidden_dungeon_get_reward_req(uint _quest_index, string _quest_id, string _quest_uuid, on_req__callback p_callback = null)
         {
             var req_packet = new packet_hidden_dungeon_get_reward.request();
             req_packet._quest_index = _quest_index;

@@ -74,7 +74,7 @@ namespace FenteRio
         //########################
         //AVATAR_LOCK
         //########################
-        public void send_avatar_lock_req(string _avatar_id, bool _b_lock, on_req__callback p_callback)
+        public void send_avatar_lock_req(string _avatar_id, bool _b_lock, on_req__callback p_callback = null)
         {
             st_avatar st_avatar = _user_info.get_st_avatar(_avatar_id);
             if(null == st_avatar)

@@ -53,7 +53,7 @@ namespace FenteRio
 		/// The loading indicator is started here with a 4 second value. on_gacha_play_rep stops it
 		/// through web_pause_stop.
 		/// </summary>
-		public void send_gacha_play_req(ulong _gacha_id, e_cost_type _e_cost_type, uint _cost, ulong _balance)
+		public void send_gacha_play_req(ulong _gacha_id, e_cost_type _e_cost_type, uint _cost, ulong _balance = 0)
 		{
 			packet_gacha_play.request _request = new packet_gacha_play.request ();
 			_request._aid = _user_info._aid;
@@ -96,7 +96,7 @@ namespace FenteRio
 					storage_item _storage_item = new storage_item();
 					_storage_item._db_id = _st_content_create._id;
 					_storage_item.set_item_table_id((int)_st_content_create._code);
-					bool is_success = mgr_inven.singleton.create_and_add_item_from_storage_item(
+					bool is_success = null != mgr_inven.singleton.create_and_add_item_from_storage_item(
 						obj_control.get_user_aid()	
 						, _storage_item, null);
 				}
@@ -322,7 +322,7 @@ namespace FenteRio
 						storage_item _storage_item = new storage_item();
 						_storage_item._db_id = _st_content_create._id;
 						_storage_item.set_item_table_id((int)_st_content_create._code);
-						bool is_success = mgr_inven.singleton.create_and_add_item_from_storage_item(
+						bool is_success = null != mgr_inven.singleton.create_and_add_item_from_storage_item(
 							obj_control.get_user_aid()	
 							, _storage_item, null);
                     }
@@ -947,7 +947,7 @@ namespace FenteRio
 			mgr_quest.singleton._lock_quest_end = false;
 		}
 		
-		public void send_party_avatar_deploy_req(string _avatar_id, int _team, int _array_idx, web.on_req__callback p_callback)
+		public void send_party_avatar_deploy_req(string _avatar_id, int _team, int _array_idx, web.on_req__callback p_callback = null)
         {            
 			packet_party_avatar_deploy.request _request = new packet_party_avatar_deploy.request();
 			_request._avatar_id = _avatar_id;
@@ -987,7 +987,7 @@ namespace FenteRio
 		/// The slot is moved locally only when the reply arrives, using the team and index the
 		/// server echoes back.
 		/// </summary>
-		public void send_party_avatar_move_req(int _from_team, int _from_array_idx, int _to_team, int _to_array_idx, web.on_req__callback p_callback)
+		public void send_party_avatar_move_req(int _from_team, int _from_array_idx, int _to_team, int _to_array_idx, web.on_req__callback p_callback = null)
 		{
 			packet_party_avatar_move.request _request = new packet_party_avatar_move.request();
 			_request._from_team = _from_team;
@@ -1074,7 +1074,7 @@ namespace FenteRio
 			}
 		}
 		
-		public void send_party_avatar_removal_req(int _team, int _array_idx, web.on_req__callback p_callback)
+		public void send_party_avatar_removal_req(int _team, int _array_idx, web.on_req__callback p_callback = null)
         {
 			packet_party_avatar_removal.request _request = new packet_party_avatar_removal.request();
 			_request._team = _team;

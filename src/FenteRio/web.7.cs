@@ -408,7 +408,7 @@ namespace FenteRio
 		///////////////////////////////////////////////////////////////////////////////////////
 		// 미션 011 - 에피소드 리스트 오픈.
 		///////////////////////////////////////////////////////////////////////////////////////
-		public void send_episode_quest_open_req( uint _episode_list_info_id, FenteRio.web.on_req__callback p_callback )
+		public void send_episode_quest_open_req( uint _episode_list_info_id, FenteRio.web.on_req__callback p_callback = null )
 		{
 			quest_info _quest_info = this._user_info.get_quest_info();
 			if( _quest_info == null ) {
@@ -498,7 +498,7 @@ namespace FenteRio
 		// 퀘스트 종료
 		///////////////////////////////////////////////////////////////////////////////////////
 		public void send_quest_end_req( uint _quest_index, e_quest_end_type _e_quest_end_type,
-																		on_req__callback p_callback,
+																		on_req__callback p_callback = null,
                                     List<string> _ava_id_list = null, st_mission_prog_info _st_mission_prog_info = null )
 		{
 			// Every quest-end request clears the hidden-dungeon callback, so it must be set after
@@ -775,7 +775,7 @@ namespace FenteRio
 		///////////////////////////////////////////////////////////////////////////////////////
 		// 퀘스트 시작
 		///////////////////////////////////////////////////////////////////////////////////////
-		public void send_quest_start_req( uint _quest_info_id, on_req__callback p_callback )
+		public void send_quest_start_req( uint _quest_info_id, on_req__callback p_callback = null )
 		{
 			log_reporter.ReportLog_CurrentDepth( 100, "send_quest_start_req()" );
 			info_quest _quest_info = table_quest.singleton.find_quest( (int)_quest_info_id );

@@ -142,7 +142,7 @@ public partial class web : MonoBehaviour
 		public void send_rvr_defence_team_deploy_req(
 			bool _b_update,		//all update : true, update only request : false
 			List<st_rvr_team_deploy>	_def_st_rvr_team_deploy_list,	//defence
-			web.on_req__callback p_callback)
+			web.on_req__callback p_callback = null)
 		{
 			if(_def_st_rvr_team_deploy_list == null || _def_st_rvr_team_deploy_list.Count <= 0)
 			{
@@ -201,7 +201,7 @@ public partial class web : MonoBehaviour
 		}
 		
 		// 매칭 요청 Query ==============================
-		public void send_rvr_matching_req(web.on_req__callback p_callback)
+		public void send_rvr_matching_req(web.on_req__callback p_callback = null)
 		{
 			packet_rvr_matching _packet = new packet_rvr_matching();
 
@@ -433,7 +433,7 @@ public partial class web : MonoBehaviour
         #endregion
 
         #region 골드 충전 소켓용 Req
-        public void send_gold_exchange_req(web.on_req__callback p_callback)
+        public void send_gold_exchange_req(web.on_req__callback p_callback = null)
         {
             // 만약, 골드 충전가능 횟수가 초과했다면 났다면 아무 일도 발생시키지 않는다.
             st_gold_exchange_ui_info _st_gold_exchange_ui_info = _db_basis_info._shop_basis_info.get_current_gold_exchange_ui_info();
@@ -771,7 +771,7 @@ public partial class web : MonoBehaviour
             switch (p_shop_info.info_category)
             {
                 case "AVA_GACHA":
-                    if (user_info.singleton.is_not_enough_avatar_inven() == true)
+                    if (_user_info.is_not_enough_avatar_inven() == true)
                     {
                         string message = table_coding_string.singleton.get_coding_string(e_coding_string.ERROR_MSG_SHOP_FULL_INVENTORY_AVATAR);
                         mgr_gui.singleton.show_msg(e_ui_msg_type._e_normal, message, e_ui_msg._e_ok, null, null, null);
@@ -781,7 +781,7 @@ public partial class web : MonoBehaviour
                     break;
                 case "ITEM_GACHA":
                 case "ITEM":
-                    if (user_info.singleton.is_not_enough_item_inven() == true)
+                    if (_user_info.is_not_enough_item_inven() == true)
                     {
                         string message = table_coding_string.singleton.get_coding_string(e_coding_string.ERROR_MSG_SHOP_FULL_INVENTORY_ITEM);
                         mgr_gui.singleton.show_msg(e_ui_msg_type._e_normal, message, e_ui_msg._e_ok, null, null, null);
@@ -797,7 +797,7 @@ public partial class web : MonoBehaviour
         public void send_shop_act_req(bool _b_repurchase,
                                        uint _shop_info_id,
                                        uint _free,
-                                      web.on_req__callback p_callback)
+                                      web.on_req__callback p_callback = null)
         {
             send_shop_act_req(_b_repurchase, _shop_info_id, string.Empty, _free, p_callback);
         }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using WebSocketSharp;
 using System.Collections;
+using qualalio;
 namespace FenteRio
 {
     public partial class web: MonoBehaviour

@@ -33,6 +33,8 @@ namespace FenteRio
 		e_login_result										_e_login_result;
 		List<string>										_kakao_buddy_account_id_list;
 		packet												__process_delay_packet;
+		// Relogins under way; a second one quits the application.
+		int													_relogin_count;
 
 		web_packet_tran										m_web_packet_tran;
 		ws_packet_tran										m_ws_packet_tran;

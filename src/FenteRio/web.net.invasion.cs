@@ -10,7 +10,7 @@ namespace FenteRio
         /// Only valid while a match exists and its reward is not yet collected. Otherwise the call
         /// returns without sending, and p_callback is never registered.
         /// </summary>
-        public void send_invasion_battle_end_req(st_avatar_status_list _st_avatar_status_list, web.on_req__callback p_callback)
+        public void send_invasion_battle_end_req(st_avatar_status_list _st_avatar_status_list, web.on_req__callback p_callback = null)
         {
             // check valid
             if (_user_info._st_invasion._st_match_mine == null)
@@ -38,7 +38,7 @@ namespace FenteRio
         /// <summary>
         /// Same as the overload above, but also sends _end_type.
         /// </summary>
-        public void send_invasion_battle_end_req(st_avatar_status_list _st_avatar_status_list, string _end_type, web.on_req__callback p_callback)
+        public void send_invasion_battle_end_req(st_avatar_status_list _st_avatar_status_list, string _end_type, web.on_req__callback p_callback = null)
         {
             // check valid
             if (_user_info._st_invasion._st_match_mine == null)
@@ -246,7 +246,7 @@ namespace FenteRio
             }
         }
 
-        public void send_invasion_info_select_req(web.on_req__callback p_callback)
+        public void send_invasion_info_select_req(web.on_req__callback p_callback = null)
         {
             packet_invasion_info_select packet = new packet_invasion_info_select();
             packet._request = new packet_invasion_info_select.request();
@@ -340,7 +340,7 @@ namespace FenteRio
 
         public void send_invasion_matching_req(
             string _mine_type
-            , web.on_req__callback p_callback
+            , web.on_req__callback p_callback = null
             )
         {
             // Only the "gold" mine type is sent; any other type returns without a request, and no

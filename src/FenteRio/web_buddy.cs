@@ -803,7 +803,7 @@ namespace FenteRio/*네임 스페이스*/
 
         ///////////////////////////////////////////////////////////////////////////////////////////////////
         // 영웅 인챈트
-        public void send_avatar_enchant_req(string _avatar_id_target, on_req__callback p_callback)
+        public void send_avatar_enchant_req(string _avatar_id_target, on_req__callback p_callback = null)
         {
             // The local target and max-step checks only run when mgr_obj exists; without it the
             // request goes out unchecked.
@@ -972,7 +972,7 @@ namespace FenteRio/*네임 스페이스*/
 
         ///////////////////////////////////////////////////////////////////////////////////////////////////
         // 영웅 진화
-        public void send_avatar_evolution_req(string _avatar_id_target, on_req__callback p_callback)
+        public void send_avatar_evolution_req(string _avatar_id_target, on_req__callback p_callback = null)
         {
             // The representative hero is refused locally and nothing is sent; the caller's
             // callback is never called in that case.
