@@ -10,14 +10,17 @@ namespace FenteRio
 	public class st_invasion
 	{
 		/// <summary>
-		/// A party of a mine; its avatars come whole, as the owner's st_avatar.
+		/// A party of a mine; its avatars come whole, as the owner's st_avatar, and _leader_idx
+		/// indexes the leader among them.
 		/// </summary>
 		public class st_party
 		{
 			public List<st_avatar> _st_avatar_list = new List<st_avatar>();
+			public int _leader_idx;
 
 			public void read(Dictionary<string, object> _dic)
 			{
+				_leader_idx = json_dic_parse.parse_int("leader_idx", _dic);
 				_st_avatar_list = new List<st_avatar>();
 				List<object> _list = json_dic_parse.parse_list("avas", _dic);
 				if (null == _list)
