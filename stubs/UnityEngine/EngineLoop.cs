@@ -55,6 +55,8 @@ namespace UnityEngine
 					if (call(mb, messages(mb)[START], null) is IEnumerator e) start_coroutine(mb, e, null);
 				}
 
+			// At most 0.333 s of fixed steps in one frame, as Unity's maximumDeltaTime.
+			if (Time.s_time - Time.s_fixed_time > 0.33333334f) Time.s_fixed_time = Time.s_time - 0.33333334f;
 			while (Time.s_fixed_time + Time.fixedDeltaTime <= Time.s_time)
 			{
 				Time.s_fixed_time += Time.fixedDeltaTime;
@@ -120,6 +122,8 @@ namespace UnityEngine
 			frame_count = 0;
 			s_fixed_steps = 0;
 			quit_requested = false;
+			frame_seconds = 1f / 60f;
+			paced = false;
 			s_in_frame = false;
 			Time.reset();
 			Input.reset();
@@ -271,6 +275,11 @@ namespace UnityEngine
 		internal static void destroy_now(Object obj)
 		{
 			if (obj.m_destroyed || obj.m_dying) return;
+			if (obj is Transform)
+			{
+				Debug.LogError("Destroying the transform component is not allowed.");
+				return;
+			}
 			obj.m_dying = true;
 			if (obj is GameObject go)
 			{
@@ -299,8 +308,6 @@ namespace UnityEngine
 					GameObject.s_all.Remove(g);
 				}
 			}
-			else if (obj is Transform)
-				Debug.LogError("Destroying the transform component is not allowed.");
 			else if (obj is Component c)
 			{
 				if (c is MonoBehaviour mb)
@@ -313,7 +320,7 @@ namespace UnityEngine
 					end_behaviour(mb);
 				}
 				c.m_destroyed = true;
-				c.m_gameObject.m_components.Remove(c);
+				c.m_gameObject?.m_components.Remove(c);
 			}
 			else obj.m_destroyed = true;
 		}
@@ -418,6 +425,12 @@ namespace UnityEngine
 			foreach (Coroutine co in s_coroutines.ToArray())
 			{
 				if (co.m_done) continue;
+				if (!co.m_owner.alive)
+				{
+					co.m_done = true;
+					s_coroutines.Remove(co);
+					continue;
+				}
 				bool ready;
 				switch (co.m_kind)
 				{
