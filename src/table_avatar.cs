@@ -95,7 +95,7 @@ public class table_avatar : MonoBehaviour
             writer.Write(list_count_avatar_exp_list__level_list);
             writer.Write(list_count_avatar_grade_exp_list);
 
-            // Rows with e_prepare release were dropped on load, so saving a loaded table writes
+            // Rows with a CLOSE release were dropped on load, so saving a loaded table writes
             // only released heroes.
             foreach (var info in _dic_info.Values)
             {
@@ -208,7 +208,7 @@ public class table_avatar : MonoBehaviour
 
         foreach (info_avatar avatar in p_avatar_list)
         {
-            if (avatar.info_release == e_release.e_prepare)
+            if (avatar.info_release == ZENVOVIA.e_collection_type.CLOSE)
             {
                 continue;
             }
@@ -270,7 +270,7 @@ public class table_avatar : MonoBehaviour
 
         foreach (info_avatar avatar in p_avatar_list)
         {
-            if (avatar.info_release == e_release.e_prepare)
+            if (avatar.info_release == ZENVOVIA.e_collection_type.CLOSE)
             {
                 continue;
             }
@@ -343,7 +343,7 @@ public class table_avatar : MonoBehaviour
 
             foreach (var info in sd.Values)
             {
-                if (info.info_release == e_release.e_prepare)
+                if (info.info_release == ZENVOVIA.e_collection_type.CLOSE)
                 {
                     continue;
                 }
@@ -585,7 +585,7 @@ public class table_avatar : MonoBehaviour
                 info.read_file(reader);
 
                 // Unreleased sets are skipped, so find_avatar_set returns null for them.
-                if (info.info_release == e_release.e_prepare)
+                if (info.info_release == ZENVOVIA.e_collection_type.CLOSE)
                 {
                     continue;
                 }

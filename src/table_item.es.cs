@@ -118,7 +118,7 @@ public class table_item : MonoBehaviour
 				// Rows whose release status is the enum default are skipped entirely. They are
 				// left out of both the item table and the set groups, so find_item returns null
 				// for them.
-				if (info.info_release != default(OnlineMapData.e_release_status))
+				if (info.info_release != default(ZENVOVIA.e_collection_type))
 				{
 					// Add throws on a duplicate info_id, which aborts the rest of the load.
 					_dic_item.Add(info.info_id, info);
@@ -222,6 +222,14 @@ public class table_item : MonoBehaviour
 		);
 
 		return null;
+	}
+
+	/// <summary>
+	/// An item code is the item's table id, as create_item looks it up.
+	/// </summary>
+	public info_item get_info_item_w_code(int p_code)
+	{
+		return find_item(p_code);
 	}
 
 	// enchant

@@ -1,0 +1,23 @@
+using System.IO;
+
+/// <summary>
+/// One item of a gachapon item pool with its cumulative chance; the pool key is stored by
+/// table_gachapon before each pool's rows.
+/// </summary>
+public class info_item_group
+{
+	public int info_item_id;
+	public int info_prob;
+
+	public void write_file(BinaryWriter p_writer)
+	{
+		p_writer.Write(info_item_id);
+		p_writer.Write(info_prob);
+	}
+
+	public void read_file(BinaryReader p_reader)
+	{
+		info_item_id = p_reader.ReadInt32();
+		info_prob = p_reader.ReadInt32();
+	}
+}
