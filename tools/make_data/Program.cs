@@ -1,0 +1,599 @@
+// Writes the data files that the launch and the arrow battle read (Resources/data_base/*.bytes,
+// Resources/game_data/*.bytes): a few rows a table, consistent with each other, written by each
+// table's own save_data, or, where a table keeps its rows in private fields (common, enemy), by the
+// records' own write_file in the layout the table's save_data writes.
+// usage, from the repository root:  dotnet run --project tools/make_data [-- <Resources folder>]
+using System;
+using System.IO;
+using System.Collections.Generic;
+using UnityEngine;
+using ZENVOVIA;
+
+static class Program
+{
+	// ids the tables share
+	const int HERO = 100001;			// the hero's avatar (mgr_obj._hero_index)
+	const int LV_WEIGHT = 1;			// info_avatar_level row of the hero and its skills
+	const int SKILL_NORMAL = 101;		// plain arrow (e_arrow_weapon.NORMAL)
+	const int SKILL_FIRE = 102;
+	const int SKILL_RES_NORMAL = 1001;
+	const int SKILL_RES_FIRE = 1002;
+	const int BUFF_ATK = 1;
+	const int BUFF_STRING_ATK = 70001;
+	const int ITEM_BOW = 300001;		// the hero's weapon and weapon set
+	const int ENEMY_1 = 1;
+	const int ENEMY_2 = 2;
+	const int ENEMY_GROUP = 1;
+	const int ENEMY_PACKAGE = 1;
+	const int SCENE_LOBBY = 120011;		// mgr_loader._base_scene
+	const int SCENE_STAGE = 130001;
+	const int QUEST_1 = 200001;			// stage 1, where mgr_storage starts
+	const int QUEST_2 = 200002;			// stage 2, opened by stage 1
+	const int RES_ATLAS = 1;			// info_resource rows
+	const int RES_ITEM_BOW = 2;
+	const int RES_QUEST = 3;
+
+	// string table keys: the launch's own (2020, 2066, 2068, 60000070) and the rows' names
+	const int STR_HERO = 10001;
+	const int STR_SKILL_NORMAL = 20001;
+	const int STR_SKILL_FIRE = 20002;
+	const int STR_ITEM_BOW = 30001;
+	const int STR_ENEMY = 40001;
+	const int STR_SCENE_LOBBY = 50001;
+	const int STR_SCENE_STAGE = 50002;
+	const int STR_BUFF_ATK = 60001;
+	const int STR_RESULT_CLEAR = 80001;
+	const int STR_RESULT_FAIL = 80002;
+
+	static string s_root;
+
+	static int Main(string[] p_args)
+	{
+		s_root = Path.GetFullPath(0 < p_args.Length ? p_args[0] : "Resources");
+
+		write_strings();
+		write_banned_words();
+		write_coding_strings();
+		write_resources();
+		write_shop_products();
+		write_items();
+		write_scenes();
+		write_buffs();
+		write_skill_res();
+		write_skills();
+		write_avatars();
+		write_common();
+		write_enemies();
+		write_quests();
+		write_quest_forms();
+		write_preload();
+		write_players();
+		write_buff_strings();
+		write_skill_prices();
+		write_str_results();
+
+		Console.WriteLine("data files written to " + s_root);
+		return 0;
+	}
+
+	/// <summary>
+	/// The path of one data file. An older file is removed first: some save_data open theirs
+	/// without truncating it.
+	/// </summary>
+	static string file(string p_name)
+	{
+		string path = Path.Combine(s_root, p_name + ".bytes");
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.Delete(path);
+		return path;
+	}
+
+	static T table<T>() where T : MonoBehaviour
+	{
+		return new GameObject(typeof(T).Name).AddComponent<T>();
+	}
+
+	static buff_target target(int p_buff, e_target p_target, e_buff_push p_push)
+	{
+		buff_target t = new buff_target();
+		t._buff = p_buff;
+		t._e_target = p_target;
+		t._e_push = p_push;
+		return t;
+	}
+
+	// ---- data_base ----
+
+	/// <summary>
+	/// One placeholder text in every language column.
+	/// </summary>
+	static string_info str(int p_index, string p_text)
+	{
+		string_info info = new string_info();
+		info._index = p_index;
+		info._ko_text = info._en_text = info._jp_text = info._ch_text = info._idn_text = info._th_text
+			= info._french_text = info._ita_text = info._dut_text = info._spa_text = info._por_text
+			= info._rus_text = info._tuk_text = info._vnm_text = info._ch_tr_text = p_text;
+		return info;
+	}
+
+	static void write_strings()
+	{
+		table_string t = table<table_string>();
+		foreach (string_info info in new string_info[] {
+			str(2020, "Quit?"),
+			str(2066, "Loading tables"),
+			str(2068, "Checking patch"),
+			str(60000070, "Leave the battle?"),
+			str(STR_HERO, "Hero"),
+			str(STR_SKILL_NORMAL, "Arrow"),
+			str(STR_SKILL_NORMAL + 100, "Arrow skill"),
+			str(STR_SKILL_FIRE, "Fire arrow"),
+			str(STR_SKILL_FIRE + 100, "Fire arrow skill"),
+			str(STR_ITEM_BOW, "Bow"),
+			str(STR_ENEMY, "Enemy"),
+			str(STR_SCENE_LOBBY, "Lobby"),
+			str(STR_SCENE_STAGE, "Stage 1"),
+			str(STR_BUFF_ATK, "Attack up"),
+			str(STR_RESULT_CLEAR, "Stage clear"),
+			str(STR_RESULT_FAIL, "Stage failed"),
+		})
+		{
+			t._dic_info.Add(info._index, info);
+		}
+		t.save_data(file("data_base/info_str_base"));
+	}
+
+	static void write_banned_words()
+	{
+		foreach (string lang in new string[] { "kr", "us", "jp", "ch", "id" })
+		{
+			table_banned_word t = table<table_banned_word>();
+			t._dic_info.Add(1, new data_banned_word { info_id = 1, info_type = e_banned_word._nick, info_word = "admin" });
+			t._dic_info.Add(2, new data_banned_word { info_id = 2, info_type = e_banned_word._chat, info_word = "spam" });
+			t.save_data(file("data_base/banned_word_" + lang));
+		}
+	}
+
+	// ---- game_data ----
+
+	/// <summary>
+	/// Keyed by the enum name; the name itself is the placeholder text in every language column.
+	/// </summary>
+	static void write_coding_strings()
+	{
+		table_coding_string t = table<table_coding_string>();
+		foreach (e_coding_string key in new e_coding_string[] {
+			e_coding_string.SHOP, e_coding_string.PVP_START, e_coding_string.ITEM_CATEGORY_WEAPON,
+			e_coding_string.MSG_CANNOT_START_QUEST_DUE_TO_NOT_ENOUGH_STAMINA, e_coding_string.EXIT_BUTTON,
+			e_coding_string.NEXT_AREA, e_coding_string.RETRY, e_coding_string.GRADE_01, e_coding_string.GRADE_02,
+			e_coding_string.GRADE_03, e_coding_string.FIRE,
+		})
+		{
+			coding_string_info info = new coding_string_info();
+			info._key = key;
+			info._ko_text = info._en_text = info._jp_text = info._ch_text = info._idn_text = info._th_text
+				= info._french_text = info._ita_text = info._dut_text = info._spa_text = info._por_text
+				= info._rus_text = info._tuk_text = info._vnm_text = info._ch_tr_text = key.ToString();
+			t._dic_info.Add(key, info);
+		}
+		t.save_data(file("game_data/info_coding_string"));
+	}
+
+	static void write_resources()
+	{
+		table_resource t = table<table_resource>();
+		t._dic_info.Add(RES_ATLAS, new data_resource { _index = RES_ATLAS, _bundle_name = "ui", _name = "atlas/atlas_common" });
+		t._dic_info.Add(RES_ITEM_BOW, new data_resource { _index = RES_ITEM_BOW, _bundle_name = "prefabs", _name = "item/item_bow" });
+		t._dic_info.Add(RES_QUEST, new data_resource { _index = RES_QUEST, _bundle_name = "prefabs", _name = "quest/qt_stage" });
+		t.save_data(file("game_data/info_resource"));
+	}
+
+	static info_shop shop(int p_id, string p_category, string p_cost_type, int p_cost, string p_iap_id, string p_charge_type, int p_charge)
+	{
+		info_shop info = new info_shop();
+		info.info_id = p_id;
+		info.info_category = p_category;
+		info.info_cost_type = p_cost_type;
+		info.info_cost = p_cost;
+		info.info_market_type = string.IsNullOrEmpty(p_iap_id) ? (e_market_type)0 : e_market_type.GOOGLE;
+		info.info_iap_id = p_iap_id;
+		info.info_inapp_price = string.IsNullOrEmpty(p_iap_id) ? 0 : p_cost;
+		info.info_open = string.Empty;
+		info.info_ad = string.Empty;
+		info.info_charge_type = p_charge_type;
+		info.info_charge = p_charge;
+		return info;
+	}
+
+	static void write_shop_products()
+	{
+		table_shop_product t = table<table_shop_product>();
+		foreach (info_shop info in new info_shop[] {
+			shop(1, "CASH", "CASH", 1, "cash_100", "CASH", 100),
+			shop(2, "GOLD_CHARGE", "CASH", 10, string.Empty, "GOLD", 1000),
+			shop(3, "STAMINA_CHARGE", "CASH", 5, string.Empty, "STAMINA", 10),
+		})
+		{
+			t._dic_info.Add(info.info_id, info);
+		}
+		t.save_data(file("game_data/info_shop_product"));
+	}
+
+	static void write_items()
+	{
+		table_item t = table<table_item>();
+
+		info_item bow = new info_item();
+		bow.info_id = ITEM_BOW;
+		bow.info_name_id = STR_ITEM_BOW;
+		bow.info_type = e_weapon.BOW;
+		bow.info_class = e_class.GUNNER;
+		bow.info_equipment = e_item_equip.WEAPON;
+		bow.info_grade = 1;
+		bow.info_rare = e_weapon_rare.BASIC;
+		bow.info_element = e_elem.FIRE;
+		bow.info_release = e_collection_type.OPEN;
+		bow.info_weight_en_id = 1;
+		bow.info_max_enchant = 5;
+		bow.info_res = RES_ITEM_BOW;
+		bow.info_atlas = RES_ATLAS;
+		bow.info_icon = "icon_bow";
+		bow.info_ATK = 10;
+		bow.info_hit_rate = 5;
+		bow._lst_target.Add(target(BUFF_ATK, e_target.PLAYER, e_buff_push.PASSIVE));
+		t._dic_item.Add(bow.info_id, bow);
+
+		info_weapon_set_buff set = new info_weapon_set_buff();
+		set.info_id = ITEM_BOW;
+		set._lst_target.Add(target(BUFF_ATK, e_target.PARTY, e_buff_push.STAGE_BEGIN));
+		t._dic_set.Add(set.info_id, set);
+
+		info_weapon_enchant enchant = new info_weapon_enchant();
+		enchant.info_weight_en_id = 1;
+		enchant.info_base_grade = 1;
+		enchant.info_current_enchant_step = 0;
+		enchant.info_ATK = 0.1f;
+		enchant.info_cost_type = "COIN";
+		enchant.info_cost = 100;
+		t._dic_enchant.Add(enchant.get_key(), enchant);
+
+		info_weapon_enchant_prob prob = new info_weapon_enchant_prob();
+		prob.info_base_grade = 1;
+		prob.info_consume_grade = 1;
+		prob.info_prob = 1000;
+		t._dic_enchant_prob.Add(prob.get_key(), prob);
+
+		info_weapon_evolution evolution = new info_weapon_evolution();
+		evolution.info_id = ITEM_BOW;
+		evolution.info_cost_type = "COIN";
+		evolution.info_cost = 1000;
+		t._dic_evolution.Add(evolution.get_key(), evolution);
+
+		t.save_item(file("game_data/info_item"));
+	}
+
+	static scene_info scene(int p_id, e_scene_type p_type, string p_sc_name, int p_name, int p_quest)
+	{
+		scene_info info = new scene_info();
+		info.info_id = p_id;
+		info.info_type = p_type;
+		info.info_sc_name = p_sc_name;
+		info.info_name = p_name;
+		info.info_quest_id = p_quest;
+		info.info_large_category = e_quest_type.SCENARIO_QUEST;
+		info.info_elem = e_elem.FIRE;
+		return info;
+	}
+
+	/// <summary>
+	/// The lobby scene the code names, and the arrow battle's stage; their root objects carry the
+	/// scene's name. No drop lists.
+	/// </summary>
+	static void write_scenes()
+	{
+		table_scene t = table<table_scene>();
+		t._dic_info.Add(SCENE_LOBBY, scene(SCENE_LOBBY, e_scene_type._e_gui, "Lobby01-3", STR_SCENE_LOBBY, -1));
+		t._dic_info.Add(SCENE_STAGE, scene(SCENE_STAGE, e_scene_type._e_map, "stage_01", STR_SCENE_STAGE, QUEST_1));
+		t.save_data(file("game_data/info_scene"));
+	}
+
+	static void write_buffs()
+	{
+		table_buff t = table<table_buff>();
+		info_buff buff = new info_buff();
+		buff.info_id = BUFF_ATK;
+		buff.info_name_id = STR_BUFF_ATK;
+		buff.info_desc_id = BUFF_STRING_ATK;
+		buff.info_key = e_buff.GD_ATK;
+		buff.info_type = e_buff_type.BUFF;
+		buff.info_sign = e_buff_sign.POINT;
+		buff.info_durable_type = e_buff_durable.UNLIMITED;
+		buff.info_value_a = 10;
+		buff.info_value_a_lvup = 2;
+		buff.info_probability = 1000;
+		t._dic_buff.Add(buff.info_id, buff);
+		t.save_data(file("game_data/info_buff"));
+	}
+
+	static void write_skill_res()
+	{
+		table_skill_res t = table<table_skill_res>();
+		foreach (int id in new int[] { SKILL_RES_NORMAL, SKILL_RES_FIRE })
+		{
+			info_skill_res res = new info_skill_res();
+			res.info_id = id;
+			res.info_skilltype = ZENVOVIA.e_skill_type.TARGET;
+			t._dic_info.Add(id, res);
+		}
+		t.save_data(file("game_data/info_skill_res"));
+	}
+
+	static info_skill skill(int p_id, int p_name, e_arrow_weapon p_arrow, int p_attack, int p_re_hp, int p_res, float p_cool)
+	{
+		info_skill info = new info_skill();
+		info.info_id = p_id;
+		info.info_weight_lv_id = LV_WEIGHT;
+		info.info_name_id = p_name;
+		info.info_desc_id = p_name + 100;
+		info.info_level = 1;
+		info.info_max_level = 10;
+		info.info_arrow_weapon_type = p_arrow;
+		info.info_attack_power = p_attack;
+		info.info_re_hp = p_re_hp;
+		info.info_max_range = 10;
+		info.info_need_arrow = 1;
+		info.info_res = p_res;
+		info.info_atlas = RES_ATLAS;
+		info.info_icon = "icon_skill_" + p_id;
+		info.info_initial_cool_time = p_cool;
+		return info;
+	}
+
+	static void write_skills()
+	{
+		table_skill t = table<table_skill>();
+		t._dic_skill.Add(SKILL_NORMAL, skill(SKILL_NORMAL, STR_SKILL_NORMAL, e_arrow_weapon.NORMAL, 100, 100, SKILL_RES_NORMAL, 0));
+		t._dic_skill.Add(SKILL_FIRE, skill(SKILL_FIRE, STR_SKILL_FIRE, e_arrow_weapon.FIRE, 150, 50, SKILL_RES_FIRE, 5));
+		t.save_data(file("game_data/info_skill"));
+	}
+
+	/// <summary>
+	/// The hero, its level weights and a few exp steps; no element effects, enchants,
+	/// evolutions or sets.
+	/// </summary>
+	static void write_avatars()
+	{
+		table_avatar t = table<table_avatar>();
+
+		info_avatar hero = new info_avatar();
+		hero.info_id = HERO;
+		hero.info_index = 1;
+		hero.info_grade = 1;
+		hero.info_name_id = STR_HERO;
+		hero.info_max_level = 10;
+		hero.info_class = e_class.GUNNER;
+		hero.info_element = e_elem.FIRE;
+		hero.info_set_group_id = 1;
+		hero.info_base_skill = SKILL_NORMAL;
+		hero.info_active_skill = SKILL_FIRE;
+		hero._lst_skill.Add(SKILL_NORMAL);
+		hero._lst_skill.Add(SKILL_FIRE);
+		hero.info_ATK = 100;
+		hero.info_HP = 1000;
+		hero.info_hit_rate = 900;
+		hero.info_weight_lv_id = LV_WEIGHT;
+		hero.info_weight_en_id = 1;
+		hero.info_weapon_type = e_weapon.BOW;
+		hero.info_weapon = ITEM_BOW;
+		hero.info_weapon_set = ITEM_BOW;
+		hero.info_release = e_collection_type.OPEN;
+		hero.info_atlas = RES_ATLAS;
+		hero.info_icon = "icon_hero";
+		t._dic_info.Add(hero.info_id, hero);
+
+		info_avatar_level level = new info_avatar_level();
+		level.info_id = LV_WEIGHT;
+		level.info_ATK = 0.1f;
+		level.info_HP = 0.1f;
+		t._dic_level.Add(level.info_id, level);
+
+		for (int lv = 1; lv <= 3; ++lv)
+		{
+			info_avatar_exp exp = new info_avatar_exp();
+			exp.info_id = lv;
+			exp.info_level = lv;
+			exp.info_exp = (lv - 1) * 100;
+			t._avatar_exp_list__level.Add(exp);
+		}
+
+		t.save_data(file("game_data/info_avatar"));
+	}
+
+	/// <summary>
+	/// table_common's layout: every e_constant (all 0), then one element, class and frame atlas.
+	/// </summary>
+	static void write_common()
+	{
+		using (BinaryWriter writer = new BinaryWriter(File.Open(file("game_data/info_common"), FileMode.Create)))
+		{
+			int count = Enum.GetValues(typeof(e_constant)).Length;
+			writer.Write(count);
+			for (int i = 0; i < count; ++i)
+			{
+				writer.Write(0.0);
+			}
+
+			writer.Write(1);
+			new info_element_atlas { info_elem = e_elem.FIRE, info_atlas = RES_ATLAS, info_icon = "icon_elem_fire" }.write_file(writer);
+			writer.Write(1);
+			new info_avatar_class_atlas { info_class = e_class.GUNNER, info_atlas = RES_ATLAS, info_icon = "icon_class_gunner" }.write_file(writer);
+			writer.Write(1);
+			new info_consume_item_frame_atlas { info_grade = e_consume_item_grade.NORMAL, info_atlas = RES_ATLAS, info_icon = "frame_normal" }.write_file(writer);
+		}
+	}
+
+	static info_enemy enemy(int p_id, int p_hp, int p_damage, int p_gold)
+	{
+		info_enemy info = new info_enemy();
+		info.info_id = p_id;
+		info.info_name_id = STR_ENEMY;
+		info.info_max_hp = p_hp;
+		info.info_demage = p_damage;
+		info.info_grade = 1;
+		info.info_reward_gold = p_gold;
+		info.info_res_name = "enemy_0" + p_id;
+		return info;
+	}
+
+	static info_enemy_package package_row(int p_id, int p_enemy, int p_prob)
+	{
+		info_enemy_package info = new info_enemy_package();
+		info.info_id = p_id;
+		info.info_group_id = ENEMY_GROUP;
+		info.info_enemy_id = p_enemy;
+		info.info_prob = p_prob;
+		return info;
+	}
+
+	/// <summary>
+	/// table_enemy's layout: enemies, groups, then the package blocks (key, count, rows). The one
+	/// package spawns enemy 1 six times in ten and enemy 2 otherwise.
+	/// </summary>
+	static void write_enemies()
+	{
+		using (BinaryWriter writer = new BinaryWriter(File.Open(file("game_data/info_enemy"), FileMode.Create)))
+		{
+			writer.Write(2);
+			enemy(ENEMY_1, 100, 10, 10).write_file(writer);
+			enemy(ENEMY_2, 200, 20, 20).write_file(writer);
+
+			writer.Write(1);
+			new info_enemy_group { info_id = ENEMY_GROUP, info_enemy = new int[] { ENEMY_1, ENEMY_2 } }.write_file(writer);
+
+			writer.Write(1);
+			writer.Write(ENEMY_PACKAGE);
+			writer.Write(2);
+			package_row(1, ENEMY_1, 600000).write_file(writer);
+			package_row(2, ENEMY_2, 1000000).write_file(writer);
+		}
+	}
+
+	static info_quest quest(int p_id, int p_stage, int p_request, int p_open, int p_mob_count)
+	{
+		info_quest info = new info_quest();
+		info.info_id = p_id;
+		info.info_quest_type = e_quest_type.SCENARIO_QUEST;
+		info.info_quest_group = 1;
+		info.info_stage_num = p_stage;
+		info.info_gameplay_type = e_gameplay_type.NORMAL;
+		info.info_scene_id = SCENE_STAGE;
+		info.info_quest_form_idx = p_id;
+		info.info_res = RES_QUEST;
+		info.info_request_quest = p_request;
+		info.info_open_quest = p_open;
+		info.info_next_quest = p_open;
+		info.info_mob_count = p_mob_count;
+		info.info_arrow_count = 30;
+		info.info_appear_type = e_mob_appear_type.BottomToUp;
+		info.info_expired_time = 60;
+		info.info_value_type = e_cost_type.STAMINA;
+		info.info_value = 1;
+		return info;
+	}
+
+	/// <summary>
+	/// Two stages in a row; the quest's form has the quest's id (the lobby looks forms up by quest
+	/// id, the battle by info_quest_form_idx).
+	/// </summary>
+	static void write_quests()
+	{
+		table_quest t = table<table_quest>();
+		t._dic_info.Add(QUEST_1, quest(QUEST_1, 1, 0, QUEST_2, 5));
+		t._dic_info.Add(QUEST_2, quest(QUEST_2, 2, QUEST_1, 0, 8));
+		t.save_data(file("game_data/info_quest"));
+	}
+
+	static void write_quest_forms()
+	{
+		table_quest_form t = table<table_quest_form>();
+		foreach (int id in new int[] { QUEST_1, QUEST_2 })
+		{
+			info_quest_form form = new info_quest_form();
+			form.info_id = id;
+			form.load_scene = SCENE_STAGE;
+			form.enermy_package_idx = ENEMY_PACKAGE;
+			t._dic_info.Add(id, form);
+		}
+		t.save_data(file("game_data/info_quest_form"));
+	}
+
+	static void write_preload()
+	{
+		table_pre_load t = table<table_pre_load>();
+		pre_load_info info = new pre_load_info();
+		info.info_id = 1;
+		info.info_group = 1;
+		info.info_res = RES_ITEM_BOW;
+		info._lst_res.Add(RES_ITEM_BOW);
+		t._dic_info.Add(info.info_id, info);
+
+		pre_load_info ava = new pre_load_info();
+		ava.info_id = 1;	// the hero's set group
+		ava.info_res = RES_ATLAS;
+		t._dic_info_ava.Add(ava.info_id, ava);
+		t.save_data(file("game_data/info_preload"));
+	}
+
+	static void write_players()
+	{
+		table_player t = table<table_player>();
+		int[] total_exp = { 0, 100, 300, 600, 1000 };
+		for (int rank = 1; rank <= total_exp.Length; ++rank)
+		{
+			t._dic_info.Add(rank, new info_player { info_rank = rank, info_total_exp = total_exp[rank - 1] });
+		}
+		t.save_data(file("game_data/info_player"));
+	}
+
+	static void write_buff_strings()
+	{
+		table_buff_string t = table<table_buff_string>();
+		data_dgs_string data = new data_dgs_string();
+		data._index = BUFF_STRING_ATK;
+		data._name = "buff_atk";
+		data._ko_text = data._en_text = data._jp_text = data._ch_text = data._idn_text = "ATK +{0}";
+		data._lst_replace.Add("{0}");
+		t._dic_info.Add(data._index, data);
+		t.save_data(file("game_data/info_buff_string"));
+	}
+
+	/// <summary>
+	/// Active skills only, levels 2 and 3 (table_skill_price.find_data reads the ACTIVE group).
+	/// </summary>
+	static void write_skill_prices()
+	{
+		table_skill_price t = table<table_skill_price>();
+		Dictionary<int, info_skill_price> active = new Dictionary<int, info_skill_price>();
+		for (int lv = 2; lv <= 3; ++lv)
+		{
+			info_skill_price price = new info_skill_price();
+			price.info_id = SKILL_FIRE;
+			price.info_equip_type = e_skill_equip.ACTIVE;
+			price.info_skill_level = lv;
+			price.info_coin = 100 * (lv - 1);
+			price.info_player_level = lv - 1;
+			active.Add(lv, price);
+		}
+		t._dic_info.Add(e_skill_equip.ACTIVE, active);
+		t.save_data(file("game_data/info_skill_price"));
+	}
+
+	static void write_str_results()
+	{
+		table_str_result t = table<table_str_result>();
+		t._dic_info.Add(1, new List<info_str_result> { new info_str_result { info_id = 1, info_condi = 1, info_str_code = STR_RESULT_CLEAR } });
+		t._dic_info.Add(2, new List<info_str_result> { new info_str_result { info_id = 2, info_condi = 2, info_str_code = STR_RESULT_FAIL } });
+		t.save_data(file("game_data/info_str_result"));
+	}
+}
