@@ -2680,6 +2680,22 @@ public class obj_container : MonoBehaviour
 		
 		_avatar.change_state_ai(p_id);
 	}
+
+	// OBJ_STATE read from the current AI state: fighting, tracing a target, waiting, moving on command.
+	public bool is_object_state(OBJ_STATE p_state)
+	{
+		switch(get_cur_ai_state_id())
+		{
+		case StateID.ai_targeting:
+		case StateID.ai_keep_dist:
+		case StateID.ai_lock_target:
+		case StateID.ai_use_skill:		return OBJ_STATE.BATTLE == p_state;
+		case StateID.ai_tracking:		return OBJ_STATE.TRACE == p_state;
+		case StateID.ai_waiting:		return OBJ_STATE.STAND_BY == p_state;
+		case StateID.ai_control_moving:	return OBJ_STATE.MOVE == p_state;
+		}
+		return false;
+	}
 	#endregion
 	
 	#region skill

@@ -350,7 +350,7 @@ public class qt_transition : MonoBehaviour
 		{
 			obj_container = mgr_quest.singleton.create_char_by_avatar(num, p_condi._e_friendship, p_condi._tf_group, index, null);
 		}
-		if (null != obj_container && p_condi._state != e_state_id.e_state_id_none)
+		if (null != obj_container && p_condi._state != StateID.NullStateID)
 		{
 			obj_container.set_load_next_ai_state(p_condi._state);
 		}
@@ -585,7 +585,7 @@ public class qt_transition : MonoBehaviour
 			obj_container._crusader_cost = team_member._cost;
 			team_member._con = obj_container;
 		}
-		if (p_condi._state != e_state_id.e_state_id_none)
+		if (p_condi._state != StateID.NullStateID)
 		{
 			obj_container.set_load_next_ai_state(p_condi._state);
 		}
@@ -638,7 +638,7 @@ public class qt_transition : MonoBehaviour
 		{
 			return false;
 		}
-		if (p_condi._state != e_state_id.e_state_id_none)
+		if (p_condi._state != StateID.NullStateID)
 		{
 			obj_container.set_load_next_ai_state(p_condi._state);
 		}
@@ -686,7 +686,7 @@ public class qt_transition : MonoBehaviour
 		{
 			return false;
 		}
-		if (p_condi._state != e_state_id.e_state_id_none)
+		if (p_condi._state != StateID.NullStateID)
 		{
 			obj_container.set_load_next_ai_state(p_condi._state);
 		}
@@ -738,7 +738,7 @@ public class qt_transition : MonoBehaviour
 			avatar_container_from_team_slot.set_qt_team(0);
 			avatar_container_from_team_slot.set_enemy_some_info(p_condi._count);
 		}
-		if (p_condi._state != e_state_id.e_state_id_none)
+		if (p_condi._state != StateID.NullStateID)
 		{
 			avatar_container_from_team_slot.set_load_next_ai_state(p_condi._state);
 		}
@@ -780,7 +780,7 @@ public class qt_transition : MonoBehaviour
 		avatar_container_from_team_slot.set_tf(team_pos);
 		avatar_container_from_team_slot.set_qt_team(0);
 		avatar_container_from_team_slot.set_enemy_some_info(p_condi._count);
-		if (p_condi._state != e_state_id.e_state_id_none)
+		if (p_condi._state != StateID.NullStateID)
 		{
 			avatar_container_from_team_slot.set_load_next_ai_state(p_condi._state);
 		}
@@ -894,7 +894,7 @@ public class qt_transition : MonoBehaviour
 			avatar_container_from_team_slot.set_qt_team(0);
 			avatar_container_from_team_slot.set_enemy_some_info(p_condi._count);
 		}
-		if (p_condi._state != e_state_id.e_state_id_none)
+		if (p_condi._state != StateID.NullStateID)
 		{
 			avatar_container_from_team_slot.set_load_next_ai_state(p_condi._state);
 		}
@@ -939,7 +939,7 @@ public class qt_transition : MonoBehaviour
 		avatar_container_from_team_slot.set_tf(team_pos);
 		avatar_container_from_team_slot.set_qt_team(0);
 		avatar_container_from_team_slot.set_enemy_some_info(p_condi._count);
-		if (p_condi._state != e_state_id.e_state_id_none)
+		if (p_condi._state != StateID.NullStateID)
 		{
 			avatar_container_from_team_slot.set_load_next_ai_state(p_condi._state);
 		}

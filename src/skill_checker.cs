@@ -180,7 +180,7 @@ public class skill_checker : MonoBehaviour
             if (null == obj) continue;
             if (obj.is_dead()) continue;
 
-            if(obj.is_enable_lock(_owner) == false) continue;
+            if(null == obj.is_enable_lock(_owner)) continue;
 
             select = obj;
             break;
@@ -210,7 +210,7 @@ public class skill_checker : MonoBehaviour
             obj = p_lst[i];
             if (null == obj) continue;
             if (obj.is_dead()) continue;
-            if (obj.is_enable_lock(_owner) == false) continue;
+            if (null == obj.is_enable_lock(_owner)) continue;
 
             select = obj;
             break;

@@ -366,7 +366,7 @@ public class st_quest_base : obj_state
 					// When a form variable is set, the dialogue index comes from the quest form. A
 					// value of -1 or below keeps the index from the table. The cue object is
 					// overwritten in place, so the chosen index stays for later visits.
-					if (_condi_end._form != e_qt_variable_type._none)
+					if (_condi_end._form != e_quest_form_type._none)
 					{
 						info_quest_form _ifomr = _o_quest.get_form();
 
@@ -552,7 +552,7 @@ public class st_quest_base : obj_state
 							{
 								int _new_idx = -1;
 
-								if (_child._form != e_qt_variable_type._none)
+								if (_child._form != e_quest_form_type._none)
 								{
 									info_quest_form _ifomr = _o_quest.get_form();
 
@@ -1457,7 +1457,7 @@ public class st_quest_base : obj_state
 				{
 					int _new_idx = -1;
 
-					if (_condi_end._form != e_qt_variable_type._none)
+					if (_condi_end._form != e_quest_form_type._none)
 					{
 						info_quest_form _ifomr = _o_quest.get_form();
 
@@ -1537,7 +1537,7 @@ public class st_quest_base : obj_state
 							{
 								int _new_idx = -1;
 
-								if (_child._form != e_qt_variable_type._none)
+								if (_child._form != e_quest_form_type._none)
 								{
 									info_quest_form _ifomr = _o_quest.get_form();
 
@@ -2192,7 +2192,7 @@ public class st_quest_base : obj_state
 				{
 					int _new_idx = -1;
 
-					if (_condi_end._form != e_qt_variable_type._none)
+					if (_condi_end._form != e_quest_form_type._none)
 					{
 						info_quest_form _ifomr = _o_quest.get_form();
 
@@ -2358,7 +2358,7 @@ public class st_quest_base : obj_state
 							{
 								int _new_idx = -1;
 
-								if (_child._form != e_qt_variable_type._none)
+								if (_child._form != e_quest_form_type._none)
 								{
 									info_quest_form _ifomr = _o_quest.get_form();
 
@@ -4414,7 +4414,7 @@ public class st_quest_base : obj_state
 				{
 					int _new_idx = -1;
 
-					if (_condi_start._form != e_qt_variable_type._none)
+					if (_condi_start._form != e_quest_form_type._none)
 					{
 						info_quest_form _ifomr = _o_quest.get_form();
 
@@ -4583,7 +4583,7 @@ public class st_quest_base : obj_state
 							{
 								int _new_idx = -1;
 
-								if (_child._form != e_qt_variable_type._none)
+								if (_child._form != e_quest_form_type._none)
 								{
 									info_quest_form _ifomr = _o_quest.get_form();
 

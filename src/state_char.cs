@@ -123,7 +123,7 @@ public class state_char : obj_state
 			if(null == _o_con){
 				return;
 			}
-			_o_con.play_ani_rand(e_anim._e_idle);
+			_o_con.play_ani_rand(e_anim._e_idle, WrapMode.Default, 1.0f, mgr_blackboard.singleton._t_def_ani_blend);
 		}
 
 		override public void exit()
@@ -282,7 +282,7 @@ public class state_char : obj_state
             int apply_ani = _o_con.get_ani_apply_skill(e_skill_ani._e_action);
             bool bl_attack = false;
             char_skill a_skill = _o_con.get_apply_skill();
-            if (null != _o_con && a_skill.get_skill_equip() == e_skill_equip._e_main)
+            if (null != _o_con && a_skill.get_skill_equip() == ZENVOVIA.e_skill_equip.BASE)
             {
                 bl_attack = true;                
             }            
@@ -398,7 +398,7 @@ public class state_char : obj_state
             // Movement stays off while the critical clip plays, and exit turns it back on.
             _o_con.set_move_active(false);
 
-			_o_con.play_ani(e_anim._e_critical);
+			_o_con.play_ani(e_anim._e_critical, 0, WrapMode.Default);
         }
 		
 		override public void exit()
