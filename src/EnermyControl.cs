@@ -324,7 +324,7 @@ public class EnermyControl : MonoBehaviour
             return;
         }
         // for static type do nothing
-        if (mgr_ingame.singleton._mob_appear_type == ePoolingType.STATIC)
+        if (mgr_ingame.singleton._mob_appear_type == ZENVOVIA.e_mob_appear_type.STATIC)
         {
             return;
         }

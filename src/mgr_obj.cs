@@ -276,7 +276,7 @@ public class mgr_obj : MonoBehaviour {
 		return _obj;
 	}
 	
-	public GameObject create_effect( int p_res, Vector3 p_v_pos, Quaternion p_q_rot, GameObject p_parent ) // Obsolete
+	public GameObject create_effect( int p_res, Vector3 p_v_pos, Quaternion p_q_rot, GameObject p_parent = null ) // Obsolete
 	{
 		data_resource _info = table_resource.singleton.find_info( p_res );
 		if( null == _info )
@@ -1409,7 +1409,7 @@ public class mgr_obj : MonoBehaviour {
 	}
 
 	public load_async_info load_async_res( e_res_type p_type, int p_res, Vector3 p_v_scale,
-	                                       Vector3 p_v_pos, Quaternion p_q_rot, GameObject p_parent )
+	                                       Vector3 p_v_pos, Quaternion p_q_rot, GameObject p_parent = null )
 	{
 		data_resource _info = table_resource.singleton.find_info( p_res );
 		if( null == _info )
@@ -1608,7 +1608,7 @@ public class mgr_obj : MonoBehaviour {
 	// 掉落
 	public load_async_info load_async_res_drop_eff( e_res_type p_type, drop_elem p_elem,
 	                                               Vector3 p_v_scale,
-	                                               Vector3 p_v_pos, Quaternion p_q_rot, GameObject p_parent )
+	                                               Vector3 p_v_pos, Quaternion p_q_rot, GameObject p_parent = null )
 	{
 		if( null == p_elem )
 		{

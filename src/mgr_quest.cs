@@ -879,7 +879,7 @@ public class mgr_quest : MonoBehaviour
 
 
     // 퀘스트 퍼포먼스 계산.
-    public void calc_perform(e_friendship p_e_friend, e_qt_condi p_type, int p_code, int p_count)
+    public void calc_perform(e_friendship p_e_friend, e_qt_condi p_type, int p_code, int p_count = 1)
     {
         foreach (obj_quest qt in _lst_pool)
         {

@@ -1524,7 +1524,7 @@ public class obj_avatar : MonoBehaviour
 		_b_alpha	= false;
 	}
 	//	알파
-	public void request_alpha(float p_time, query_empty p_query)
+	public void request_alpha(float p_time, query_empty p_query = null)
 	{
 		// A second alpha request is ignored while one is running; the flag is cleared through
 		// request_alpha_reest or clear_alpha.
@@ -1615,7 +1615,7 @@ public class obj_avatar : MonoBehaviour
 		_lst_dm_mtl.Clear();
 	}
 	//	알파 요청
-	public void request_alpha_reest(float p_time, query_empty p_query)
+	public void request_alpha_reest(float p_time, query_empty p_query = null)
 	{
 		// This only acts after an alpha fade has started.
 		if(false == _b_alpha)

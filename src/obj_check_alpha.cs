@@ -101,13 +101,13 @@ public class obj_check_alpha : MonoBehaviour {
             return;
         }
         // 가림막과 대상이 맞는 놈인지 체크 ㄱㄱ
-        if (con.get_name_code() == _owner.get_name_code())
+        if (con._avatar == _owner)
         {
             // ignore
             return;
         }
 
-        add_object(con.get_avatar());
+        add_object(con._avatar);
     }
     void OnTriggerExit(Collider other)
     {
@@ -127,6 +127,6 @@ public class obj_check_alpha : MonoBehaviour {
             return;
         }
 
-        remove_object(con.get_avatar());
+        remove_object(con._avatar);
     }
 }

@@ -2152,7 +2152,7 @@ public class obj_container : MonoBehaviour
 	}
 	
 	
-	public bool play_ani_imm(e_anim p_anim, int p_idx, WrapMode p_mode, float p_speed, float p_blend)
+	public bool play_ani_imm(e_anim p_anim, int p_idx, WrapMode p_mode, float p_speed, float p_blend = 0.0f)
 	{
 		if(null == _avatar)
 			return false;
@@ -3537,7 +3537,7 @@ public class obj_container : MonoBehaviour
 		_avatar.request_disapear(p_val, p_t_val, p_query);
 	}
 	
-	public void request_matcolor(Color p_color, float p_time, query_empty p_query)
+	public void request_matcolor(Color p_color, float p_time, query_empty p_query = null)
 	{
 		if(null == _avatar)
 			return;
@@ -6267,7 +6267,7 @@ public class obj_container : MonoBehaviour
 
 		return _avatar.get_ani_length(p_anim, p_idx);
 	}
-	public bool is_exist_ani(e_anim p_anim, int p_idx)
+	public bool is_exist_ani(e_anim p_anim, int p_idx = 0)
 	{
 		if(null == _avatar)
 			return false;
@@ -7194,7 +7194,7 @@ public class obj_container : MonoBehaviour
 	}
 
 
-	public void request_alpha(float p_time, query_empty p_query)
+	public void request_alpha(float p_time, query_empty p_query = null)
 	{
 		if(null == _avatar)
 			return;
@@ -7202,7 +7202,7 @@ public class obj_container : MonoBehaviour
 		_avatar.request_alpha(p_time, p_query);
 	}
 	
-	public void request_dissolve(float p_time, query_empty p_query)
+	public void request_dissolve(float p_time, query_empty p_query = null)
 	{
 		if(null == _avatar)
 			return;
@@ -7212,7 +7212,7 @@ public class obj_container : MonoBehaviour
 
 
 	
-	public void request_alpha_reest(float p_time, query_empty p_query)
+	public void request_alpha_reest(float p_time, query_empty p_query = null)
 	{
 		if(null == _avatar)
 			return;

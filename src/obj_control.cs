@@ -292,7 +292,7 @@ public class obj_control : MonoBehaviour
         info_skill temp_info = table_skill.singleton.find_data(p_id);
         // A skill whose arrow weapon type is NORMAL also becomes the in-game normal skill; if
         // several qualify, the last one created wins.
-        if(temp_info != null && (int)temp_info.info_arrow_weapon_type == (int)e_info_hero_skill_button.NORMAL)
+        if(temp_info != null && (int)temp_info.info_arrow_weapon_type == (int)ZENVOVIA.e_arrow_weapon.NORMAL)
         {
             mgr_ingame.singleton._normal_skill = st_skill;
         }
@@ -949,7 +949,7 @@ public class obj_control : MonoBehaviour
                 info_avatar _avatar_info = _new_avatar_con.get_info_avatar();
 
                 // Skips weapon creation for avatar types whose weapon type is INVALID.
-                bool is_valid = _avatar_info != null && (FenteRio.e_weapon_type)_avatar_info.info_weapon_type != FenteRio.e_weapon_type.INVALID;
+                bool is_valid = _avatar_info != null && (e_weapon_type)_avatar_info.info_weapon_type != e_weapon_type._e_invalid;
                 if (is_valid)
                 {
                     storage_item storage_item = new storage_item();

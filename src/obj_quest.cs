@@ -434,14 +434,14 @@ public class obj_quest : MonoBehaviour
                         for( int i = 0; i < p_lst.Count; i++ )
                         {
                             FenteRio.st_enemy _enemy = p_lst[i];
-                            info_enemy_package _info = table_enemy.singleton.find_info_enemy_package((int)_enemy._enemy_id);
+                            info_enemy_package _info_pkg = table_enemy.singleton.find_info_enemy_package((int)_enemy._enemy_id);
 
-                            if (null != _info)
+                            if (null != _info_pkg)
                             {
                                 // The result slot matches the server list position, so an unknown
                                 // package id leaves that slot unchanged and does not shift later
                                 // ones.
-                                _cond.set_res_lst(i, _info.info_enemy_id);
+                                _cond.set_res_lst(i, _info_pkg.info_enemy_id);
                             }
                         }
                     }

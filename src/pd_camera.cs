@@ -138,7 +138,7 @@ public class pd_camera : MonoBehaviour
 
 	private void apply(float p_rate)
 	{
-		float rate = Mathf.SmoothStep(0.0f, 1.0f, p_rate);
+		float rate = p_rate * p_rate * (3.0f - 2.0f * p_rate);	// eased in and out
 
 		Vector3 v_pos = transform.position;
 		if (0 < _pd._lst_prod_cam.Count)

@@ -149,7 +149,7 @@ public class move_path_data
     public bool is_enable()
     {
         // Needs a transform group of 0 or more and a real friendship type.
-        if (_tf_group < 0 || _type == e_friendship._e_none)
+        if (_tf_group < 0 || _type == e_friendship._e_invalid)
             return false;
 
         return true;

@@ -335,7 +335,7 @@ public class qt_transition : MonoBehaviour
 			return;
 		}
 		obj_container obj_container = null;
-		if (p_condi._type_create == e_enemy_type.e_enemy_type_normal)
+		if (p_condi._type_create == e_sub_create._e_tbl_enemy)
 		{
 			if (this._owner._test_enemy_avatar)
 			{

@@ -22,6 +22,7 @@ public class skill_condi : MonoBehaviour {
 		_e_selected_target,		// 스킬창을 연 대상 여부
 		_e_friendship,			// 친밀도 레벨
 		_e_manual_target,		// 수동 타겟 여부
+		_e_step,				// no test of its own: matches through its children
 	}
 	public enum e_operator : int {
 		_e_none = 0,

@@ -1490,7 +1490,7 @@ public class state_ai_base : obj_state
 							pd.gameObject.transform.position = _o_con.get_beaten().position;
 							mgr_loader.singleton._dh_cam.request_switch_ex ( pd._tf_target.transform, 
 								pd.gameObject.transform,
-								mgr_blackboard.singleton._t_skill_pd_in );
+								mgr_blackboard.singleton._t_skill_pd_in, null );
 						}
 					}
 				}

@@ -1307,7 +1307,7 @@ public class state_ai_boss : obj_state
                     }
                 }
                 if (Constant.OnWorking._scene_skill_effect) {
-                    mgr_skill_scene_effect.singleton.add_skill_scene_effect_element(_o_con);
+                    mgr_skill_scene_effect.singleton.add_skill_scene_effect_element(_o_con, null);
                     _b_use_skill_scene_effect = true;
                 }
             }
