@@ -2152,7 +2152,7 @@ public class obj_container : MonoBehaviour
 	}
 	
 	
-	public bool play_ani_imm(e_anim p_anim, int p_idx, WrapMode p_mode, float p_speed, float p_blend)
+	public bool play_ani_imm(e_anim p_anim, int p_idx, WrapMode p_mode, float p_speed, float p_blend = 0.0f)
 	{
 		if(null == _avatar)
 			return false;
@@ -2679,6 +2679,22 @@ public class obj_container : MonoBehaviour
 			return;
 		
 		_avatar.change_state_ai(p_id);
+	}
+
+	// OBJ_STATE read from the current AI state: fighting, tracing a target, waiting, moving on command.
+	public bool is_object_state(OBJ_STATE p_state)
+	{
+		switch(get_cur_ai_state_id())
+		{
+		case StateID.ai_targeting:
+		case StateID.ai_keep_dist:
+		case StateID.ai_lock_target:
+		case StateID.ai_use_skill:		return OBJ_STATE.BATTLE == p_state;
+		case StateID.ai_tracking:		return OBJ_STATE.TRACE == p_state;
+		case StateID.ai_waiting:		return OBJ_STATE.STAND_BY == p_state;
+		case StateID.ai_control_moving:	return OBJ_STATE.MOVE == p_state;
+		}
+		return false;
 	}
 	#endregion
 	
@@ -3521,7 +3537,7 @@ public class obj_container : MonoBehaviour
 		_avatar.request_disapear(p_val, p_t_val, p_query);
 	}
 	
-	public void request_matcolor(Color p_color, float p_time, query_empty p_query)
+	public void request_matcolor(Color p_color, float p_time, query_empty p_query = null)
 	{
 		if(null == _avatar)
 			return;
@@ -6251,7 +6267,7 @@ public class obj_container : MonoBehaviour
 
 		return _avatar.get_ani_length(p_anim, p_idx);
 	}
-	public bool is_exist_ani(e_anim p_anim, int p_idx)
+	public bool is_exist_ani(e_anim p_anim, int p_idx = 0)
 	{
 		if(null == _avatar)
 			return false;
@@ -7178,7 +7194,7 @@ public class obj_container : MonoBehaviour
 	}
 
 
-	public void request_alpha(float p_time, query_empty p_query)
+	public void request_alpha(float p_time, query_empty p_query = null)
 	{
 		if(null == _avatar)
 			return;
@@ -7186,7 +7202,7 @@ public class obj_container : MonoBehaviour
 		_avatar.request_alpha(p_time, p_query);
 	}
 	
-	public void request_dissolve(float p_time, query_empty p_query)
+	public void request_dissolve(float p_time, query_empty p_query = null)
 	{
 		if(null == _avatar)
 			return;
@@ -7196,7 +7212,7 @@ public class obj_container : MonoBehaviour
 
 
 	
-	public void request_alpha_reest(float p_time, query_empty p_query)
+	public void request_alpha_reest(float p_time, query_empty p_query = null)
 	{
 		if(null == _avatar)
 			return;
