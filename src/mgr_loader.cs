@@ -452,8 +452,8 @@ public class mgr_loader : MonoBehaviour
 	
 	public void process_next_panel()
 	{
-		// Only the none and room panel types are handled; any other type does nothing.
-		if(e_panel_type._e_none == _next_panel)
+		// Only the unset (_e_invalid) and room panel types are handled; any other type does nothing.
+		if(e_panel_type._e_invalid == _next_panel)
 		{
 			// this is case of back ground process
 			mgr_gui.singleton.request_lobby_main();

@@ -41,7 +41,7 @@ public class save_packet
         {
             mgr_quest.singleton.request_personal_siege_qt_end(this._qy);
         }
-        else if (this._e_type == e_save_packet._qt)
+        else if (this._e_type == e_save_packet._normal_qt)
         {
             // Only the quest kind uses _val, _qy_qt_end and _qy_hidden; the other kinds send _qy
             // alone.

@@ -17,13 +17,13 @@ public class skill_info : MonoBehaviour {
 	public int					_type						= -1;
 	public bool					_b_move						= false;
 	// 스킬 타겟 타입
-	public e_skill_target		_type_target				= e_skill_target.e_target;
+	public e_skill_target		_type_target				= e_skill_target._e_enemy;
 	// 스킬 시전 방향
-	public e_skill_dir			_type_dir					= e_skill_dir.e_none;
+	public e_skill_dir			_type_dir					= e_skill_dir._e_skill_pos;
 	// 액션을 실행시키는 쿨타임
 	public float				_time_cool					= 1.0f;
 	// 스킬 범위 타입
-	public e_skill_area			_e_area						= e_skill_area.e_none;
+	public e_skill_area			_e_area						= e_skill_area._e_base;
 	// 액션이 실행되는 거리
 	public float				_near						= 0;
 	// 액션이 실행되는 거리
@@ -44,7 +44,7 @@ public class skill_info : MonoBehaviour {
 	public int					_idx_res					= -1;
 	public e_obj_class			_e_class_code				= e_obj_class._e_none;
 	// enum _e_skill_pos
-	public e_skill_pos			_e_skill_pos				= e_skill_pos._e_none;
+	public e_skill_pos			_e_skill_pos				= e_skill_pos._e_skill_pos;
 	// 이름, 설명, 분류
 	public string				_str_skill_name				= string.Empty;				// 현제 사용되는 이름
 	public string				_str_skill_name_en			= string.Empty;

@@ -306,7 +306,7 @@ public class util_avatar
 		
 		public void set_order(e_sort_order p_sort_order)
 		{
-			if (e_sort_order.DESC == p_sort_order)
+			if (e_sort_order.descending == p_sort_order)
 			{
 				this._order_factor = 1;
 			}
@@ -327,7 +327,7 @@ public class util_avatar
 		
 		public void set_order(e_sort_order p_sort_order)
 		{
-			if (e_sort_order.DESC == p_sort_order)
+			if (e_sort_order.descending == p_sort_order)
 			{
 				this._order_factor = 1;
 			}
@@ -349,7 +349,7 @@ public class util_avatar
 		
 		public void set_order(e_sort_order p_sort_order)
 		{
-			if (e_sort_order.DESC == p_sort_order)
+			if (e_sort_order.descending == p_sort_order)
 			{
 				this._order_factor = 1;
 			}
@@ -409,7 +409,7 @@ public class util_avatar
 		
 		public void set_order(e_sort_order p_sort_order)
 		{
-			if (e_sort_order.DESC == p_sort_order)
+			if (e_sort_order.descending == p_sort_order)
 			{
 				this._order_factor = 1;
 			}

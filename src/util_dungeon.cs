@@ -735,7 +735,7 @@ public class util_dungeon
     /// </summary>
     public class dungeon_slot_info
     {
-        private ZENVOVIA.e_quest_type _quest_type = ZENVOVIA.e_quest_type.NONE;
+        private ZENVOVIA.e_quest_type _quest_type;
         private int _dungeon_act_index = 0;
         private info_quest _info_quest = null;
         private scene_info _scene_info = null;

@@ -200,7 +200,7 @@ public class util_event {
 
         st_event z_st_event = web.singleton._user_info._st_player._event_info.get_st_event( p_info_event.info_id );
         if (z_st_event!=null) {
-            r_result -= z_st_event._cnt;
+            r_result -= (int)z_st_event._cnt;
         }            
 
         return r_result;

@@ -186,7 +186,7 @@ public class util_item{
         }
 
         public void set_order(e_sort_order p_sort_order) {
-            if (p_sort_order == e_sort_order.asc) {
+            if (p_sort_order == e_sort_order.ascending) {
                 _order_factor = 1;
             }
         }
@@ -205,7 +205,7 @@ public class util_item{
         }
 
         public void set_order(e_sort_order p_sort_order) {
-            if (p_sort_order == e_sort_order.asc) {
+            if (p_sort_order == e_sort_order.ascending) {
                 _order_factor = 1;
             }
         }

@@ -998,7 +998,7 @@ public class util_item_slot_info
         
         public void set_order(e_sort_order p_sort_order)
         {
-            if (p_sort_order == e_sort_order.asc)
+            if (p_sort_order == e_sort_order.ascending)
                 _order_factor = 1;
         }
 
@@ -1019,7 +1019,7 @@ public class util_item_slot_info
         
         public void set_order(e_sort_order p_sort_order)
         {
-            if (p_sort_order == e_sort_order.asc)
+            if (p_sort_order == e_sort_order.ascending)
                 _order_factor = 1;
         }
 
@@ -1038,7 +1038,7 @@ public class util_item_slot_info
         
         public void set_order(e_sort_order p_sort_order)
         {
-            if (p_sort_order == e_sort_order.asc)
+            if (p_sort_order == e_sort_order.ascending)
                 _order_factor = 1;
         }
 
@@ -1057,7 +1057,7 @@ public class util_item_slot_info
         
         public void set_order(e_sort_order p_sort_order)
         {
-            if (p_sort_order == e_sort_order.asc)
+            if (p_sort_order == e_sort_order.ascending)
                 _order_factor = 1;
         }
 
