@@ -17,11 +17,7 @@ public class skill_info : MonoBehaviour {
 	public int					_type						= -1;
 	public bool					_b_move						= false;
 	// 스킬 타겟 타입
-<<<<<<< HEAD
-	public e_skill_target		_type_target				= e_skill_target._e_enemy;
-=======
 	public e_skill_target		_type_target				= e_skill_target._e_none;
->>>>>>> world
 	// 스킬 시전 방향
 	public e_skill_dir			_type_dir					= e_skill_dir._e_skill_pos;
 	// 액션을 실행시키는 쿨타임
