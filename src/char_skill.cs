@@ -34,6 +34,21 @@ public class char_skill : slot_item
 	{
 	}
 	
+	public int get_cid()
+	{
+		return _cid;
+	}
+
+	public int get_seq()
+	{
+		return _info._id;
+	}
+
+	public int get_level()
+	{
+		return _info._level;
+	}
+
 	public void set_info(storage_skill p_info)
 	{
 		_info = p_info;

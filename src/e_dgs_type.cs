@@ -7,5 +7,7 @@ public enum e_dgs_type
 	_select,
 	_end,
 	_max,
-	_invalid
+	_invalid,
+	_parent,
+	_char,
 }

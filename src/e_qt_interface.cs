@@ -32,5 +32,6 @@ public enum e_qt_interface
 	_e_pl_view_main,
 	_e_pl_load,
 	_e_max,
-	_e_invalid
+	_e_invalid,
+	_e_pl_skill,
 };

@@ -6,5 +6,6 @@ public enum e_server_type
 	_e_normal,
 	_e_web,
 	_e_combine,
-	_e_max
+	_e_max,
+	_e_gs,
 }

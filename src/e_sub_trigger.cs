@@ -8,5 +8,6 @@ public enum e_sub_trigger
     _e_anyone,
     _e_friends,
     _e_avatar,
+    _e_region,
 
 }

@@ -15,4 +15,5 @@ public enum e_ui_anchor
     _e_top_right,
     _e_bottom_left,
     _e_bottom_right,
+    _e_free,
 }

@@ -70,7 +70,7 @@ public partial class mgr_gui : MonoBehaviour
 	//! \param[in]	p_receiver	GameObject . it must have methods	 p_callback_ok or p_callback_cancel
 	//! \param[in]	p_callback_ok		signal
 	//! \param[in]	p_callback_cancel	signal
-	public ui_panel_msg show_msg_by_string_index(e_ui_msg_type p_msg_type, string p_str_msg, e_ui_msg p_type, GameObject p_receiver, string p_callback_ok, string p_callback_cancel = null)
+	public ui_panel_msg show_msg_by_string_index(e_ui_msg_type p_msg_type, string p_str_msg, e_ui_msg p_type, GameObject p_receiver = null, string p_callback_ok = null, string p_callback_cancel = null)
 	{
 		if (m_cur_msg_id != -1) {
 			hide_msg(m_cur_msg_id);

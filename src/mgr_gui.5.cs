@@ -309,9 +309,9 @@ public partial class mgr_gui : MonoBehaviour
     public int request_message_box_fade_out(string p_str_msg,
                                                 e_ui_msg p_type,
                                                 int p_depth,
-                                                GameObject p_receiver,
-                                                string p_callback_ok,
-                                                string p_callback_cancel)
+                                                GameObject p_receiver = null,
+                                                string p_callback_ok = null,
+                                                string p_callback_cancel = null)
     {
         return request_message_box(p_str_msg, p_type, p_depth, p_receiver, p_callback_ok, p_callback_cancel);
     }
@@ -319,9 +319,9 @@ public partial class mgr_gui : MonoBehaviour
     public int request_message_box(string p_str_msg,
                                       e_ui_msg p_type, 
                                       int p_depth,
-                                      GameObject p_receiver,
-                                      string p_callback_ok,
-                                      string p_callback_cancel)
+                                      GameObject p_receiver = null,
+                                      string p_callback_ok = null,
+                                      string p_callback_cancel = null)
     {
         // Only one message box is tracked at a time. Opening a new one first hides the current
         // one.

@@ -920,7 +920,7 @@ public partial class mgr_gui : MonoBehaviour
         /// null and creates nothing. Entries are never removed from m_dic_type_msg here, and this
         /// path never sets m_cur_msg_id.
         /// </summary>
-        public ui_panel_msg show_msg( e_ui_msg_type p_msg_type, string p_str_msg, e_ui_msg p_type, GameObject p_receiver = null, string p_callback_ok = null, string p_callback_cancel = null)
+        public ui_panel_msg show_msg( e_ui_msg_type p_msg_type, string p_str_msg, e_ui_msg p_type = e_ui_msg._e_ok, GameObject p_receiver = null, string p_callback_ok = null, string p_callback_cancel = null)
         {
                 if( m_cur_msg_id != -1 )
                 {

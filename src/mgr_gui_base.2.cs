@@ -278,7 +278,7 @@ public partial class mgr_gui : MonoBehaviour
 	{
 		Color ret = Color.white;
 		string str_temp = string.Empty;
-		if(p_val == ZENVOVIA.e_elem.NONE) // 없음
+		if(p_val == ZENVOVIA.e_elem.ALL) // 없음
 		{
 			str_temp = string.Empty;
 		}

@@ -81,7 +81,7 @@ public partial class mgr_gui : MonoBehaviour
 
                 if( item_code_info == null )
                 {
-                        div.LogWarning( "item_code_info : " + item_code );
+                        Debug.LogWarning( "item_code_info : " + item_code );
                         _o_string = item_code.ToString();
                 }
                 else

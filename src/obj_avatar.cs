@@ -211,7 +211,7 @@ public class obj_avatar : MonoBehaviour
 		_anim = _lst_ani[p_index];
 	}
 	//	play animation
-	public bool play_ani(e_anim p_anim, int p_idx, WrapMode p_mode, float p_speed)
+	public bool play_ani(e_anim p_anim, int p_idx, WrapMode p_mode = WrapMode.Default, float p_speed = 1.0f)
 	{
 		if(null == _anim)
 		{

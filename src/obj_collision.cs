@@ -163,7 +163,7 @@ public class obj_collision : MonoBehaviour
                 // set to i_change, which is always 0 here.
                 _con_owner.set_active_skill_cost(1);
 
-                if ((e_info_skill_equip.SWORD == o_info_skill.info_equip_type) && (null != o_caster))
+                if ((e_info_skill_equip.SWORD == (e_info_skill_equip)o_info_skill.info_equip_type) && (null != o_caster))
                 {
                     o_caster.set_active_skill_cost(i_change);
                 }

@@ -54,6 +54,7 @@ public class obj_container : MonoBehaviour
 	public obj_skill _skill = null;
 	public obj_agro _agro = null;
 	public obj_stat _stat = null;
+	public obj_para _para = new obj_para();
 	public FenteRio.st_avatar _st_avatar_in_user_info = null;
 
 

@@ -36,7 +36,7 @@ public class obj_evt_anim : MonoBehaviour
         
         // For equipped (non-basic) skills, a hit fired within the first 0.3 seconds of the skill's
         // action clip is dropped. A missing clip also drops the hit.
-        if(p_char_skill.get_skill_equip() != ZENVOVIA.e_skill_equip.NONE)
+        if(p_char_skill.get_skill_equip() != ZENVOVIA.e_skill_equip.BASE)
         {
             int _n_action = p_char_skill._info.get_ani (1);
             AnimationClip clip = _avatar._anim.get_ani_clip (e_anim._e_action, _n_action);
@@ -174,7 +174,7 @@ public class obj_evt_anim : MonoBehaviour
         // Basic attacks only (equip NONE). A nonzero _idx_rnd selects the second attack's count.
         // For example, info_attack01_cnt 3 sets _f_divide_dmg to 3.0. A count of 0 leaves division
         // off.
-        if(null != _skill_info_avatar && null != p_char_skill  && p_char_skill.get_skill_equip() == ZENVOVIA.e_skill_equip.NONE) {
+        if(null != _skill_info_avatar && null != p_char_skill  && p_char_skill.get_skill_equip() == ZENVOVIA.e_skill_equip.BASE) {
             if (_con_owner._avatar._anim._idx_rnd > 0) {
                 if (_skill_info_avatar.info_attack02_cnt > 0) {
                     _temp_trigger_skill._b_divide_dmg = true;

@@ -31,6 +31,7 @@ public class storage_char
 	public int        _socket_3     = 0;
 
 	public List<int> _lst_skill = new List<int>();
+	List<st_skill> _lst_owned_skill = new List<st_skill>();
 
 	public int  	  _exp        = 0;
 	public int        _drop_exp   = 0;
@@ -39,6 +40,11 @@ public class storage_char
 	public bool		  _b_enemy 	  = false;
 	public info_avatar _info      = null;
 	public info_enemy  _enemy     = null;
+
+	public List<st_skill> get_list_owned_skill()
+	{
+		return _lst_owned_skill;
+	}
 
 	public void set_info(int p_avatar_table_index)
 	{

@@ -253,7 +253,7 @@ public class ui_char_info_3d : ui_hud {
     {
         Color color = Color.white;
         string list = string.Empty;
-        if( p_val == ZENVOVIA.e_elem.NONE ) { list = string.Empty; }
+        if( p_val == ZENVOVIA.e_elem.ALL ) { list = string.Empty; }
         else if( p_val == ZENVOVIA.e_elem.FIRE) { list = table_coding_string.singleton.get_coding_string( ZENVOVIA.e_coding_string.AVATAR_PROPERTY_FIRE); }
         else if( p_val == ZENVOVIA.e_elem.WATER) { list = table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.AVATAR_PROPERTY_WATER); }
         else if (p_val == ZENVOVIA.e_elem.WOOD) { list = table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.AVATAR_PROPERTY_TREE); }

@@ -421,7 +421,7 @@ public class ui_panel_enter_game : ui_panel_base
         {
             complete_guest_logout();
         }
-		else if(mgr_loader.singleton.m_e_post_evt == e_post_load_event.none)
+		else if(mgr_loader.singleton.m_e_post_evt == e_post_load_event._invalid)
 		{
 			if(mgr_loader.singleton.m_b_kakao == true)
 			{

@@ -540,7 +540,7 @@ public class ui_panel_reward_select : ui_panel_base
 	public	Color	get_element( ZENVOVIA.e_elem p_val ) {
 		Color color = Color.white;
 		string txt = string.Empty;
-		if ( p_val == ZENVOVIA.e_elem.NONE ) {
+		if ( p_val == ZENVOVIA.e_elem.ALL ) {
 			txt = string.Empty;
 		} else if ( p_val == ZENVOVIA.e_elem.FIRE ) {
 			txt = table_coding_string.singleton.get_coding_string( ZENVOVIA.e_coding_string.AVATAR_PROPERTY_FIRE );

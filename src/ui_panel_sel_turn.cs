@@ -14,7 +14,7 @@ public class ui_panel_sel_turn : ui_panel_base {
 
     public GameObject _btn_roll = null;
 
-    public e_type_dice m_e_dice = e_type_dice._0;
+    public e_type_dice m_e_dice = e_type_dice._e_move;
     public query_p1_int _query_dice = null;
 
     // Use this for initialization

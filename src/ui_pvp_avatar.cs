@@ -162,7 +162,7 @@ public class ui_pvp_avatar : MonoBehaviour {
         Color _color = Color.white;
         string _value = string.Empty;
         // NULL and any element not listed give an empty string, so the colour stays white.
-        if(p_val == ZENVOVIA.e_elem.NULL) {
+        if(p_val == ZENVOVIA.e_elem.ALL) {
             _value = string.Empty;
         }
         else if(p_val == ZENVOVIA.e_elem.FIRE) {

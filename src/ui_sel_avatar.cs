@@ -737,7 +737,7 @@ public class ui_sel_avatar : MonoBehaviour {
 	{
 		Color cr = Color.white;
 		string str = string.Empty;
-		if(p_val == ZENVOVIA.e_elem.EMPTY)
+		if(p_val == ZENVOVIA.e_elem.ALL)
 		{
 			str = string.Empty;
 		}

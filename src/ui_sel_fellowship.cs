@@ -324,7 +324,7 @@ public class ui_sel_fellowship : MonoBehaviour
         var v_clr = Color.white;
 
         string v_s_elem = string.Empty;
-        if (p_val == ZENVOVIA.e_elem.NONE)
+        if (p_val == ZENVOVIA.e_elem.ALL)
         {
             v_s_elem = string.Empty;
         }

@@ -271,6 +271,21 @@ public class ui_skill_group : MonoBehaviour
         return false;
     }
 
+    public List<ZENVOVIA.st_group_skill> get_all_list()
+    {
+        List<ZENVOVIA.st_group_skill> lst = new List<ZENVOVIA.st_group_skill>();
+        for (int i = 0; i < _lst_slot.Count; ++i)
+        {
+            if (null == _lst_slot[i] || null == _lst_slot[i]._skill)
+                continue;
+
+            ZENVOVIA.st_group_skill group_skill = new ZENVOVIA.st_group_skill();
+            group_skill._skill = _lst_slot[i]._skill;
+            lst.Add(group_skill);
+        }
+        return lst;
+    }
+
     public char_skill get_active_skill()
     {
         return _active_skill;

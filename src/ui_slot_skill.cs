@@ -620,7 +620,7 @@ public class ui_slot_skill : MonoBehaviour
 		Color col = Color.white;
 		
 		string str1 = string.Empty;
-		if (p_val == ZENVOVIA.e_elem.NONE)
+		if (p_val == ZENVOVIA.e_elem.ALL)
 		{
 			str1 = string.Empty;
 		}

@@ -267,7 +267,7 @@ public class ui_unit_hero : MonoBehaviour
     {
         obj_control _z_self = mgr_obj.singleton.get_self_control();
 
-        if (_cur_state == e_equip_state.NONE)
+        if (_cur_state == e_equip_state.NOT_USABLE)
         {
             if (!is_equip_cost_satisfied())
             {

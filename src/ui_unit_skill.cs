@@ -87,7 +87,7 @@ public class ui_unit_skill : MonoBehaviour
         if (if_skill == null)
             return;
 
-        if (if_skill.info_arrow_weapon_type == e_weapon_type.arrow)
+        if (if_skill.info_arrow_weapon_type == e_arrow_weapon.NORMAL)
         {
             _obj_equip.SetActive(false);
         }
@@ -96,7 +96,7 @@ public class ui_unit_skill : MonoBehaviour
 
         _cur_state = mgr_storage.singleton.get_skill_state(if_skill.info_id);
 
-        if (if_skill.info_arrow_weapon_type == e_weapon_type.arrow || _cur_state != e_equip_state.LOCKED)
+        if (if_skill.info_arrow_weapon_type == e_arrow_weapon.NORMAL || _cur_state != e_equip_state.NOT_USABLE)
         {
             _sp_buy_btn.gameObject.SetActive(false);
         }
@@ -159,7 +159,7 @@ public class ui_unit_skill : MonoBehaviour
 	}
     public void on_levelup()
     {
-        if (if_skill.info_arrow_weapon_type != e_weapon_type.arrow && _cur_state == e_equip_state.LOCKED)
+        if (if_skill.info_arrow_weapon_type != e_arrow_weapon.NORMAL && _cur_state == e_equip_state.NOT_USABLE)
         {
             int depth = mgr_gui.singleton.get_popup_depth_front(30);
 
@@ -245,7 +245,7 @@ public class ui_unit_skill : MonoBehaviour
 
     public void on_buy()
     {
-        if(_cur_state == e_equip_state.LOCKED)
+        if(_cur_state == e_equip_state.NOT_USABLE)
         {
             if (!is_buy_cost_satisfied())
             {
@@ -275,7 +275,7 @@ public class ui_unit_skill : MonoBehaviour
 
     public void on_equip()
     {
-        if (_cur_state == e_equip_state.LOCKED)
+        if (_cur_state == e_equip_state.NOT_USABLE)
         {
             int depth = mgr_gui.singleton.get_popup_depth_front(30);
 

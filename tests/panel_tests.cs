@@ -1,6 +1,3 @@
-// Needs mgr_gui and the panels, which enter the build with the manager/panel ring: define
-// PANEL_RING_BUILT (or drop this #if) once they do.
-#if PANEL_RING_BUILT
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -82,4 +79,3 @@ public class panel_tests
 		Assert.Equal( new[] { "start_panel", "start", "end_panel", "finish", "removed" }, pl._steps );
 	}
 }
-#endif

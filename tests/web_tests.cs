@@ -1,6 +1,3 @@
-// Needs the web client (src/FenteRio/web*.cs), which enters the build with the manager/panel ring,
-// and MiniJSON: define WEB_CLIENT_BUILT (or drop this #if) once it does.
-#if WEB_CLIENT_BUILT
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -120,4 +117,3 @@ public class web_tests
 		Assert.True(_tran.is_blocked("/on_no_such_pid"));
 	}
 }
-#endif

@@ -1,6 +1,3 @@
-// Needs the battle layer (obj_container, obj_avatar, state_char, state_ai_base ...), which enters the
-// build with the manager/panel ring: define WORLD_RING_BUILT (or drop this #if) once it does.
-#if WORLD_RING_BUILT
 using UnityEngine;
 using Xunit;
 
@@ -80,4 +77,3 @@ public class world_tests
 		Assert.Equal(StateID.ai_waiting, _con.get_cur_ai_state_id());
 	}
 }
-#endif

@@ -10,6 +10,9 @@ namespace FenteRio {
 		public e_equip_state _cur_state;
 		public float _final_attack_power;
 		public float _add_hp;
+		public int ckey;
+		public int seq;
+		public int level;
 
 		public st_skill() {
 		}

@@ -591,6 +591,7 @@ namespace ZENVOVIA
         DEAD,
         ALLENEMY,
         POINTER,
+        OFFENSIVE,
     }
 
     /// <summary>
@@ -604,6 +605,7 @@ namespace ZENVOVIA
         PASSIVE,
         SUBELEMENT,
         SET,
+        Q,
     }
 
    /// <summary>
@@ -640,6 +642,8 @@ namespace ZENVOVIA
         AVA_FOOT,
         TRAIL_R,
         TRAIL_L,
+        HAND,
+        BONE_H_R,
     }
 
     /// <summary>
@@ -653,6 +657,7 @@ namespace ZENVOVIA
         TARGET_ANY, // 타겟잡은 단일 대상자 아무나
         TARGET_ENEMY, // 타겟잡은 단일 적
         TARGET_PARTY,   // 파티 적아군 구분없이
+        ANY,
     }
 
     /// <summary>
@@ -684,6 +689,8 @@ namespace ZENVOVIA
     {
         BottomToUp,
         LeftToRight,
+        TopToBottom,
+        STATIC,
     }
 
     /// <summary>

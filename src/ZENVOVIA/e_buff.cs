@@ -67,5 +67,6 @@ namespace ZENVOVIA {
 		AF_IMMOLATION_ENEMY = 67, //!< 상대 자폭스킬 (죽을때 상대에게 데미지)
 		AF_IMMOLATION_PARTY = 68, //!< 팀 자폭스킬 (죽을때 팀원들에게 힐)
 		AF_ADD_BUFF_CONDITION = 69, //!< 조건을 충족하면 버프를 추가한다.
+		DE_PHYSICAL_DAMAGE = 70,
 	}
 }

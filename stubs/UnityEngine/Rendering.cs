@@ -167,5 +167,5 @@ namespace UnityEngine
 	}
 
 	public class ParticleSystem : Component { }
-	public class Terrain : Behaviour { }
+	public class Terrain : Behaviour { public Material materialTemplate; }
 }
