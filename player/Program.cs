@@ -1,6 +1,6 @@
-// The start: plays Unity's part. It creates the objects that the first scene holds,
-// adds the game's classes to them, and runs the frame loop until Application.Quit
-// or the frame limit given on the command line (default 600).
+// The start: plays Unity's part. It builds the first scene's objects (first_scene), with the
+// game's classes on them, and runs the frame loop until Application.Quit or the frame limit given
+// on the command line (default 600).
 using System;
 using UnityEngine;
 
@@ -12,8 +12,11 @@ public static class Program
 		if (args.Length > 0)
 			int.TryParse(args[0], out max_frames);
 
+		first_scene.build();
 		int frames = EngineLoop.Run(max_frames);
-		Console.WriteLine("player: ran " + frames + " frames" + (EngineLoop.quit_requested ? ", quit by the game" : ", frame limit reached"));
+		Console.WriteLine("player: ran " + frames + " frames" + (EngineLoop.quit_requested ? ", quit by the game" : ", frame limit reached") + ", " + EngineLoop.errors.Count + " script errors");
+		if (EngineLoop.errors.Count > 0)
+			Console.WriteLine("player: the launch stopped at: " + EngineLoop.errors[0].Message);
 		return 0;
 	}
 }

@@ -1,0 +1,62 @@
+// The objects that the first scene holds (the scene file is an engine asset and is not here):
+// the scene roots, the managers and the table components, with the game's own classes on them.
+// Each class wakes as it is added, in this order; Start runs on the first frame.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class first_scene
+{
+	// mgr_gui first (mgr_network reads its language in Awake); mgr_resource and the tables before
+	// loading; mgr_sound before the patch panel; then the managers; web and mgr_loader last, as
+	// their Start begins the launch.
+	public static readonly Type[] classes =
+	{
+		typeof(mgr_gui), typeof(mgr_resource),
+		typeof(table_string), typeof(table_banned_word), typeof(table_coding_string), typeof(table_resource),
+		typeof(table_shop_product), typeof(table_item), typeof(table_scene), typeof(table_buff), typeof(table_skill_res),
+		typeof(table_skill), typeof(table_avatar), typeof(table_common), typeof(table_enemy), typeof(table_quest),
+		typeof(table_quest_form), typeof(table_pre_load), typeof(table_player), typeof(table_buff_string),
+		typeof(table_skill_price), typeof(table_str_result), typeof(table_dgs), typeof(table_dgs_string),
+		typeof(table_gachapon), typeof(table_reward), typeof(table_achieve), typeof(table_consume_item),
+		typeof(table_consume_mix), typeof(table_local_map), typeof(table_open_content), typeof(table_outland),
+		typeof(table_guild_worship), typeof(table_growth_package), typeof(table_first_purchase),
+		typeof(table_season_reward), typeof(table_hidden_dungeon), typeof(table_enemy_bank),
+		typeof(table_avatar_transcend), typeof(table_tip), typeof(table_shop), typeof(table_trial_dungeon),
+		typeof(table_weekly_dungeon), typeof(table_gold_shop), typeof(table_energy_shop), typeof(table_ticket_shop),
+		typeof(table__hud_bg),
+		typeof(mgr_sound), typeof(mgr_reset), typeof(mgr_storage), typeof(mgr_obj), typeof(mgr_input),
+		typeof(mgr_ingame), typeof(mgr_charge), typeof(mgr_ad_plugin), typeof(mgr_quest), typeof(mgr_blackboard),
+		typeof(mgr_inven), typeof(mgr_notice_point), typeof(mgr_dgs), typeof(mgr_prologue), typeof(mgr_dungeon_map),
+		typeof(mgr_buff), typeof(mgr_formula), typeof(mgr_gui_effect), typeof(mgr_gui_util),
+		typeof(mgr_skill_scene_effect), typeof(mgr_box), typeof(mgr_event), typeof(mgr_product_reward),
+		typeof(FenteRio.service_info), typeof(mgr_network), typeof(FenteRio.web), typeof(mgr_loader),
+	};
+
+	// Builds the scene: the roots root_game and root_object, then one object per class, named after
+	// it, and the UI root with one anchor object per e_ui_anchor that mgr_gui places panels under.
+	public static List<Component> build()
+	{
+		GameObject root_game = new GameObject("root_game");
+		new GameObject("root_object");
+		GameObject ui_root = new GameObject("ui_root");
+		GameObject[] anchors = new GameObject[Enum.GetValues(typeof(e_ui_anchor)).Length];
+		for (int i = 0; i < anchors.Length; ++i)
+		{
+			anchors[i] = new GameObject("anchor" + ((e_ui_anchor)i).ToString());
+			anchors[i].transform.parent = ui_root.transform;
+		}
+
+		List<Component> woken = new List<Component>();
+		for (int i = 0; i < classes.Length; ++i)
+		{
+			GameObject go = new GameObject(classes[i].Name);
+			go.transform.parent = root_game.transform;
+			woken.Add(go.AddComponent(classes[i]));
+		}
+		mgr_obj.singleton._root_game = root_game;
+		mgr_gui.singleton.m_ui_2d_anchor = anchors;
+		mgr_gui.singleton.m_ui_top_anchor = anchors;
+		return woken;
+	}
+}
