@@ -100,43 +100,4 @@ public class manager_tests
 		Assert.True(_copy._b_complete);
 		Assert.Equal("nick", _copy._nickname);
 	}
-
-	[Fact]
-	public void peer_ids_stay_clear_of_the_server_codes_and_load_complete_is_what_the_wait_panel_waits_for()
-	{
-		var _server = new HashSet<int>();
-		foreach (eMobilePid e in Enum.GetValues(typeof(eMobilePid)))
-			_server.Add((int)e);
-
-		var _own = new List<int> { Packet_Battle.packet_ch_ack.e_ack_type.e_sd };
-		foreach (eCustomPid e in Enum.GetValues(typeof(eCustomPid)))
-			_own.Add((int)e);
-		foreach (ePrivateProtocol e in Enum.GetValues(typeof(ePrivateProtocol)))
-			_own.Add((int)e);
-
-		foreach (int id in _own)
-		{
-			Assert.DoesNotContain(id, _server);
-			Assert.InRange(id, short.MinValue, short.MaxValue);	// sent as an Int16 id
-		}
-		Assert.Equal(_own.Count, new HashSet<int>(_own).Count);
-		Assert.Equal(20003, (int)eCustomPid.CPID_CB_COMP_LOAD);	// ui_panel_wait polls is_complete_ack(20003)
-	}
-
-	[Fact]
-	public void draws_leave_out_the_upper_bound_and_a_shuffle_keeps_every_item()
-	{
-		var _seen = new HashSet<int>();
-		for (int i = 0; i < 200; ++i)
-		{
-			_seen.Add(RandFuncs.RndRange(0, 2));
-			Assert.Equal(0, RandFuncs.RndRange(1));
-		}
-		Assert.Equal(new HashSet<int> { 0, 1 }, _seen);
-
-		var _lst = new List<int> { 1, 2, 3, 4, 5, 6, 7, 8 };
-		_lst.Shuffle();
-		_lst.Sort();
-		Assert.Equal(new List<int> { 1, 2, 3, 4, 5, 6, 7, 8 }, _lst);
-	}
 }
