@@ -29,12 +29,13 @@ public static class first_scene
 		typeof(mgr_ingame), typeof(mgr_charge), typeof(mgr_ad_plugin), typeof(mgr_quest), typeof(mgr_blackboard),
 		typeof(mgr_inven), typeof(mgr_notice_point), typeof(mgr_dgs), typeof(mgr_prologue), typeof(mgr_dungeon_map),
 		typeof(mgr_buff), typeof(mgr_formula), typeof(mgr_gui_effect), typeof(mgr_gui_util),
-		typeof(mgr_skill_scene_effect), typeof(mgr_box), typeof(mgr_event), typeof(mgr_product_reward),
+		typeof(mgr_skill_scene_effect), typeof(mgr_debug), typeof(mgr_box), typeof(mgr_event), typeof(mgr_product_reward),
 		typeof(FenteRio.service_info), typeof(mgr_network), typeof(FenteRio.web), typeof(mgr_loader),
 	};
 
 	// Builds the scene: the roots root_game and root_object, then one object per class, named after
-	// it, and the UI root with one anchor object per e_ui_anchor that mgr_gui places panels under.
+	// it, the UI root with one anchor object per e_ui_anchor that mgr_gui places panels under, and
+	// the debug console's ui-stack widget.
 	public static List<Component> build()
 	{
 		GameObject root_game = new GameObject("root_game");
@@ -57,6 +58,9 @@ public static class first_scene
 		mgr_obj.singleton._root_game = root_game;
 		mgr_gui.singleton.m_ui_2d_anchor = anchors;
 		mgr_gui.singleton.m_ui_top_anchor = anchors;
+		GameObject ui_stack = new GameObject("ui_stack");
+		ui_stack.transform.parent = ui_root.transform;
+		mgr_debug.singleton._container_ui_stack = ui_stack.AddComponent<UIWidget>();
 		return woken;
 	}
 }
