@@ -1,18 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// A MeshRenderer's materials: swapped for clones of a temporary material (keeping each original's
+/// A MeshRenderer's (or SkinnedMeshRenderer's) materials: swapped for clones of a temporary material (keeping each original's
 /// textures), darkened by the blending value, and given back by roll_back_to_orig_material.
 /// </summary>
 public class HasMaterialObj_Mesh : HasMaterialObj
 {
-	private MeshRenderer	_renderer	= null;
+	private Renderer	_renderer	= null;
 	private Material[]	_orig		= null;
 	private Material[]	_temp		= null;
 
 	public override bool set_object(object p_object)
 	{
-		_renderer = p_object as MeshRenderer;
+		_renderer = p_object as Renderer;
 		return null != _renderer;
 	}
 
