@@ -33,6 +33,16 @@ public static class first_scene
 		typeof(FenteRio.service_info), typeof(mgr_network), typeof(FenteRio.web), typeof(mgr_loader),
 	};
 
+	// The one setting that points the client at the game servers' stand-ins (stubs/servers): their
+	// host, from GAME_SERVERS (default 127.0.0.1); the ports are the stand-ins' defaults.
+	public static string servers_host()
+	{
+		string host = Environment.GetEnvironmentVariable("GAME_SERVERS");
+		return string.IsNullOrEmpty(host) ? "127.0.0.1" : host;
+	}
+	public const int web_port = 8087;
+	public const int es_port = 10102;
+
 	// Builds the scene: the roots root_game and root_object, then one object per class, named after
 	// it, the UI root with one anchor object per e_ui_anchor that mgr_gui places panels under, and
 	// the debug console's ui-stack widget.
