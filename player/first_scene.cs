@@ -66,6 +66,9 @@ public static class first_scene
 			woken.Add(go.AddComponent(classes[i]));
 		}
 		mgr_obj.singleton._root_game = root_game;
+		mgr_obj.singleton._pf_control = Resources.Load<GameObject>("prefabs/pf_control");
+		mgr_obj.singleton._hero_index = 100001;
+		mgr_network.singleton._b_single = true;
 		mgr_gui.singleton.m_ui_2d_anchor = anchors;
 		mgr_gui.singleton.m_ui_top_anchor = anchors;
 		GameObject ui_stack = new GameObject("ui_stack");

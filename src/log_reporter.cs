@@ -11,8 +11,11 @@ public class log_reporter
 
         if (null == mgr_debug.singleton)
         {
+            Debug.LogError(temp_str);
             return;
         }
+
+        mgr_debug.singleton.add_debug_text__current_depth(debug_text_item.e_type.error, 0, temp_str);
     }
 
     public static void ReportWarning(string msg)
@@ -21,8 +24,11 @@ public class log_reporter
 
         if (null == mgr_debug.singleton)
         {
+            Debug.LogWarning(temp_str);
             return;
         }
+
+        mgr_debug.singleton.add_debug_text__current_depth(debug_text_item.e_type.warning, 0, temp_str);
     }
 
     public static void ReportLog(string msg)
@@ -31,8 +37,11 @@ public class log_reporter
 
         if (null == mgr_debug.singleton)
         {
+            Debug.Log(temp_str);
             return;
         }
+
+        mgr_debug.singleton.add_debug_text__current_depth(debug_text_item.e_type.log, 0, temp_str);
     }
 
     public static void ReportWarning_server_res(string msg)
@@ -45,6 +54,8 @@ public class log_reporter
             Debug.LogWarning(msg);
             return;
         }
+
+        mgr_debug.singleton.add_debug_text__current_depth(debug_text_item.e_type.warning, 0, temp_str);
     }
 
 
@@ -54,8 +65,11 @@ public class log_reporter
 
         if (null == mgr_debug.singleton)
         {
+            Debug.LogWarning(temp_str);
             return;
         }
+
+        mgr_debug.singleton.add_debug_text__current_depth(debug_text_item.e_type.warning, 0, temp_str);
     }
 
 
@@ -67,8 +81,11 @@ public class log_reporter
 
         if (null == mgr_debug.singleton)
         {
+            Debug.LogError(temp_str);
             return;
         }
+
+        mgr_debug.singleton.add_debug_text__current_depth(debug_text_item.e_type.error, 0, temp_str);
     }
 
     public static void ReportWarning_CheckForDebug(string msg)
@@ -77,8 +94,11 @@ public class log_reporter
 
         if (null == mgr_debug.singleton)
         {
+            Debug.LogWarning(temp_str);
             return;
         }
+
+        mgr_debug.singleton.add_debug_text__current_depth(debug_text_item.e_type.warning, 0, temp_str);
     }
 
     /// <summary>

@@ -563,11 +563,15 @@ public partial class mgr_gui : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The shared builder is cleared first, so this always returns an empty string.
+	/// The open panels of _lst_pl_stack, bottom first, one type a line.
 	/// </summary>
 	public string get__ui_stack_string()
 	{
 		StringBuilder builder = get_string_builder();
+		foreach (ui_panel_base panel in _lst_pl_stack)
+		{
+			builder.AppendLine(panel.type());
+		}
 		return builder.ToString();
 	}
 

@@ -257,6 +257,7 @@ public class obj_control : MonoBehaviour
     private void initailize_st_player_for_single()
 	{
 		st_player st_player = new st_player();
+		FenteRio.web.singleton._user_info._st_player = st_player;
 
 		FenteRio.web.singleton._user_info._aid = "testaid";
 
@@ -272,8 +273,6 @@ public class obj_control : MonoBehaviour
 
 
 		st_player._st_party_list = new List<FenteRio.st_party>();
-
-		FenteRio.web.singleton._user_info._st_player = st_player;
 	}
 
     public void create_skill(int p_id)

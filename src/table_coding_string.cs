@@ -175,6 +175,10 @@ public class table_coding_string : MonoBehaviour
 		{
 			t_str = info_temp._tuk_text;
 		}
+		else if (mgr_gui.singleton.m_e_lan_type == e_language_type._e_ch_tr)
+		{
+			t_str = info_temp._ch_tr_text;
+		}
 
 		return t_str;
 	}

@@ -154,11 +154,18 @@ public class table_string : MonoBehaviour
     }
 
     /// <summary>
-    /// Lookup by name is not implemented and always returns null. The keyname overloads below
-    /// always return an empty string.
+    /// Lookup by key name (the row's _control_name); null when no row has it.
     /// </summary>
     public string_info find_info(string p_index)
     {
+        foreach (string_info info in _dic_info.Values)
+        {
+            if (info._control_name == p_index)
+            {
+                return info;
+            }
+        }
+
         return null;
     }
 
@@ -175,59 +182,77 @@ public class table_string : MonoBehaviour
 
     public string get_string_by_keyname(string p_index, e_language_type p_type)
     {
-        return string.Empty;
+        string_info info = find_info(p_index);
+        if (null == info)
+        {
+            return string.Empty;
+        }
+
+        return get_text(info, p_type);
     }
 
     public string get_string_by_keyname(string p_index)
     {
-        string returnString = string.Empty;
+        string returnString = get_string_by_keyname(p_index, mgr_gui.singleton.m_e_lan_type);
 
         return returnString;
     }
 
     /// <summary>
-    /// Returns an empty string for an unknown key or an unmatched language. Vietnamese and
-    /// traditional Chinese are loaded, but no branch here returns them.
+    /// Returns an empty string for an unknown key or an unmatched language.
     /// </summary>
     public string get_string_by_key(int p_index)
     {
         string returnString = string.Empty;
         if (_dic_info.ContainsKey(p_index))
         {
-            if (mgr_gui.singleton.m_e_lan_type == e_language_type._e_ko)
-            {
-                returnString = _dic_info[p_index]._ko_text;
-            }
-            else if (mgr_gui.singleton.m_e_lan_type == e_language_type._e_en)
-            {
-                returnString = _dic_info[p_index]._en_text;
-            }
-            else if (mgr_gui.singleton.m_e_lan_type == e_language_type._e_jp)
-            {
-                returnString = _dic_info[p_index]._jp_text;
-            }
-            else if (mgr_gui.singleton.m_e_lan_type == e_language_type._e_ch)
-            {
-                returnString = _dic_info[p_index]._ch_text;
-            } else if(mgr_gui.singleton.m_e_lan_type == e_language_type._e_idn) {
-                returnString = _dic_info[p_index]._idn_text;
-            } else if(mgr_gui.singleton.m_e_lan_type == e_language_type._e_th) {
-                returnString = _dic_info[p_index]._th_text;
-            } else if(mgr_gui.singleton.m_e_lan_type == e_language_type._e_french) {
-                returnString = _dic_info[p_index]._french_text;
-            } else if(mgr_gui.singleton.m_e_lan_type == e_language_type._e_italy) {
-                returnString = _dic_info[p_index]._ita_text;
-            } else if(mgr_gui.singleton.m_e_lan_type == e_language_type._e_dut) {
-                returnString = _dic_info[p_index]._dut_text;
-            } else if(mgr_gui.singleton.m_e_lan_type == e_language_type._e_spain) {
-                returnString = _dic_info[p_index]._spa_text;
-            } else if(mgr_gui.singleton.m_e_lan_type == e_language_type._e_portu) {
-                returnString = _dic_info[p_index]._por_text;
-            } else if(mgr_gui.singleton.m_e_lan_type == e_language_type._e_russia) {
-                returnString = _dic_info[p_index]._rus_text;
-            } else if(mgr_gui.singleton.m_e_lan_type == e_language_type._e_turky) {
-                returnString = _dic_info[p_index]._tuk_text;
-            }
+            returnString = get_text(_dic_info[p_index], mgr_gui.singleton.m_e_lan_type);
+        }
+
+        return returnString;
+    }
+
+    /// <summary>
+    /// The row's text in the language p_type (Vietnamese has no e_language_type).
+    /// </summary>
+    string get_text(string_info p_info, e_language_type p_type)
+    {
+        string returnString = string.Empty;
+        if (p_type == e_language_type._e_ko)
+        {
+            returnString = p_info._ko_text;
+        }
+        else if (p_type == e_language_type._e_en)
+        {
+            returnString = p_info._en_text;
+        }
+        else if (p_type == e_language_type._e_jp)
+        {
+            returnString = p_info._jp_text;
+        }
+        else if (p_type == e_language_type._e_ch)
+        {
+            returnString = p_info._ch_text;
+        } else if(p_type == e_language_type._e_idn) {
+            returnString = p_info._idn_text;
+        } else if(p_type == e_language_type._e_th) {
+            returnString = p_info._th_text;
+        } else if(p_type == e_language_type._e_french) {
+            returnString = p_info._french_text;
+        } else if(p_type == e_language_type._e_italy) {
+            returnString = p_info._ita_text;
+        } else if(p_type == e_language_type._e_dut) {
+            returnString = p_info._dut_text;
+        } else if(p_type == e_language_type._e_spain) {
+            returnString = p_info._spa_text;
+        } else if(p_type == e_language_type._e_portu) {
+            returnString = p_info._por_text;
+        } else if(p_type == e_language_type._e_russia) {
+            returnString = p_info._rus_text;
+        } else if(p_type == e_language_type._e_turky) {
+            returnString = p_info._tuk_text;
+        } else if(p_type == e_language_type._e_ch_tr) {
+            returnString = p_info._ch_tr_text;
         }
 
         return returnString;

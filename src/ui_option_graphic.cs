@@ -63,66 +63,80 @@ public class ui_option_graphic : MonoBehaviour {
 	{
 		// The three presets target 80, 40 and 20 frames per second.
 		Application.targetFrameRate = 80;
+		PlayerPrefs.SetInt("graphic1", 1);
+		PlayerPrefs.SetInt("graphic2", 0);
 		Debug.Log("on_graphic_1 !!! ");
 	}
 
 	public void on_graphic_2()
 	{
 		Application.targetFrameRate = 40;
+		PlayerPrefs.SetInt("graphic1", 0);
+		PlayerPrefs.SetInt("graphic2", 1);
 		Debug.Log("on_graphic_2 !!! ");
 	}
 
 	public void on_graphic_3()
 	{
 		Application.targetFrameRate = 20;
+		PlayerPrefs.SetInt("graphic1", 0);
+		PlayerPrefs.SetInt("graphic2", 0);
 		Debug.Log("on_graphic_3 !!! ");
 	}
 
 	public void on_effect_1()
 	{
 		mgr_gui.singleton._b_opt_effect = true;
+		PlayerPrefs.SetInt("effect2", 0);
 		Debug.Log("on_effect_1 !!! ");
 	}
 
 	public void on_effect_2()
 	{
 		mgr_gui.singleton._b_opt_effect = false;
+		PlayerPrefs.SetInt("effect2", 1);
 		Debug.Log("on_effect_2 !!! ");
 	}
 
 	public void on_window_1()
 	{
 		mgr_gui.singleton._b_opt_scrffect = true;
+		PlayerPrefs.SetInt("window2", 0);
 		Debug.Log("on_window_1 !!! ");
 	}
 
 	public void on_window_2()
 	{
 		mgr_gui.singleton._b_opt_scrffect = false;
+		PlayerPrefs.SetInt("window2", 1);
 		Debug.Log("on_window_2 !!! ");
 	}
 
 	public void on_demage_1()
 	{
 		mgr_gui.singleton._b_opt_demage = true;
+		PlayerPrefs.SetInt("demage2", 0);
 		Debug.Log("on_demage_1 !!! ");
 	}
 
 	public void on_demage_2()
 	{
 		mgr_gui.singleton._b_opt_demage = false;
+		PlayerPrefs.SetInt("demage2", 1);
 		Debug.Log("on_demage_2 !!! ");
 	}
 
 	public void on_hp_1()
 	{
 		mgr_gui.singleton._b_opt_hp = true;
+		PlayerPrefs.SetInt("hp2", 0);
 		Debug.Log("on_hp_1 !!! ");
 	}
 
 	public void on_hp_2()
 	{
 		mgr_gui.singleton._b_opt_hp = false;
+		PlayerPrefs.SetInt("hp2", 1);
 		Debug.Log("on_hp_2 !!! ");
 	}
 
@@ -133,12 +147,14 @@ public class ui_option_graphic : MonoBehaviour {
 	public void on_buff_1()
 	{
 		mgr_gui.singleton._b_opt_buff_icn = false;
+		PlayerPrefs.SetInt("buff2", 1);
 		Debug.Log("on_buff_1 !!! ");
 	}
 
 	public void on_buff_2()
 	{
 		mgr_gui.singleton._b_opt_buff_icn = true;
+		PlayerPrefs.SetInt("buff2", 0);
 		Debug.Log("on_buff_2 !!! ");
 	}
 }

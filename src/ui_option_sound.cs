@@ -47,36 +47,42 @@ public class ui_option_sound : MonoBehaviour {
 	public void on_background_1()
 	{
 		mgr_sound.singleton.muteBgMusic = false;
+		PlayerPrefs.SetInt("backsound2", 0);
 		Debug.Log("on_background_1 !!! ");
 	}
 
 	public void on_background_2()
 	{
 		mgr_sound.singleton.muteBgMusic = true;
+		PlayerPrefs.SetInt("backsound2", 1);
 		Debug.Log("on_background_2 !!! ");
 	}
 
 	public void on_effect_1()
 	{
 		mgr_sound.singleton.muteSfx = false;
+		PlayerPrefs.SetInt("effectsound2", 0);
 		Debug.Log("on_effect_1 !!! ");
 	}
 
 	public void on_effect_2()
 	{
 		mgr_sound.singleton.muteSfx = true;
+		PlayerPrefs.SetInt("effectsound2", 1);
 		Debug.Log("on_effect_2 !!! ");
 	}
 
 	public void on_character_1()
 	{
 		mgr_sound.singleton.muteCharSnd = false;
+		PlayerPrefs.SetInt("character2", 0);
 		Debug.Log("on_character_1 !!! ");
 	}
 
 	public void on_character_2()
 	{
 		mgr_sound.singleton.muteCharSnd = true;
+		PlayerPrefs.SetInt("character2", 1);
 		Debug.Log("on_character_2 !!! ");
 	}
 

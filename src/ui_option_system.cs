@@ -78,6 +78,7 @@ public class ui_option_system : MonoBehaviour
         {
             mgr_gui.singleton._b_opt_alarm = true;
         }
+        PlayerPrefs.SetInt("tora_alarm", mgr_gui.singleton._b_opt_alarm ? 1 : 0);
     }
 
     public void on_notice_4()

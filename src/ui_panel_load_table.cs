@@ -17,10 +17,9 @@ public class ui_panel_load_table : ui_panel_base
 
 	float							_progress_cur = 0f;
 	/// <summary>
-	/// Must match the number of increments in load_table; 17 increments against 21 means the bar
-	/// stops near 80% (17/21 = 0.81, shown as 80).
+	/// Must match the number of increments in load_table.
 	/// </summary>
-	float							_progress_total = 21f;
+	float							_progress_total = 26f;
 
 	void Awake()
 	{
@@ -160,6 +159,33 @@ public class ui_panel_load_table : ui_panel_base
 		
 		_progress_cur ++;
 		table_str_result.singleton.load_data( "game_data/info_str_result" );		// 결과 테이블 결과 셋팅
+		yield return 0;
+		_progress_cur ++;
+		table_dgs.singleton.load_data( "game_data/data_dgs" );				// dialogs
+		yield return 0;
+		_progress_cur ++;
+		table_achieve.singleton.load_data( "game_data/info_achieve" );		// missions
+		yield return 0;
+		_progress_cur ++;
+		table_reward.singleton.load_data( "game_data/info_reward" );
+		yield return 0;
+		_progress_cur ++;
+		table_gachapon.singleton.load_data( "game_data/info_gachapon" );
+		yield return 0;
+		_progress_cur ++;
+		table_outland.singleton.load_data( "game_data/info_outland" );		// after info_quest
+		yield return 0;
+		_progress_cur ++;
+		table_trial_dungeon.singleton.load_data( "game_data/info_trial_dungeon" );
+		yield return 0;
+		_progress_cur ++;
+		table_weekly_dungeon.singleton.load_data( "game_data/info_weekly_dungeon" );
+		yield return 0;
+		_progress_cur ++;
+		table_hidden_dungeon.singleton.load_data( "game_data/info_hidden_dungeon" );
+		yield return 0;
+		_progress_cur ++;
+		table_tip.singleton.load_data( "game_data/info_tip" );
 		yield return 0;
 
 		// Set only after every table has loaded, because request_finish builds objects that read

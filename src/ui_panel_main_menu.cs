@@ -155,12 +155,9 @@ public class ui_panel_main_menu : ui_panel_base
     {
         base.finish();
     }
-    /// <summary>
-    /// type() returns the SNS panel's type name rather than this class's own type_name.
-    /// </summary>
     public override string type()
     {
-        return ui_panel_connect_sns.type_name();
+        return ui_panel_main_menu.type_name();
     }
     public static string type_name()
     {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Collections.Generic;
 using Xunit;
 using UnityEngine;
 
@@ -11,30 +10,47 @@ public class launch_tests : IDisposable
 		EngineLoop.Reset();
 	}
 
-	[Fact]
-	public void launch_wakes_the_first_scene_loads_strings_and_language_and_reaches_the_patch_request()
+	// Frames until the main menu is up (at most p_max), then one for its Start.
+	public static ui_panel_base run_to_main_menu(int p_max)
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "launch_tests_" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", prefs);
-		EngineLoop.Reset();
-
-		List<Component> woken = first_scene.build();
-		Assert.Same(mgr_gui.singleton, woken[0]);
-		Assert.Same(FenteRio.web.singleton, woken[woken.Count - 2]);
-		Assert.Same(mgr_loader.singleton, woken[woken.Count - 1]);
-		Assert.NotNull(mgr_network.singleton.network);
-
+		for (int i = 0; i < p_max && null == mgr_gui.singleton.get_ui_pl(ui_panel_main_menu.type_name()); ++i)
+		{
+			EngineLoop.Frame();
+		}
 		EngineLoop.Frame();
+		return mgr_gui.singleton.get_ui_pl(ui_panel_main_menu.type_name());
+	}
 
-		// mgr_loader.Start: the string table, then the language and its banned words
-		Assert.Equal("Checking patch", table_string.singleton.find_info(2068)._en_text);
-		Assert.Equal(e_language_type._e_en, mgr_gui.singleton.m_e_lan_type);
-		Assert.Equal(e_banned_word._nick, table_banned_word.singleton.find_info(1).info_type);
+	[Fact]
+	public void launch_runs_from_the_first_scene_through_the_placeholder_panels_to_the_main_menu_in_single_play()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "launch_tests_" + Guid.NewGuid().ToString("N")));
+		EngineLoop.Reset();
+		PlayerPrefs.SetInt("cash", 250);
+		PlayerPrefs.SetInt("gold", 4000);
+		PlayerPrefs.SetInt("stamina", 7);
 
-		// web.Start asks for the patch check, which stops at the panel prefab no asset holds;
-		// nothing else failed on the way (mgr_network woke after mgr_gui, as it must)
-		Exception stop = Assert.Single(EngineLoop.errors);
-		Assert.IsType<ArgumentException>(stop);
-		Assert.Contains("mgr_gui.request_checking_patch", stop.StackTrace);
+		first_scene.build();
+		ui_panel_base main_menu = run_to_main_menu(300);
+
+		// patch check -> load tables -> game service sign-in -> init_game -> main menu, nothing failing
+		Assert.IsType<ui_panel_main_menu>(main_menu);
+		Assert.Empty(EngineLoop.errors);
+		Assert.Equal("local_player", mgr_wrap_native.singleton._login._id);
+		Assert.Equal("ui_panel_main_menu", mgr_gui.singleton.get__ui_stack_string().Trim());
+
+		// the user's values from PlayerPrefs, on the self control's user info
+		Assert.True(mgr_obj.singleton.get_self_control()._b_self);
+		Assert.Equal(250UL, FenteRio.web.singleton._user_info._cash);
+		Assert.Equal(4000UL, FenteRio.web.singleton._user_info._coin);
+		Assert.Equal(7UL, FenteRio.web.singleton._user_info._stamina);
+
+		// the tables, also those the launch did not load before
+		Assert.NotNull(table_quest.singleton.find_quest(200001));
+		Assert.Equal(101, table_dgs.singleton.find_info(200001)._res);
+		Assert.Equal(FenteRio.e_achieve_type.Daily, table_achieve.singleton.find_info(1).info_type);
+		Assert.Equal(200002, Assert.Single(table_outland.singleton.find_info_outland_list(1)).info_quest);
+		Assert.NotNull(table_hidden_dungeon.singleton.find_info_hidden_dungeon(1));
+		Assert.Equal(1, table_reward.singleton.find_data(table_achieve.singleton.find_info(1).info_reward_id).info_confirm);
 	}
 }

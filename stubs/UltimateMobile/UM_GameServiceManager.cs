@@ -1,5 +1,6 @@
-// Stand-in for Ultimate Mobile's game service (Google Play Games / Game Center). Nobody is ever signed in:
-// Connect answers disconnected a frame later, and there is no Player.
+// Stand-in for Ultimate Mobile's game service (Google Play Games / Game Center). The sign-in service is
+// not rebuilt: Connect signs in a local player a frame later and raises OnPlayerConnected, as the service
+// would after its sign-in.
 using System;
 
 public class UM_GameServiceManager : SA.Common.Pattern.Singleton<UM_GameServiceManager>
@@ -9,6 +10,7 @@ public class UM_GameServiceManager : SA.Common.Pattern.Singleton<UM_GameServiceM
 
 	private UM_ConnectionState state = UM_ConnectionState.UNDEFINED;
 	private bool connecting;
+	private UM_PlayerTemplate player;
 
 	public UM_ConnectionState ConnectionSate
 	{
@@ -17,7 +19,7 @@ public class UM_GameServiceManager : SA.Common.Pattern.Singleton<UM_GameServiceM
 
 	public UM_PlayerTemplate Player
 	{
-		get { return null; }
+		get { return player; }
 	}
 
 	public void Connect()
@@ -30,9 +32,10 @@ public class UM_GameServiceManager : SA.Common.Pattern.Singleton<UM_GameServiceM
 		if (connecting)
 		{
 			connecting = false;
-			state = UM_ConnectionState.DISCONNECTED;
-			if (null != OnPlayerDisconnected)
-				OnPlayerDisconnected();
+			state = UM_ConnectionState.CONNECTED;
+			player = new UM_PlayerTemplate { PlayerId = "local_player" };
+			if (null != OnPlayerConnected)
+				OnPlayerConnected();
 		}
 	}
 }

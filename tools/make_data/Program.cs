@@ -32,6 +32,16 @@ static class Program
 	const int RES_ATLAS = 1;			// info_resource rows
 	const int RES_ITEM_BOW = 2;
 	const int RES_QUEST = 3;
+	const int RES_DGS_QUEST_1 = 101;	// the launch part's info_resource rows
+	const int DGS_QUEST_1 = QUEST_1;	// quest 200001's dialog (table_dgs)
+	const int MISSION_DAILY = 1;		// table_achieve
+	const int REWARD_1 = 1;				// table_reward: normal reward, its package and group
+	const int GACHA_1 = 1;				// table_gachapon: the gacha, its package and item group
+	const int OUTLAND_1 = 1;
+	const int TRIAL_1 = 1;
+	const int WEEKLY_1 = 1;
+	const int HIDDEN_1 = 1;
+	const int TIP_ROOM = 1;
 
 	// string table keys: the launch's own (2020, 2066, 2068, 60000070) and the rows' names
 	const int STR_HERO = 10001;
@@ -44,6 +54,10 @@ static class Program
 	const int STR_BUFF_ATK = 60001;
 	const int STR_RESULT_CLEAR = 80001;
 	const int STR_RESULT_FAIL = 80002;
+	const int STR_QUIT = 2021;			// key name msg_process_quit (mgr_gui.ok_quit_process)
+	const int STR_MISSION = 90001;
+	const int STR_TRIAL = 50003;
+	const int STR_WEEKLY = 50004;
 
 	static string s_root;
 
@@ -71,6 +85,13 @@ static class Program
 		write_buff_strings();
 		write_skill_prices();
 		write_str_results();
+		write_dgs();
+		write_achieve();
+		write_reward();
+		write_gachapon();
+		write_outland();
+		write_dungeons();
+		write_tips();
 
 		Console.WriteLine("data files written to " + s_root);
 		return 0;
@@ -137,10 +158,20 @@ static class Program
 			str(STR_BUFF_ATK, "Attack up"),
 			str(STR_RESULT_CLEAR, "Stage clear"),
 			str(STR_RESULT_FAIL, "Stage failed"),
+			str(STR_MISSION, "Clear a stage"),
+			str(STR_TRIAL, "Trial dungeon"),
+			str(STR_WEEKLY, "Weekly dungeon"),
 		})
 		{
 			t._dic_info.Add(info._index, info);
 		}
+
+		// a row looked up by key name, with its own text in Korean and Traditional Chinese
+		string_info quit = str(STR_QUIT, "Quitting");
+		quit._control_name = "msg_process_quit";
+		quit._ko_text = "종료 중";
+		quit._ch_tr_text = "結束中";
+		t._dic_info.Add(quit._index, quit);
 		t.save_data(file("data_base/info_str_base"));
 	}
 
@@ -186,6 +217,9 @@ static class Program
 		t._dic_info.Add(RES_ATLAS, new data_resource { _index = RES_ATLAS, _bundle_name = "ui", _name = "atlas/atlas_common" });
 		t._dic_info.Add(RES_ITEM_BOW, new data_resource { _index = RES_ITEM_BOW, _bundle_name = "prefabs", _name = "item/item_bow" });
 		t._dic_info.Add(RES_QUEST, new data_resource { _index = RES_QUEST, _bundle_name = "prefabs", _name = "quest/qt_stage" });
+
+		// the launch part's rows: the checker prefab of quest 200001's dialog (no placeholder: not on the launch's way)
+		t._dic_info.Add(RES_DGS_QUEST_1, new data_resource { _index = RES_DGS_QUEST_1, _bundle_name = "prefabs", _name = "dgs/dgs_200001" });
 		t.save_data(file("game_data/info_resource"));
 	}
 
@@ -595,5 +629,132 @@ static class Program
 		t._dic_info.Add(1, new List<info_str_result> { new info_str_result { info_id = 1, info_condi = 1, info_str_code = STR_RESULT_CLEAR } });
 		t._dic_info.Add(2, new List<info_str_result> { new info_str_result { info_id = 2, info_condi = 2, info_str_code = STR_RESULT_FAIL } });
 		t.save_data(file("game_data/info_str_result"));
+	}
+
+	// ---- the launch's tables: dialogs, missions, rewards, gacha, outland, dungeons, tips ----
+
+	/// <summary>
+	/// Quest 200001's dialog: its checker prefab and its string file of one line.
+	/// </summary>
+	static void write_dgs()
+	{
+		table_dgs t = table<table_dgs>();
+		data_dgs dgs = new data_dgs();
+		dgs._index = DGS_QUEST_1;
+		dgs._res = RES_DGS_QUEST_1;
+		dgs._data_string = "game_data/dgs_string_200001";
+		dgs._ko_text = dgs._en_text = dgs._jp_text = dgs._ch_text = dgs._idn_text = "Stage 1";
+		t._dic_info.Add(dgs._index, dgs);
+		t.save_data(file("game_data/data_dgs"));
+
+		table_dgs_string strings = table<table_dgs_string>();
+		data_dgs_string line = new data_dgs_string();
+		line._index = 1;
+		line._name = "hero_1";
+		line._ko_text = line._en_text = line._jp_text = line._ch_text = line._idn_text = "Here they come.";
+		strings._dic_info.Add(line._index, line);
+		strings.save_data(file("game_data/dgs_string_200001"));
+	}
+
+	/// <summary>
+	/// One daily mission: clear one stage, open from level 1, rewarded by REWARD_1.
+	/// </summary>
+	static void write_achieve()
+	{
+		table_achieve t = table<table_achieve>();
+		info_achieve info = new info_achieve();
+		info.info_id = MISSION_DAILY;
+		info.info_group = 1;
+		info.info_rank = 1;
+		info.info_str_id = STR_MISSION;
+		info.info_str_sub_id = STR_MISSION;
+		info.info_goal = 1;
+		info.info_reward_id = REWARD_1;
+		info.info_reward_str = STR_MISSION;
+		info.info_start_date = info.info_reward_start_date = info.info_show_start_date = new DateTime(2020, 1, 1);
+		info.info_end_date = info.info_reward_end_date = info.info_show_end_date = new DateTime(2099, 12, 31);
+		info.info_type = FenteRio.e_achieve_type.Daily;
+		info.info_terms_level = "1";
+		t._dic_info.Add(info.info_id, info);
+		t.save_data(file("game_data/info_achieve"));
+	}
+
+	/// <summary>
+	/// table_reward's layout: normal rewards, package blocks (key, count, rows), groups. Reward 1
+	/// always gives gacha 1.
+	/// </summary>
+	static void write_reward()
+	{
+		using (BinaryWriter writer = new BinaryWriter(File.Open(file("game_data/info_reward"), FileMode.Create)))
+		{
+			writer.Write(1);
+			new info_reward_normal { info_id = REWARD_1, info_confirm = REWARD_1, info_select = 0 }.write_file(writer);
+
+			writer.Write(1);
+			writer.Write(REWARD_1);
+			writer.Write(1);
+			new info_reward_package { info_package_id = REWARD_1, info_group_id = REWARD_1, info_drop_type = e_package_drop.GACHAPON, info_drop_id = GACHA_1, info_prob = 1000000 }.write_file(writer);
+
+			writer.Write(1);
+			new info_reward_group { info_id = REWARD_1 }.write_file(writer);
+		}
+	}
+
+	/// <summary>
+	/// table_gachapon's layout: the gachas, then the package, avatar, item and consumable pools
+	/// (count of keys; key, count, rows). Gacha 1 draws the bow.
+	/// </summary>
+	static void write_gachapon()
+	{
+		using (BinaryWriter writer = new BinaryWriter(File.Open(file("game_data/info_gachapon"), FileMode.Create)))
+		{
+			writer.Write(1);
+			new info_gachapon { info_id = GACHA_1, info_package_id = GACHA_1 }.write_file(writer);
+
+			writer.Write(1);
+			writer.Write(GACHA_1);
+			writer.Write(1);
+			new info_gachapon_package { info_drop_type = e_package_drop.ITEM, info_drop_group_id = GACHA_1, info_prob = 1000000 }.write_file(writer);
+
+			writer.Write(0);
+
+			writer.Write(1);
+			writer.Write(GACHA_1);
+			writer.Write(1);
+			new info_item_group { info_item_id = ITEM_BOW, info_prob = 1000000 }.write_file(writer);
+
+			writer.Write(0);
+		}
+	}
+
+	static void write_outland()
+	{
+		table_outland t = table<table_outland>();
+		t._dic_info.Add(OUTLAND_1, new info_outland { info_id = OUTLAND_1, info_quest = QUEST_2 });
+		t.save_data(file("game_data/info_outland"));
+	}
+
+	static void write_dungeons()
+	{
+		table_trial_dungeon trial = table<table_trial_dungeon>();
+		trial._dic_info.Add(TRIAL_1, new info_trial { info_id = TRIAL_1, info_str_id = STR_TRIAL, info_story_str_id = STR_TRIAL });
+		trial.save_data(file("game_data/info_trial_dungeon"));
+
+		table_weekly_dungeon weekly = table<table_weekly_dungeon>();
+		weekly._dic_info.Add(WEEKLY_1, new info_weekly_dungeon { info_id = WEEKLY_1, info_str_id = STR_WEEKLY, info_story_str_id = STR_WEEKLY });
+		weekly.save_data(file("game_data/info_weekly_dungeon"));
+
+		table_hidden_dungeon hidden = table<table_hidden_dungeon>();
+		hidden._dic_info.Add(HIDDEN_1, new info_hidden_dungeon { info_id = HIDDEN_1 });
+		hidden._dic_info_reward.Add(REWARD_1, new List<info_hidden_dungeon_reward> { new info_hidden_dungeon_reward { info_reward_group = REWARD_1 } });
+		hidden._dic_info_alram.Add(1, new info_hidden_alram_rule { info_grade = 1, info_msg_prob = 1000 });
+		hidden.save_data(file("game_data/info_hidden_dungeon"));
+	}
+
+	static void write_tips()
+	{
+		table_tip t = table<table_tip>();
+		t._dic_info.Add(TIP_ROOM, new string_tip { _index = TIP_ROOM, _e_type = e_tip_type._e_room_name, _ko_text = "Come and play", _ch_text = "Come and play" });
+		t.save_data(file("game_data/info_tip"));
 	}
 }

@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using Xunit;
+using UnityEngine;
+
+public class language_tests : IDisposable
+{
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+	}
+
+	// A restart: the player closes (writing PlayerPrefs, as Unity does), the first scene is built
+	// again and its first frame runs (string table, language, patch check with the saved options).
+	static void restart()
+	{
+		PlayerPrefs.Save();
+		EngineLoop.Reset();
+		first_scene.build();
+		EngineLoop.Frame();
+	}
+
+	static void start(string p_name)
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), p_name + "_" + Guid.NewGuid().ToString("N")));
+		EngineLoop.Reset();
+		first_scene.build();
+		EngineLoop.Frame();
+	}
+
+	[Fact]
+	public void strings_by_key_name_follow_the_chosen_language_also_after_a_restart()
+	{
+		start("language_tests");
+		table_string strings = table_string.singleton;
+		Assert.Equal(e_language_type._e_en, mgr_gui.singleton.m_e_lan_type);
+		Assert.Equal("Quitting", strings.get_string_by_keyname("msg_process_quit"));
+		Assert.Equal("종료 중", strings.get_string_by_keyname("msg_process_quit", e_language_type._e_ko));
+		Assert.Equal(string.Empty, strings.get_string_by_keyname("no_such_name"));
+		Assert.Null(strings.find_info("no_such_name"));
+
+		// Traditional Chinese, as the language panel's on_china_tr + change_lange ask for it
+		mgr_gui.singleton.request_change_language(e_language_type._e_ch_tr);
+		Assert.Equal("結束中", strings.get_string_by_keyname("msg_process_quit"));
+		Assert.Equal("結束中", strings.get_string_by_key(2021));
+		Assert.Equal("SHOP", table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.SHOP));
+
+		restart();
+		Assert.Equal(e_language_type._e_ch_tr, mgr_gui.singleton.m_e_lan_type);
+		Assert.Equal("結束中", table_string.singleton.get_string_by_keyname("msg_process_quit"));
+	}
+
+	[Fact]
+	public void options_changed_on_the_option_widgets_survive_a_restart()
+	{
+		start("option_tests");
+		Assert.True(mgr_gui.singleton._b_opt_effect);
+		Assert.False(mgr_sound.singleton.muteBgMusic);
+		Assert.False(mgr_gui.singleton._b_opt_alarm);
+
+		// the option panel's widgets, stood in for by blank objects carrying their classes
+		new GameObject("graphic").AddComponent<ui_option_graphic>().on_effect_2();
+		new GameObject("sound").AddComponent<ui_option_sound>().on_background_2();
+		ui_option_system system = new GameObject("system").AddComponent<ui_option_system>();
+		system.on_notice_3();	// the toggle's first call, at its start, changes nothing
+		system.on_notice_3();
+
+		restart();
+		Assert.False(mgr_gui.singleton._b_opt_effect);
+		Assert.True(mgr_gui.singleton._b_opt_buff_icn);
+		Assert.True(mgr_sound.singleton.muteBgMusic);
+		Assert.True(mgr_gui.singleton._b_opt_alarm);
+	}
+}
