@@ -10,10 +10,12 @@ public class launch_tests : IDisposable
 		EngineLoop.Reset();
 	}
 
-	// Frames until the main menu is up (at most p_max), then one for its Start.
-	public static ui_panel_base run_to_main_menu(int p_max)
+	// Frames until the main menu is up (for at most p_seconds: a server's answer may come on the
+	// way), then one for its Start.
+	public static ui_panel_base run_to_main_menu(double p_seconds)
 	{
-		for (int i = 0; i < p_max && null == mgr_gui.singleton.get_ui_pl(ui_panel_main_menu.type_name()); ++i)
+		DateTime limit = DateTime.Now.AddSeconds(p_seconds);
+		while (null == mgr_gui.singleton.get_ui_pl(ui_panel_main_menu.type_name()) && DateTime.Now < limit)
 		{
 			EngineLoop.Frame();
 		}
@@ -31,7 +33,7 @@ public class launch_tests : IDisposable
 		PlayerPrefs.SetInt("stamina", 7);
 
 		first_scene.build();
-		ui_panel_base main_menu = run_to_main_menu(300);
+		ui_panel_base main_menu = run_to_main_menu(10);
 
 		// patch check -> load tables -> game service sign-in -> init_game -> main menu, nothing failing
 		Assert.IsType<ui_panel_main_menu>(main_menu);
