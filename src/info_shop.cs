@@ -1,4 +1,6 @@
 using System.IO;
+using System.Collections.Generic;
+using FenteRio;
 
 
 /// <summary>
@@ -69,6 +71,26 @@ public class info_shop
         info_ad = p_reader.ReadString();
         info_charge_type = p_reader.ReadString();
         info_charge = p_reader.ReadInt32();
+    }
+
+    /// <summary>
+    /// One shop of the server's shop list (shop_basis_info); each key is the field's name.
+    /// </summary>
+    public void read(Dictionary<string, object> _dic)
+    {
+        info_id = json_dic_parse.parse_int("info_id", _dic);
+        info_category = json_dic_parse.parse_str("info_category", _dic);
+        info_name_id = json_dic_parse.parse_int("info_name_id", _dic);
+        info_desc_id = json_dic_parse.parse_int("info_desc_id", _dic);
+        info_cost_type = json_dic_parse.parse_str("info_cost_type", _dic);
+        info_cost = json_dic_parse.parse_int("info_cost", _dic);
+        info_market_type = (e_market_type)json_dic_parse.parse_int("info_market_type", _dic);
+        info_iap_id = json_dic_parse.parse_str("info_iap_id", _dic);
+        info_inapp_price = json_dic_parse.parse_int("info_inapp_price", _dic);
+        info_open = json_dic_parse.parse_str("info_open", _dic);
+        info_ad = json_dic_parse.parse_str("info_ad", _dic);
+        info_charge_type = json_dic_parse.parse_str("info_charge_type", _dic);
+        info_charge = json_dic_parse.parse_int("info_charge", _dic);
     }
 
 }

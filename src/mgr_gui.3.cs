@@ -146,12 +146,32 @@ public partial class mgr_gui : MonoBehaviour
 	}
 	
 	
+	/// <summary>
+	/// Shows each content of a mission reward, which web.on_mission_get_reward_rep has already put
+	/// in user_info, on the reward panel (its start_panel sets the depth).
+	/// </summary>
 	public void request_achieve_reward( packet_mission_get_reward.response p_resp, int p_depth )
 	{
+		if( null == p_resp._st_reward || null == p_resp._st_reward._st_content_create_list )
+			return;
+
+		foreach( st_content_create _st_content_create in p_resp._st_reward._st_content_create_list )
+		{
+			ui_panel_reward_type_a l_pl = request_quest_reward_type_a( null );
+			if( null != l_pl )
+			{
+				l_pl.set_info( p_resp, _st_content_create );
+				l_pl.start_panel();
+			}
+		}
 	}
 	
+	/// <summary>
+	/// The mission progress a reply carries (web.route) goes to the user's missions.
+	/// </summary>
 	public void check_notice_achieve2( st_mission_prog_info p_Prog_mission)
 	{
+		FenteRio.web.singleton._user_info.update_achieve( p_Prog_mission );
 	}
 	
 	/// <summary>
@@ -192,8 +212,26 @@ public partial class mgr_gui : MonoBehaviour
 	}
 
 
+    /// <summary>
+    /// No attendance board panel is in the tree; with _b_auto_get the first day of the board that
+    /// can be claimed now (check_attendance_recv: 1 the day, 2 its VIP bonus) is claimed at once.
+    /// </summary>
     public void request_lobby_attendance(bool _b_auto_get, int p_depth = 0)
     {
+        attend_reward_basis_info _basis_info = FenteRio.web.singleton._db_basis_info._attend_reward_basis_info;
+        if (false == _b_auto_get || false == _basis_info._b_load_succeed)
+            return;
+
+        DateTime _now = FenteRio.util.server_now_localtime();
+        foreach (info_attend_reward _info in _basis_info._attend_reward_dic.Values)
+        {
+            int _recv = check_attendance_recv(_info);
+            if (1 == _recv || 2 == _recv)
+            {
+                FenteRio.web.singleton.send_attend_req((uint)_now.Year, (uint)_now.Month, _info.info_day, 2 == _recv);
+                return;
+            }
+        }
     }
     
     public ui_panel_base request_lobby_shop_cash()

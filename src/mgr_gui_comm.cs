@@ -7,7 +7,7 @@ using FenteRio;
 public partial class mgr_gui : MonoBehaviour 
 {
         [Header( "--test->好--" )]
-        public                          List<cs_seleted_item> _list_total_select_item;
+        public                          List<cs_seleted_item> _list_total_select_item = new List<cs_seleted_item>();
 
         // company product
         public                          FenteRio.st_recommend_package_evaluation _recommand_data;

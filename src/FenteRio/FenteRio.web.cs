@@ -222,6 +222,10 @@ namespace FenteRio
             {
                 _user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);
             }
+            if (_resp._sp_charge_st_event_record != null)
+            {
+                _user_info._st_player._st_vip._sp_charge_st_event_record.update(_resp._sp_charge_st_event_record);
+            }
 
             // packet callback일 경우.
             if (_on_sp_charge_rep__callback != null)

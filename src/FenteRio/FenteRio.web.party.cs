@@ -535,47 +535,8 @@ namespace FenteRio
                 {
                     if (null != _resp._st_player_update)
                     {
+                        // Stamina and energy reach their game coins through set_st_player_update.
                         _user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);
-
-                        // A stamina value of long.MaxValue means the reply leaves stamina
-                        // unchanged. When _b_inc is true, the value is added. Otherwise, the coin
-                        // is reset to exactly that value.
-                        if (_resp._st_player_update._stamina != long.MaxValue)
-                        {
-                            game_coin gc_stamina = _user_info._game_coin_mng.get_game_coin("STAMINA");
-                            if (null != gc_stamina)
-                            {
-                                if (_resp._st_player_update._b_inc)
-                                {
-                                    //더하기
-                                    gc_stamina.add_coin((int)_resp._st_player_update._stamina, m_event_scheduler);
-                                }
-                                else
-                                {
-                                    //설정(리셋)
-                                    gc_stamina.reset_schedule((uint)_resp._st_player_update._stamina, DateTime.MinValue, m_event_scheduler);
-                                }
-                            }
-                        }
-                        // Energy follows the same rule as stamina: long.MaxValue means unchanged,
-                        // and _b_inc chooses between adding and resetting.
-                        if (_resp._st_player_update._energy != long.MaxValue)
-                        {
-                            game_coin gc_energy = _user_info._game_coin_mng.get_game_coin("ENERGY");
-                            if (null != gc_energy)
-                            {
-                                if (_resp._st_player_update._b_inc)
-                                {
-                                    //더하기
-                                    gc_energy.add_coin((int)_resp._st_player_update._energy, m_event_scheduler);
-                                }
-                                else
-                                {
-                                    //설정(리셋)
-                                    gc_energy.reset_schedule((uint)_resp._st_player_update._energy, DateTime.MinValue, m_event_scheduler);
-                                }
-                            }
-                        }
                     }
                 }
 
@@ -750,42 +711,8 @@ namespace FenteRio
             {
                 if (null != _resp._st_player_update)
                 {
+                    // Stamina and energy reach their game coins through set_st_player_update.
                     _user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);
-
-                    if (_resp._st_player_update._stamina != long.MaxValue)
-                    {
-                        game_coin gc_stamina = _user_info._game_coin_mng.get_game_coin("STAMINA");
-                        if (null != gc_stamina)
-                        {
-                            if (_resp._st_player_update._b_inc)
-                            {
-                                //더하기
-                                gc_stamina.add_coin((int)_resp._st_player_update._stamina, m_event_scheduler);
-                            }
-                            else
-                            {
-                                //설정(리셋)
-                                gc_stamina.reset_schedule((uint)_resp._st_player_update._stamina, DateTime.MinValue, m_event_scheduler);
-                            }
-                        }
-                    }
-                    if (_resp._st_player_update._energy != long.MaxValue)
-                    {
-                        game_coin gc_energy = _user_info._game_coin_mng.get_game_coin("ENERGY");
-                        if (null != gc_energy)
-                        {
-                            if (_resp._st_player_update._b_inc)
-                            {
-                                //더하기
-                                gc_energy.add_coin((int)_resp._st_player_update._energy, m_event_scheduler);
-                            }
-                            else
-                            {
-                                //설정(리셋)
-                                gc_energy.reset_schedule((uint)_resp._st_player_update._energy, DateTime.MinValue, m_event_scheduler);
-                            }
-                        }
-                    }
                 }
             }
 

@@ -64,6 +64,7 @@ namespace FenteRio
 			var _dic = packet.create_request_dic();
 			// "gid" is always sent, even when _guild_id is null.
 			_dic.Add("gid", _request._guild_id);
+			_dic.Add("ava_id", _request._avatar_id);
 
 			var json = MiniJSON.Json.Serialize(_dic);
 			return (new UTF8Encoding()).GetBytes(json);
@@ -100,6 +101,7 @@ namespace FenteRio
 		public class request
 		{
 			public string _guild_id;
+			public string _avatar_id;
 		}
 
 		public class response

@@ -1,7 +1,7 @@
 namespace FenteRio
 {
 	/// <summary>
-	/// Kind of a reward or created content; the server names it without the e_ prefix (util.trans_content_type_str_to_enum).
+	/// Kind of a reward or created content; the server names it in upper case, e.g. "CONSUME" (util.trans_content_type_str_to_enum).
 	/// </summary>
 	public enum e_content_type
 	{

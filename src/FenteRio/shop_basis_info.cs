@@ -284,7 +284,37 @@ namespace FenteRio
 
 
                 // 상점 목록 정보 읽기 //////////////////////////////////////////////////
+                #region shop_list/////////////////////
+                object shop_value;
+                if (all_dic.TryGetValue("shop_list", out shop_value) == true)
+                {
+                    foreach (var item in (List<object>)shop_value)
+                    {
+                        info_shop cur_shop_info = new info_shop();
+                        cur_shop_info.read((Dictionary<string, object>)item);
+                        uint shop_id = (uint)cur_shop_info.info_id;
+                        _dic_info_shop.Add(shop_id, cur_shop_info);
+                        if (string.Empty != cur_shop_info.info_iap_id)
+                        {
+                            _dic_inapp_shop.Add(cur_shop_info.info_iap_id, cur_shop_info);
+                        }
 
+                        // Each shop also goes to the table of its category.
+                        switch (cur_shop_info.info_category)
+                        {
+                            case "AVA_GACHA": _dic_hero_gacha_shop.Add(shop_id, cur_shop_info); break;
+                            case "ITEM_GACHA": _dic_item_gacha_shop.Add(shop_id, cur_shop_info); break;
+                            case "ITEM": _dic_item_shop.Add(shop_id, cur_shop_info); break;
+                            case "CASH": _dic_ruby_shop.Add(shop_id, cur_shop_info); break;
+                            case "MONTH": _dic_month_shop.Add(shop_id, cur_shop_info); break;
+                            case "GOLD": _dic_gold_shop.Add(shop_id, cur_shop_info); break;
+                            case "KEY": _dic_key_shop.Add(shop_id, cur_shop_info); break;
+                            case "COLLAVO": _dic_collavo_shop.Add(shop_id, cur_shop_info); break;
+                            case "SD": _dic_SD_shop.Add(shop_id, cur_shop_info); break;
+                        }
+                    }
+                }
+                #endregion
 
                 #region goods_list/////////////////////
                 object goods_value;

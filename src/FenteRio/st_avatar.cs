@@ -96,6 +96,19 @@ namespace FenteRio {
 			}
 
 			string _prev_item = string.Empty;
+			// A socket item goes to socket _sock_idx; the list holds one id per socket, "" when empty.
+			if ( ZENVOVIA.e_item_equip.WEAPON != _st_item._info_item.info_equipment ) {
+				if ( null == _st_equips._sock_item_id_lst ) {
+					_st_equips._sock_item_id_lst = new List<string>();
+				}
+				while ( _st_equips._sock_item_id_lst.Count <= _sock_idx ) {
+					_st_equips._sock_item_id_lst.Add( string.Empty );
+				}
+				_prev_item = _st_equips._sock_item_id_lst[ ( int )_sock_idx ];
+				_st_equips._sock_item_id_lst[ ( int )_sock_idx ] = _st_item._id;
+				return _prev_item;
+			}
+
 			if ( null != _st_equips._weapon_st_item ) {
 				_prev_item = _st_equips._weapon_st_item._id;
 			}

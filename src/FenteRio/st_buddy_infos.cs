@@ -31,6 +31,14 @@ namespace FenteRio
 			_st_buddy_list.AddRange(_list);
 		}
 
+		/// <summary>
+		/// Removes the buddies of every kind whose aid is listed.
+		/// </summary>
+		public void delete_st_buddy_list(List<string> _aid_list)
+		{
+			_st_buddy_list.RemoveAll(delegate (st_buddy _st_buddy) { return _aid_list.Contains(_st_buddy._aid); });
+		}
+
 		public st_buddy get_st_buddy(string _aid)
 		{
 			return _st_buddy_list.Find(delegate (st_buddy _st_buddy) { return _st_buddy._aid == _aid; });

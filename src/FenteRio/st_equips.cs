@@ -21,6 +21,8 @@ public class st_equips
             _weapon_st_item.read(_weapon_dic);
         }
 
+        _sock_count = json_dic_parse.parse_uint("sock_max", _dic);
+
         List<object> _sock_lst = json_dic_parse.parse_list("sock_lst", _dic);
         // The socket list is always a new list, so it is empty rather than null when "sock_lst" is
         // missing.

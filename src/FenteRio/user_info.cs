@@ -1448,12 +1448,11 @@ namespace FenteRio
             switch (_st_content_create._type)
             {
                 case "AVATAR": {
-                    // Only the avatar book is updated here; the hero is not added to
-                    // _st_avatar_list here.
                     st_avatar _st_avatar = table_avatar.singleton.create_avatar(_st_content_create);
                     if (_st_avatar != null)
                     {
                         Debug.Log(string.Format("add_avatar {0}, {1}, {2}", _st_avatar._id, _st_avatar._aid, _st_avatar._index));
+                        web.singleton._user_info._st_avatar_list.Add(_st_avatar);
                         web.singleton._user_info.update_avatar_book(_st_avatar._index);
                     }
                     break;

@@ -101,14 +101,23 @@ namespace FenteRio
 		}
 
 		/// <summary>
-		/// Content type names of the server ("item", "avatar", "coin" ...) to e_content_type;
-		/// e_invalid for any other name.
+		/// Content type names of the server ("ITEM", "AVATAR", "COIN", "CONSUME" ...) to
+		/// e_content_type; e_invalid for any other name.
 		/// </summary>
 		public static e_content_type trans_content_type_str_to_enum(string _type)
 		{
-			e_content_type _e_content_type;
-			if (Enum.TryParse("e_" + _type, out _e_content_type))
-				return _e_content_type;
+			switch (_type)
+			{
+				case "ITEM": return e_content_type.e_item;
+				case "AVATAR": return e_content_type.e_avatar;
+				case "COIN": return e_content_type.e_coin;
+				case "CASH": return e_content_type.e_cash;
+				case "CONSUME": return e_content_type.e_consume_item;
+				case "EXP": return e_content_type.e_exp;
+				case "PASS_TICKET": return e_content_type.e_pass_ticket;
+				case "STAMINA": return e_content_type.e_stamina;
+				case "GACHA": return e_content_type.e_gacha;
+			}
 
 			return e_content_type.e_invalid;
 		}

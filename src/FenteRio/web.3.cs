@@ -607,9 +607,19 @@ namespace FenteRio
 			mgr_gui.singleton.request_req_loading(4 /* wait_seconds */);
 			request(_packet);
 		}
+		/// <summary>
+		/// The player update carries the new attendance record; the day's contents land in
+		/// user_info.
+		/// </summary>
 		private void on_attend_rep(packet_attend.response _resp)
 		{
+			mgr_gui.singleton.web_pause_stop();
 
+			if (null != _resp._st_player_update)
+			{
+				_user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);
+			}
+			_user_info.sync_st_content_create_list(_resp._st_content_create_list);
 		}
 
 		// attend info select
@@ -625,6 +635,13 @@ namespace FenteRio
 		public void on_attend_info_select_rep(packet_attend_info_select.response _resp)
 		{
 			Debug.Log("on_attend_info_select_rep");
+
+			// The attendance table is kept as the login keeps it.
+			if (null != _resp && string.Empty != _resp._basis_info_json_str)
+			{
+				_db_basis_info._attend_reward_basis_info.save(_resp._basis_info_json_str);
+				_db_basis_info._attend_reward_basis_info.load();
+			}
 		}
 
 		// attr bead use
@@ -735,7 +752,7 @@ namespace FenteRio
 		{
 			Debug.Log("on_buddy_accept_rep");
 
-			// _b_continue is set but not read afterwards.
+			// Only an accepted reply adds the new buddies.
 			bool _b_continue = false;
 
 			switch (_resp._msg)
@@ -752,6 +769,12 @@ namespace FenteRio
 					break;
 			}
 
+			// The accepted users leave their waiting entries and come back as in-game buddies.
+			if (_b_continue && null != _resp._added_st_buddy_list)
+			{
+				_user_info._st_buddy_infos.delete_st_buddy_list(_resp._added_st_buddy_list.ConvertAll(delegate (st_buddy _st_buddy) { return _st_buddy._aid; }));
+				_user_info._st_buddy_infos.insert_st_buddy_info(_resp._added_st_buddy_list);
+			}
 		}
 
 		// buddy delete
@@ -775,6 +798,8 @@ namespace FenteRio
 		private void on_buddy_delete_rep(packet_buddy_delete.response _resp)
 		{
 			Debug.Log("on_buddy_delete_rep");
+			mgr_gui.singleton.web_pause_stop();
+			_user_info._st_buddy_infos.delete_st_buddy_list(_resp._deleted_aid_list);
 		}
 
 		// buddy find
@@ -824,6 +849,16 @@ namespace FenteRio
 
 		public void on_buddy_find_rep(packet_buddy_find.response _resp)
 		{
+			// The user found is offered in the recommended list, from which buddies are invited.
+			if (null != _resp._find_st_buddy && string.Empty != _resp._find_st_buddy._aid)
+			{
+				st_buddy_recommend _st_buddy_recommend = new st_buddy_recommend();
+				_st_buddy_recommend._aid = _resp._find_st_buddy._aid;
+				_st_buddy_recommend._name = _resp._find_st_buddy._name;
+				_st_buddy_recommend._st_delegate_avatar = _resp._find_st_buddy._st_delegate_avatar;
+				_st_buddy_recommend._last_access_time = _resp._find_st_buddy._last_access_time;
+				_user_info._st_buddy_infos.set_st_buddy_recommend_list(new List<st_buddy_recommend> { _st_buddy_recommend });
+			}
 		}
 
 		// buddy honor gift
@@ -962,6 +997,8 @@ namespace FenteRio
 		private void on_buddy_reject_rep(packet_buddy_reject.response _resp)
 		{
 			Debug.Log("on_buddy_reject_rep");
+			mgr_gui.singleton.web_pause_stop();
+			_user_info._st_buddy_infos.delete_st_buddy_list(_resp._rejected_aid_list);
 		}
 
 		// buddy select
@@ -1169,6 +1206,13 @@ namespace FenteRio
 			if (null != _user_info._st_player && null != _resp._st_player_update)
 			{
 				_user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);
+			}
+
+			if (null != _on_buddy_summon_rep__callback)
+			{
+				object[] _param = { true };
+				_on_buddy_summon_rep__callback(_param);
+				_on_buddy_summon_rep__callback = null;
 			}
 		}
 

@@ -482,6 +482,7 @@ namespace FenteRio
 
 			var req_packet = new packet_guild_top_player_reward.request ();
 			req_packet._guild_id = _guild_id;
+			req_packet._avatar_id = _target_avatar_id;
 
 			var packet = new packet_guild_top_player_reward();
 			packet._request = req_packet;
@@ -517,6 +518,7 @@ namespace FenteRio
 
             if (_user_info._st_player != null && _resp._st_player_update != null)
                 _user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);    // (공통 재화) 길드 상위 유저 보상 받을 때 코인 받아와서 지급 하도록
+            _user_info.sync_st_content_create_list(_resp._st_content_create_list);
 			
 			if ( _on_guild_top_player_reward_rep__callback != null ) {
 				var parameter = new object[]{

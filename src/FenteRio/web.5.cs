@@ -413,11 +413,27 @@ namespace FenteRio
             request(p);
         }
         /// <summary>
-        /// The reply is ignored, and the registered reward callback is neither called nor cleared
-        /// here.
+        /// The mission is marked rewarded and its reward lands in user_info before the callback
+        /// gets { true, reply }.
         /// </summary>
         void on_mission_get_reward_rep(packet_mission_get_reward.response _resp)
         {
+            mgr_gui.singleton.web_pause_stop();
+
+            info_achieve _info_achieve = table_achieve.singleton.find_info((int)_resp._mission_index);
+            st_mission_info _st_mission_info = (null == _info_achieve) ? null : _user_info.find_mission_type(_info_achieve.info_type, (int)_resp._mission_index);
+            if (null != _st_mission_info)
+            {
+                _st_mission_info._reward_time = _resp._reward_time;
+            }
+            _user_info.sync_st_reward(_resp._st_reward, m_event_scheduler);
+
+            if (null != _on_mission_get_reward_rep__callback)
+            {
+                object[] parameters = new object[] { true, _resp };
+                _on_mission_get_reward_rep__callback(parameters);
+                _on_mission_get_reward_rep__callback = null;
+            }
         }
 
         //########################
@@ -590,6 +606,7 @@ namespace FenteRio
             self_control.delete_avatar_container_not_belong_to_any_team_with_db_id(_resp._avatar_id_sacrifice_list[1]);
 
             // 합성된 아바타 컨테이너 생성
+            _user_info.sync_st_content_create_list(_resp._st_content_create_list);
             obj_control.create_avatar_container_with_st_content_create(_resp._st_content_create_list[0]);
 
             if(null != _on_avatar_mix_rep__callback)

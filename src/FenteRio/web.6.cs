@@ -69,10 +69,10 @@ namespace FenteRio
 		}
 		
 		/// <summary>
-		/// Each created entry becomes a local avatar container or an inventory item keyed by its
-		/// server id. Entries of other content types are ignored. A null list returns before
-		/// web_pause_stop, so the loading state started by send_gacha_play_req is not stopped on
-		/// that path.
+		/// The entries are synced into user_info, then each becomes a local avatar container or an
+		/// inventory item keyed by its server id; other content types get neither. A null list
+		/// returns before web_pause_stop, so the loading state started by send_gacha_play_req is
+		/// not stopped on that path.
 		/// </summary>
 		void on_gacha_play_rep(List<st_content_create> p_list)
 		{
@@ -84,6 +84,7 @@ namespace FenteRio
 			
 			mgr_gui.singleton.web_pause_stop();
 
+			_user_info.sync_st_content_create_list(p_list);
 			obj_control _obj_control = mgr_obj.singleton.get_self_control();
 			foreach (st_content_create _st_content_create in p_list)
 			{

@@ -462,6 +462,10 @@ public partial class web : MonoBehaviour
             {
                 _user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);
             }
+            if (_resp._exchange_st_event_record != null)
+            {
+                _user_info._st_player._st_vip._exchange_st_event_record.update(_resp._exchange_st_event_record);
+            }
 
             if (_on_gold_exchange_rep__callback != null)
             {
@@ -906,39 +910,8 @@ public partial class web : MonoBehaviour
                 if (_user_info._st_player != null &&
                         _resp._st_player_update != null)
                 {
+                    // Stamina and energy reach their game coins through set_st_player_update.
                     _user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);
-
-                    if (_resp._st_player_update._stamina != long.MaxValue)
-                    {
-                        game_coin _game_coin = _user_info._game_coin_mng.get_game_coin("STAMINA");
-                        if (_game_coin != null)
-                        {
-                            if (_resp._st_player_update._b_inc == true)
-                            {
-                                _game_coin.add_coin((int)_resp._st_player_update._stamina, this.m_event_scheduler);
-                            }
-                            else
-                            {
-                                _game_coin.reset_schedule((uint)_resp._st_player_update._stamina, System.DateTime.MinValue, this.m_event_scheduler);
-                            }
-                        }
-                    }
-
-                    if (_resp._st_player_update._energy != long.MaxValue)
-                    {
-                        game_coin _game_coin = _user_info._game_coin_mng.get_game_coin("ENERGY");
-                        if (_game_coin != null)
-                        {
-                            if (_resp._st_player_update._b_inc == true)
-                            {
-                                _game_coin.add_coin((int)_resp._st_player_update._energy, this.m_event_scheduler);
-                            }
-                            else
-                            {
-                                _game_coin.reset_schedule((uint)_resp._st_player_update._energy, System.DateTime.MinValue, this.m_event_scheduler);
-                            }
-                        }
-                    }
                 }
                 
                 _user_info.sync_st_content_create_list(_resp._st_content_create_list);

@@ -253,6 +253,29 @@ namespace FenteRio
                 case "/on_gacha_play":
                     {
                         packet_gacha_play.response _pd = (_packet as packet_gacha_play)._response;
+                        List<st_content_create> _list = null;
+                        if (packet_gacha_play.e_result.e_succeed == _pd._e_result)
+                        {
+                            _list = new List<st_content_create>();
+                            foreach (packet_gacha_play.drop_item _drop in _pd._st_drop_list)
+                            {
+                                st_content_create _st_content_create = new st_content_create();
+                                _st_content_create._type = _pd._drop_type.ToString();
+                                _st_content_create._e_content_type = util.trans_content_type_str_to_enum(_st_content_create._type);
+                                _st_content_create._id = _drop._id;
+                                _st_content_create._code = (uint)_drop._code;
+                                _st_content_create._count = 1;
+                                _list.Add(_st_content_create);
+                            }
+                            _user_info.setbalance(_pd._e_cost_type, (uint)_pd._balance);
+                        }
+                        on_gacha_play_rep(_list);
+                    }
+                    break;
+                case "/on_load_avatar_book":
+                    {
+                        packet_load_avatar_book.response _pd = (_packet as packet_load_avatar_book)._response;
+                        on_load_avatar_book_rep(_pd);
                     }
                     break;
                 case "/on_avatar_levelup":

@@ -69,6 +69,7 @@ namespace FenteRio/*네임 스페이스*/
         private void on_buddy_summon_apply_rep(packet_buddy_summon_apply.response _resp)
         {
             // 버디 소록 신청 성공
+            _user_info._st_buddy_infos.insert_summon_record(_resp._summon_aid);
         }
         /// <summary>
         /// 버디 소환 신청
@@ -1148,8 +1149,6 @@ namespace FenteRio/*네임 스페이스*/
             packet_avatar_sock_enchant _packet = new packet_avatar_sock_enchant();
             _packet._request = _req;
 
-            // No UI result is built in this reply handler, so the registered callback is never
-            // called from it.
             register_on_rep_callback_with_packet(_packet, out _on_avatar_sock_enchant_rep__callback, p_callback);
 
             request(_packet);
@@ -1194,6 +1193,13 @@ namespace FenteRio/*네임 스페이스*/
                         _st_avatar._st_avatar_sock._list[_sock_slot_index] = _item_index;
                     }
                 }
+            }
+
+            if (null != _on_avatar_sock_enchant_rep__callback)
+            {
+                object[] _rep_response = new object[] { true };
+                _on_avatar_sock_enchant_rep__callback(_rep_response);
+                _on_avatar_sock_enchant_rep__callback = null;
             }
         }
         #region send_and_wait_server_response__avatar_sock_enchant

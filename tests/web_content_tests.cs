@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Text;
+using Xunit;
+using UnityEngine;
+using FenteRio;
+
+// Replies of the game-content requests, each through web.route as web.process hands it on: the
+// packet is written (as the POST does), its reply goes through is_readable and read, then route.
+public class web_content_tests : IDisposable
+{
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+	}
+
+	// The first scene with the avatar, item and common tables, and a user as a login leaves it:
+	// 100 cash, 200 coin, 20 of 100 stamina. Requests that a reply chains go to the stand-ins'
+	// address (first_scene), never to the addresses written in the code.
+	static web logged_in()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "web_content_tests_" + Guid.NewGuid().ToString("N")));
+		EngineLoop.Reset();
+		first_scene.build();
+		table_common.singleton.load_data("game_data/info_common");
+		table_avatar.singleton.load_data("game_data/info_avatar");
+		table_item.singleton.load_item("game_data/info_item");
+		service_info.singleton._server_addr = "http://" + first_scene.servers_host() + ":" + first_scene.web_port;
+
+		web _web = web.singleton;
+		packet_login.response _login = new packet_login.response();
+		_login._st_player = new st_player();
+		_login._st_player.read(json("{\"_id\":\"u1\",\"cash\":100,\"coin\":200,\"game_coins\":[{\"type\":\"STAMINA\",\"count\":\"20\"}]}"));
+		st_game_coin_basis _basis = new st_game_coin_basis();
+		_basis.read(json("{\"type\":\"STAMINA\",\"charge_count\":1,\"max_charge_count\":100,\"charge_min\":5}"));
+		_login._st_game_coin_basis_list = new List<st_game_coin_basis> { _basis };
+		_web._db_basis_info.load(_login);
+		_web._user_info.load(_login, _web.m_event_scheduler);
+		return _web;
+	}
+
+	static Dictionary<string, object> json(string _text)
+	{
+		return (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
+	}
+
+	static T reply<T>(T _packet, string _text) where T : packet
+	{
+		_packet.write();
+		if (_packet.is_readable(ref _text))
+			_packet.read(_text);
+		web.singleton.route(_packet);
+		return _packet;
+	}
+
+	static string zipped(string _json)
+	{
+		MemoryStream _out = new MemoryStream();
+		using (ZLibStream _z = new ZLibStream(_out, CompressionLevel.Optimal))
+		{
+			byte[] _bytes = Encoding.UTF8.GetBytes(_json);
+			_z.Write(_bytes, 0, _bytes.Length);
+		}
+		return Convert.ToBase64String(_out.ToArray());
+	}
+
+	static void set_callback(web _web, string _field, web.on_req__callback _callback)
+	{
+		typeof(web).GetField(_field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(_web, _callback);
+	}
+
+	[Fact]
+	public void an_avatar_an_item_and_coin_of_one_reply_land_in_user_info()
+	{
+		web _web = logged_in();
+		packet_attend _attend = new packet_attend();
+		_attend._request = new packet_attend.request { _year = 2024, _month = 5, _day = 1 };
+		reply(_attend, "{\"d\":1,\"n\":1,\"upi\":{\"inc\":true,\"coin\":50},\"ccl\":[" +
+			"{\"type\":\"AVATAR\",\"id\":\"a1\",\"code\":100001},{\"type\":\"ITEM\",\"id\":\"i1\",\"code\":300001},{\"type\":\"COIN\",\"code\":50}]}");
+
+		user_info _user = _web._user_info;
+		Assert.Equal(e_content_type.e_coin, _attend._response._st_content_create_list[2]._e_content_type);
+		Assert.Equal(100001u, (uint)_user.get_st_avatar("a1")._index);
+		Assert.NotNull(_user.get_st_avatar_book(100001));
+		Assert.Equal(300001u, (uint)_user.get_st_item("i1")._index);
+		// the coin comes once, through the player update
+		Assert.Equal(250ul, _user._coin);
+	}
+
+	[Fact]
+	public void a_gacha_avatar_drop_lands_and_the_cash_balance_applies()
+	{
+		web _web = logged_in();
+		packet_gacha_play _gacha = new packet_gacha_play();
+		_gacha._request = new packet_gacha_play.request { _aid = "u1", _gacha_id = 1, _e_cost_type = ZENVOVIA.e_cost_type.CASH, _cost = 30, _balance = 100 };
+		reply(_gacha, "{\"cost_type\":\"CASH\",\"balance\":70,\"drop_type\":\"AVATAR\",\"drop_list\":[{\"id\":\"g1\",\"code\":100001}]}");
+
+		Assert.Equal(100001u, (uint)_web._user_info.get_st_avatar("g1")._index);
+		Assert.Equal(70ul, _web._user_info._cash);
+	}
+
+	[Fact]
+	public void the_shop_list_is_read_and_a_buy_applies_its_stamina_once()
+	{
+		web _web = logged_in();
+		packet_shop_info_select _select = new packet_shop_info_select();
+		_select._request = new packet_shop_info_select.request { _version = "0" };
+		reply(_select, zipped("{\"version\":\"3\",\"shop_list\":[" +
+			"{\"info_id\":11,\"info_category\":\"ITEM\",\"info_cost_type\":\"COIN\",\"info_cost\":30,\"info_iap_id\":\"\"}," +
+			"{\"info_id\":12,\"info_category\":\"CASH\",\"info_cost_type\":\"NONE\",\"info_iap_id\":\"ruby_1\"}],\"vip_refresh\":{}}"));
+
+		shop_basis_info _shops = _web._db_basis_info._shop_basis_info;
+		Assert.Equal("3", _shops._version);
+		Assert.Equal("COIN", _shops.get_shop_info(11).info_cost_type);
+		Assert.Same(_shops.get_shop_info(11), _shops._dic_item_shop[11]);
+		Assert.Same(_shops.get_shop_info(12), _shops.get_inapp_shop_info("ruby_1"));
+		Assert.Same(_shops.get_shop_info(12), _shops._dic_ruby_shop[12]);
+
+		packet_shop_act _buy = new packet_shop_act();
+		_buy._request = new packet_shop_act.request { _shop_version = _shops._version, _info_id = 11 };
+		reply(_buy, "{\"update_inc_info\":{\"inc\":true,\"coin\":-30,\"stamina\":10},\"gachapon_result\":[{\"type\":\"ITEM\",\"id\":\"i2\",\"code\":300001}]}");
+
+		user_info _user = _web._user_info;
+		Assert.Equal(170ul, _user._coin);
+		Assert.Equal("30", (string)_user._st_player._st_game_coin_list[0]._count);
+		Assert.Equal(30u, _user._game_coin_mng.get_game_coin("STAMINA")._count);
+		Assert.NotNull(_user.get_st_item("i2"));
+	}
+
+	[Fact]
+	public void an_accepted_buddy_replaces_its_waiting_entry_and_a_deleted_one_goes()
+	{
+		web _web = logged_in();
+		st_buddy_infos _buddies = _web._user_info._st_buddy_infos;
+		_buddies.insert_st_buddy_info(new List<st_buddy> { new st_buddy { _aid = "b1", _e_type = st_buddy.e_type.e_accept_wait } });
+
+		packet_buddy_accept _accept = new packet_buddy_accept();
+		_accept._request = new packet_buddy_accept.request { _aid_list = new List<string> { "b1" } };
+		reply(_accept, "{\"msg\":\"\",\"_id\":\"b1\",\"name\":\"bob\"}");
+		st_buddy _buddy = Assert.Single(_buddies._st_buddy_list);
+		Assert.Equal(st_buddy.e_type.e_ingame, _buddy._e_type);
+		Assert.Equal("bob", _buddy._name);
+
+		reply(new packet_buddy_delete { _request = new packet_buddy_delete.request { _aid_list = new List<string> { "b1" } } }, "");
+		Assert.Empty(_buddies._st_buddy_list);
+	}
+
+	[Fact]
+	public void mission_progress_of_a_reply_reaches_the_missions_and_the_reward_is_applied()
+	{
+		web _web = logged_in();
+		// a daily mission of the achieve table: reach 3
+		info_achieve _daily = new info_achieve { info_id = 501, info_goal = 3, info_type = e_achieve_type.Daily };
+		table_achieve.singleton._dic_info.Add(_daily.info_id, _daily);
+		table_achieve.singleton._dic_daily_info.Add(_daily.info_id, _daily);
+
+		packet_buddy_summon_apply _apply = new packet_buddy_summon_apply();
+		_apply._request = new packet_buddy_summon_apply.request { _summon_aid = "b1" };
+		reply(_apply, "{\"mission\":[{\"id\":501,\"prog\":3}]}");
+		user_info _user = _web._user_info;
+		st_mission_info _mission = _user.find_mission_type(e_achieve_type.Daily, 501);
+		Assert.Equal(3u, _mission._progress_value);
+
+		object[] _called = null;
+		set_callback(_web, "_on_mission_get_reward_rep__callback", delegate (object[] p) { _called = p; });
+		packet_mission_get_reward _reward = new packet_mission_get_reward();
+		_reward._request = new packet_mission_get_reward.request { _mission_index = 501 };
+		reply(_reward, "{\"m_id\":501,\"rwd_tm\":\"2024-05-01T10:00:00Z\",\"reward_info\":{\"updated_player_info\":{\"inc\":true,\"cash\":5}}}");
+
+		Assert.NotNull(_mission._reward_time);
+		Assert.Equal(105ul, _user._cash);
+		Assert.Equal(true, _called[0]);
+		Assert.Same(_reward._response, _called[1]);
+	}
+}
