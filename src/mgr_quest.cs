@@ -2602,9 +2602,9 @@ public class mgr_quest : MonoBehaviour
 
     public void pack_crusader_data(obj_avatar_team p_team, FenteRio.user_info p_user_info)
     {
-        // Any previous crusader enemy team reference is dropped. The data is rebuilt only from
-        // members that are alive and have server data, so _b_dead is always false.
-        _team_enemy_crusader = null;
+        // p_team becomes the crusader enemy team. The data is rebuilt only from members that are
+        // alive and have server data, so _b_dead is always false.
+        _team_enemy_crusader = p_team;
 
         _lst_team_data.Clear();
 
@@ -2668,6 +2668,42 @@ public class mgr_quest : MonoBehaviour
     public void return_crusader()
     {
         _team_enemy_crusader = null;
+    }
+
+    // 신군 매칭: the current opponent's avatars are the enemy team, with the hp and cost carried
+    // from earlier fights, and the crusader quest starts against them.
+    public void query_crusader_matching(FenteRio.st_crusader p_st_crusader)
+    {
+        FenteRio.user_info _opponent = p_st_crusader.current_matching_user_info();
+        if (null == _opponent || null == _opponent._st_avatar_list)
+            return;
+
+        util_server_data_avatar _server_data = new util_server_data_avatar();
+        _server_data.set_data__user_info(_opponent);
+
+        List<obj_container> _lst_con = new List<obj_container>();
+        foreach (FenteRio.st_avatar _st_avatar in _opponent._st_avatar_list)
+        {
+            obj_container _con = mgr_obj.singleton.create_char(_st_avatar._info_avatar.info_id, mgr_obj.singleton._root_enemy);
+            if (null == _con)
+                continue;
+
+            _con.set_st_avatar_in_user_info(_st_avatar);
+            _con.set_avatar_server_data(_server_data);
+            _lst_con.Add(_con);
+        }
+
+        obj_avatar_team _team = new obj_avatar_team(Constant.Logic._team_index__crusader_enemy_team);
+        _team.register_avatar_container_from_list(_lst_con);
+        _team.build_crusader(p_st_crusader._st_avatar_status_dic);
+
+        pack_crusader_data(_team, _opponent);
+
+        obj_quest _z_quest = request_quest_by_id(Constant.Logic._quest_index__crusader_1);
+        if (null != _z_quest)
+        {
+            _z_quest.build_external_info_for_crusader();
+        }
     }
 
     public void apply_hd_die()
@@ -3961,7 +3997,7 @@ public class mgr_quest : MonoBehaviour
     /// </summary>
     public void pack_personal_siege_data(obj_avatar_team p_team, FenteRio.user_info p_user_info)
     {
-        _team_enemy_personal_siege = null;
+        _team_enemy_personal_siege = p_team;
 
         _lst_team_data.Clear();
 
@@ -4023,6 +4059,30 @@ public class mgr_quest : MonoBehaviour
     public void return_personal_siege()
     {
         _team_enemy_personal_siege = null;
+    }
+
+    // 침략 전투 시작: the raided mine's first party still standing is the enemy team. The battle
+    // runs in the active quest, as no quest id is named for invasions.
+    public void query_personal_siege_matching(FenteRio.user_info p_user_info, FenteRio.st_invasion.st_match_mine p_st_match_mine)
+    {
+        foreach (uint _party_index in p_st_match_mine._st_party_dic.Keys)
+        {
+            if (util_personal_siege.is_defeated_opponet_team((int)_party_index))
+                continue;
+
+            _b_personal_siege_last_team = is_last_personal_siege(p_st_match_mine);
+            initialize_battle_data__personal_siege_plunder(p_user_info, p_st_match_mine, (int)_party_index);
+
+            obj_avatar_team _team = util_personal_siege.get_opponent_team(p_user_info, p_st_match_mine, (int)_party_index);
+            _team.build_personal_siege(p_st_match_mine._st_avatar_status_dic);
+            pack_personal_siege_data(_team, p_user_info);
+
+            if (null != _active_quest)
+            {
+                _active_quest.build_external_info_for_personal_siege();
+            }
+            return;
+        }
     }
 
     public void request_personal_siege_qt_end(query_empty p_callback)
@@ -4106,6 +4166,8 @@ public class mgr_quest : MonoBehaviour
         int _party_count = p_st_match_mine._st_party_dic.Count;
         int _live_count = 0;
 
+        // A party stands while one of its avatars has no status yet or hp above 0. The party
+        // about to be fought is the last when no other party stands.
         foreach (FenteRio.st_invasion.st_party _party in p_st_match_mine._st_party_dic.Values)
         {
             if (_party._st_avatar_list != null)
@@ -4115,10 +4177,17 @@ public class mgr_quest : MonoBehaviour
                     FenteRio.st_avatar _avatar = _party._st_avatar_list[i];
                     if (_avatar == null)
                         continue;
+
+                    FenteRio.st_avatar_status _status = null;
+                    if (false == _dic_avastatus.TryGetValue((string)_avatar._id, out _status) || null == _status || 0 < _status._hp)
+                    {
+                        ++_live_count;
+                        break;
+                    }
                 }
             }
         }
-        return false;
+        return _live_count <= 1;
     }
 
 
@@ -4129,9 +4198,17 @@ public class mgr_quest : MonoBehaviour
         _lst_team_data.Clear();
     }
 
+    // The opponent's parties are the enemy teams, one per party, and the team pvp quest starts.
     public void query_team_pvp_matching(FenteRio.user_info p_user_info)
     {
         _lst_team_data.Clear();
+        pack_team_pvp_data(p_user_info, ref _lst_team_data);
+
+        obj_quest _z_quest = request_quest_by_id(Constant.Logic._tpvp_quest_index);
+        if (null != _z_quest)
+        {
+            _z_quest.build_external_info_for_team_pvp();
+        }
     }
 
     public void pack_team_pvp_data(FenteRio.user_info p_user_info, ref List<qt_team_data> p_lst)

@@ -571,8 +571,11 @@ namespace FenteRio
 
             if (b_success && null != mgr_quest.singleton)
             {
-                // The start response is kept for mgr_quest only on success.
+                // The start response and the opponent are kept for mgr_quest only on success; the
+                // team pvp quest then starts against the opponent's parties.
                 mgr_quest.singleton._tpvp_start_resp = _resp;
+                mgr_quest.singleton._opponent_user_info = _resp._opponent_user_info;
+                mgr_quest.singleton.query_team_pvp_matching(_resp._opponent_user_info);
             }
 
             if (_on_tpvp_start_rep__callback != null)

@@ -176,12 +176,13 @@ namespace FenteRio
 		}
 
 		/// <summary>
-		/// The response holds only an error string, so success is signalled by _error staying
-		/// string.Empty.
+		/// The response holds the error string, so success is signalled by _error staying
+		/// string.Empty, and the dungeon id of the request.
 		/// </summary>
 		public override void read(string _text)
 		{
 			_response = new response();
+			_response._hidden_dungeon_id = _request._hidden_dungeon_id;
 
 			var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 			_response._error = json_dic_parse.parse_str("err", dic);
@@ -200,6 +201,7 @@ namespace FenteRio
 		public class response
 		{
 			public string _error = string.Empty;
+			public string _hidden_dungeon_id = string.Empty; //시작한 히든던전 아이디
 		}
 
 		public request _request = null;
@@ -224,11 +226,17 @@ namespace FenteRio
 			return (new UTF8Encoding()).GetBytes(json);
 		}
 
-		/// <summary>
-		/// The reply is ignored and _response stays null after read.
-		/// </summary>
 		public override void read(string _text)
 		{
+			_response = new response();
+
+			var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
+			_response._error = json_dic_parse.parse_str("err", dic);
+			if (string.Empty != _response._error)
+			{
+				UnityEngine.Debug.LogError("_error:" + _response._error);
+				return;
+			}
 		}
 
 		public class request

@@ -709,6 +709,7 @@ namespace FenteRio
             _response = new packet_quest_start.response();
             _response._quest_info_id = _request._quest_info_id;
             _response._hidden_dungeon_id = _request._hidden_dungeon_id;
+            _response._e_HIDDEN_DUNGEON_CREATION_TYPE = _request._e_HIDDEN_DUNGEON_CREATION_TYPE;
 
             // Unlike the other requests, this JSON is not logged.
             string strJson = MiniJSON.Json.Serialize((object)dic);            
@@ -804,6 +805,7 @@ namespace FenteRio
             public List<st_consume_item> _update_st_consume_item_list;
             public int _hidden_dungeon_occur_grade;
             public string _hidden_dungeon_id = string.Empty;
+            public e_HIDDEN_DUNGEON_CREATION_TYPE _e_HIDDEN_DUNGEON_CREATION_TYPE;
             public error_hd_start _hd_error;
         }
     }

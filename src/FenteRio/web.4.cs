@@ -967,8 +967,8 @@ namespace FenteRio
 
 
 			bool is_success = true;
-			// Only the error path is handled here. On success nothing is applied, and the
-			// registered callback is never called.
+			// On error the message is shown and the method returns before the callback. On
+			// success nothing is applied and the registered callback gets [is_success].
 			if(string.Empty != _resp._error)
 			{
 				is_success = false;
@@ -979,6 +979,11 @@ namespace FenteRio
 				mgr_gui.singleton.web_pause_stop ();
 
 				return;
+			}
+
+			if ( _on_hd_end_rep__callback != null ) {
+				_on_hd_end_rep__callback (new object[]{ is_success });
+				_on_hd_end_rep__callback = null;
 			}
 		}
 
@@ -1019,14 +1024,15 @@ namespace FenteRio
             }
 
 			// The callback runs on failure too, with is_success false, so the caller decides how
-			// to react using action_type and action_msg. The dungeon info may be absent in that
-			// case.
+			// to react using action_type and action_msg. The dungeon and its info may be absent in
+			// that case.
 			if ( _on_hd_info_rep__callback != null ) {
 				var parameter = new object[]{
 					is_success,
 					_resp._st_hidden_dungeon2_info,
 					action_type,
-					action_msg
+					action_msg,
+					_resp._st_hidden_dungeon2
 				};
 				_on_hd_info_rep__callback (parameter);
 				_on_hd_info_rep__callback = null;

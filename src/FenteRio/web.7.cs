@@ -350,10 +350,13 @@ namespace FenteRio
 					mgr_gui.singleton.request_message_box( msg_coding_string, e_ui_msg._e_ok, popup_depth, null, null, null );
 				}
 			}
-			// The start response is handed to mgr_quest only on success, and only if that manager
-			// exists in the current scene.
+			// The start response and the opponent are handed to mgr_quest only on success, and
+			// only if that manager exists in the current scene; the pvp quest then starts against
+			// the opponent, whose account the end request names.
 			if( b_success && null != mgr_quest.singleton ) {
 				mgr_quest.singleton._pvp2_start_resp = _resp;
+				mgr_quest.singleton._opponent_user_info = _resp._opponent_user_info;
+				mgr_quest.singleton.query_pvp_matching( _resp._opponent_user_info );
 			}
 			if( null != this._on_pvp2_start_rep__callback ) {
 				this._on_pvp2_start_rep__callback( new object[] {
@@ -831,6 +834,11 @@ namespace FenteRio
 			_user_info.update_st_consume_item_list( _resp._update_st_consume_item_list, false );
 			// The hidden dungeon grade is overwritten on every start reply.
 			mgr_quest.singleton._hidd_occur_grade = _resp._hidden_dungeon_occur_grade;
+			// A hidden dungeon's start: the active quest runs it, and its end, die and continue
+			// requests name the dungeon by the id and creation type it was started with.
+			if( string.Empty != _resp._hidden_dungeon_id && null == _resp._hd_error && null != mgr_quest.singleton._active_quest ) {
+				mgr_quest.singleton._active_quest.build_external_info_for_evt_hidden( _resp._hidden_dungeon_id, _resp._e_HIDDEN_DUNGEON_CREATION_TYPE );
+			}
 			b_success = true;
 			if( null != this._on_quest_start_rep__callback ) {
 				object[] parameters = null;

@@ -115,11 +115,14 @@ namespace FenteRio
             bool result = true;
 
             // The list reply always reports true; no error field is checked here, unlike the
-            // ranking and help replies.
+            // ranking and help replies. The parameters are [result, mine, event, friend lists].
             if (this._on_hd_list_rep__callback != null)
             {
                 // callback이 필요하다면 json으로 보내기 보다는 p_callback.Invoke에 struct로 떤져줌.
-                object[] parameters = new object[] {result};
+                object[] parameters = new object[] {result
+                    , _resp._list_hd_mine
+                    , _resp._list_hd_event
+                    , _resp._list_hd_friend};
                 //
 
                 this._on_hd_list_rep__callback(parameters);
@@ -458,8 +461,8 @@ namespace FenteRio
 
             // default
             bool result = true;
-            // On error the message is shown and the web pause is stopped. On success this handler
-            // does nothing further and the registered callback is not invoked here.
+            // On error the message is shown, the web pause is stopped and the method returns
+            // before the callback, as the ranking reply does.
             if (string.Empty != _resp._error)
             {
                 result = false;
@@ -471,6 +474,15 @@ namespace FenteRio
                 return;
             }
 
+            // The parameters are [result, the started dungeon's id].
+            if (this._on_hd_start_rep__callback != null)
+            {
+                object[] parameters = new object[] {result
+                    , _resp._hidden_dungeon_id};
+
+                this._on_hd_start_rep__callback(parameters);
+                this._on_hd_start_rep__callback = null;
+            }
         } 
        
         #endregion

@@ -238,6 +238,12 @@ namespace FenteRio
                         coin.reset_schedule(uint.Parse(_resp._update_st_game_coin._count), _resp._update_st_game_coin._next_charge_time, m_event_scheduler);
                     }
                 }
+
+                // 전투 시작: the match still held is fought in the personal siege quest.
+                if (_user_info._st_invasion._st_match_mine != null && null != mgr_quest.singleton)
+                {
+                    mgr_quest.singleton.query_personal_siege_matching(_user_info, _user_info._st_invasion._st_match_mine);
+                }
             }
 
             if (null != mgr_gui.singleton)

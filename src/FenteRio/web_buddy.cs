@@ -631,6 +631,12 @@ namespace FenteRio/*네임 스페이스*/
                 if (_resp._st_crusader != null)
                 {
                     _user_info._st_crusader = _resp._st_crusader;
+
+                    // 매칭 상대와 전투: the crusader quest starts against the current opponent.
+                    if (null != mgr_quest.singleton)
+                    {
+                        mgr_quest.singleton.query_crusader_matching(_user_info._st_crusader);
+                    }
                 }
             }
             else

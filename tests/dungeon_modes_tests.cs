@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using FenteRio;
+
+// Dungeon modes: the hidden dungeon replies, and the mode a battle's start reply enters.
+public class dungeon_modes_tests : IDisposable
+{
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+	}
+
+	// The reply callback of a pid, as register_on_rep_callback_with_packet keeps it when a send_* registers it.
+	static void on_reply(web p_web, string p_field, web.on_req__callback p_callback)
+	{
+		typeof(web).GetField(p_field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(p_web, p_callback);
+	}
+
+	[Fact]
+	public void hidden_dungeon_list_and_start_replies_reach_their_callbacks_with_the_dungeons_hid()
+	{
+		EngineLoop.Reset();
+		web _web = new GameObject("web").AddComponent<web>();
+		object[] _listed = null;
+		object[] _started = null;
+		on_reply(_web, "_on_hd_list_rep__callback", p => _listed = p);
+		on_reply(_web, "_on_hd_start_rep__callback", p => _started = p);
+
+		packet_hd_list _list = new packet_hd_list();
+		_list.read("{\"lst\":[{\"hid\":\"hd-1\",\"lv\":3,\"boss\":{\"hp\":900,\"hp_curr\":400}}],\"frnd_lst\":[{\"hid\":\"hd-2\",\"lv\":1}]}");
+		_web.route(_list);
+		Assert.True((bool)_listed[0]);
+		st_hidden_dungeon2 _mine = Assert.Single((List<st_hidden_dungeon2>)_listed[1]);
+		Assert.Equal("hd-1", _mine._hidden_dungeon_id);
+		Assert.Equal(3u, _mine._level);
+		Assert.Equal(900u, _mine._boss_hp);
+		Assert.Equal(400u, _mine._boss_hp_curr);
+		Assert.Null(_listed[2]);
+		st_hidden_dungeon2 _friend = Assert.Single((List<st_hidden_dungeon2>)_listed[3]);
+		Assert.Equal("hd-2", _friend._hidden_dungeon_id);
+		Assert.Equal(e_HIDDEN_DUNGEON_CREATION_TYPE.FRIEND, _friend._e_hidden_dungeon_creation_type);
+
+		packet_hd_start _start = new packet_hd_start();
+		_start._request = new packet_hd_start.request { _hidden_dungeon_id = "hd-1" };
+		_start.read("{}");
+		_web.route(_start);
+		Assert.Equal(new object[] { true, "hd-1" }, _started);
+	}
+
+	// A start reply as www_request hands it on: written (the response carries the opponent), then read.
+	static void route_start(packet p_packet, string p_reply)
+	{
+		p_packet.write();
+		p_packet.read(p_reply);
+		web.singleton.route(p_packet);
+	}
+
+	static user_info opponent(string p_aid)
+	{
+		user_info _opponent = new user_info();
+		_opponent._st_player = new st_player();
+		_opponent._aid = p_aid;
+		return _opponent;
+	}
+
+	const string _avatar_row = "[1,0,0,{},[]]";
+
+	[Fact]
+	public void start_replies_keep_the_opponent_the_end_names_and_the_last_standing_invasion_party_is_told_apart()
+	{
+		EngineLoop.Reset();
+		first_scene.build();
+		// the player a login reply gives
+		web.singleton._user_info._st_player = new st_player();
+		mgr_quest _quest = mgr_quest.singleton;
+
+		// pvp2: a refused start keeps nothing; an accepted one keeps the reply and its opponent,
+		// whose party is the enemy team, so request_pvp2_qt_end sends /on_pvp2_end naming them.
+		packet_pvp2_start _refused = new packet_pvp2_start();
+		_refused._request = new packet_pvp2_start.request { _opponent_user_info = opponent("opp-0") };
+		route_start(_refused, "{\"err\":\"NoCount\"}");
+		Assert.Null(_quest._opponent_user_info);
+		Assert.Null(_quest._pvp2_start_resp);
+
+		user_info _opp = opponent("opp-1");
+		packet_pvp2_start _pvp2 = new packet_pvp2_start();
+		_pvp2._request = new packet_pvp2_start.request { _opponent_user_info = _opp };
+		route_start(_pvp2, "{\"win_v\":\"w-1\",\"cnt\":4,\"leader\":0,\"UserInfo\":[[" + _avatar_row + "],{}]}");
+		Assert.Same(_opp, _quest._opponent_user_info);
+		Assert.Equal("w-1", _quest._pvp2_start_resp._win_value);
+		Assert.Same(_opp, _quest.get_qt_team_data(0)._user_info);
+
+		// tpvp: the opponent is kept and each of their parties is an enemy team, in place of the
+		// pvp2 team.
+		user_info _tpvp_opp = opponent("opp-2");
+		packet_tpvp_start _tpvp = new packet_tpvp_start();
+		_tpvp._request = new packet_tpvp_start.request { _opponent_user_info = _tpvp_opp };
+		route_start(_tpvp, "{\"win_v\":\"w-2\",\"UserInfo\":[[[0,[" + _avatar_row + "]],[0,[" + _avatar_row + "]]],{}]}");
+		Assert.Same(_tpvp_opp, _quest._opponent_user_info);
+		Assert.Same(_tpvp_opp, _quest.get_qt_team_data(1)._user_info);
+		Assert.Null(_quest.get_qt_team_data(2));
+
+		// invasion: the party about to be fought is the last while no other party stands; an
+		// avatar without a status yet stands.
+		st_invasion.st_match_mine _match = new st_invasion.st_match_mine();
+		_match.read((Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(
+			"{\"partys\":{\"1\":{\"avas\":[{\"_id\":\"a1\"},{\"_id\":\"a2\"}]},\"2\":{\"avas\":[{\"_id\":\"b1\"}]}},\"asm\":{\"a1\":{\"hp\":0}}}"));
+		Assert.False(_quest.is_last_personal_siege(_match));
+		_match._st_avatar_status_dic["a2"] = new st_avatar_status { _hp = 0 };
+		Assert.True(_quest.is_last_personal_siege(_match));
+	}
+}
