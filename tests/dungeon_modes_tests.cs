@@ -103,13 +103,30 @@ public class dungeon_modes_tests : IDisposable
 		Assert.Same(_tpvp_opp, _quest.get_qt_team_data(1)._user_info);
 		Assert.Null(_quest.get_qt_team_data(2));
 
-		// invasion: the party about to be fought is the last while no other party stands; an
-		// avatar without a status yet stands.
+		// invasion: the battle start reply fights the first party still standing, as the enemy
+		// team; it is the last (so the end sends "succeed") only while no other party stands, an
+		// avatar without a status yet standing.
+		table_avatar.singleton.load_data("game_data/info_avatar");
+		web.singleton._user_info._st_invasion = new st_invasion();
+		battle_start("{\"a1\":{\"hp\":0}}");
+		Assert.False(_quest._b_personal_siege_last_team);
+		Assert.NotNull(_quest._team_enemy_personal_siege);
+		battle_start("{\"a1\":{\"hp\":0},\"a2\":{\"hp\":0}}");
+		Assert.True(_quest._b_personal_siege_last_team);
+	}
+
+	// The raided mine (two parties, 100001 the avatar the data files hold) with its avatars' hp,
+	// then the battle start reply.
+	static void battle_start(string p_asm)
+	{
 		st_invasion.st_match_mine _match = new st_invasion.st_match_mine();
-		_match.read((Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(
-			"{\"partys\":{\"1\":{\"avas\":[{\"_id\":\"a1\"},{\"_id\":\"a2\"}]},\"2\":{\"avas\":[{\"_id\":\"b1\"}]}},\"asm\":{\"a1\":{\"hp\":0}}}"));
-		Assert.False(_quest.is_last_personal_siege(_match));
-		_match._st_avatar_status_dic["a2"] = new st_avatar_status { _hp = 0 };
-		Assert.True(_quest.is_last_personal_siege(_match));
+		_match.read((Dictionary<string, object>)MiniJSON.Json.Deserialize_custom("{\"partys\":{"
+			+ "\"1\":{\"avas\":[{\"_id\":\"a1\",\"index\":100001},{\"_id\":\"a2\",\"index\":100001}]},"
+			+ "\"2\":{\"avas\":[{\"_id\":\"b1\",\"index\":100001}]}},\"asm\":" + p_asm + "}"));
+		web.singleton._user_info._st_invasion._st_match_mine = _match;
+		packet_invasion_battle_start _start = new packet_invasion_battle_start();
+		_start.write();
+		_start.read("{\"time_out\":0}");
+		web.singleton.route(_start);
 	}
 }
