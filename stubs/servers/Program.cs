@@ -20,7 +20,7 @@ public static class Program
 		int web_port = port(args, "web", 8087);
 		int es_port = port(args, "es", 10102);
 		int gs_port = port(args, "gs", 10103);
-		// the web stand-ins (service info, web API, WebSockets) start here
+		servers.web_host.start(web_port);
 		// the Lidgren stand-ins (ES, GS) start here
 		Console.WriteLine("servers: web " + web_port + ", es " + es_port + ", gs " + gs_port + " on 127.0.0.1; stop with Ctrl+C");
 		Thread.Sleep(Timeout.Infinite);
