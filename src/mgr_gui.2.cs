@@ -792,6 +792,8 @@ public partial class mgr_gui : MonoBehaviour
 	{
 		if (null == _pl_enter_game)
 			return;
+
+		_pl_enter_game.on_show_btn_start();
 	}
 
 	public void request_nickname()

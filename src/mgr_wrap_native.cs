@@ -177,8 +177,16 @@ public class mgr_wrap_native : MonoBehaviour
     }
 
 
+    //! the notice list of _url_notice_info, shown page by page in the event panel
     public void request_notice()
     {
+        _notice_info = load_web_notice_info( _url_notice_info );
+        if( null == _notice_info )
+        {
+            return;
+        }
+
+        mgr_gui.singleton.request_panel_event();
     }
 
     

@@ -108,6 +108,12 @@ public class ui_panel_check_patch : ui_panel_base
 
     void Update()
     {
+        // The check finishes once the service status has arrived.
+        if (_b_check && mgr_gui.singleton._b_service_status_from_server)
+        {
+            _b_check = false;
+            request_finish();
+        }
     }
 
     /// <summary>
@@ -187,9 +193,15 @@ public class ui_panel_check_patch : ui_panel_base
     {
         base.start();
 
-        // The panel finishes as soon as it starts, so the hand-off to table loading happens right
-        // away.
-        request_finish();
+        // The service info is loaded first; Update hands off to table loading once its status has
+        // arrived. Without a service-info address the game cannot go on.
+        mgr_gui.singleton._b_service_status_from_server = false;
+        if (false == FenteRio.service_info.singleton.load(null))
+        {
+            fail_get_url();
+            return;
+        }
+        _b_check = true;
     }
 
     public override void request_finish()

@@ -16,9 +16,11 @@ public class ui_panel_connect_sns : ui_panel_base
 		return type_name();
 	}
 
+	//! the server status (latest and recommended server of this id) is loaded before the start button
 	public override void start_panel()
 	{
 		mgr_gui.singleton._pl_connect_sns = this;
+		FenteRio.service_info.singleton.load_server_status( mgr_wrap_native.singleton._login._id );
 		base.start_panel();
 	}
 
@@ -31,6 +33,7 @@ public class ui_panel_connect_sns : ui_panel_base
 	public void on_receive_server_status()
 	{
 		request_finish();
+		mgr_gui.singleton.request_show_btn_start();
 	}
 
 	/// <summary>

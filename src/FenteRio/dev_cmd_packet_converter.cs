@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace FenteRio
 {
@@ -27,7 +28,8 @@ namespace FenteRio
 		}
 
 		/// <summary>
-		/// A new packet of the pid, read from the reply text; null for an unknown pid. Text that
+		/// A new packet of the pid, read from the reply text; null for an unknown pid. Its response
+		/// is created first, as write() does for the packets whose read fills it. Text that
 		/// is_readable rejects is not read, as with a normal reply.
 		/// </summary>
 		public packet convert(string _route_pid, string _resp_text)
@@ -37,6 +39,9 @@ namespace FenteRio
 				return null;
 
 			packet _packet = (packet)Activator.CreateInstance(_type);
+			FieldInfo _response = _type.GetField("_response");
+			if (null != _response && null != _response.FieldType.GetConstructor(Type.EmptyTypes))
+				_response.SetValue(_packet, Activator.CreateInstance(_response.FieldType));
 			if (_packet.is_readable(ref _resp_text))
 				_packet.read(_resp_text);
 

@@ -239,13 +239,13 @@ namespace FenteRio
             {
                 _response._st_avatar_list = new List<st_avatar>();
 
-                // Each avatar is read but never added to _st_avatar_list, which stays empty.
                 // Reading _st_player._aid throws if the reply had no "player" entry.
                 foreach (object _lv in _avatar_list)
                 {
                     st_avatar _st = new st_avatar();
                     _st._aid = _response._st_player._aid;
                     _st.read((Dictionary<string, object>)_lv);
+                    _response._st_avatar_list.Add(_st);
                 }
             }
 

@@ -65,6 +65,10 @@ namespace FenteRio
         /// </summary>
         string get_dcs_server_url()
         {
+            // The dungeon channel is served beside the web API that the service info named.
+            if(false == string.IsNullOrEmpty(service_info.singleton._server_addr))
+                return ((string)service_info.singleton._server_addr).Replace("https://", "wss://").Replace("http://", "ws://");
+
             switch(m_selected_server_url)
             {
                 case eServerURL.JongHoon_Internal:
@@ -991,7 +995,7 @@ namespace FenteRio
 
                     break;
 
-                // After an error is logged, the data is still parsed as the boss HP.
+                // An error is only logged; the boss HP is read from the data of a reply without one.
                 case ws_packet.PID.DUNGEON_ATTACK:
                     if (null != _packet._err)
                     {
@@ -1006,6 +1010,7 @@ namespace FenteRio
                                 log_and_test_ui(_pid + " - unknown err: \"" + _packet._err + "\"");
                                 break;
                         }
+                        break;
                     }
 
                     string _boss_hp = _packet._data.ToString();

@@ -247,7 +247,7 @@ namespace FenteRio
 			}
 			
 			// This checks the field reset by send_login_req, not _resp._e_login_result.
-			if (e_login_result.e_succeed == _e_login_result)
+			if (e_login_result.e_not_process == _e_login_result)
 			{
 				send_buddy_select_req(false);
 			}

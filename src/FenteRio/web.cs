@@ -276,6 +276,8 @@ namespace FenteRio
                 case "/on_chat_channel_guide":
                     {
                         packet_chat_channel_guide.response _pc = (_packet as packet_chat_channel_guide)._response;
+                        if (null != _pc && null != _pc._st_cs_access_info)
+                            cs_connect(_pc._st_cs_access_info);
                     }
                     break;
                 case "/on_shop_info_select":

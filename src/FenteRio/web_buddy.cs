@@ -240,7 +240,7 @@ namespace FenteRio/*네임 스페이스*/
             Debug.Log("on_buddy_upsert_sns_rep");
 
             // 로그인시
-            if (e_login_result.e_succeed == _e_login_result)
+            if (e_login_result.e_not_process == _e_login_result)
             {
                 // 버디 정보 요청
                 send_buddy_select_req(false, null);
@@ -794,7 +794,7 @@ namespace FenteRio/*네임 스페이스*/
             }
 
             // 로그인시
-            if (_e_login_result == e_login_result.e_succeed)
+            if (_e_login_result == e_login_result.e_not_process)
             {
                 // 로그인 처리 완료
                 on_login_result(e_login_result.e_succeed, null);
