@@ -71,6 +71,17 @@ public static class first_scene
 		GameObject ui_stack = new GameObject("ui_stack");
 		ui_stack.transform.parent = ui_root.transform;
 		mgr_debug.singleton._container_ui_stack = ui_stack.AddComponent<UIWidget>();
+
+		// The web scene's inspector values: the service info and the notices come from the web
+		// stand-ins (the service info names the web API), and the login goes to the web server.
+		string web_url = "http://" + servers_host() + ":" + web_port;
+		FenteRio.service_info.singleton.m_e_access_server_type = FenteRio.eServerURL.Develop_External;
+		FenteRio.service_info.singleton.m_serviceinfo_dev_url = web_url + "/service_info";
+		mgr_wrap_native.singleton._url_notice_info = web_url + "/notice_info.xml";
+		mgr_wrap_native.singleton._url_format = web_url + "/notice?Seq={0}";
+		mgr_wrap_native.singleton._url_notice_lst = web_url + "/notice_list";
+		mgr_network.singleton._web = FenteRio.web.singleton;
+		mgr_network.singleton._server_type = e_server_type._e_web;
 		return woken;
 	}
 }
