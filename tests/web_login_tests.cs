@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using Xunit;
+using UnityEngine;
+using FenteRio;
+
+// The web client's login chain, service info, notices and chat, against the web stand-ins of
+// stubs/servers started in the test on a free port.
+public class web_login_tests : IDisposable
+{
+	static readonly HttpClient s_http = new HttpClient();
+	servers.web_host m_host;
+
+	public void Dispose()
+	{
+		if (null != m_host)
+			m_host.stop();
+		EngineLoop.Reset();
+	}
+
+	// The first scene, its service-info and notice URLs on the stand-ins (the inspector's values),
+	// and the panel prefabs it opens stood in, in the asset bundle "ui" mgr_resource looks in, by
+	// blank objects with the panel class and the widgets the panel reads.
+	void scene(params Type[] panels)
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "web_login_tests_" + Guid.NewGuid().ToString("N")));
+		EngineLoop.Reset();
+		m_host = servers.web_host.start(0);
+		first_scene.build();
+		service_info.singleton.m_serviceinfo_dev_url = m_host.url + "/service_info";
+		mgr_wrap_native.singleton._url_notice_info = m_host.url + "/notice_info.xml";
+		mgr_wrap_native.singleton._url_format = m_host.url + "/notice?Seq={0}";
+
+		GameObject assets = new GameObject("assets");
+		assets.SetActive(false);
+		pool_asset ui = new pool_asset();
+		mgr_resource.singleton._www_dic_pool["ui"] = ui;
+		foreach (Type panel in panels)
+		{
+			string name = panel.Name.Substring("ui_".Length);
+			GameObject prefab = new GameObject(name);
+			prefab.transform.parent = assets.transform;
+			Component pl = prefab.AddComponent(panel);
+			if (pl is ui_panel_msg)
+			{
+				((ui_panel_msg)pl).m_lbl_process = prefab.AddComponent<UILabel>();
+				((ui_panel_msg)pl).m_ui_msg = ((ui_panel_msg)pl).m_lbl_process;
+			}
+			if (pl is ui_panel_nicname)
+			{
+				((ui_panel_nicname)pl).m_inp_nicname = prefab.AddComponent<UIInput>();
+				((ui_panel_nicname)pl).m_btn_msg = prefab.AddComponent<UIEventTrigger>();
+			}
+			ui._dic_obj[name] = prefab;
+		}
+		// the backgrounds, drawn under the panels: nothing of the game's on them
+		foreach (string name in new[] { "panel_bg", "panel_bg_top", "panel_bg_bottom" })
+		{
+			GameObject bg = new GameObject(name);
+			bg.transform.parent = assets.transform;
+			ui._dic_obj[name] = bg;
+		}
+	}
+
+	// Frames until the condition holds (the stand-ins answer on other threads).
+	static void frames_until(Func<bool> done)
+	{
+		DateTime give_up = DateTime.Now.AddSeconds(10);
+		while (!done())
+		{
+			Assert.True(DateTime.Now < give_up, "timed out");
+			EngineLoop.Frame();
+			Thread.Sleep(2);
+		}
+	}
+
+	// A request of another client straight to the web API stand-in; its reply text.
+	string post(string pid, string json)
+	{
+		HttpResponseMessage reply = s_http.PostAsync(m_host.url + pid, new StringContent(json, Encoding.UTF8)).Result;
+		return reply.Content.ReadAsStringAsync().Result;
+	}
+
+	[Fact]
+	public void the_patch_check_loads_the_service_info_the_status_picks_the_start_server_and_the_notices_open()
+	{
+		scene(typeof(ui_panel_check_patch), typeof(ui_panel_enter_game), typeof(ui_panel_connect_sns), typeof(ui_panel_notice), typeof(ui_panel_event));
+		EngineLoop.Frame();
+		Assert.Empty(table_resource.singleton._dic_info);
+
+		// web.Start opened the patch check, which loads the service info and hands off to the
+		// table loading once the status has arrived
+		frames_until(() => 0 < table_resource.singleton._dic_info.Count);
+		service_info info = service_info.singleton;
+		Assert.Equal(1, (int)info._status);
+		Assert.Equal(m_host.url, (string)info._server_addr);
+		Assert.Equal(new uint[] { 1, 2, 3 }, info._st_gsg_info_list.Select(g => (uint)g._code));
+		Assert.Equal("The game servers are stand-ins.", (string)info.get_notice_list("NORM")[0]._msg);
+		Assert.Equal(m_host.url + "/terms/service", (string)info._terms_url_list[0]);
+
+		// a returning player: the title's server status names its latest server, and the start
+		// button takes it over the recommended one
+		post("/on_login", "{\"_account_id\":\"" + util.get_device_id() + "\",\"_nickname\":\"returning\"}");
+		GameObject title = mgr_gui.singleton.create_ui_by_path("res_ui_base/panel/panel_enter_game", e_ui_anchor._e_bottom);
+		title.GetComponent<ui_panel_enter_game>().start_panel();
+		title.GetComponent<ui_panel_enter_game>().on_connect_sns();
+		frames_until(() => null != mgr_gui.singleton._sel_gsg_info);
+		Assert.Equal(1u, (uint)info.get_latest_st_gsg_info()._code);
+		Assert.Equal(2u, (uint)info.get_recommend_st_gsg_info()._code);
+		Assert.Equal(1u, info.get_current_server_code());
+		Assert.NotNull(mgr_gui.singleton.get_ui_pl(ui_panel_notice.type_name()));
+
+		// the web notices: their list from the notice URL, the first page in the event panel
+		mgr_wrap_native.singleton.request_notice();
+		Assert.Equal(new[] { "1" }, mgr_wrap_native.singleton._notice_info._lst_sequence);
+		Assert.True(GameObject.Find("panel_event(Clone)").GetComponent<ui_panel_event>().m_b_start);
+	}
+
+	[Fact]
+	public void a_new_account_logs_in_after_its_nickname_and_a_failing_request_fails_the_login()
+	{
+		scene(typeof(ui_panel_check_patch), typeof(ui_panel_msg), typeof(ui_panel_nicname));
+		frames_until(() => m_host.url == service_info.singleton._server_addr);
+
+		// the web scene's connect panel logs in through mgr_network.connect_web: a new account
+		// is asked for its nickname
+		ui_panel_connect_web connect = new GameObject("panel_connect_web").AddComponent<ui_panel_connect_web>();
+		connect.start_panel();
+		frames_until(() => null != mgr_gui.singleton._pl_nickname);
+		Assert.Equal(e_login_result.e_nickname_require, web.singleton.get_login_result());
+
+		mgr_gui.singleton._pl_nickname.m_inp_nicname.text = "newcomer";
+		mgr_gui.singleton._pl_nickname.send_nicname();
+		frames_until(() => e_login_result.e_not_process != web.singleton.get_login_result());
+		Assert.Equal(e_login_result.e_succeed, web.singleton.get_login_result());
+
+		// the chain ran in order with the token of the login, and the connect panel took the player
+		List<servers.web_api_server.seen_request> seen = m_host.web_api.seen();
+		Assert.Equal(new[] { "/on_login", "/on_login", "/on_buddy_select", "/on_buddy_select_recommended", "/on_shop_info_select" }, seen.Take(5).Select(r => r.pid));
+		Assert.Equal(new[] { "/on_event_info_select", "/on_mission_select" }, seen.Skip(5).Take(2).Select(r => r.pid).OrderBy(p => p));
+		Assert.Equal(web.singleton.get_token(), seen[4].token);
+		Assert.Equal("p1", (string)mgr_msg_process.singleton._self_user._aid);
+
+		// a login whose chain meets a request the server cannot handle fails
+		m_host.web_api.refuse("/on_shop_info_select");
+		mgr_network.singleton.connect_web(string.Empty, null);
+		frames_until(() => e_login_result.e_not_process != web.singleton.get_login_result());
+		Assert.Equal(e_login_result.e_fail, web.singleton.get_login_result());
+	}
+
+	[Fact]
+	public void a_login_reply_with_two_avatars_leaves_both_in_user_info()
+	{
+		scene();
+		service_info.singleton._server_addr = m_host.url;
+		string text = "0{\"token\":\"t\",\"server_unxs\":100,\"table_game_coin_basis\":[{\"type\":\"SP\",\"charge_count\":1,\"max_charge_count\":1,\"charge_min\":1}],\"player_info\":{\"player\":{\"_id\":\"p9\",\"name\":\"nine\"},"
+			+ "\"avatars\":[{\"_id\":\"a1\",\"index\":100001},{\"_id\":\"a2\",\"index\":100001}]}}";
+		packet_login login = new packet_login();
+		Assert.True(login.is_readable(ref text));
+		login.read(text);
+		web.singleton.route(login);
+		Assert.Equal(new[] { "a1", "a2" }, web.singleton._user_info._st_avatar_list.Select(a => (string)a._id));
+	}
+
+	[Fact]
+	public void a_chat_line_sent_by_one_client_arrives_at_another_on_the_channel_the_guide_names()
+	{
+		scene();
+		service_info.singleton._server_addr = m_host.url;
+		web[] clients = { web.singleton, new GameObject("web2").AddComponent<web>() };
+		string[] names = { "alice", "bob" };
+		for (int i = 0; i < 2; ++i)
+		{
+			// each client logged in, then connected to the channel its guide reply names
+			string reply = post("/on_login", "{\"_account_id\":\"chat-" + names[i] + "\",\"_nickname\":\"" + names[i] + "\"}");
+			packet_login login = new packet_login();
+			login.is_readable(ref reply);
+			login.read(reply);
+			clients[i].route(login);
+			reply = post("/on_chat_channel_guide", "{\"token\":\"" + clients[i].get_token() + "\"}");
+			packet_chat_channel_guide guide = new packet_chat_channel_guide();
+			guide.is_readable(ref reply);
+			guide.read(reply);
+			clients[i].route(guide);
+		}
+		frames_until(() => 2 == m_host.chat.count("1"));
+		clients[0].send_normal_chat("hello");
+		frames_until(() => 0 < clients[1]._chat_msg_list.Count);
+		Assert.Equal("[ff0000]alice[-] : hello", clients[1]._chat_msg_list[0]);
+	}
+}
