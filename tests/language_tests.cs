@@ -43,6 +43,7 @@ public class language_tests : IDisposable
 		mgr_gui.singleton.request_change_language(e_language_type._e_ch_tr);
 		Assert.Equal("結束中", strings.get_string_by_keyname("msg_process_quit"));
 		Assert.Equal("結束中", strings.get_string_by_key(2021));
+		mgr_loader.singleton.load_table_base();	// as the patch check's finish does
 		Assert.Equal("SHOP", table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.SHOP));
 
 		restart();

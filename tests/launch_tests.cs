@@ -5,8 +5,11 @@ using UnityEngine;
 
 public class launch_tests : IDisposable
 {
+	servers.web_host m_host;
+
 	public void Dispose()
 	{
+		m_host.stop();
 		EngineLoop.Reset();
 	}
 
@@ -32,12 +35,15 @@ public class launch_tests : IDisposable
 		PlayerPrefs.SetInt("gold", 4000);
 		PlayerPrefs.SetInt("stamina", 7);
 
+		m_host = servers.web_host.start(0);
 		first_scene.build();
+		FenteRio.service_info.singleton.m_serviceinfo_dev_url = m_host.url + "/service_info";
 		ui_panel_base main_menu = run_to_main_menu(10);
 
-		// patch check -> load tables -> game service sign-in -> init_game -> main menu, nothing failing
+		// patch check (with the service info from the web stand-in) -> load tables -> game service sign-in -> init_game -> main menu, nothing failing
 		Assert.IsType<ui_panel_main_menu>(main_menu);
 		Assert.Empty(EngineLoop.errors);
+		Assert.Equal(m_host.url, FenteRio.service_info.singleton._server_addr);
 		Assert.Equal("local_player", mgr_wrap_native.singleton._login._id);
 		Assert.Equal("ui_panel_main_menu", mgr_gui.singleton.get__ui_stack_string().Trim());
 

@@ -32,6 +32,7 @@ public class web_login_tests : IDisposable
 		EngineLoop.Reset();
 		m_host = servers.web_host.start(0);
 		first_scene.build();
+		mgr_network.singleton._b_single = false;	// the web scene's login is not single play
 		service_info.singleton.m_serviceinfo_dev_url = m_host.url + "/service_info";
 		mgr_wrap_native.singleton._url_notice_info = m_host.url + "/notice_info.xml";
 		mgr_wrap_native.singleton._url_format = m_host.url + "/notice?Seq={0}";
