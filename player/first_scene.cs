@@ -66,6 +66,10 @@ public static class first_scene
 			woken.Add(go.AddComponent(classes[i]));
 		}
 		mgr_obj.singleton._root_game = root_game;
+		// the Lidgren entry server (Network.Connect_es uses it when set)
+		mgr_resource._server_info = new server_info();
+		mgr_resource._server_info._ip = servers_host();
+		mgr_resource._server_info._port = es_port;
 		mgr_gui.singleton.m_ui_2d_anchor = anchors;
 		mgr_gui.singleton.m_ui_top_anchor = anchors;
 		GameObject ui_stack = new GameObject("ui_stack");

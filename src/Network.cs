@@ -446,6 +446,7 @@ public class Network
 					}
 					else if( m_to_gs_connection == im.SenderConnection)
 					{
+						m_to_gs_connection = null;
 						if( im.SenderConnection._netid != -1)
 						{
 							log( "GameServer Disconnected" );
@@ -619,6 +620,7 @@ public class Network
 			st_gs_status[] _st_gs_status_ary = new st_gs_status[st_gs_status_size];
 			for( int i = 0; i < st_gs_status_size; ++i)
 			{
+				_st_gs_status_ary[i] = new st_gs_status();
 				_st_gs_status_ary[i].read( _im );
 			}
 			m_mgr_net.OnMPID_EU_GS_LIST_REP( _st_gs_status_ary );
@@ -1470,7 +1472,6 @@ public class Network
 		{
 			if( null != _peer_dic_elem.Value._to_peer_connection)
 			{
-				_peer_dic_elem.Value._to_peer_connection.SendMessage(_ostrm, _delievery_method, 0);
 				_delivery_success_invocation_list.Add( _peer_dic_elem.Value._to_peer_connection);
 			}
 			else

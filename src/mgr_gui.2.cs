@@ -750,7 +750,7 @@ public partial class mgr_gui : MonoBehaviour
 			return;
 
 		if (mgr_network.singleton._server_type == e_server_type._e_gs) {
-			_pl_connect_web.on_connect_gs();
+			_pl_connect_server.on_connect_gs();
 		}
 	}
 

@@ -59,6 +59,16 @@ public class mgr_msg_custom : MonoBehaviour
             Debug.Log(unk4);
             Debug.Log(unk5);
         }
+        else if (_pid == eCustomPid.CPID_HC_START_LOAD)
+        {
+            // the host's start: the zone code to load
+            net_hc_start_load(_im.ReadInt32());
+        }
+        else if (_pid == eCustomPid.CPID_CB_COMP_LOAD)
+        {
+            // a peer finished loading: its id
+            mgr_obj.singleton.set_ack_value((int)eCustomPid.CPID_CB_COMP_LOAD, _im.ReadInt32(), true);
+        }
 	}
 
 	/// <summary>

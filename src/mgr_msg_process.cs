@@ -114,6 +114,8 @@ public class mgr_msg_process : MonoBehaviour
 		
 		_self_user._id = _packet._st_buddy._userid;
 		_self_user._account_name = _packet._st_buddy._account_name;
+		_self_user._gold = _packet._st_buddy._gold;
+		_self_user._coin = _packet._st_buddy._coin;
 		_self_user._profile_image_url = mgr_wrap_native.singleton._login._profile_image_url;
         _self_user._dw_tx_event = mgr_wrap_native.singleton._login._dw_tx_event;
 		_self_user._b_error = mgr_wrap_native.singleton._login._b_error;
@@ -164,6 +166,18 @@ public class mgr_msg_process : MonoBehaviour
 
                 mgr_obj.singleton.set_self_control(oc);
 
+                // The character's data blocks come with the lobby's list; without them they are
+                // asked for.
+                st_char_data t_char_data = null == _packet._st_char_data_list ? null : _packet._st_char_data_list.Find(p_data => p_data._charid == select_char_id);
+                if (null != t_char_data)
+                {
+                    mgr_network.singleton.set_char_data(t_char_data);
+                }
+                else
+                {
+                    mgr_wrap_net.singleton.send_load_char_req(select_char_id);
+                }
+
                 mgr_wrap_net.singleton.send_user_update_req();
             }
         }
@@ -188,13 +202,12 @@ public class mgr_msg_process : MonoBehaviour
 	{
 		Debug.Log("OnMPID_GU_NICKNAME_REGISTER_REP");
 
-		// On failure the string callback gets an empty string, so listeners must treat empty as a
-		// failed registration.
+		// On failure the nickname panel gets an empty name and the error to show.
 		if( _packet._e_result_code != MPT_GU_NICKNAME_REGISTER_REP.e_result_code.e_succeed)
 		{
-			// error
-
-			apply_query_string( string.Empty);
+			// error: a name another holds, or one not to be used
+			int t_error = _packet._e_result_code == MPT_GU_NICKNAME_REGISTER_REP.e_result_code.e_duplicated_name ? 2075 : 2081;
+			mgr_gui.singleton.request_nickname_query( string.Empty, table_string.singleton.get_string_by_key( t_error ));
 			return;
 		}
 
@@ -207,7 +220,7 @@ public class mgr_msg_process : MonoBehaviour
             temp_oc_self._sto_user._nickname = _packet._nickname;
 		}
 
-		apply_query_string(_packet._nickname);
+		mgr_gui.singleton.request_nickname_query( _packet._nickname, string.Empty);
 	}
 
 	public void net_create_control_rep(MPT_GU_CREATE_NEW_CHAR_REP _packet)
@@ -289,7 +302,11 @@ public class mgr_msg_process : MonoBehaviour
 		mgr_gui.singleton._room_info._zone_id = _p._zone_id;
 		mgr_gui.singleton._room_info._mode = _p._e_zone_mode;
 		mgr_gui.singleton._room_info._max_pc_count = _p._max_pc_count;
-		mgr_gui.singleton._room_info._zone_code = singleton._room_info._zone_code;
+		// The zone code is the listed room's (-1 when it is no longer listed); host or guest is
+		// the reply's.
+		room_info t_room = get_room_info( _p._zone_id);
+		mgr_gui.singleton._room_info._zone_code = null != t_room ? t_room._zone_code : -1;
+		mgr_gui.singleton._room_info._b_host = mgr_obj.singleton.is_self_host();
 		
 		Debug.Log("OnMPID_GU_ZONE_JOIN_REP : " + _p._e_zone_mode);
 		

@@ -282,18 +282,47 @@ public class mgr_network : MonoBehaviour
         }
     }
 
+    // the character's data blocks (0 to 2) as the game server last gave them
+    byte[][] m_char_data_stream = new byte[3][];
+
     public byte[] get_char_data_stream(obj_property _prop, int _data_index)
     {
-        // The stream comes from the network's factory and is returned without anything written to
-        // it. The caller receives its backing Data array as is.
+        // The stored block goes back as it came. Without one, the network's factory gives an
+        // empty stream and the caller receives its backing Data array as is.
+        if (null != m_char_data_stream[_data_index])
+        {
+            return m_char_data_stream[_data_index];
+        }
         NetOutgoingMessage t_write_data = m_network.create_ostrm();
 
         return t_write_data.Data;
     }
 
+    // The character data from the lobby or a load reply: each block is stored and read into the
+    // self control's property.
+    public void set_char_data(st_char_data _st_char_data)
+    {
+        obj_control t_ctrl = mgr_obj.singleton.get_self_control();
+        obj_property t_prop = null == t_ctrl ? null : t_ctrl.GetComponent<obj_property>();
+        byte[][] t_blocks = { _st_char_data._data0, _st_char_data._data1, _st_char_data._data2 };
+        for (int t_data_index = 0; t_data_index < t_blocks.Length; ++t_data_index)
+        {
+            if (null != t_blocks[t_data_index])
+            {
+                set_char_data_stream(t_prop, t_blocks[t_data_index], t_data_index);
+            }
+        }
+    }
+
     // 오브젝트 프로퍼티에 역스트림으로 읽은 데이터 것을 대입
     public void set_char_data_stream(obj_property _prop, byte[] _data, int _data_index)
     {
+        m_char_data_stream[_data_index] = _data;
+        if (null == _prop)
+        {
+            return;
+        }
+
         // A bare incoming message is wrapped around the raw bytes so the property can use the
         // usual Read calls. LengthBytes must equal the array length, or the reads stop early or
         // overrun.
@@ -301,8 +330,7 @@ public class mgr_network : MonoBehaviour
         t_read_data.Data = _data;
         t_read_data.LengthBytes = _data.Length;
 
-        // The data index picks which parts of the property are read. An index outside 0 to 2 reads
-        // nothing and leaves _prop unchanged.
+        // The data index (0 to 2, as stored above) picks which parts of the property are read.
         if (_data_index == 0)
         { 
             // Scene has to be read before equipment because both come out of the same message in
@@ -559,11 +587,16 @@ public class mgr_network : MonoBehaviour
 
     public void OnMPID_GU_READY_NOTIFY(int _charid, byte _ready_button_active)
     {
+        if (null != mgr_gui.singleton._pl_room)
+        {
+            mgr_gui.singleton._pl_room.change_ready(_charid, _ready_button_active);
+        }
     }
 
     public void OnMPID_GU_START_NOTIFY(NetConnection _connection, MPT_GU_START_NOTIFY _packet)
     {
         Debug.Log("OnMPID_GU_START_NOTIFY : " + _packet._zone_code);
+        mgr_msg_custom.singleton.net_hc_start_load(_packet._zone_code);
     }
 
     public void OnMPID_GU_ZONE_ENTER(int _charid, int _zone_id, int _host_charid)
@@ -622,6 +655,7 @@ public class mgr_network : MonoBehaviour
 
     public void OnMPID_GU_HOST_CHANGE_NOTIFY(int _host_charid)
     {
+        mgr_msg_process.singleton.net_host_change_notify(_host_charid);
     }
 
     public void OnMPID_GU_NPC_MANAGER_CHANGE_NOTIFY(int _charid, int _manager_charid)
@@ -646,6 +680,10 @@ public class mgr_network : MonoBehaviour
 
     public void OnMPID_GU_LOAD_CHAR_REP(NetConnection _connection, MPT_GU_LOAD_CHAR_REP _packet)
     {
+        if (null != _packet._st_char_data)
+        {
+            set_char_data(_packet._st_char_data);
+        }
     }
 
     public void OnMPID_GU_LOBBY_COMMUNITY_COUNT_REP(NetConnection _connection, MPT_GU_LOBBY_COMMUNITY_COUNT_REP _packet)
@@ -913,6 +951,33 @@ public class mgr_network : MonoBehaviour
     public void OnMPID_GU_STAMINA_NOTIFY(NetConnection _connection, MPT_GU_STAMINA_NOTIFY _packet)
     {
         Debug.Log("OnMPID_GU_STAMINA_NOTIFY()");
+
+        // The server's clock and the next gift time, as the stamina timer counts them. An unset
+        // date (MinValue) keeps the value there is.
+        if (_packet._cur_server_time != DateTime.MinValue)
+        {
+            _init_server_time = _packet._cur_server_time;
+            _init_client_time = DateTime.Now;
+        }
+        if (_packet._next_stamina_gift_time != DateTime.MinValue)
+        {
+            m_next_stamina_gift_timed = _packet._next_stamina_gift_time;
+        }
+
+        // The stamina count goes to the web's stamina coin as the web's player update applies it:
+        // added, or set with its charge schedule.
+        FenteRio.game_coin t_coin = (null == _web || null == _web._user_info._game_coin_mng) ? null : _web._user_info._game_coin_mng.get_game_coin("STAMINA");
+        if (null != t_coin)
+        {
+            if (_packet._e_value_type == MPT_GU_STAMINA_NOTIFY.e_value_type.e_add)
+            {
+                t_coin.add_coin(_packet._stamina, _web.m_event_scheduler);
+            }
+            else
+            {
+                t_coin.reset_schedule((uint)_packet._stamina, DateTime.MinValue, _web.m_event_scheduler);
+            }
+        }
     }
 
     public void OnMPID_GU_STAMINA_GIFT_REP(NetConnection _connection, MPT_GU_STAMINA_GIFT_REP _packet)

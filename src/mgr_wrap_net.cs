@@ -354,9 +354,11 @@ public class mgr_wrap_net : MonoBehaviour
         }
         public void send_ready_req(int p_char_id, bool _b_ready_button_active)
         {
+			mgr_network.singleton.network.send_ready_req(p_char_id, _b_ready_button_active);
         }
         public void send_start_req(int p_zone_id)
         {
+			mgr_network.singleton.network.send_start_req(p_zone_id);
         }
 		public	void send_battle_enter_req(int p_zone_index)
 			{
@@ -427,10 +429,11 @@ public class mgr_wrap_net : MonoBehaviour
 		{
 			st_update_user_status	t_st = new st_update_user_status();
 
-			t_st._gold = 0;
-			t_st._coin = 0;
+			t_st._gold = mgr_msg_process.singleton._self_user._gold;
+			t_st._coin = mgr_msg_process.singleton._self_user._coin;
 
-			// Gold and coin are sent as zero. The payload is the serialized message-process data.
+			// Gold and coin are the self user's, as the lobby gave them. The payload is the
+			// serialized message-process data.
 			byte[]	t_ar_byte = mgr_msg_process.singleton.get_data();
 
 						
@@ -637,6 +640,7 @@ public class mgr_wrap_net : MonoBehaviour
 		// 로그인
 		public  void send_auth_req(string p_account_name, string p_account_pwd)
         {
+			mgr_network.singleton.network.send_auth_req_(p_account_name, p_account_pwd);
         }
 
         public void send_create_new_char(int _slot_index, obj_property _prop)
@@ -682,6 +686,7 @@ public class mgr_wrap_net : MonoBehaviour
 		}
 		public	void	send_load_char_req(int p_charid  )
 		{
+			mgr_network.singleton.network.send_load_char_req(p_charid);
 		}		
 
 		public	bool	is_accept_packet(int p_obj_id , ref obj_container p_container)
@@ -1051,6 +1056,7 @@ public class mgr_wrap_net : MonoBehaviour
 			}
 		public		void	send_os_record_req(  string   _device_id,    byte    _os_type            )
 			{
+				mgr_network.singleton.network.send_os_record_req(_device_id, _os_type);
 			}
 		public		void	send_pvp_team_select_req(  byte    _team_index     )
 			{

@@ -3,9 +3,9 @@ using UnityEngine;
 using Lidgren.Network;
 
 /// <summary>
-/// The user behind a character control: ids and names from the servers, and the profile picture
-/// downloaded from _profile_image_url. write and read carry the ids and names only (a team's data,
-/// obj_control.get_data and read); copy takes the picture and its download state as well.
+/// The user behind a character control: ids, names, gold and coin from the servers, and the profile
+/// picture downloaded from _profile_image_url. write and read carry the ids and names only (a team's
+/// data, obj_control.get_data and read); copy takes the rest as well.
 /// </summary>
 public class storage_user
 {
@@ -14,6 +14,8 @@ public class storage_user
 	public string _account_name = string.Empty;
 	public string _nickname = string.Empty;
 	public string _profile_image_url = string.Empty;
+	public ulong _gold = 0;
+	public ulong _coin = 0;
 
 	public Texture2D _dw_tx_event = null;
 	public bool _b_complete = false;
@@ -26,6 +28,8 @@ public class storage_user
 		_account_name = p_user._account_name;
 		_nickname = p_user._nickname;
 		_profile_image_url = p_user._profile_image_url;
+		_gold = p_user._gold;
+		_coin = p_user._coin;
 
 		_dw_tx_event = p_user._dw_tx_event;
 		_b_complete = p_user._b_complete;

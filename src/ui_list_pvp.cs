@@ -199,6 +199,12 @@ public class ui_list_pvp : MonoBehaviour
 
 	public void ok_password( string p_pw )
 	{
+		room_info room = mgr_msg_process.singleton.get_room_info(m_room_id);
+
+		if (null == room)
+			return;
+
+		mgr_wrap_net.singleton.send_zone_join(m_room_id, p_pw, room._host_account_name);
 	}
 
 

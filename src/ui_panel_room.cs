@@ -356,12 +356,21 @@ public class ui_panel_room : ui_panel_base
 	}
 
     /// <summary>
-    /// Asks the server to load the zone and shows a processing message until the reply arrives.
+    /// Asks the server to turn the self slot's ready state over; the ready notify shows it
+    /// (change_ready).
     /// </summary>
     void send_ready_req()
     {
+		obj_control control = mgr_obj.singleton.get_self_control();
 
-
+		foreach( ui_btn_team team in m_btn_solo )
+		{
+			if( control._net_id == team.m_obj_id )
+			{
+				mgr_wrap_net.singleton.send_ready_req( control._net_id, !team.m_b_ready );
+				break;
+			}
+		}
     }
 
     void send_start_req()
@@ -387,6 +396,7 @@ public class ui_panel_room : ui_panel_base
 	}
 	public void on_ok_start()
 	{
+		send_start_req();
 	}
 
 	void send_zone_exit()
@@ -398,7 +408,14 @@ public class ui_panel_room : ui_panel_base
 
     public void change_ready( int p_charid, int p_ready_button_active )
 	{
-
+		foreach( ui_btn_team team in m_btn_solo )
+		{
+			if( p_charid == team.m_obj_id )
+			{
+				team.change_ready( 0 != p_ready_button_active );
+				break;
+			}
+		}
 	}
 
     /// <summary>

@@ -32,6 +32,7 @@ public class manager_tests
 
 		// e_ccu is counted by custom_service.ccu_status, not by a game_log
 		var _om2 = new NetOutgoingMessage();
+		_om2.Write(7);
 		_om2.Write(true);
 		_om2.Write((ushort)2);
 		_om2.Write((byte)e_game_log.e_ccu);

@@ -1056,6 +1056,7 @@ public class MPT_UG_LOG_REQ
 	/// <param name="_om"> 출력 메세지 </param>
 	public void write(NetOutgoingMessage _om)
 	{
+		_om.Write(_charid);
 		// Null and empty both go out as a single false flag. The reader then creates no list, so
 		// an empty list never arrives as an empty list.
 		if ( null == _game_log_list || _game_log_list.Count <= 0 )
@@ -1080,6 +1081,7 @@ public class MPT_UG_LOG_REQ
 	/// <param name="_im"> 입력 메세지 </param>
 	public void read(NetIncomingMessage _im)
 	{
+		_charid = _im.ReadInt32();
 		if (_im.ReadBoolean())
 		{
 			// The UInt16 count is widened to int for the loop.

@@ -21,7 +21,7 @@ public static class Program
 		int es_port = port(args, "es", 10102);
 		int gs_port = port(args, "gs", 10103);
 		// the web stand-ins (service info, web API, WebSockets) start here
-		// the Lidgren stand-ins (ES, GS) start here
+		new lidgren_es(es_port, new lidgren_gs(gs_port).end_point);
 		Console.WriteLine("servers: web " + web_port + ", es " + es_port + ", gs " + gs_port + " on 127.0.0.1; stop with Ctrl+C");
 		Thread.Sleep(Timeout.Infinite);
 		return 0;
