@@ -69,6 +69,10 @@ public static class first_scene
 		mgr_obj.singleton._pf_control = Resources.Load<GameObject>("prefabs/pf_control");
 		mgr_obj.singleton._hero_index = 100001;
 		mgr_network.singleton._b_single = true;
+		// the Lidgren entry server (Network.Connect_es uses it when set)
+		mgr_resource._server_info = new server_info();
+		mgr_resource._server_info._ip = servers_host();
+		mgr_resource._server_info._port = es_port;
 		mgr_gui.singleton.m_ui_2d_anchor = anchors;
 		mgr_gui.singleton.m_ui_top_anchor = anchors;
 		GameObject ui_stack = new GameObject("ui_stack");
