@@ -28,7 +28,7 @@ public static class first_scene
 		typeof(mgr_sound), typeof(mgr_reset), typeof(mgr_storage), typeof(mgr_obj), typeof(mgr_input),
 		typeof(mgr_ingame), typeof(mgr_charge), typeof(mgr_ad_plugin), typeof(mgr_quest), typeof(mgr_blackboard),
 		typeof(mgr_inven), typeof(mgr_notice_point), typeof(mgr_dgs), typeof(mgr_prologue), typeof(mgr_dungeon_map),
-		typeof(mgr_buff), typeof(mgr_formula), typeof(mgr_gui_effect), typeof(mgr_gui_util),
+		typeof(mgr_buff), typeof(mgr_buff_release), typeof(mgr_formula), typeof(mgr_gui_effect), typeof(mgr_gui_util),
 		typeof(mgr_skill_scene_effect), typeof(mgr_debug), typeof(mgr_box), typeof(mgr_event), typeof(mgr_product_reward),
 		typeof(FenteRio.service_info), typeof(mgr_network), typeof(FenteRio.web), typeof(mgr_loader),
 	};

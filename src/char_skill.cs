@@ -721,8 +721,14 @@ public class char_skill : slot_item
 		return true;
 	}
 	
+	//*for AI* the checker's skill conditions choose the skill and its target (_checker._select).
 	public bool check_skill()
 	{
+		if(_checker != null && _checker.check_skill() == true)
+		{
+			return true;
+		}
+		
 		return false;
 	}
 	
@@ -747,19 +753,33 @@ public class char_skill : slot_item
 		return false;
 	}
 	
+	// A use asked on a chosen target: the checker must pass and count that target among its own.
 	public bool check_skill_pre_mt(obj_container p_target)
 	{
-		return false;
+		if(check_skill_pre() == false || _checker._lst_select.Contains(p_target) == false)
+		{
+			return false;
+		}
+		
+		_checker._select = p_target;
+		return true;
 	}
 	
+	// A use asked before casting (manual or instant): the same checker conditions as check_skill.
 	public bool check_skill_pre()
 	{
-		return false;
+		return check_skill();
 	}
 	
+	// Without the checker: a living target inside the skill's area.
 	public bool check_skill_no_checker(obj_container p_target)
 	{
-		return false;
+		if(null == p_target || p_target.is_dead() || null == _info || null == _info._owner)
+		{
+			return false;
+		}
+		
+		return _info._owner.check_dist_selected_skill(p_target, this);
 	}
 	
 	public void copy_result_from_checker(char_skill p_skill)

@@ -51,11 +51,12 @@ public class info_skill
     }
 
     /// <summary>
-    /// Always returns null, so callers get no resource for any weapon.
+    /// The skill's resource row in table_skill_res (info_res); the table keeps one row per skill,
+    /// so every weapon gets the same row.
     /// </summary>
     public info_skill_res get_res_by_weapon(ZENVOVIA.e_weapon p_e_val)
     {
-        return null;
+        return table_skill_res.singleton.find_res(info_res);
     }
 
     /// <summary>
@@ -115,8 +116,8 @@ public class info_skill
     }
 
     /// <summary>
-    /// Only rows with a positive id are considered; with get_res_by_weapon returning null nothing
-    /// is added to _pre_load.
+    /// Only rows with a positive id are considered; the resource's own ids stay in its _pre_load,
+    /// which obj_skill.build_pre_load adds, so nothing is added here.
     /// </summary>
     public void build_pre_load()
     {

@@ -759,15 +759,36 @@ public class mgr_blackboard : MonoBehaviour
 	//--------------------------------------------------------------
 	public void release_fov_leader()
 	{
+		if( _b_release_fov_leader == false ){
+			return;
+		}
+		// The leader framing ends on the first frame after _t_hold_fov_leader (2 s) has passed
+		// since the last request; the view then frames every created unit again.
+		_t_cur_fov_leader += Time.deltaTime;
+		if( _t_cur_fov_leader > _t_hold_fov_leader ){
+			_b_fov_leader = false;
+			clear_release_fov_leader();
+		}
 	}
 
 	//------------------------------
 	public void clear_release_fov_leader()
 	{
+		_t_cur_fov_leader = 0.0f;
+		_b_release_fov_leader = false;
 	}	
 	//------------------------------
 	public void request_fov_leader( bool p_val )
 	{
+		// true frames the selected unit alone and starts the hold that releases it; false
+		// releases it at once.
+		_b_fov_leader = p_val;
+		if( p_val ){
+			_t_cur_fov_leader = 0.0f;
+			_b_release_fov_leader = true;
+		}else{
+			clear_release_fov_leader();
+		}
 	}
 	//------------------------------
 	public atk_lock get_atk_lock( int p_cid )

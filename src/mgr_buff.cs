@@ -43,6 +43,8 @@ public class mgr_buff : MonoBehaviour
 		_dic_func.Add(ZENVOVIA.e_buff.GD_HP_FROM_DAM,						GD_HP_FROM_DAM);						
 		_dic_func.Add(ZENVOVIA.e_buff.GD_HP_MAX,							GD_HP_MAX);							
 		_dic_func.Add(ZENVOVIA.e_buff.GD_MOVE_SPEED,						GD_MOVE_SPEED);						
+		_dic_func.Add(ZENVOVIA.e_buff.GD_MULTI_ELEMENT,					GD_MULTI_ELEMENT);
+		_dic_func.Add(ZENVOVIA.e_buff.GD_RECOVERY_HP,						GD_RECOVERY_HP);
 		_dic_func.Add(ZENVOVIA.e_buff.GD_LUCKY_COIN,						GD_LUCKY_COIN);						
 		_dic_func.Add(ZENVOVIA.e_buff.GD_LUCKY_AVATAR,						GD_LUCKY_AVATAR);						
 		_dic_func.Add(ZENVOVIA.e_buff.GD_LUCKY_ITEM,						GD_LUCKY_ITEM);						
@@ -432,6 +434,36 @@ public class mgr_buff : MonoBehaviour
 			stat._buff_point.GD_MOVE_SPEED += p_buff._value_a;
 	}
 
+	public void GD_MULTI_ELEMENT(obj_buff p_buff,obj_container p_owner)		/*属性追加攻撃*/
+	{
+		obj_stat stat = p_owner._stat;
+		if(null == stat || null == p_buff || null == p_buff._info_buff)
+			return;
+
+		if(false == check_condition(p_buff,p_owner))
+			return;
+
+		if(ZENVOVIA.e_buff_sign.PERCENT == p_buff._info_buff.info_sign)
+			stat._buff_percent.GD_MULTI_ELEMENT += p_buff._value_a;
+		else if(ZENVOVIA.e_buff_sign.POINT == p_buff._info_buff.info_sign)
+			stat._buff_point.GD_MULTI_ELEMENT += p_buff._value_a;
+	}
+
+	public void GD_RECOVERY_HP(obj_buff p_buff,obj_container p_owner)		/*HP回復*/
+	{
+		obj_stat stat = p_owner._stat;
+		if(null == stat || null == p_buff || null == p_buff._info_buff)
+			return;
+
+		if(false == check_condition(p_buff,p_owner))
+			return;
+
+		if(ZENVOVIA.e_buff_sign.PERCENT == p_buff._info_buff.info_sign)
+			stat._buff_percent.GD_RECOVERY_HP += p_buff._value_a;
+		else if(ZENVOVIA.e_buff_sign.POINT == p_buff._info_buff.info_sign)
+			stat._buff_point.GD_RECOVERY_HP += p_buff._value_a;
+	}
+
 	public void GD_LUCKY_COIN(obj_buff p_buff,obj_container p_owner)		/*幸?、金*/
 	{
 		obj_stat stat = p_owner._stat;
@@ -613,6 +645,8 @@ public class mgr_buff : MonoBehaviour
 
 	public void AF_CANCLE_BUFF_ALL(obj_buff p_buff,obj_container p_owner)		/*窟医勣筝、fA1興璽汽*/
 	{ 
+		//清除所有正面效果
+		p_owner.remove_buff_all_by_type(ZENVOVIA.e_buff_type.BUFF);
 	}
 
 	public void AF_CANCLE_DEBUFF_ALL(obj_buff p_buff,obj_container p_owner)	/*窟医勣筝、fZ1興璽汽*/
@@ -720,10 +754,43 @@ public class mgr_buff : MonoBehaviour
 
 	public void AF_SUMMON_NPC(obj_buff p_buff,obj_container p_owner)		/*心?NPC呼び圭す[騒兀匈弌火70][1機肉だけ]*/
 	{
+		// The avatar _value_a joins the owner's side where the owner stands.
+		summon(mgr_quest.singleton.create_char_by_avatar(p_buff._value_a, p_owner.get_friend_ship(), 0, 0, null), p_owner);
 	}
 
 	public void AF_SUMMON_QUEST(obj_buff p_buff,obj_container p_owner)		/*呼び訪す*/
 	{
+		// The enemy-table npc _value_a joins the owner's side and, like the npcs of
+		// qt_transition.create_npc, belongs to the current stage, which removes it when it ends.
+		obj_container con = summon(mgr_quest.singleton.create_char(p_buff._value_a, p_owner.get_friend_ship(), 0, 0, null), p_owner);
+		obj_quest quest = mgr_quest.singleton.get_active();
+		if(null != con && null != quest && null != quest.get_curr_transition())
+			quest.get_curr_transition().add_delete(con);
+	}
+
+	// As qt_transition.create_npc sets up what it spawns: placed, waiting to fight, on the
+	// blackboard's skill list when friendly, on the enemy preview (bosses enlarged) otherwise.
+	obj_container summon(obj_container p_con, obj_container p_owner)
+	{
+		if(null == p_con)
+			return null;
+
+		p_con.set_tf(p_owner.get_tf());
+		p_con.set_load_next_ai_state(StateID.ai_targeting);
+		if(p_con.get_friend_ship() == e_friendship._e_friend && null != p_con._skill)
+		{
+			if(null != p_con._skill._active)
+				mgr_blackboard.singleton.add_use_skill(p_con._skill._active);
+			if(null != p_con._skill._assistant)
+				mgr_blackboard.singleton.add_use_skill(p_con._skill._assistant);
+		}
+		else if(p_con.get_friend_ship() == e_friendship._e_enemy)
+		{
+			mgr_blackboard.singleton._lst_con_preview.Add(p_con);
+			if(p_con.is_boss())
+				p_con.set_expand_boss_size();
+		}
+		return p_con;
 	}
 
 	public void AF_IMMOLATION_ENEMY(obj_buff p_buff,obj_container p_owner)	/*自爆。本人死亡時、廠唯IDF*****％※住棧ガ朖影栽持つ悶喇になった奬垢難汲晩悶橋。鯖瞥為鯑喘　*/

@@ -261,9 +261,27 @@ public class mgr_prologue : MonoBehaviour
 		}
 		return true;
 	}
+	/// <summary>
+	/// The tutorial's friendly unit at idx (as set_dead_npc counts them; 0 is every one) casts its
+	/// active skill at once, its cost filled first.
+	/// </summary>
 	public void use_skill(int idx)
 	{
-		
+		int iCount = 0;
+		foreach(obj_container n in _lst_tut_friend)
+		{
+			iCount ++;
+			if(n == null || n.is_dead() || null == n._skill || null == n._skill._active)
+			{
+				continue;
+			}
+			if(idx != 0 && idx != iCount)
+			{
+				continue;
+			}
+			n._skill._active.fill_skill_cost();
+			n._skill.apply_skill_instance(n._skill._active);
+		}
 	}
 
 	public void reset_select_tut_team()

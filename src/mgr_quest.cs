@@ -1855,8 +1855,19 @@ public class mgr_quest : MonoBehaviour
         _z_elem._used_item = true;
     }
 
+    // The first living boss among the quest's characters.
     public obj_container get_boss()
     {
+        foreach (int key in _mdic_obj.Keys)
+        {
+            foreach (obj_container con in _mdic_obj[key])
+            {
+                if (null != con && con.is_boss() && false == con.is_dead())
+                {
+                    return con;
+                }
+            }
+        }
         return null;
     }
 
@@ -2791,7 +2802,8 @@ public class mgr_quest : MonoBehaviour
         return qt;
     }
 
-    public qt_trigger create_qt_trigger(int p_res, int spawn, int p_idx)
+    // The trigger reports each entry to its condition (qt_condi.query_enter).
+    public qt_trigger create_qt_trigger(int p_res, int spawn, int p_idx, qt_condi p_condi)
     {
         data_resource _info = table_resource.singleton.find_info(p_res);
         if (null == _info)
@@ -2824,7 +2836,13 @@ public class mgr_quest : MonoBehaviour
                 }
             }
         }
-        return obj.GetComponent<qt_trigger>();
+        qt_trigger _tri = obj.GetComponent<qt_trigger>();
+        if (null != _tri && null != p_condi)
+        {
+            _tri._condi = p_condi;
+            _tri._query = new query_enter(p_condi.query_enter);
+        }
+        return _tri;
     }
 
     public qt_trigger_dir create_qt_trigger_dir(int p_res, int spawn, int p_idx)

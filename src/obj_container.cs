@@ -5234,6 +5234,11 @@ public class obj_container : MonoBehaviour
 
 	public void remove_debuff_all()
 	{
+		remove_buff_all_by_type(ZENVOVIA.e_buff_type.DEBUFF);
+	}
+
+	public void remove_buff_all_by_type(ZENVOVIA.e_buff_type p_type)
+	{
 		_lst_temp_buff.Clear();
 
 		foreach(int key in _mdic_buff_id.Keys)
@@ -5241,7 +5246,7 @@ public class obj_container : MonoBehaviour
 			List<obj_buff> lst_buff_id = _mdic_buff_id[key];
 			foreach(obj_buff buff in lst_buff_id)
 			{
-				if(buff._info_buff.info_type == ZENVOVIA.e_buff_type.DEBUFF)
+				if(buff._info_buff.info_type == p_type)
 					_lst_temp_buff.Add(buff);
 			}
 		}
@@ -7723,18 +7728,25 @@ public class obj_container : MonoBehaviour
 	public bool _b_ignore_btn = false;
 	public string _reason_skill_fail = string.Empty;
 
+	// The kind of enemy this container plays, set on the container prefab (inspector); every
+	// kind after NORMAL is a boss.
+	public ZENVOVIA.e_enemy_type _e_enemy_type = ZENVOVIA.e_enemy_type.NONE;
+
 	public bool is_boss()
 	{
-		return false;
+		return _e_enemy_type > ZENVOVIA.e_enemy_type.NORMAL;
 	}
 
+	// The boss that closes an act: it turns to its target but does not walk.
 	public bool is_act_boss()
 	{
-		return false;
+		return _e_enemy_type == ZENVOVIA.e_enemy_type.REPEAT_ACT_BOSS;
 	}
 
+	// Bosses are drawn at the common table's boss size weight, applied once loaded.
 	public void set_expand_boss_size()
 	{
+		set_scale_add((float)table_common.singleton.get_constant(ZENVOVIA.e_constant.CONSTANT_ENEMY_BOSS_SIZE_WEIGHT));
 	}
 
 	public void set_start_anim(e_anim p_e_anim, int p_idx)

@@ -248,7 +248,7 @@ public class qt_condi : MonoBehaviour
     {
         // Resets run state only; serialized setup such as code, type and limits is kept.
         _count = 0;
-        _time = 0.0f;
+        _t_cur = 0.0f;
         _lst_comp_con.Clear();
         _start = false;
         _complete = false;

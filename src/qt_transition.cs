@@ -232,10 +232,20 @@ public class qt_transition : MonoBehaviour
 		return null;
 	}
 
+	/// <summary>
+	/// The player's living team members plus the living friendly characters of the quest.
+	/// </summary>
 	public int get_count_alive_player()
 	{
 		int num = 0;
-		return num;
+		obj_control self_control = mgr_obj.singleton.get_self_control();
+		if (null != self_control && self_control.get_active_avatar_team() != null)
+		{
+			num = self_control.get_active_avatar_team().get_alive_team_members();
+		}
+		this._lst_temp.Clear();
+		mgr_quest.singleton.get_char_no_dead_by_friendship(e_friendship._e_friend, ref this._lst_temp);
+		return num + this._lst_temp.Count;
 	}
 
 	/// <summary>
@@ -842,19 +852,57 @@ public class qt_transition : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The completion step's own conditions (_condi_p_complete), walked as check_rule walks _condi.
+	/// </summary>
 	public bool check_complete()
 	{
-		return false;
+		return this.check_rule_all(this._condi_p_complete);
 	}
 
+	/// <summary>
+	/// The stage fails as soon as any one of its fail conditions has passed.
+	/// </summary>
 	public bool check_fail()
 	{
+		if (this._fail_condi == null)
+		{
+			return false;
+		}
+		for (int i = 0; i < this._fail_condi.Length; i++)
+		{
+			if (this._fail_condi[i] != null && this.check_rule_sub(this._fail_condi[i]))
+			{
+				return true;
+			}
+		}
 		return false;
 	}
 
+	/// <summary>
+	/// The stage's rule: its conditions are taken in order, each waiting until the one before it
+	/// has passed, and the stage ends when the last has passed. A stage without conditions never
+	/// ends by itself.
+	/// </summary>
 	public bool check_rule()
 	{
-		return false;
+		return this.check_rule_all(this._condi);
+	}
+
+	private bool check_rule_all(qt_condi[] p_lst)
+	{
+		if (p_lst == null || p_lst.Length == 0)
+		{
+			return false;
+		}
+		for (int i = 0; i < p_lst.Length; i++)
+		{
+			if (p_lst[i] != null && !this.check_rule_sub(p_lst[i]))
+			{
+				return false;
+			}
+		}
+		return true;
 	}
 
 	/// <summary>
@@ -950,8 +998,348 @@ public class qt_transition : MonoBehaviour
 		return true;
 	}
 
+	/// <summary>
+	/// One condition and then its children, in order. On the first visit in the stage the
+	/// condition starts what it waits for (spawns, a dialog, a trigger, a move); once it has passed
+	/// it stays passed (_complete), as the callbacks that complete a condition leave it.
+	/// </summary>
 	public bool check_rule_sub(qt_condi p_condi)
 	{
-		return false;
+		int num;
+		bool flag = !this.is_complete_condition(p_condi, out num);
+		if (flag)
+		{
+			p_condi._t_cur = 0f;
+		}
+		if (!p_condi._complete)
+		{
+			p_condi._complete = this.check_condi(p_condi, flag);
+		}
+		if (!p_condi._complete)
+		{
+			return false;
+		}
+		for (int i = 0; i < p_condi._child_condi.Length; i++)
+		{
+			if (p_condi._child_condi[i] != null && !this.check_rule_sub(p_condi._child_condi[i]))
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// What each kind of condition waits for; p_first is the first visit, which starts it. A cue
+	/// with no wait of its own acts on its first visit and passes.
+	/// </summary>
+	private bool check_condi(qt_condi p_condi, bool p_first)
+	{
+		switch (p_condi._type)
+		{
+		case e_qt_condi._e_hunt:
+			if (p_condi._type_hunt == e_sub_hunt._e_kill_target)
+			{
+				// Kills of the enemy _code tallied by calc_perform.
+				perform_result perform_result = this.get_perform_result(e_qt_condi._e_hunt, p_condi._code);
+				return perform_result != null && perform_result._count >= p_condi._limit_count;
+			}
+			if (p_condi._type_hunt == e_sub_hunt._e_kill_count)
+			{
+				return this._cnt_enemy >= p_condi._limit_count;
+			}
+			if (p_condi._type_hunt == e_sub_hunt._e_my_team || p_condi._type_hunt == e_sub_hunt._e_siege_my_team)
+			{
+				return this.get_count_alive_player() == 0;
+			}
+			return mgr_quest.singleton.is_dead_all_enemy();
+		case e_qt_condi._e_dead:
+			if (p_condi._type_dead == e_sub_dead._e_self)
+			{
+				return this.get_count_alive_player() == 0;
+			}
+			else
+			{
+				obj_container enemy = mgr_quest.singleton.get_enemy_by_enemy_id(p_condi._code);
+				return null != enemy && enemy.is_dead();
+			}
+		case e_qt_condi._e_dialog:
+		case e_qt_condi._e_talk:
+			if (p_first)
+			{
+				// As the start and end steps pick a dialog: the quest form's column wins over the
+				// table index when it is set.
+				info_quest_form form = (this._owner != null && p_condi._form != e_quest_form_type._none) ? this._owner.get_form() : null;
+				if (form != null && form.get_value(p_condi._form) > -1)
+				{
+					p_condi._res_idx = form.get_value(p_condi._form);
+				}
+				// The dialog's end (state_process.dgs_query) completes the condition; a dialog that
+				// cannot be loaded completes it at once.
+				mgr_dgs.singleton.request_dgs(p_condi._res_idx, this._cb_dgs_load, p_condi);
+			}
+			return p_condi._complete;
+		case e_qt_condi._e_trigger:
+			if (p_first)
+			{
+				qt_trigger qt_trigger = mgr_quest.singleton.create_qt_trigger(p_condi._res_idx, p_condi._tf_group, this.get_tf_index(p_condi), p_condi);
+				if (null == qt_trigger)
+				{
+					return true;
+				}
+				this.add_delete(qt_trigger.gameObject);
+			}
+			return p_condi._complete;
+		case e_qt_condi._e_trigger_dir:
+			if (p_first)
+			{
+				qt_trigger_dir qt_trigger_dir = mgr_quest.singleton.create_qt_trigger_dir(p_condi._res_idx, p_condi._tf_group, this.get_tf_index(p_condi));
+				if (null == qt_trigger_dir)
+				{
+					return true;
+				}
+				qt_trigger_dir._condi = p_condi;
+				qt_trigger_dir._query = new query_sel_dir(p_condi.query_sel_dir);
+				this.add_delete(qt_trigger_dir.gameObject);
+			}
+			return p_condi._complete;
+		case e_qt_condi._e_check_time:
+		case e_qt_condi._e_delay_time:
+			p_condi._t_cur += Time.deltaTime;
+			return p_condi._t_cur >= p_condi._time;
+		case e_qt_condi._e_complete_create:
+			if (p_first)
+			{
+				// One npc per spawn index, each through create_npc.
+				for (p_condi._count = 0; p_condi._count < p_condi._lst_tf_index.Count; p_condi._count++)
+				{
+					this.create_npc(p_condi);
+				}
+			}
+			return p_condi.is_loaded_all();
+		case e_qt_condi._e_create_pvp:
+		case e_qt_condi._e_create_tvt:
+		case e_qt_condi._e_create_crusader:
+		case e_qt_condi._e_create_personal_siege:
+			if (p_first)
+			{
+				// One member per team slot, five slots as the team placements use.
+				for (p_condi._count = 0; p_condi._count < 5; p_condi._count++)
+				{
+					this.create_team_char(p_condi);
+				}
+			}
+			return p_condi.is_loaded_all();
+		case e_qt_condi._e_check_win_tvt:
+			return this.is_win_team_pvp(p_condi._e_friendship, p_condi._res_idx) == p_condi._boolean;
+		case e_qt_condi._e_clear_tvt:
+			mgr_quest.singleton.clear_team_pvp_by_idx(p_condi._res_idx);
+			return true;
+		case e_qt_condi._e_hidden_boss_hp:
+		{
+			// A step of the hidden boss: passes when its HP is down to _hold_hp percent.
+			obj_container boss = mgr_quest.singleton.get_boss();
+			return null != boss && boss.get_hp_ratio() * 100f <= (float)p_condi._hold_hp;
+		}
+		case e_qt_condi._e_npc_move:
+			if (p_first)
+			{
+				p_condi._count = 0;
+				// qt_query_arrive counts the arrivals and completes the condition.
+				if (mgr_quest.singleton.request_move(p_condi._tf_group, p_condi._e_friendship, new query_arrive_with_con(p_condi.qt_query_arrive)) == 0)
+				{
+					return true;
+				}
+			}
+			return p_condi._complete;
+		case e_qt_condi._e_player_move_path:
+			if (p_first)
+			{
+				p_condi._count = 0;
+				mgr_quest.singleton.request_move_path(p_condi._tf_group, e_friendship._e_friend, new query_arrive_with_con(p_condi.qt_query_arrive));
+			}
+			return p_condi._complete;
+		case e_qt_condi._e_move_path:
+			if (p_first)
+			{
+				p_condi._count = 0;
+				foreach (move_path_data current in p_condi._lst_move_dat)
+				{
+					if (current.is_enable())
+					{
+						mgr_quest.singleton.request_move_path(current._tf_group, current._type, new query_arrive_with_con(p_condi.qt_query_arrive));
+					}
+				}
+			}
+			return p_condi._complete;
+		case e_qt_condi._e_send_net_cmd:
+			if (p_first && p_condi._type_net_cmd == e_sub_send_net_cmd._e_hidden_fail)
+			{
+				// The hidden dungeon's failure goes to the server; its answer completes the condition.
+				mgr_quest.singleton.request_hidden_dungeon_end(this._owner.get_quest_id(), false, null, new query_empty(p_condi.callback_net_cmd), false);
+				return p_condi._complete;
+			}
+			return p_condi._complete || p_condi._type_net_cmd == e_sub_send_net_cmd._e_none;
+		case e_qt_condi._e_check_info:
+			foreach (check_info_data current2 in p_condi._lst_check)
+			{
+				if (!current2.is_check(p_condi))
+				{
+					return false;
+				}
+			}
+			return true;
+		case e_qt_condi._e_act_tutorial:
+			return this.check_tutorial(p_condi, p_first);
+		}
+		if (p_first)
+		{
+			this.apply_cue(p_condi);
+		}
+		return true;
+	}
+
+	// The spawn index of a condition's trigger: its first listed index, else 0.
+	private int get_tf_index(qt_condi p_condi)
+	{
+		if (p_condi._lst_tf_index.Count == 0)
+		{
+			return 0;
+		}
+		return p_condi._lst_tf_index[0];
+	}
+
+	// The team member of slot _count, on the enemy's side or, for a friendly condition, the
+	// player's own.
+	private bool create_team_char(qt_condi p_condi)
+	{
+		bool flag = p_condi._e_friendship == e_friendship._e_friend;
+		if (p_condi._type == e_qt_condi._e_create_pvp)
+		{
+			return this.create_pvp_char(p_condi);
+		}
+		if (p_condi._type == e_qt_condi._e_create_tvt)
+		{
+			return flag ? this.create_team_pvp_my_char(p_condi) : this.create_team_pvp_char(p_condi);
+		}
+		if (p_condi._type == e_qt_condi._e_create_crusader)
+		{
+			return flag ? this.create_crusader_my_char(p_condi) : this.create_crusader_char(p_condi);
+		}
+		return flag ? this.create_personal_siege_my_char(p_condi) : this.create_personal_siege_char(p_condi);
+	}
+
+	/// <summary>
+	/// The cues that act once and do not wait, as the start and end steps apply them.
+	/// </summary>
+	private void apply_cue(qt_condi p_condi)
+	{
+		switch (p_condi._type)
+		{
+		case e_qt_condi._e_play_bgm:
+			mgr_sound.singleton.play_bgmusic(p_condi._res_idx, 0 == p_condi._delete);
+			break;
+		case e_qt_condi._e_play_sfx:
+			mgr_sound.singleton.play_sfx(p_condi._res_idx);
+			break;
+		case e_qt_condi._e_input_active:
+			mgr_input.singleton.set_lock_control(p_condi._boolean);
+			break;
+		case e_qt_condi._e_calc_fov_active:
+			mgr_blackboard.singleton.set_calc_fov(p_condi._boolean);
+			break;
+		case e_qt_condi._e_player_ui_char_info:
+			mgr_obj.singleton.view_hud_char_info(p_condi._boolean);
+			break;
+		case e_qt_condi._e_change_state_ai:
+			mgr_quest.singleton.change_state_by_friendship(p_condi._state, p_condi._e_friendship);
+			break;
+		case e_qt_condi._e_delete_avatar:
+			if (p_condi._type_delete != e_sub_del._e_enemy)
+			{
+				mgr_quest.singleton.remove_char_by_friendship(e_friendship._e_friend);
+			}
+			if (p_condi._type_delete != e_sub_del._e_friend)
+			{
+				mgr_quest.singleton.remove_char_by_friendship(e_friendship._e_enemy);
+			}
+			break;
+		case e_qt_condi._e_play_ani:
+			foreach (change_ani_data current in p_condi._lst_ani_dat)
+			{
+				if (current.is_enable())
+				{
+					mgr_quest.singleton.play_ani_friendship_no_dead(current._type, current._type_ani, current._index, current._mode, current._speed);
+				}
+			}
+			break;
+		case e_qt_condi._e_rim_alpha:
+			mgr_quest.singleton.set_rim_alpha(p_condi._alpha);
+			break;
+		case e_qt_condi._e_rim_color:
+			mgr_quest.singleton.set_rim_color(p_condi._color);
+			break;
+		case e_qt_condi._e_remove_drop_eff:
+			mgr_quest.singleton.clear_all_drop_item_eff();
+			break;
+		case e_qt_condi._e_kill_avatar:
+			mgr_quest.singleton.request_enemy_dead_all();
+			break;
+		case e_qt_condi._e_next_transition:
+			this._owner.set_transition(p_condi._transition);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// The tutorial's steps (_e_qt_tut_action), answered by mgr_prologue from the player's input.
+	/// </summary>
+	private bool check_tutorial(qt_condi p_condi, bool p_first)
+	{
+		mgr_prologue prologue = mgr_prologue.singleton;
+		switch (p_condi._e_qt_tut_action)
+		{
+		case e_qt_act_tutorial._e_tut_act_selectchar:
+			return prologue.is_selectChar();
+		case e_qt_act_tutorial._e_tut_act_selectdragtchar:
+			return prologue.is_selectDragChar();
+		case e_qt_act_tutorial._e_tut_act_selectclicktchar:
+			return prologue.is_selectClickChar();
+		case e_qt_act_tutorial._e_tut_act_clickskill:
+			// The skill button shows while the step waits for its click.
+			prologue._b_show_skill = true;
+			return prologue.is_clickSkill();
+		case e_qt_act_tutorial._e_tut_act_dead_npc:
+			return prologue.set_dead_npc(p_condi._code, p_condi._e_friendship);
+		}
+		if (p_first)
+		{
+			switch (p_condi._e_qt_tut_action)
+			{
+			case e_qt_act_tutorial._e_tut_act_start:
+				// The prologue quests are the tutorial.
+				prologue.set_Tutorial(prologue.isTutorial(this._owner.get_quest_id()));
+				break;
+			case e_qt_act_tutorial._e_tut_act_end:
+				prologue.set_Tutorial(false);
+				break;
+			case e_qt_act_tutorial._e_tut_act_notdead_friend:
+				prologue._b_is_notdead_friend = p_condi._boolean;
+				break;
+			case e_qt_act_tutorial._e_tut_act_pause_battle:
+				Time.timeScale = p_condi._boolean ? 0f : 1f;
+				break;
+			case e_qt_act_tutorial._e_tut_act_use_skill:
+				prologue.use_skill(p_condi._code);
+				break;
+			case e_qt_act_tutorial._e_tut_act_shake_camera:
+				if (null != mgr_loader.singleton._dh_cam)
+				{
+					mgr_loader.singleton._dh_cam.request_shake(Vector3.one * p_condi._alpha, p_condi._time);
+				}
+				break;
+			}
+		}
+		return true;
 	}
 }

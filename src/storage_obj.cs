@@ -219,8 +219,13 @@ public class storage_char
 	}
 
 	
+	// An enemy of the enemy table: its id is the code its kills are tallied under
+	// (qt_transition.calc_perform), and get_enemy_data returns its row.
 	public void copy(info_enemy p_enemy)
 	{
+		_id       = p_enemy.info_id;
+		_b_enemy  = true;
+		_enemy    = p_enemy;
 	}
 
 	/// <summary>
