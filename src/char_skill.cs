@@ -726,6 +726,7 @@ public class char_skill : slot_item
 	{
 		if(_checker != null && _checker.check_skill() == true)
 		{
+			_checker.selec_target();
 			return true;
 		}
 		
