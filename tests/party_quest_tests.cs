@@ -24,9 +24,9 @@ public class party_quest_tests : IDisposable
 	{
 		EngineLoop.Reset();
 		first_scene.build();
+		frames(1);
 		_assets = new GameObject("assets");
 		_assets.SetActive(false);
-		mgr_resource.singleton._www_dic_pool["test"] = new pool_asset();
 		// the shipped tables the battle reads, as ui_panel_load_table loads them
 		table_resource.singleton.load_data("game_data/info_resource");
 		table_buff.singleton.load_data("game_data/info_buff");
@@ -59,10 +59,17 @@ public class party_quest_tests : IDisposable
 
 	GameObject prefab(int p_res, string p_name)
 	{
+		table_resource.singleton._dic_info[p_res] = new data_resource { _index = p_res, _bundle_name = "test", _name = p_name };
+		return prefab("test", p_name);
+	}
+
+	GameObject prefab(string p_bundle, string p_name)
+	{
 		GameObject go = new GameObject(p_name);
 		go.transform.parent = _assets.transform;
-		table_resource.singleton._dic_info[p_res] = new data_resource { _index = p_res, _bundle_name = "test", _name = p_name };
-		mgr_resource.singleton._www_dic_pool["test"]._dic_obj[p_name] = go;
+		if (!mgr_resource.singleton._www_dic_pool.ContainsKey(p_bundle))
+			mgr_resource.singleton._www_dic_pool[p_bundle] = new pool_asset();
+		mgr_resource.singleton._www_dic_pool[p_bundle]._dic_obj[p_name] = go;
 		return go;
 	}
 
@@ -177,5 +184,122 @@ public class party_quest_tests : IDisposable
 		frames(70);
 		Assert.NotEqual(StateID.ai_stun, foe.get_cur_ai_state_id());
 		Assert.Same(hero, foe.get_target());
+	}
+
+	// ---- quest stages ----
+
+	const int QUEST = 200001, RES_DGS = 9501, RES_DIALOG = 9502, DGS_LINE = 9601;
+
+	static qt_condi condi(GameObject p_parent, e_qt_condi p_type)
+	{
+		qt_condi c = new GameObject(p_type.ToString()).AddComponent<qt_condi>();
+		c.transform.parent = p_parent.transform;
+		c._type = p_type;
+		c._child_condi = new qt_condi[0];
+		return c;
+	}
+
+	static qt_transition stage(GameObject p_quest, qt_condi[] p_condi, qt_condi[] p_fail)
+	{
+		GameObject go = new GameObject("stage");
+		go.transform.parent = p_quest.transform;
+		qt_transition t = go.AddComponent<qt_transition>();
+		t._condi = p_condi;
+		t._fail_condi = p_fail;
+		t._condi_p_complete = new qt_condi[0];
+		return t;
+	}
+
+	// The quest prefab of the shipped quest's resource row (prefabs, quest/qt_stage): stage 1 ends
+	// when its dialog has been read; stage 2 fails when its half second has passed before the
+	// hunt is done. The dialog's prefab (a checker with one closing line) and its panel.
+	void build_quest_prefabs()
+	{
+		GameObject qt = prefab("prefabs", "qt_stage");
+		obj_quest quest = qt.AddComponent<obj_quest>();
+		quest._state = qt.AddComponent<st_quest_base>();
+		qt_condi dialog = condi(qt, e_qt_condi._e_dialog);
+		dialog._res_idx = QUEST;
+		quest._lst_transition.Add(stage(qt, new[] { dialog }, new qt_condi[0]));
+		qt_condi hunt = condi(qt, e_qt_condi._e_hunt);
+		hunt._code = 1;
+		hunt._limit_count = 1;
+		qt_condi late = condi(qt, e_qt_condi._e_check_time);
+		late._time = 0.5f;
+		quest._lst_transition.Add(stage(qt, new[] { hunt }, new[] { late }));
+
+		GameObject dgs = prefab(RES_DGS, "dgs_quest");
+		dgs_checker checker = dgs.AddComponent<dgs_checker>();
+		dgs_condi line = new GameObject("line").AddComponent<dgs_condi>();
+		line.transform.parent = dgs.transform;
+		line._type = e_dgs_type._end;
+		line._conversation = DGS_LINE;
+		checker._current = line;
+
+		ui_panel_qt_dialog panel = prefab(RES_DIALOG, "panel_qt_dialog").AddComponent<ui_panel_qt_dialog>();
+		panel._lbl_explain = panel.gameObject.AddComponent<UILabel>();
+		panel.m_tw_end_alpha = panel.gameObject.AddComponent<TweenAlpha>();
+		panel.m_tw_end_pos = panel.gameObject.AddComponent<TweenPosition>();
+		panel.m_tw_end_alpha.enabled = false;
+		panel.m_tw_end_pos.enabled = false;
+		prefab("ui", "panel_bg");
+
+		// the dialog rows, fed through the tables' own load paths from their own records
+		table_dgs.singleton.load_data(resource("party_quest_dgs", w =>
+		{
+			w.Write(1);
+			new data_dgs { _index = QUEST, _res = RES_DGS, _ui_res = RES_DIALOG, _data_string = "game_data/party_quest_dgs_string",
+				_en_text = "Stage one" }.write_file(w);
+		}));
+		resource("party_quest_dgs_string", w =>
+		{
+			w.Write(1);
+			new data_dgs_string { _index = DGS_LINE, _en_text = "Hold the gate" }.write_file(w);
+		});
+	}
+
+	[Fact]
+	public void a_stage_ends_when_its_dialog_is_read_and_the_next_fails_when_its_time_runs_out()
+	{
+		build_scene();
+		table_quest.singleton.load_data("game_data/info_quest");
+		table_quest_form.singleton.load_data("game_data/info_quest_form");
+		build_quest_prefabs();
+		// what the scene's inspector sets: single-player (the story plays without a signed-in
+		// user) and the camera rig mgr_loader holds
+		mgr_network.singleton._b_single = true;
+		dh_camera rig = new GameObject("dh_camera").AddComponent<dh_camera>();
+		rig._camera = rig.gameObject.AddComponent<Camera>();
+		rig._orbit_cam = rig.gameObject.AddComponent<pr_camera>();
+		rig._prod_skill_cam = rig.gameObject.AddComponent<pd_camera>();
+		rig._tw_fov = rig.gameObject.AddComponent<TweenFOV>();
+		mgr_loader.singleton._dh_cam = rig;
+
+		obj_quest quest = mgr_quest.singleton.request_quest_by_id(QUEST);
+		quest.change_state(StateID.qt_start);
+		frames(5);
+
+		// stage 1 plays: its dialog (table_dgs row of the quest) is open, tied to its condition
+		Assert.Equal(StateID.qt_process, quest.get_cur_state_id());
+		ui_panel_qt_dialog dialog = mgr_gui.singleton._pl_qt_dialog;
+		Assert.NotNull(dialog);
+		Assert.Equal(QUEST, dialog._dgs_checker._dgs._index);
+		Assert.Same(quest._lst_transition[0]._condi[0], dialog._dgs_checker._qt_condi);
+		frames(30);
+		Assert.Equal("Hold the gate", dialog._lbl_explain.text);
+		Assert.Equal(0, quest._curr_trans);
+
+		// read to its end (OK on the shown line): the stage is complete and the next one plays
+		dialog.SendMessage("on_ok");
+		frames(2);
+		Assert.True(quest._lst_transition[0]._condi[0]._complete);
+		Assert.Equal(1, quest._curr_trans);
+		Assert.Equal(StateID.qt_process, quest.get_cur_state_id());
+
+		// stage 2: no kill in half a second, the fail condition fails the quest
+		frames(40);
+		Assert.False(quest._lst_transition[1]._condi[0]._complete);
+		Assert.Equal(StateID.qt_fail, quest.get_cur_state_id());
+		Assert.True(quest._b_remove);
 	}
 }
