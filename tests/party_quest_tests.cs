@@ -1,0 +1,305 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using ZENVOVIA;
+
+// The party battle and the quest stages, in the first scene's managers (first_scene.build).
+// Prefabs are stood in by blank objects carrying the game's classes, with what their inspector
+// would set, under an inactive root (as assets they do not run) and in mgr_resource's bundle
+// cache, where mgr_resource.Load and load_async find them; their table_resource rows and the
+// tables' rows the units need are test data.
+public class party_quest_tests : IDisposable
+{
+	GameObject _assets;
+
+	public void Dispose()
+	{
+		Time.timeScale = 1f;
+		EngineLoop.Reset();
+	}
+
+	void build_scene()
+	{
+		EngineLoop.Reset();
+		first_scene.build();
+		frames(1);
+		_assets = new GameObject("assets");
+		_assets.SetActive(false);
+		// the shipped tables the battle reads, as ui_panel_load_table loads them
+		table_resource.singleton.load_data("game_data/info_resource");
+		table_buff.singleton.load_data("game_data/info_buff");
+		table_skill_res.singleton.load_data("game_data/info_skill_res");
+		table_skill.singleton.load_data("game_data/info_skill");
+		table_avatar.singleton.load_data("game_data/info_avatar");
+		// the common table in its layout, with the level weight the hit formulas divide by
+		table_common.singleton.load_data(resource("party_quest_common", w =>
+		{
+			int count = Enum.GetValues(typeof(e_constant)).Length;
+			w.Write(count);
+			for (int i = 0; i < count; ++i)
+				w.Write(i == (int)e_constant.CONSTANT_CALC_HIT_RATE_LEVEL_WEIGHT ? 100.0 : 0.0);
+			w.Write(0);
+			w.Write(0);
+			w.Write(0);
+		}));
+	}
+
+	// Puts a file where Resources.Load finds it and returns its resource path.
+	static string resource(string p_name, Action<BinaryWriter> p_write)
+	{
+		string file = Path.Combine(AppContext.BaseDirectory, "Resources", "game_data", p_name + ".bytes");
+		using (BinaryWriter writer = new BinaryWriter(File.Open(file, FileMode.Create)))
+		{
+			p_write(writer);
+		}
+		return "game_data/" + p_name;
+	}
+
+	GameObject prefab(int p_res, string p_name)
+	{
+		table_resource.singleton._dic_info[p_res] = new data_resource { _index = p_res, _bundle_name = "test", _name = p_name };
+		return prefab("test", p_name);
+	}
+
+	GameObject prefab(string p_bundle, string p_name)
+	{
+		GameObject go = new GameObject(p_name);
+		go.transform.parent = _assets.transform;
+		if (!mgr_resource.singleton._www_dic_pool.ContainsKey(p_bundle))
+			mgr_resource.singleton._www_dic_pool[p_bundle] = new pool_asset();
+		mgr_resource.singleton._www_dic_pool[p_bundle]._dic_obj[p_name] = go;
+		return go;
+	}
+
+	static void frames(int p_count)
+	{
+		for (int i = 0; i < p_count; i++)
+			EngineLoop.Frame();
+	}
+
+	// ---- party battle ----
+
+	const int RES_CONTAINER = 9001, RES_AVATAR = 9002, RES_CHECKER = 9003, RES_TRIGGER = 9004, RES_BUFF = 9005;
+	const int AVATAR = 9101, SKILL = 9201, SKILL_RES = 9301, BUFF_STUN = 9401;
+
+	// The unit prefabs: a container with its parts and an attack slot, an avatar with its two
+	// machines; the base skill's checker picks the nearest enemy; its trigger.
+	void build_unit_prefabs()
+	{
+		GameObject con = prefab(RES_CONTAINER, "container");
+		obj_container c = con.AddComponent<obj_container>();
+		c._tf_obj = con.transform;
+		c._move = con.AddComponent<obj_move>();
+		c._skill = con.AddComponent<obj_skill>();
+		c._skill._con_owner = c;
+		c._stat = con.AddComponent<obj_stat>();
+		c._stat._con_owner = c;
+		c._agro = con.AddComponent<obj_agro>();
+		c._obj_col = con.AddComponent<obj_collision>();
+		c._obj_col._con_owner = c;
+		GameObject slot = new GameObject("slot");
+		slot.transform.parent = con.transform;
+		c._attack_lock = con.AddComponent<obj_attack_lock>();
+		c._attack_lock._lst_pos.Add(slot.transform);
+		GameObject save = new GameObject("save_trigger");
+		save.transform.parent = con.transform;
+		c._trigger_skill = save.AddComponent<trigger_skill>();
+		save.SetActive(false);
+
+		GameObject ava = prefab(RES_AVATAR, "avatar");
+		obj_avatar a = ava.AddComponent<obj_avatar>();
+		a._state = ava.AddComponent<state_char>();
+		a._state_ai = ava.AddComponent<state_ai_base>();
+		a._condition = ava.AddComponent<obj_condition>();
+		a._anim = ava.AddComponent<obj_anim>();
+		a._anim._animation = ava.AddComponent<Animation>();
+		// the inspector keeps every clip list, empty when it holds no clip
+		foreach (System.Reflection.FieldInfo f in typeof(obj_anim).GetFields())
+			if (f.FieldType == typeof(AnimationClip[]))
+				f.SetValue(a._anim, new AnimationClip[0]);
+		ava.AddComponent<obj_evt_anim>()._avatar = a;
+
+		GameObject chk = prefab(RES_CHECKER, "checker");
+		skill_checker checker = chk.AddComponent<skill_checker>();
+		skill_condi nearest = chk.AddComponent<skill_condi>();
+		nearest._condi = skill_condi.e_condi._e_distance;
+		nearest._op = skill_condi.e_operator._e_sort_ascending;
+		checker._lst_condi.Add(nearest);
+
+		GameObject tri = prefab(RES_TRIGGER, "trigger");
+		tri.AddComponent<trigger_skill>();
+		tri.AddComponent<BoxCollider>().isTrigger = true;
+		tri.layer = LayerMask.NameToLayer("layer_skill");
+		prefab(RES_BUFF, "buff").AddComponent<obj_buff>();
+
+		table_skill_res.singleton._dic_info[SKILL_RES] = new info_skill_res { info_id = SKILL_RES, info_checker = RES_CHECKER,
+			info_trigger = RES_TRIGGER, info_skilltype = ZENVOVIA.e_skill_type.TARGET, info_area = e_area.CIRCLE };
+		table_skill.singleton._dic_skill[SKILL] = new info_skill { info_id = SKILL, info_res = SKILL_RES, info_level = 1,
+			info_max_level = 1, info_equip_type = e_skill_equip.BASE, info_attack_power = 100, info_max_range = 5,
+			info_interface_target = e_interface_target.TARGET_ENEMY };
+		table_skill.singleton._dic_skill[SKILL + 1] = new info_skill { info_id = SKILL + 1, info_res = SKILL_RES, info_level = 1,
+			info_max_level = 1, info_equip_type = e_skill_equip.ACTIVE, info_cost = 10 };
+		table_avatar.singleton._dic_info[AVATAR] = new info_avatar { info_id = AVATAR, info_res_container = RES_CONTAINER,
+			info_res_avatar = RES_AVATAR, info_base_skill = SKILL, info_active_skill = SKILL + 1, info_HP = 1000, info_ATK = 100, info_hit_rate = 1000,
+			info_weight_en_id = AVATAR };
+		table_avatar.singleton._dic_enchant[AVATAR] = new info_avatar_enchant { info_id = AVATAR };
+		table_buff.singleton._dic_buff[BUFF_STUN] = new info_buff { info_id = BUFF_STUN, info_key = e_buff.PT_STUN,
+			info_type = e_buff_type.DEBUFF, info_durable_type = e_buff_durable.DURABLE, info_duration = 1f,
+			info_probability = 1000, info_res = RES_BUFF };
+	}
+
+	[Fact]
+	public void the_ai_picks_its_skill_the_enemy_loses_hp_and_a_stun_ends_with_its_buff()
+	{
+		build_scene();
+		build_unit_prefabs();
+
+		// two units, as a stage spawns them (mgr_quest.create_char_by_avatar starts load_avatar)
+		obj_container hero = mgr_quest.singleton.create_char_by_avatar(AVATAR, e_friendship._e_friend, 0, 0, null);
+		obj_container foe = mgr_quest.singleton.create_char_by_avatar(AVATAR, e_friendship._e_enemy, 0, 0, null);
+		foe.set_position(new Vector3(2f, 0f, 0f));
+		frames(5);
+		Assert.True(hero.is_loaded() && foe.is_loaded());
+		Assert.NotNull(hero._skill._base._checker);
+
+		// the stage sends its side to fight: the checker picks the foe, the unit casts at it
+		mgr_quest.singleton.change_state_by_friendship(StateID.ai_targeting, e_friendship._e_friend);
+		frames(30);
+		Assert.Same(foe, hero.get_target());
+		Assert.Equal(StateID.ai_use_skill, hero.get_cur_ai_state_id());
+
+		// the engine's part: the clip's hit event, then the trigger's contact with the foe
+		int hp = foe.get_hp();
+		hero._avatar.SendMessage("event_enter_hit", (object)0);
+		GameObject hit = GameObject.Find("trigger(Clone)");
+		foe._obj_col.SendMessage("OnTriggerEnter", hit.GetComponent<BoxCollider>());
+		Assert.True(foe.get_hp() < hp);
+
+		// a stun holds the foe until its buff ends; mgr_buff_release then sends it back to fight
+		foe.add_buff(BUFF_STUN, hero, 1);
+		frames(2);
+		Assert.Equal(StateID.ai_stun, foe.get_cur_ai_state_id());
+		frames(70);
+		Assert.NotEqual(StateID.ai_stun, foe.get_cur_ai_state_id());
+		Assert.Same(hero, foe.get_target());
+	}
+
+	// ---- quest stages ----
+
+	const int QUEST = 200001, RES_DGS = 9501, RES_DIALOG = 9502, DGS_LINE = 9601;
+
+	static qt_condi condi(GameObject p_parent, e_qt_condi p_type)
+	{
+		qt_condi c = new GameObject(p_type.ToString()).AddComponent<qt_condi>();
+		c.transform.parent = p_parent.transform;
+		c._type = p_type;
+		c._child_condi = new qt_condi[0];
+		return c;
+	}
+
+	static qt_transition stage(GameObject p_quest, qt_condi[] p_condi, qt_condi[] p_fail)
+	{
+		GameObject go = new GameObject("stage");
+		go.transform.parent = p_quest.transform;
+		qt_transition t = go.AddComponent<qt_transition>();
+		t._condi = p_condi;
+		t._fail_condi = p_fail;
+		t._condi_p_complete = new qt_condi[0];
+		return t;
+	}
+
+	// The quest prefab of the shipped quest's resource row (prefabs, quest/qt_stage): stage 1 ends
+	// when its dialog has been read; stage 2 fails when its half second has passed before the
+	// hunt is done. The dialog's prefab (a checker with one closing line) and its panel.
+	void build_quest_prefabs()
+	{
+		GameObject qt = prefab("prefabs", "qt_stage");
+		obj_quest quest = qt.AddComponent<obj_quest>();
+		quest._state = qt.AddComponent<st_quest_base>();
+		qt_condi dialog = condi(qt, e_qt_condi._e_dialog);
+		dialog._res_idx = QUEST;
+		quest._lst_transition.Add(stage(qt, new[] { dialog }, new qt_condi[0]));
+		qt_condi hunt = condi(qt, e_qt_condi._e_hunt);
+		hunt._code = 1;
+		hunt._limit_count = 1;
+		qt_condi late = condi(qt, e_qt_condi._e_check_time);
+		late._time = 0.5f;
+		quest._lst_transition.Add(stage(qt, new[] { hunt }, new[] { late }));
+
+		GameObject dgs = prefab(RES_DGS, "dgs_quest");
+		dgs_checker checker = dgs.AddComponent<dgs_checker>();
+		dgs_condi line = new GameObject("line").AddComponent<dgs_condi>();
+		line.transform.parent = dgs.transform;
+		line._type = e_dgs_type._end;
+		line._conversation = DGS_LINE;
+		checker._current = line;
+
+		ui_panel_qt_dialog panel = prefab(RES_DIALOG, "panel_qt_dialog").AddComponent<ui_panel_qt_dialog>();
+		panel._lbl_explain = panel.gameObject.AddComponent<UILabel>();
+		panel.m_tw_end_alpha = panel.gameObject.AddComponent<TweenAlpha>();
+		panel.m_tw_end_pos = panel.gameObject.AddComponent<TweenPosition>();
+		panel.m_tw_end_alpha.enabled = false;
+		panel.m_tw_end_pos.enabled = false;
+		prefab("ui", "panel_bg");
+
+		// the dialog rows, fed through the tables' own load paths from their own records
+		table_dgs.singleton.load_data(resource("party_quest_dgs", w =>
+		{
+			w.Write(1);
+			new data_dgs { _index = QUEST, _res = RES_DGS, _ui_res = RES_DIALOG, _data_string = "game_data/party_quest_dgs_string",
+				_en_text = "Stage one" }.write_file(w);
+		}));
+		resource("party_quest_dgs_string", w =>
+		{
+			w.Write(1);
+			new data_dgs_string { _index = DGS_LINE, _en_text = "Hold the gate" }.write_file(w);
+		});
+	}
+
+	[Fact]
+	public void a_stage_ends_when_its_dialog_is_read_and_the_next_fails_when_its_time_runs_out()
+	{
+		build_scene();
+		table_quest.singleton.load_data("game_data/info_quest");
+		table_quest_form.singleton.load_data("game_data/info_quest_form");
+		build_quest_prefabs();
+		// what the scene's inspector sets: single-player (the story plays without a signed-in
+		// user) and the camera rig mgr_loader holds
+		mgr_network.singleton._b_single = true;
+		dh_camera rig = new GameObject("dh_camera").AddComponent<dh_camera>();
+		rig._camera = rig.gameObject.AddComponent<Camera>();
+		rig._orbit_cam = rig.gameObject.AddComponent<pr_camera>();
+		rig._prod_skill_cam = rig.gameObject.AddComponent<pd_camera>();
+		rig._tw_fov = rig.gameObject.AddComponent<TweenFOV>();
+		mgr_loader.singleton._dh_cam = rig;
+
+		obj_quest quest = mgr_quest.singleton.request_quest_by_id(QUEST);
+		quest.change_state(StateID.qt_start);
+		frames(5);
+
+		// stage 1 plays: its dialog (table_dgs row of the quest) is open, tied to its condition
+		Assert.Equal(StateID.qt_process, quest.get_cur_state_id());
+		ui_panel_qt_dialog dialog = mgr_gui.singleton._pl_qt_dialog;
+		Assert.NotNull(dialog);
+		Assert.Equal(QUEST, dialog._dgs_checker._dgs._index);
+		Assert.Same(quest._lst_transition[0]._condi[0], dialog._dgs_checker._qt_condi);
+		frames(30);
+		Assert.Equal("Hold the gate", dialog._lbl_explain.text);
+		Assert.Equal(0, quest._curr_trans);
+
+		// read to its end (OK on the shown line): the stage is complete and the next one plays
+		dialog.SendMessage("on_ok");
+		frames(2);
+		Assert.True(quest._lst_transition[0]._condi[0]._complete);
+		Assert.Equal(1, quest._curr_trans);
+		Assert.Equal(StateID.qt_process, quest.get_cur_state_id());
+
+		// stage 2: no kill in half a second, the fail condition fails the quest
+		frames(40);
+		Assert.False(quest._lst_transition[1]._condi[0]._complete);
+		Assert.Equal(StateID.qt_fail, quest.get_cur_state_id());
+		Assert.True(quest._b_remove);
+	}
+}
