@@ -403,6 +403,7 @@ public class ArrowControl : MonoBehaviour
 						// The same skill object is passed on, so the pieces share its computed
 						// stats.
 						ac.set_info( _skill );
+						ac._aw_type = e_arrow_weapon.FIRE_PIECE;
 
 						// The integer range -5..4 sends pieces sideways with no upward speed. The
 						// value 0 gives a piece with no velocity.

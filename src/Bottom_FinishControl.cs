@@ -27,7 +27,8 @@ public class Bottom_FinishControl : MonoBehaviour
 		if( other.tag == "enermy" || other.tag == "boss_weak" )
 		{
 			mgr_ingame.singleton._kill_mob_count++;
-			EnermyControl ec = other.gameObject.GetComponent<EnermyControl>();
+			// A boss weak point is a child of the boss, which carries the EnermyControl.
+			EnermyControl ec = ( other.tag == "boss_weak" ? other.transform.parent : other.transform ).GetComponent<EnermyControl>();
 			mgr_gui.singleton.request_reward_up( ec._if_enermy );
 			mgr_ingame.singleton._list_enermy.Remove(ec);
 			Destroy( other.gameObject );

@@ -80,7 +80,7 @@ public class EnermyControl : MonoBehaviour
     }
     /// <summary>
     /// Ends the wind effect once more than two unscaled seconds have passed since the last Wind
-    /// call, checked every 0.2 s; nothing here starts the coroutine.
+    /// call, checked every 0.2 s; Wind starts it again each time.
     /// </summary>
     IEnumerator CheckThread()
     {
@@ -276,6 +276,8 @@ public class EnermyControl : MonoBehaviour
         float pwr = mgr_ingame.singleton._wind_pwr_coef;
         _affect_slow = true;
         _t_cur_release_time = 0;
+        StopCoroutine("CheckThread");
+        StartCoroutine("CheckThread");
         _rigidbody.AddForce(Vector2.left * p_rate * pwr);
     }
     /// <summary>

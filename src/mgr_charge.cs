@@ -186,13 +186,15 @@ public class mgr_charge : MonoBehaviour
 
 				string _message = MiniJSON.Json.Serialize (_info);
 
-				// iap value
+				_latest_purchase_sku 	= result.Google_PurchaseInfo.SKU;
+
+				// iap value; once credited, the purchase is consumed so the product can be bought again
 				if (_shop_type == e_purchase_type.cash_shop && mgr_gui.singleton._pl_shop_cash != null) {
 					mgr_gui.singleton._pl_shop_cash._unit_cash.Complete_Buy ();
+					Consume ();
 				}
 
 
-				_latest_purchase_sku 	= result.Google_PurchaseInfo.SKU;
 				_shop_id 				= 0;
 
 				Debug.Log ("InAppPurchaseManager.OnPurchaseFlowFinishedAction() : " + _message);

@@ -880,6 +880,9 @@ public class mgr_ingame : MonoBehaviour
 		_appear_mob_count			= 0;
 		_dungeon_clear_grade		= 0;
 		_cur_time					= 0;
+		_reward_coin				= 0;
+		_reward_ruby				= 0;
+		_reward_stamina				= 0;
         
 		_list_enermy.Clear();
 	}

@@ -5,7 +5,7 @@ public class mgr_res
 {
 	public enum e_cmn
 	{
-		ui__top_menu__left__container,
+		ui__top_menu__left__container = 44000100,
 		ui__top_menu__center__container,
 		ui__top_menu__right__container,
 		ui__hud__base,

@@ -4031,7 +4031,7 @@ public class obj_container : MonoBehaviour
 		obj_control control = mgr_obj.singleton.get_self_control();
 
 		// The hero's level is stored separately from friends' levels.
-		if(get_info_avatar().info_id == control._hero_avatar_id)
+		if(get_info_avatar().info_id == mgr_obj.singleton._hero_index)
 		{
 			mgr_storage.singleton.set_hero_level(new_level);
 		}

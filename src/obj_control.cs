@@ -223,6 +223,12 @@ public class obj_control : MonoBehaviour
 		FenteRio.web.singleton._user_info._kakao_msg_history_info = new FenteRio.st_kakao_msg_history_infos();
         // avatar를 생성한다.
         create_st_avatar("hero", mgr_obj.singleton._hero_index);
+		// The hero is the current party, led by its first slot, as the player data would hold it.
+		st_party party = new st_party();
+		party._team = FenteRio.web.singleton._user_info._current_party_team;
+		party._array = new List<string> { "hero" };
+		party._leader_idx = 0;
+		FenteRio.web.singleton._user_info._st_party_list.Add(party);
 
         string p_db_id = "friend_";
 		int index = 1;

@@ -200,7 +200,12 @@ public class ui_panel_equip : ui_panel_base
             _obj_arrow.SetActive(false);
             _list_skill_icon[p_inx].spriteName = _req_unit.if_skill.info_icon;
             // The state is written to storage before the local dictionary is updated, so a later
-            // InitScene reads the same slots back.
+            // InitScene reads the same slots back; a skill taken out of the slot is owned, not
+            // equipped.
+            if (_dic_equip_skill.ContainsKey(p_inx))
+            {
+                mgr_storage.singleton.set_skill_state((int)_dic_equip_skill[p_inx]._index, e_equip_state.RELEASE);
+            }
             mgr_storage.singleton.set_skill_state((int)_req_unit._st_skill._index, e_equip_state.EQUIP);
             mgr_storage.singleton.set_skill_slot(p_inx, (int)_req_unit._st_skill._index);
             update_skill_ui(p_inx, _req_unit._st_skill);
@@ -243,14 +248,34 @@ public class ui_panel_equip : ui_panel_base
             _dic_equip_skill.Add(p_slot, p_skill);
         }
     }
+    // The hero and friend roster and the skill list open in front of this panel, as the main menu
+    // opens this one.
     public void Equip_Hero()
     {
-
+        GameObject goPanel = mgr_gui.singleton.create_ui_by_path("prefabs_ui/panel_hero", e_ui_anchor._e_center);
+        if (null != goPanel)
+        {
+            ui_panel_hero panel = goPanel.GetComponent<ui_panel_hero>();
+            if (null != panel)
+            {
+                panel.set_depth(_panel_depth + 5);
+                panel.start_panel();
+            }
+        }
     }
 
     public void Equip_Skill()
     {
-
+        GameObject goPanel = mgr_gui.singleton.create_ui_by_path("prefabs_ui/panel_skill", e_ui_anchor._e_center);
+        if (null != goPanel)
+        {
+            ui_panel_skill panel = goPanel.GetComponent<ui_panel_skill>();
+            if (null != panel)
+            {
+                panel.set_depth(_panel_depth + 5);
+                panel.start_panel();
+            }
+        }
     }
 
     public void on_start()
@@ -289,7 +314,7 @@ public class ui_panel_equip : ui_panel_base
         info_quest_form _ifo = table_quest_form.singleton.find_quest_form(mgr_ingame.singleton._info_quest.info_id);
         if (_ifo != null)
         {
-            mgr_loader.singleton.request_next_scene(_ifo.load_scene);
+            mgr_loader.singleton.request_next_scene(_ifo.load_scene, e_panel_type._e_invalid);
         }
         if (mgr_gui.singleton._pl_main_menu != null)
         {

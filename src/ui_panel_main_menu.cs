@@ -109,7 +109,7 @@ public class ui_panel_main_menu : ui_panel_base
             return;
         }
 
-        mgr_loader.singleton.request_next_scene(quest_form.load_scene);
+        mgr_loader.singleton.request_next_scene(quest_form.load_scene, e_panel_type._e_invalid);
     }
  
     public void on_upgrade()

@@ -105,8 +105,10 @@ public class ui_panel_option : ui_panel_base
 			input = "0";
 		}
 		
-		// Empty input sets the interval to 0 milliseconds.
+		// Empty input sets the interval to 0 milliseconds; with the cheat on, the battle takes the
+		// test interval.
 		mgr_ingame.singleton._arrow_interval_ms = float.Parse(input);
+		mgr_ingame.singleton._ts_arrow_interval_ms = mgr_ingame.singleton._arrow_interval_ms;
 	}
 	
 	public void on_init()

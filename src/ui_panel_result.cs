@@ -421,7 +421,7 @@ public class ui_panel_result : ui_panel_base {
 		// The scene load is skipped if the quest has no form, but the HUD is still requested.
 		info_quest_form quest_form = table_quest_form.singleton.find_quest_form(mgr_ingame.singleton._info_quest.info_id);
 		if( null != quest_form ) {
-            mgr_loader.singleton.request_next_scene(quest_form.load_scene);
+            mgr_loader.singleton.request_next_scene(quest_form.load_scene, e_panel_type._e_invalid);
         }
 
 		mgr_gui.singleton.request_hud();
@@ -715,6 +715,9 @@ public class ui_panel_result : ui_panel_base {
 		base.finish();
 	}
 	public override void finish() {
+		// The game paused under the panel runs again once it is closed.
+		Time.timeScale	= 1.0f;
+
 		if( null != _bg_layer ) {
 			GameObject.DestroyObject( _bg_layer );
 			_bg_layer	= null;

@@ -101,7 +101,7 @@ public class ui_unit_hero : MonoBehaviour
         obj_control _z_self = mgr_obj.singleton.get_self_control();
         // The player's own hero cannot be bought or equipped, so both the price tag and the button
         // are hidden even when the state branch above showed them.
-        if (avatarInfo.info_id == (long)_z_self._hero_avatar_id)
+        if (avatarInfo.info_id == mgr_obj.singleton._hero_index)
         {
             _obj_equip_cost.SetActive(false);
             _sp_btn.gameObject.SetActive(false);
@@ -115,7 +115,7 @@ public class ui_unit_hero : MonoBehaviour
         lbl_desc.text = table_string.singleton.get_string_by_key(avatarInfo.info_desc_id);
 
         int level = 0;
-        if (avatarInfo.info_id == (long)_z_self._hero_avatar_id)
+        if (avatarInfo.info_id == mgr_obj.singleton._hero_index)
         {
             level = mgr_storage.singleton.get_hero_level();
         }
@@ -212,7 +212,8 @@ public class ui_unit_hero : MonoBehaviour
             return false;
         }
 
-        int cost = avatarInfo.info_cost;
+        // The price shown and charged for the next level: the base cost times (level + 1).
+        int cost = avatarInfo.info_cost * (_obj_con._char.get_level() + 1);
 
         // Coins are an unsigned 64-bit value here, and the cast to int truncates it before the
         // comparison.

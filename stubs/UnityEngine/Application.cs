@@ -22,7 +22,9 @@ namespace UnityEngine
 	public static class Application
 	{
 		static int s_target_frame_rate = -1;
-		internal static void reset() { s_target_frame_rate = -1; }
+		// Test hook: the platform a test plays on (a store's device, say); null is this machine's.
+		public static RuntimePlatform? test_platform;
+		internal static void reset() { s_target_frame_rate = -1; test_platform = null; }
 
 		public static void Quit() { EngineLoop.quit_requested = true; }
 
@@ -30,6 +32,7 @@ namespace UnityEngine
 		{
 			get
 			{
+				if (null != test_platform) return test_platform.Value;
 				if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows)) return RuntimePlatform.WindowsPlayer;
 				if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX)) return RuntimePlatform.OSXPlayer;
 				return RuntimePlatform.LinuxPlayer;

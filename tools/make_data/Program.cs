@@ -16,8 +16,10 @@ static class Program
 	const int LV_WEIGHT = 1;			// info_avatar_level row of the hero and its skills
 	const int SKILL_NORMAL = 101;		// plain arrow (e_arrow_weapon.NORMAL)
 	const int SKILL_FIRE = 102;
+	const int SKILL_ICE = 103;			// a second skill to buy and equip
 	const int SKILL_RES_NORMAL = 1001;
 	const int SKILL_RES_FIRE = 1002;
+	const int SKILL_RES_ICE = 1003;
 	const int BUFF_ATK = 1;
 	const int BUFF_STRING_ATK = 70001;
 	const int ITEM_BOW = 300001;		// the hero's weapon and weapon set
@@ -32,11 +34,13 @@ static class Program
 	const int RES_ATLAS = 1;			// info_resource rows
 	const int RES_ITEM_BOW = 2;
 	const int RES_QUEST = 3;
+	const int RES_CONTAINER = 41000001;	// the avatars' container prefab (the hero's obj_container)
 
 	// string table keys: the launch's own (2020, 2066, 2068, 60000070) and the rows' names
 	const int STR_HERO = 10001;
 	const int STR_SKILL_NORMAL = 20001;
 	const int STR_SKILL_FIRE = 20002;
+	const int STR_SKILL_ICE = 20003;
 	const int STR_ITEM_BOW = 30001;
 	const int STR_ENEMY = 40001;
 	const int STR_SCENE_LOBBY = 50001;
@@ -130,6 +134,8 @@ static class Program
 			str(STR_SKILL_NORMAL + 100, "Arrow skill"),
 			str(STR_SKILL_FIRE, "Fire arrow"),
 			str(STR_SKILL_FIRE + 100, "Fire arrow skill"),
+			str(STR_SKILL_ICE, "Ice arrow"),
+			str(STR_SKILL_ICE + 100, "Ice arrow skill"),
 			str(STR_ITEM_BOW, "Bow"),
 			str(STR_ENEMY, "Enemy"),
 			str(STR_SCENE_LOBBY, "Lobby"),
@@ -186,6 +192,15 @@ static class Program
 		t._dic_info.Add(RES_ATLAS, new data_resource { _index = RES_ATLAS, _bundle_name = "ui", _name = "atlas/atlas_common" });
 		t._dic_info.Add(RES_ITEM_BOW, new data_resource { _index = RES_ITEM_BOW, _bundle_name = "prefabs", _name = "item/item_bow" });
 		t._dic_info.Add(RES_QUEST, new data_resource { _index = RES_QUEST, _bundle_name = "prefabs", _name = "quest/qt_stage" });
+
+		// the common UI's prefabs, one row per mgr_res.e_cmn id, named after it
+		foreach (mgr_res.e_cmn cmn in Enum.GetValues(typeof(mgr_res.e_cmn)))
+		{
+			t._dic_info.Add((int)cmn, new data_resource { _index = (int)cmn, _bundle_name = "ui", _name = "res_ui_base/hud/" + cmn });
+		}
+		t._dic_info.Add(RES_CONTAINER, new data_resource { _index = RES_CONTAINER, _bundle_name = "prefabs", _name = "char/obj_container" });
+		// the battle's result panel (mgr_gui.request_game_result)
+		t._dic_info.Add(43000023, new data_resource { _index = 43000023, _bundle_name = "ui", _name = "res_ui_base/panel/panel_result" });
 		t.save_data(file("game_data/info_resource"));
 	}
 
@@ -319,7 +334,7 @@ static class Program
 	static void write_skill_res()
 	{
 		table_skill_res t = table<table_skill_res>();
-		foreach (int id in new int[] { SKILL_RES_NORMAL, SKILL_RES_FIRE })
+		foreach (int id in new int[] { SKILL_RES_NORMAL, SKILL_RES_FIRE, SKILL_RES_ICE })
 		{
 			info_skill_res res = new info_skill_res();
 			res.info_id = id;
@@ -355,6 +370,10 @@ static class Program
 		table_skill t = table<table_skill>();
 		t._dic_skill.Add(SKILL_NORMAL, skill(SKILL_NORMAL, STR_SKILL_NORMAL, e_arrow_weapon.NORMAL, 100, 100, SKILL_RES_NORMAL, 0));
 		t._dic_skill.Add(SKILL_FIRE, skill(SKILL_FIRE, STR_SKILL_FIRE, e_arrow_weapon.FIRE, 150, 50, SKILL_RES_FIRE, 5));
+		t._dic_skill.Add(SKILL_ICE, skill(SKILL_ICE, STR_SKILL_ICE, e_arrow_weapon.ICESHOT, 120, 70, SKILL_RES_ICE, 5));
+		// the bought skills' cash prices (ui_unit_skill.on_buy)
+		t._dic_skill[SKILL_FIRE].info_cost = 30;
+		t._dic_skill[SKILL_ICE].info_cost = 40;
 		t.save_data(file("game_data/info_skill"));
 	}
 
@@ -381,6 +400,8 @@ static class Program
 		hero._lst_skill.Add(SKILL_FIRE);
 		hero.info_ATK = 100;
 		hero.info_HP = 1000;
+		hero.info_cost = 100;	// a level-up costs info_cost * (level + 1) coins
+		hero.info_res_container = RES_CONTAINER;
 		hero.info_hit_rate = 900;
 		hero.info_weight_lv_id = LV_WEIGHT;
 		hero.info_weight_en_id = 1;

@@ -1,0 +1,365 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The single-player arrow game reached from the lobby's main menu: the battle, the upgrade panels
+// and the cash shop. Prefabs are stood in by blank objects carrying the game's classes, kept out
+// of the woken scene as assets are, and found through mgr_resource's asset pool; what the scene's
+// and the prefabs' inspectors hold is set here. The physics stand-in simulates nothing, so hits are
+// delivered through the game's own collision handlers.
+public class arrow_tests : IDisposable
+{
+	const int HERO = 100001, SKILL_FIRE = 102, SKILL_ICE = 103;
+
+	GameObject _assets;
+
+	public void Dispose()
+	{
+		UM_InAppPurchaseManager.TestPurchaseAnswer = null;
+		UltimateMobileSettings.Instance.InAppProducts.Clear();
+		AndroidInAppPurchaseManager._Client.Inventory.Purchases.Clear();
+		EngineLoop.Reset();
+	}
+
+	// ---- stand-ins ----
+
+	// A prefab: a blank object carrying the classes, not woken (its holder is inactive); with a
+	// path, it is in mgr_resource's asset pool under the folder, as an asset already loaded from
+	// the folder's bundle is (the bundle, empty, gives null for the rest).
+	GameObject prefab(string p_folder, string p_path, params Type[] p_classes)
+	{
+		GameObject go = new GameObject(null == p_path ? p_classes[0].Name : Path.GetFileName(p_path));
+		go.transform.parent = _assets.transform;
+		foreach (Type t in p_classes)
+		{
+			go.AddComponent(t);
+		}
+		if (null != p_path)
+		{
+			pool_asset pool;
+			if (!mgr_resource.singleton._www_dic_pool.TryGetValue(p_folder, out pool))
+			{
+				pool = new pool_asset();
+				pool._bundle = (AssetBundle)Activator.CreateInstance(typeof(AssetBundle), true);
+				mgr_resource.singleton._www_dic_pool.Add(p_folder, pool);
+			}
+			pool._dic_obj[mgr_resource.singleton.get_name(p_path)] = go;
+		}
+		return go;
+	}
+
+	static T child<T>(GameObject p_parent, string p_name) where T : Component
+	{
+		GameObject go = new GameObject(p_name);
+		go.transform.parent = p_parent.transform;
+		return null == go.GetComponent<T>() ? go.AddComponent<T>() : go.GetComponent<T>();
+	}
+
+	// The widgets a panel's or unit's inspector points at: every unset NGUI widget, object and
+	// transform field of its classes gets a child of its own (prefab fields, pf_*, stay unset).
+	static void widgets(GameObject p_go)
+	{
+		foreach (MonoBehaviour mb in p_go.GetComponents<MonoBehaviour>())
+		{
+			for (Type t = mb.GetType(); typeof(MonoBehaviour) != t; t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public))
+				{
+					if (f.Name.StartsWith("pf_") || f.Name.StartsWith("_pf_") || typeof(UITweener).IsAssignableFrom(f.FieldType))
+						continue;
+					object v = f.GetValue(mb);
+					if (typeof(UIWidget).IsAssignableFrom(f.FieldType) || typeof(UIProgressBar).IsAssignableFrom(f.FieldType) || typeof(UIToggle) == f.FieldType || typeof(UIInput) == f.FieldType)
+					{
+						if (null == v || !(Component)v) f.SetValue(mb, child_of_type(p_go, f.Name, f.FieldType));
+					}
+					else if (typeof(GameObject) == f.FieldType)
+					{
+						if (null == v || !(GameObject)v) f.SetValue(mb, new GameObject(f.Name) { transform = { parent = p_go.transform } });
+					}
+					else if (typeof(Transform) == f.FieldType)
+					{
+						if (null == v || !(Transform)v) f.SetValue(mb, child<Transform>(p_go, f.Name));
+					}
+					else if (f.FieldType.IsArray && typeof(UIWidget).IsAssignableFrom(f.FieldType.GetElementType()) && null != v)
+					{
+						Array a = (Array)v;
+						for (int i = 0; i < a.Length; ++i)
+							if (null == a.GetValue(i)) a.SetValue(child_of_type(p_go, f.Name + i, f.FieldType.GetElementType()), i);
+					}
+				}
+			}
+		}
+	}
+
+	static Component child_of_type(GameObject p_parent, string p_name, Type p_type)
+	{
+		GameObject go = new GameObject(p_name);
+		go.transform.parent = p_parent.transform;
+		return go.AddComponent(p_type);
+	}
+
+	// The opening and closing tweens the panels' prefabs carry (panels without them close at once).
+	static GameObject tweens(GameObject p_go)
+	{
+		ui_panel_base pl = p_go.GetComponent<ui_panel_base>();
+		pl.m_tw_end_alpha = p_go.AddComponent<TweenAlpha>();
+		pl.m_tw_start_scale = p_go.AddComponent<TweenScale>();
+		pl.m_tw_end_pos = p_go.AddComponent<TweenPosition>();
+		pl.m_tw_end_alpha.enabled = false;
+		pl.m_tw_start_scale.enabled = false;
+		pl.m_tw_end_pos.enabled = false;
+		return p_go;
+	}
+
+	static void frames(int p_n)
+	{
+		for (int i = 0; i < p_n; ++i)
+			EngineLoop.Frame();
+	}
+
+	static void errors_none()
+	{
+		Assert.True(0 == EngineLoop.errors.Count, string.Join("\n", EngineLoop.errors));
+	}
+
+	// ---- the lobby ----
+
+	// The first scene in single play, its tables loaded and the player made as the launch does
+	// (part launch takes the launch itself there; its kick-off, web.Start, is left out here), up
+	// to the lobby's main menu.
+	ui_panel_main_menu to_lobby()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "arrow_tests_" + Guid.NewGuid().ToString("N")));
+		EngineLoop.Reset();
+		first_scene.build();
+		FenteRio.web.singleton.enabled = false;
+		_assets = new GameObject("assets");
+		_assets.SetActive(false);
+
+		// the first scene's inspector
+		mgr_network.singleton._b_single = true;
+		mgr_obj.singleton._hero_index = HERO;
+		mgr_obj.singleton._pf_control = prefab(null, null, typeof(obj_control));
+		prefab("prefabs", "char/obj_container", typeof(obj_container));
+		mgr_gui.singleton.m_ui_3d_anchor = new GameObject("anchor_3d");
+		// one HUD panel slot per anchor
+		mgr_gui.singleton._lst_game_hud.AddRange(new ui_panel_base[Enum.GetValues(typeof(e_ui_anchor)).Length]);
+		mgr_gui.singleton._pl_background = new GameObject("panel_background").AddComponent<ui_panel_background>();
+		prefab("ui", "prefabs_ui/panel_main_menu", typeof(ui_panel_main_menu));
+		widgets(prefab("ui", "res_ui_base/panel/panel_msg", typeof(ui_panel_msg)));
+		frames(1);
+
+		// the load-table panel's work: the tables, the player's control, then the game's start
+		mgr_loader.singleton.load_table_base();
+		ui_panel_load_table load = prefab(null, null, typeof(ui_panel_load_table)).GetComponent<ui_panel_load_table>();
+		IEnumerator tables = load.load_table();
+		while (tables.MoveNext())
+		{
+		}
+		FenteRio.web.singleton._user_info.init();
+		load.set_base_data();
+		mgr_loader.singleton.game_initailize();
+		frames(10);
+		Assert.NotNull(mgr_gui.singleton._pl_main_menu);
+		return mgr_gui.singleton._pl_main_menu;
+	}
+
+	// ---- battle ----
+
+	// The stage scene's root (named as the scene, found after its load), the battle's prefabs in
+	// mgr_ingame's inspector, the HUD, result and enemy prefabs.
+	Bottom_FinishControl to_battle_stand_ins()
+	{
+		GameObject stage = new GameObject("stage_01");
+		db_scene scene = stage.AddComponent<db_scene>();
+		scene._tf_hero_position = child<Transform>(stage, "hero_position");
+		scene._list_tf_enermy_respawn_pos.Add(child<Transform>(stage, "respawn_0"));
+		scene._list_tf_enermy_respawn_pos[0].position = new Vector3(0, -10, 0);
+		Bottom_FinishControl bottom = child<Bottom_FinishControl>(stage, "bottom_line");
+
+		mgr_ingame ingame = mgr_ingame.singleton;
+		GameObject hero = prefab(null, null, typeof(SpriteRenderer), typeof(Animator), typeof(HeroControl));
+		child<SpriteRenderer>(hero, "sp_stand");
+		ingame._pf_hero = hero;
+		foreach (ZENVOVIA.e_arrow_weapon w in Enum.GetValues(typeof(ZENVOVIA.e_arrow_weapon)))
+		{
+			GameObject arrow = prefab(null, null, typeof(ArrowControl), typeof(Rigidbody2D));
+			arrow.name = "arrow_" + w;
+			arrow.GetComponent<ArrowControl>()._aw_type = w;
+			ingame._list_pf_arrow.Add(arrow);
+		}
+		for (int i = 0; i < 3; ++i)
+		{
+			ingame._list_sprite_atk_ready.Add(new Sprite());
+		}
+		ingame._list_effect = new List<GameObject>();
+		for (int i = 0; i < 4; ++i)
+		{
+			ingame._list_effect.Add(prefab(null, null, typeof(Transform)));
+		}
+		// the battle's sounds: the pull, a shot and a hit per arrow, a hit and a death per grade
+		mgr_sound sound = mgr_sound.singleton;
+		foreach (List<AudioClip> clips in new List<AudioClip>[] { sound.sfxClips, sound.shootingArrowsClips, sound.hitArrowsClips, sound.mobhitClips, sound.mobdeadClips })
+		{
+			for (int i = 0; i < 14; ++i)
+			{
+				clips.Add(new AudioClip());
+			}
+		}
+
+		widgets(prefab("ui", "res_ui_base/panel/panel_load", typeof(ui_panel_load)));
+		widgets(prefab("ui", "res_ui_base/hud/ui__hud__base", typeof(ui_panel_hud)));
+		GameObject top_left = prefab("ui", "res_ui_base/hud/ui__hud__base__top_left", typeof(ui_panel_hud_top_left));
+		for (int i = 0; i < 5; ++i)
+		{
+			GameObject slot = child<Transform>(child<Transform>(top_left, "slot_" + i).gameObject, "skill").gameObject;
+			slot.AddComponent<ui_ingame_slot_skill>();
+			widgets(slot);
+			top_left.GetComponent<ui_panel_hud_top_left>()._lst_slot.Add(slot.GetComponent<ui_ingame_slot_skill>());
+		}
+		widgets(top_left);
+		widgets(tweens(prefab("ui", "res_ui_base/hud/ui__hud__time", typeof(ui_panel_hud_time))));
+		widgets(tweens(prefab("ui", "res_ui_base/hud/ui__hud__boss", typeof(ui_panel_hud_boss))));
+		widgets(tweens(prefab("ui", "res_ui_base/hud/ui__hud__reward", typeof(ui_panel_hud_reward))));
+		widgets(prefab("ui", "res_ui_base/panel/panel_result", typeof(ui_panel_result)));
+		widgets(prefab("ui", "res_ui_base/panel/panel_bg", typeof(UIWidget)));
+
+		foreach (string name in new string[] { "enemy_01", "enemy_02" })
+		{
+			GameObject enemy = prefab("enermy", name, typeof(EnermyControl), typeof(Rigidbody2D), typeof(Animator), typeof(CapsuleCollider2D));
+			enemy.tag = "enermy";
+			BalloonControl balloon = child<BalloonControl>(enemy, "balloon");
+			balloon.gameObject.AddComponent<Animator>();
+			balloon.gameObject.AddComponent<CapsuleCollider2D>();
+			balloon.gameObject.tag = "balloon";
+			balloon._enermy = enemy.GetComponent<EnermyControl>();
+			enemy.GetComponent<EnermyControl>()._ctrl_balloon = balloon;
+		}
+		return bottom;
+	}
+
+	// Seeds the engine's random so that the next Range(0, 100) rolls in [p_lo, p_hi): a kill's drop
+	// roll (mgr_gui.request_reward_up: 5..14 gold, 15 and up nothing).
+	static void next_roll(int p_lo, int p_hi)
+	{
+		int seed = 0;
+		for (int roll = -1; roll < p_lo || roll >= p_hi; ++seed)
+		{
+			roll = new System.Random(seed).Next(0, 100);
+		}
+		UnityEngine.Random.InitState(seed - 1);
+	}
+
+	// Frames until the battle has an enemy on the field (spawns are random, one roll each 1.5 s).
+	static EnermyControl next_enemy()
+	{
+		for (int i = 0; i < 6000 && 0 == mgr_ingame.singleton._list_enermy.Count; ++i)
+		{
+			EngineLoop.Frame();
+		}
+		Assert.NotEmpty(mgr_ingame.singleton._list_enermy);
+		return mgr_ingame.singleton._list_enermy[0];
+	}
+
+	// A pull on the field and its release, as mgr_input reads the pointer.
+	static void pull_and_release()
+	{
+		Input.test_mouse_position = new Vector3(100, 100, 0);
+		Input.test_mouse.Add(0);
+		Input.test_mouse_down.Add(0);
+		EngineLoop.Frame();
+		Input.test_mouse_position = new Vector3(120, 90, 0);
+		EngineLoop.Frame();
+		Input.test_mouse.Remove(0);
+		Input.test_mouse_up.Add(0);
+		EngineLoop.Frame();
+	}
+
+	// The rest of the stage's enemies reach the bottom line (a kill each), dropping nothing.
+	static void rest_reach_the_bottom(Bottom_FinishControl p_bottom)
+	{
+		while (mgr_ingame.singleton._kill_mob_count < mgr_ingame.singleton._info_quest.info_mob_count)
+		{
+			EnermyControl enemy = next_enemy();
+			next_roll(15, 100);
+			p_bottom.SendMessage("OnTriggerEnter2D", enemy.GetComponent<Collider2D>());
+		}
+		frames(100);
+	}
+
+	[Fact]
+	public void battle_from_the_main_menu_fires_kills_wins_and_credits_the_drop_once()
+	{
+		ui_panel_main_menu menu = to_lobby();
+		Bottom_FinishControl bottom = to_battle_stand_ins();
+		// saved progress: the fire arrow in the first skill slot
+		mgr_storage.singleton.set_skill_slot(0, SKILL_FIRE);
+		widgets(prefab("ui", "prefabs_ui/panel_req_loading", typeof(ui_panel_req_loading)));
+
+		// stage 1 from the main menu: the single player's team, the scene, the HUD
+		menu.on_battle();
+		frames(10);
+		errors_none();
+		Assert.NotNull(mgr_obj.singleton.get_self_control().get_active_avatar_team());
+		Assert.Equal(200001, mgr_ingame.singleton._info_quest.info_id);
+		Assert.NotNull(mgr_gui.singleton._pl_hud);
+		Assert.Equal(30, mgr_ingame.singleton._limit_arrow_count);
+
+		// the fire arrow picked on the HUD, one pull and release fires it
+		EnermyControl enemy = next_enemy();
+		ui_ingame_slot_skill slot = mgr_gui.singleton._pl_hud_top_left._lst_slot[0];
+		slot.on_press_apply_skill();
+		slot.on_release_apply_skill();
+		EngineLoop.Frame();
+		pull_and_release();
+		errors_none();
+		GameObject arrow = GameObject.Find("arrow_FIRE(Clone)");
+		Assert.NotNull(arrow);
+		Assert.Equal(29, mgr_ingame.singleton._limit_arrow_count);
+		Assert.NotEqual(Vector2.zero, arrow.GetComponent<Rigidbody2D>().velocity);
+
+		// its hit kills the enemy (hp 110, fire 150), drops gold and throws fire pieces
+		next_roll(5, 15);
+		arrow.SendMessage("OnTriggerEnter2D", enemy.GetComponent<Collider2D>());
+		errors_none();
+		Assert.Equal(1, mgr_ingame.singleton._kill_mob_count);
+		Assert.Equal(10, mgr_ingame.singleton._reward_coin);
+		GameObject piece = GameObject.Find("arrow_FIRE_PIECE(Clone)");
+		Assert.Equal(ZENVOVIA.e_arrow_weapon.FIRE_PIECE, piece.GetComponent<ArrowControl>()._aw_type);
+
+		// the win: the stage stored, the drop credited
+		rest_reach_the_bottom(bottom);
+		errors_none();
+		Assert.NotNull(mgr_gui.singleton._pl_result);
+		Assert.Equal(200001, PlayerPrefs.GetInt("ClearQuestId"));
+		Assert.Equal(1010UL, FenteRio.web.singleton._user_info._coin);
+		Assert.Equal(0f, Time.timeScale);
+		mgr_gui.singleton._pl_result.on_next();
+		Assert.Equal(2, mgr_storage.singleton.get_stage());
+
+		// the next stage loads the same scene again; its win credits no drop of the last one
+		frames(10);
+		Assert.Equal(200002, mgr_ingame.singleton._info_quest.info_id);
+		Assert.Equal(30, mgr_ingame.singleton._limit_arrow_count);
+		Assert.Equal(1f, Time.timeScale);
+		rest_reach_the_bottom(bottom);
+		errors_none();
+		Assert.NotNull(mgr_gui.singleton._pl_result);
+		Assert.Equal(1010UL, FenteRio.web.singleton._user_info._coin);
+		Assert.Equal(1010, mgr_storage.singleton.get_gold());
+
+		// back to the lobby, the game runs again; a battle from there loads the scene again
+		mgr_gui.singleton._pl_result.on_exit();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(mgr_gui.singleton._pl_hud);
+		frames(10);
+		mgr_gui.singleton._pl_main_menu.on_battle();
+		frames(10);
+		errors_none();
+		Assert.NotNull(mgr_gui.singleton._pl_hud);
+	}
+}
