@@ -346,7 +346,7 @@ public class ui_panel_equip : ui_panel_base
     public override void start_panel()
     {
         mgr_gui.adjust_depth(gameObject, _panel_depth);
-        mgr_gui.singleton.set_active_lobby_main(false);
+        mgr_gui.singleton.check_main_scene_and_set_active_lobby_main(false);
         mgr_sound.singleton.play_quest_bgmusic();
 
         //start체크

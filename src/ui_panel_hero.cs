@@ -202,7 +202,7 @@ public class ui_panel_hero : ui_panel_base
     {
         // The lobby main view is shown again before the panel closes, undoing what start_panel
         // hid.
-        mgr_gui.singleton.set_active_lobby_main(true);
+        mgr_gui.singleton.check_main_scene_and_set_active_lobby_main(true);
         request_finish();
     }
 
@@ -218,7 +218,7 @@ public class ui_panel_hero : ui_panel_base
     public override void start_panel()
     {
         mgr_gui.adjust_depth(gameObject, _panel_depth);
-        mgr_gui.singleton.set_active_lobby_main(false);
+        mgr_gui.singleton.check_main_scene_and_set_active_lobby_main(false);
         mgr_sound.singleton.play_quest_bgmusic();
 
         //start체크

@@ -162,7 +162,7 @@ public class ui_panel_skill : ui_panel_base
 	//---------------------------------
 	public void on_exit()
 	{
-		mgr_gui.singleton.set_active_lobby_main (true);
+		mgr_gui.singleton.check_main_scene_and_set_active_lobby_main (true);
 		request_finish ();
 	}
 	
@@ -174,7 +174,7 @@ public class ui_panel_skill : ui_panel_base
 	public override void start_panel()
 	{
 		mgr_gui.adjust_depth(gameObject, _panel_depth);
-		mgr_gui.singleton.set_active_lobby_main (false);
+		mgr_gui.singleton.check_main_scene_and_set_active_lobby_main (false);
 		mgr_sound.singleton.play_quest_bgmusic ();
 		
 		if (null == m_tw_end_alpha)

@@ -144,13 +144,19 @@ public class arrow_tests : IDisposable
 		mgr_network.singleton._b_single = true;
 		mgr_obj.singleton._hero_index = HERO;
 		mgr_obj.singleton._pf_control = prefab(null, null, typeof(obj_control));
-		prefab("prefabs", "char/obj_container", typeof(obj_container));
+		GameObject container = prefab("prefabs", "char/obj_container", typeof(obj_container), typeof(obj_stat), typeof(obj_skill));
+		obj_container con = container.GetComponent<obj_container>();
+		con._stat = container.GetComponent<obj_stat>();
+		con._stat._con_owner = con;
+		con._skill = container.GetComponent<obj_skill>();
+		con._skill._con_owner = con;
 		mgr_gui.singleton.m_ui_3d_anchor = new GameObject("anchor_3d");
 		// one HUD panel slot per anchor
 		mgr_gui.singleton._lst_game_hud.AddRange(new ui_panel_base[Enum.GetValues(typeof(e_ui_anchor)).Length]);
 		mgr_gui.singleton._pl_background = new GameObject("panel_background").AddComponent<ui_panel_background>();
 		prefab("ui", "prefabs_ui/panel_main_menu", typeof(ui_panel_main_menu));
 		widgets(prefab("ui", "res_ui_base/panel/panel_msg", typeof(ui_panel_msg)));
+		prefab("ui", "res_ui_base/panel/panel_bg", typeof(UIWidget));
 		frames(1);
 
 		// the load-table panel's work: the tables, the player's control, then the game's start
@@ -164,6 +170,7 @@ public class arrow_tests : IDisposable
 		load.set_base_data();
 		mgr_loader.singleton.game_initailize();
 		frames(10);
+		errors_none();
 		Assert.NotNull(mgr_gui.singleton._pl_main_menu);
 		return mgr_gui.singleton._pl_main_menu;
 	}
@@ -226,7 +233,6 @@ public class arrow_tests : IDisposable
 		widgets(tweens(prefab("ui", "res_ui_base/hud/ui__hud__boss", typeof(ui_panel_hud_boss))));
 		widgets(tweens(prefab("ui", "res_ui_base/hud/ui__hud__reward", typeof(ui_panel_hud_reward))));
 		widgets(prefab("ui", "res_ui_base/panel/panel_result", typeof(ui_panel_result)));
-		widgets(prefab("ui", "res_ui_base/panel/panel_bg", typeof(UIWidget)));
 
 		foreach (string name in new string[] { "enemy_01", "enemy_02" })
 		{
@@ -361,5 +367,134 @@ public class arrow_tests : IDisposable
 		frames(10);
 		errors_none();
 		Assert.NotNull(mgr_gui.singleton._pl_hud);
+	}
+
+	// ---- upgrade ----
+
+	// A scroll view prefab or object: UIScrollViewExtension over its "ScrollView" child, building
+	// rows and units from the given prefabs.
+	static UIScrollViewExtension scroll(GameObject p_go, GameObject p_row, GameObject p_unit)
+	{
+		UIScrollViewExtension sve = p_go.AddComponent<UIScrollViewExtension>();
+		sve.objScrollView = child<UIScrollView>(p_go, "ScrollView").gameObject;
+		sve.pfRow = p_row;
+		sve.pfUnit = p_unit;
+		return sve;
+	}
+
+	// The open message box's OK, then the frame its closing answers in.
+	static void ok_msg()
+	{
+		GameObject.Find("panel_msg(Clone)").GetComponent<ui_panel_msg>().on_click_ok();
+		EngineLoop.Frame();
+	}
+
+	static T unit_of<T>(GameObject p_scroll, Func<T, bool> p_match) where T : Component
+	{
+		foreach (T unit in p_scroll.GetComponentsInChildren<T>())
+		{
+			if (p_match(unit))
+				return unit;
+		}
+		return null;
+	}
+
+	[Fact]
+	public void upgrade_buys_equips_over_a_skill_and_refuses_a_level_up_short_of_its_price()
+	{
+		ui_panel_main_menu menu = to_lobby();
+
+		// the upgrade panel, its skill list, and the hero and skill panels it opens
+		GameObject skill_unit = prefab(null, null, typeof(ui_unit_skill));
+		skill_unit.GetComponent<ui_unit_skill>()._sp_list = new List<UISprite> { child<UISprite>(skill_unit, "sp_bought") };
+		widgets(skill_unit);
+		GameObject equip = tweens(prefab("ui", "prefabs_ui/panel_equip", typeof(ui_panel_equip)));
+		ui_panel_equip pl_equip = equip.GetComponent<ui_panel_equip>();
+		pl_equip.obj_skill_scroll = scroll(child<Transform>(equip, "skill_scroll").gameObject, null, skill_unit).gameObject;
+		for (int i = 0; i < 5; ++i)
+		{
+			pl_equip._list_skill_icon.Add(child<UISprite>(equip, "slot_" + i));
+		}
+		widgets(equip);
+
+		GameObject top_menu = prefab(null, null, typeof(ui_top_menu));
+		widgets(top_menu);
+		GameObject hero_unit = prefab(null, null, typeof(ui_unit_hero));
+		ui_unit_hero uh = hero_unit.GetComponent<ui_unit_hero>();
+		uh._sp_list = new List<UISprite> { child<UISprite>(hero_unit, "sp_owned"), child<UISprite>(hero_unit, "sp_equipped") };
+		uh._sp_elem_list = new List<UISprite>();
+		widgets(hero_unit);
+		GameObject hero_list = prefab(null, null, typeof(Transform));
+		scroll(hero_list, prefab(null, null, typeof(ui_hero_row_container)), hero_unit);
+		ui_panel_hero pl_hero = tweens(prefab("ui", "prefabs_ui/panel_hero", typeof(ui_panel_hero))).GetComponent<ui_panel_hero>();
+		pl_hero.pf_topmenu = top_menu;
+		pl_hero.pf_scrollview = hero_list;
+		widgets(pl_hero.gameObject);
+		GameObject skill_list = prefab(null, null, typeof(Transform));
+		scroll(skill_list, prefab(null, null, typeof(ui_skill_row_container)), skill_unit);
+		ui_panel_skill pl_skill = tweens(prefab("ui", "prefabs_ui/panel_skill", typeof(ui_panel_skill))).GetComponent<ui_panel_skill>();
+		pl_skill.pf_topmenu = top_menu;
+		pl_skill.pf_scrollview = skill_list;
+		widgets(pl_skill.gameObject);
+
+		menu.on_upgrade();
+		frames(5);
+		pl_equip = mgr_gui.singleton._pl_equip;
+		Assert.NotNull(pl_equip);
+		ui_unit_skill fire = unit_of<ui_unit_skill>(pl_equip.obj_skill_scroll, u => SKILL_FIRE == (int)u._st_skill._index);
+		ui_unit_skill ice = unit_of<ui_unit_skill>(pl_equip.obj_skill_scroll, u => SKILL_ICE == (int)u._st_skill._index);
+
+		// both skills bought with cash (100 - 30 - 40)
+		fire.on_buy();
+		ok_msg();
+		ice.on_buy();
+		ok_msg();
+		errors_none();
+		Assert.Equal(30UL, FenteRio.web.singleton._user_info._cash);
+		Assert.Equal(e_equip_state.RELEASE, mgr_storage.singleton.get_skill_state(SKILL_ICE));
+
+		// the fire arrow into the first slot, then the ice arrow over it: the fire arrow is owned,
+		// no longer equipped, and the hero's HP counts the ice arrow only
+		fire.on_equip();
+		pl_equip.on_slot_1();
+		ice.on_equip();
+		pl_equip.on_slot_1();
+		Assert.Equal(SKILL_ICE, mgr_storage.singleton.get_skill_slot(0));
+		Assert.Equal(e_equip_state.EQUIP, mgr_storage.singleton.get_skill_state(SKILL_ICE));
+		Assert.Equal(e_equip_state.RELEASE, mgr_storage.singleton.get_skill_state(SKILL_FIRE));
+
+		// the skill list and the hero roster open from the upgrade panel
+		pl_equip.Equip_Skill();
+		frames(5);
+		Assert.NotNull(mgr_gui.singleton._pl_skill);
+		Assert.NotNull(unit_of<ui_unit_skill>(mgr_gui.singleton._pl_skill.obj_scroll, u => SKILL_ICE == (int)u._st_skill._index));
+		pl_equip.Equip_Hero();
+		frames(5);
+		Assert.NotNull(mgr_gui.singleton._pl_hero);
+		ui_unit_hero hero = unit_of<ui_unit_hero>(mgr_gui.singleton._pl_hero.obj_scroll, u => null != u._obj_con);
+		Assert.Equal(HERO, hero._obj_con.get_info_avatar().info_id);
+
+		// the hero is not for sale; its next level shows 100 * (1 + 1) = 200 coins
+		Assert.False(hero._obj_equip_cost.activeSelf);
+		Assert.False(hero._sp_btn.gameObject.activeSelf);
+		Assert.Equal("200", hero._lbl_levelup_price.text);
+
+		// 150 coins are short of it: refused
+		mgr_storage.singleton.set_gold(150);
+		mgr_storage.singleton.update_pay_data();
+		hero.on_levelup();
+		ok_msg();
+		Assert.Equal(1, hero._obj_con.get_avatar_level());
+		Assert.Equal(150UL, FenteRio.web.singleton._user_info._coin);
+
+		// with 1000 it goes up, charged the price shown, and is stored as the hero's level
+		mgr_storage.singleton.set_gold(1000);
+		mgr_storage.singleton.update_pay_data();
+		hero.on_levelup();
+		errors_none();
+		Assert.Equal(2, hero._obj_con.get_avatar_level());
+		Assert.Equal(800UL, FenteRio.web.singleton._user_info._coin);
+		Assert.Equal(2, mgr_storage.singleton.get_hero_level());
+		Assert.Equal("300", hero._lbl_levelup_price.text);
 	}
 }
