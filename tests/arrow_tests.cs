@@ -20,6 +20,7 @@ public class arrow_tests : IDisposable
 	public void Dispose()
 	{
 		UM_InAppPurchaseManager.TestPurchaseAnswer = null;
+		mgr_charge._b_delay = false;
 		UltimateMobileSettings.Instance.InAppProducts.Clear();
 		AndroidInAppPurchaseManager._Client.Inventory.Purchases.Clear();
 		EngineLoop.Reset();
@@ -28,17 +29,17 @@ public class arrow_tests : IDisposable
 	// ---- stand-ins ----
 
 	// A prefab: a blank object carrying the classes, not woken (its holder is inactive); with a
-	// path, it is in mgr_resource's asset pool under the folder, as an asset already loaded from
-	// the folder's bundle is (the bundle, empty, gives null for the rest).
+	// folder, it is in mgr_resource's asset pool, as an asset already loaded from the folder's
+	// bundle is (the bundle, empty, gives null for the rest).
 	GameObject prefab(string p_folder, string p_path, params Type[] p_classes)
 	{
-		GameObject go = new GameObject(null == p_path ? p_classes[0].Name : Path.GetFileName(p_path));
+		GameObject go = new GameObject(Path.GetFileName(p_path));
 		go.transform.parent = _assets.transform;
 		foreach (Type t in p_classes)
 		{
 			go.AddComponent(t);
 		}
-		if (null != p_path)
+		if (null != p_folder)
 		{
 			pool_asset pool;
 			if (!mgr_resource.singleton._www_dic_pool.TryGetValue(p_folder, out pool))
@@ -143,7 +144,7 @@ public class arrow_tests : IDisposable
 		// the first scene's inspector
 		mgr_network.singleton._b_single = true;
 		mgr_obj.singleton._hero_index = HERO;
-		mgr_obj.singleton._pf_control = prefab(null, null, typeof(obj_control));
+		mgr_obj.singleton._pf_control = prefab(null, "control", typeof(obj_control));
 		GameObject container = prefab("prefabs", "char/obj_container", typeof(obj_container), typeof(obj_stat), typeof(obj_skill));
 		obj_container con = container.GetComponent<obj_container>();
 		con._stat = container.GetComponent<obj_stat>();
@@ -161,7 +162,7 @@ public class arrow_tests : IDisposable
 
 		// the load-table panel's work: the tables, the player's control, then the game's start
 		mgr_loader.singleton.load_table_base();
-		ui_panel_load_table load = prefab(null, null, typeof(ui_panel_load_table)).GetComponent<ui_panel_load_table>();
+		ui_panel_load_table load = prefab(null, "panel_load_table", typeof(ui_panel_load_table)).GetComponent<ui_panel_load_table>();
 		IEnumerator tables = load.load_table();
 		while (tables.MoveNext())
 		{
@@ -189,13 +190,12 @@ public class arrow_tests : IDisposable
 		Bottom_FinishControl bottom = child<Bottom_FinishControl>(stage, "bottom_line");
 
 		mgr_ingame ingame = mgr_ingame.singleton;
-		GameObject hero = prefab(null, null, typeof(SpriteRenderer), typeof(Animator), typeof(HeroControl));
+		GameObject hero = prefab(null, "hero", typeof(SpriteRenderer), typeof(Animator), typeof(HeroControl));
 		child<SpriteRenderer>(hero, "sp_stand");
 		ingame._pf_hero = hero;
 		foreach (ZENVOVIA.e_arrow_weapon w in Enum.GetValues(typeof(ZENVOVIA.e_arrow_weapon)))
 		{
-			GameObject arrow = prefab(null, null, typeof(ArrowControl), typeof(Rigidbody2D));
-			arrow.name = "arrow_" + w;
+			GameObject arrow = prefab(null, "arrow_" + w, typeof(ArrowControl), typeof(Rigidbody2D));
 			arrow.GetComponent<ArrowControl>()._aw_type = w;
 			ingame._list_pf_arrow.Add(arrow);
 		}
@@ -206,7 +206,7 @@ public class arrow_tests : IDisposable
 		ingame._list_effect = new List<GameObject>();
 		for (int i = 0; i < 4; ++i)
 		{
-			ingame._list_effect.Add(prefab(null, null, typeof(Transform)));
+			ingame._list_effect.Add(prefab(null, "effect_" + i));
 		}
 		// the battle's sounds: the pull, a shot and a hit per arrow, a hit and a death per grade
 		mgr_sound sound = mgr_sound.singleton;
@@ -238,12 +238,7 @@ public class arrow_tests : IDisposable
 		{
 			GameObject enemy = prefab("enermy", name, typeof(EnermyControl), typeof(Rigidbody2D), typeof(Animator), typeof(CapsuleCollider2D));
 			enemy.tag = "enermy";
-			BalloonControl balloon = child<BalloonControl>(enemy, "balloon");
-			balloon.gameObject.AddComponent<Animator>();
-			balloon.gameObject.AddComponent<CapsuleCollider2D>();
-			balloon.gameObject.tag = "balloon";
-			balloon._enermy = enemy.GetComponent<EnermyControl>();
-			enemy.GetComponent<EnermyControl>()._ctrl_balloon = balloon;
+			enemy.GetComponent<EnermyControl>()._ctrl_balloon = child<BalloonControl>(enemy, "balloon");
 		}
 		return bottom;
 	}
@@ -405,7 +400,7 @@ public class arrow_tests : IDisposable
 		ui_panel_main_menu menu = to_lobby();
 
 		// the upgrade panel, its skill list, and the hero and skill panels it opens
-		GameObject skill_unit = prefab(null, null, typeof(ui_unit_skill));
+		GameObject skill_unit = prefab(null, "unit_skill", typeof(ui_unit_skill));
 		skill_unit.GetComponent<ui_unit_skill>()._sp_list = new List<UISprite> { child<UISprite>(skill_unit, "sp_bought") };
 		widgets(skill_unit);
 		GameObject equip = tweens(prefab("ui", "prefabs_ui/panel_equip", typeof(ui_panel_equip)));
@@ -417,21 +412,21 @@ public class arrow_tests : IDisposable
 		}
 		widgets(equip);
 
-		GameObject top_menu = prefab(null, null, typeof(ui_top_menu));
+		GameObject top_menu = prefab(null, "top_menu", typeof(ui_top_menu));
 		widgets(top_menu);
-		GameObject hero_unit = prefab(null, null, typeof(ui_unit_hero));
+		GameObject hero_unit = prefab(null, "unit_hero", typeof(ui_unit_hero));
 		ui_unit_hero uh = hero_unit.GetComponent<ui_unit_hero>();
 		uh._sp_list = new List<UISprite> { child<UISprite>(hero_unit, "sp_owned"), child<UISprite>(hero_unit, "sp_equipped") };
 		uh._sp_elem_list = new List<UISprite>();
 		widgets(hero_unit);
-		GameObject hero_list = prefab(null, null, typeof(Transform));
-		scroll(hero_list, prefab(null, null, typeof(ui_hero_row_container)), hero_unit);
+		GameObject hero_list = prefab(null, "hero_list");
+		scroll(hero_list, prefab(null, "row_hero", typeof(ui_hero_row_container)), hero_unit);
 		ui_panel_hero pl_hero = tweens(prefab("ui", "prefabs_ui/panel_hero", typeof(ui_panel_hero))).GetComponent<ui_panel_hero>();
 		pl_hero.pf_topmenu = top_menu;
 		pl_hero.pf_scrollview = hero_list;
 		widgets(pl_hero.gameObject);
-		GameObject skill_list = prefab(null, null, typeof(Transform));
-		scroll(skill_list, prefab(null, null, typeof(ui_skill_row_container)), skill_unit);
+		GameObject skill_list = prefab(null, "skill_list");
+		scroll(skill_list, prefab(null, "row_skill", typeof(ui_skill_row_container)), skill_unit);
 		ui_panel_skill pl_skill = tweens(prefab("ui", "prefabs_ui/panel_skill", typeof(ui_panel_skill))).GetComponent<ui_panel_skill>();
 		pl_skill.pf_topmenu = top_menu;
 		pl_skill.pf_scrollview = skill_list;
@@ -496,5 +491,74 @@ public class arrow_tests : IDisposable
 		Assert.Equal(800UL, FenteRio.web.singleton._user_info._coin);
 		Assert.Equal(2, mgr_storage.singleton.get_hero_level());
 		Assert.Equal("300", hero._lbl_levelup_price.text);
+	}
+
+	// ---- cash shop ----
+
+	[Fact]
+	public void shop_sells_gold_and_stamina_for_cash_and_credits_a_store_purchase_only_when_paid()
+	{
+		ui_panel_main_menu menu = to_lobby();
+
+		// a store's device, the billing settings' product, billing connected as the launch does it
+		Application.test_platform = RuntimePlatform.Android;
+		UM_InAppProduct product = new UM_InAppProduct();
+		product.id = "cash_100";
+		product.AndroidTemplate.SKU = "cash_100";
+		UltimateMobileSettings.Instance.InAppProducts.Add(product);
+		mgr_charge._b_delay = false;
+		mgr_charge.singleton.Initailize();
+		frames(2);
+
+		// the shop panel: its products in a scroll view
+		GameObject unit = prefab(null, "unit_shop_cash", typeof(ui_unit_shop_cash));
+		widgets(unit);
+		GameObject shop = tweens(prefab("ui", "prefabs_ui/panel_shop_cash", typeof(ui_panel_shop_cash)));
+		shop.GetComponent<ui_panel_shop_cash>()._obj_scroll = scroll(child<Transform>(shop, "scroll").gameObject, null, unit).gameObject;
+		widgets(shop);
+		menu.on_store();
+		frames(2);
+		ui_panel_shop_cash pl_shop = mgr_gui.singleton._pl_shop_cash;
+		Assert.NotNull(pl_shop);
+		ui_unit_shop_cash cash = unit_of<ui_unit_shop_cash>(pl_shop._obj_scroll, u => u._lbl_desc.text == "x100");
+		ui_unit_shop_cash gold = unit_of<ui_unit_shop_cash>(pl_shop._obj_scroll, u => u._lbl_desc.text == "x1000");
+		ui_unit_shop_cash stamina = unit_of<ui_unit_shop_cash>(pl_shop._obj_scroll, u => u._lbl_desc.text == "x10");
+		FenteRio.user_info info = FenteRio.web.singleton._user_info;
+
+		// gold (1000 for 10 cash) and stamina (10 for 5 cash), each confirmed
+		gold.on_purchase();
+		ok_msg();
+		ok_msg();
+		stamina.on_purchase();
+		ok_msg();
+		ok_msg();
+		errors_none();
+		Assert.Equal(2000UL, info._coin);
+		Assert.Equal(20UL, info._stamina);
+		Assert.Equal(85UL, info._cash);
+		Assert.Equal(85, mgr_storage.singleton.get_cash());
+
+		// cash from the store: unpaid, nothing is credited
+		cash.on_purchase();
+		frames(2);
+		Assert.Equal(85UL, info._cash);
+
+		// paid (a test's own answer): credited, and consumed so the product can be bought again
+		UM_InAppPurchaseManager.TestPurchaseAnswer = delegate(UM_InAppProduct p)
+		{
+			UM_PurchaseResult paid = new UM_PurchaseResult();
+			paid.isSuccess = true;
+			paid.Google_PurchaseInfo = new GooglePurchaseTemplate();
+			paid.Google_PurchaseInfo.SKU = p.AndroidTemplate.SKU;
+			paid.Google_PurchaseInfo.OriginalJson = "{}";
+			paid.Google_PurchaseInfo.Signature = "signature";
+			return paid;
+		};
+		cash.on_purchase();
+		frames(2);
+		errors_none();
+		Assert.Equal(185UL, info._cash);
+		Assert.Equal(185, mgr_storage.singleton.get_cash());
+		Assert.Empty(AndroidInAppPurchaseManager._Client.Inventory.Purchases);
 	}
 }
