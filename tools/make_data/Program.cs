@@ -193,13 +193,13 @@ static class Program
 		t._dic_info.Add(RES_ITEM_BOW, new data_resource { _index = RES_ITEM_BOW, _bundle_name = "prefabs", _name = "item/item_bow" });
 		t._dic_info.Add(RES_QUEST, new data_resource { _index = RES_QUEST, _bundle_name = "prefabs", _name = "quest/qt_stage" });
 
-		// the common UI's prefabs, one row per mgr_res.e_cmn id, named after it
+		// the arrow game's prefabs: the common UI's (one row per mgr_res.e_cmn id, named after it),
+		// the avatars' container and the battle's result panel (mgr_gui.request_game_result)
 		foreach (mgr_res.e_cmn cmn in Enum.GetValues(typeof(mgr_res.e_cmn)))
 		{
 			t._dic_info.Add((int)cmn, new data_resource { _index = (int)cmn, _bundle_name = "ui", _name = "res_ui_base/hud/" + cmn });
 		}
 		t._dic_info.Add(RES_CONTAINER, new data_resource { _index = RES_CONTAINER, _bundle_name = "prefabs", _name = "char/obj_container" });
-		// the battle's result panel (mgr_gui.request_game_result)
 		t._dic_info.Add(43000023, new data_resource { _index = 43000023, _bundle_name = "ui", _name = "res_ui_base/panel/panel_result" });
 		t.save_data(file("game_data/info_resource"));
 	}
