@@ -2,7 +2,8 @@
 // Not a Unity API; the player (player/) and the tests drive the scripts through it.
 // Each Frame: time advances one fixed step; Start (once, before a script's first Update);
 // FixedUpdate as fixed steps fall due; Update; Invoke calls; coroutines waiting on null,
-// WaitForSeconds, AsyncOperation/WWW; LateUpdate; WaitForEndOfFrame; then pending Destroys.
+// WaitForSeconds, AsyncOperation/WWW; LateUpdate; OnGUI (one GUI pass, see GUI.cs);
+// WaitForEndOfFrame; then pending Destroys.
 // Awake/OnEnable run when an active object gets a script or becomes active, OnDisable when it
 // stops being active, OnDisable/OnDestroy when it is destroyed. Script methods are found by
 // reflection (public or private, base classes too), exceptions are logged and the frame goes on.
@@ -26,8 +27,8 @@ namespace UnityEngine
 		public static readonly List<Exception> errors = new List<Exception>();
 
 		internal const int WAIT_FRAME = 0, WAIT_SECONDS = 1, WAIT_END_OF_FRAME = 2, WAIT_FIXED = 3, WAIT_COROUTINE = 4, WAIT_UNTIL = 5;
-		const int AWAKE = 0, ON_ENABLE = 1, START = 2, UPDATE = 3, LATE_UPDATE = 4, FIXED_UPDATE = 5, ON_DISABLE = 6, ON_DESTROY = 7, ON_APPLICATION_QUIT = 8;
-		static readonly string[] s_message_names = { "Awake", "OnEnable", "Start", "Update", "LateUpdate", "FixedUpdate", "OnDisable", "OnDestroy", "OnApplicationQuit" };
+		const int AWAKE = 0, ON_ENABLE = 1, START = 2, UPDATE = 3, LATE_UPDATE = 4, FIXED_UPDATE = 5, ON_DISABLE = 6, ON_DESTROY = 7, ON_APPLICATION_QUIT = 8, ON_GUI = 9;
+		static readonly string[] s_message_names = { "Awake", "OnEnable", "Start", "Update", "LateUpdate", "FixedUpdate", "OnDisable", "OnDestroy", "OnApplicationQuit", "OnGUI" };
 		static readonly Dictionary<Type, MethodInfo[]> s_messages = new Dictionary<Type, MethodInfo[]>();
 
 		internal static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
@@ -71,6 +72,9 @@ namespace UnityEngine
 			run_invokes();
 			resume(WAIT_FRAME);
 			send_all(LATE_UPDATE);
+			GUI.begin_pass();
+			send_all(ON_GUI);
+			GUI.end_pass();
 			s_end_of_frame = true;
 			resume(WAIT_END_OF_FRAME);
 
@@ -127,6 +131,7 @@ namespace UnityEngine
 			s_in_frame = false;
 			Time.reset();
 			Input.reset();
+			GUI.reset();
 			Application.reset();
 			PlayerPrefs.reset();
 			Resources.reset();
