@@ -27,6 +27,7 @@ public static class Program
 		else
 		{
 			first_scene.build();
+			EngineLoop.paced = true;
 			frames = EngineLoop.Run(max_frames);
 		}
 		PlayerPrefs.Save();
