@@ -31,7 +31,7 @@ public static class Program
 			frames = EngineLoop.Run(max_frames);
 		}
 		PlayerPrefs.Save();
-		Console.WriteLine("player: ran " + frames + " frames" + (EngineLoop.quit_requested ? ", quit by the game" : ", frame limit reached") + ", " + EngineLoop.errors.Count + " script errors");
+		Console.WriteLine("player: ran " + frames + " frames" + (EngineLoop.quit_requested ? ", quit by the game" : frames < max_frames ? ", input ended" : ", frame limit reached") + ", " + EngineLoop.errors.Count + " script errors");
 		Console.WriteLine("player: panels open: " + mgr_gui.singleton.get__ui_stack_string().Trim().Replace(Environment.NewLine, ", "));
 		if (EngineLoop.errors.Count > 0)
 			Console.WriteLine("player: the launch stopped at: " + EngineLoop.errors[0].Message);

@@ -42,6 +42,42 @@ public static class first_scene
 	}
 	public const int web_port = 8087;
 	public const int es_port = 10102;
+	public static string web_servers_url() { return "http://" + servers_host() + ":" + web_port; }
+
+	// One object per class, named after it, under p_parent; each class wakes as it is added.
+	public static List<Component> add_objects(Type[] p_classes, Transform p_parent)
+	{
+		List<Component> woken = new List<Component>();
+		for (int i = 0; i < p_classes.Length; ++i)
+		{
+			GameObject go = new GameObject(p_classes[i].Name);
+			go.transform.parent = p_parent;
+			woken.Add(go.AddComponent(p_classes[i]));
+		}
+		return woken;
+	}
+
+	// The UI root with one anchor object per e_ui_anchor, that mgr_gui places panels under
+	// (m_ui_2d_anchor, m_ui_top_anchor).
+	public static GameObject[] ui_anchors()
+	{
+		GameObject ui_root = new GameObject("ui_root");
+		GameObject[] anchors = new GameObject[Enum.GetValues(typeof(e_ui_anchor)).Length];
+		for (int i = 0; i < anchors.Length; ++i)
+		{
+			anchors[i] = new GameObject("anchor" + ((e_ui_anchor)i).ToString());
+			anchors[i].transform.parent = ui_root.transform;
+		}
+		return anchors;
+	}
+
+	// The service info's inspector values: its URL on the web stand-ins at p_web_url (the service
+	// info then names the web API).
+	public static void set_service_info(string p_web_url)
+	{
+		FenteRio.service_info.singleton.m_e_access_server_type = FenteRio.eServerURL.Develop_External;
+		FenteRio.service_info.singleton.m_serviceinfo_dev_url = p_web_url + "/service_info";
+	}
 
 	// Builds the scene: the roots root_game and root_object, then one object per class, named after
 	// it, the UI root with one anchor object per e_ui_anchor that mgr_gui places panels under, and
@@ -50,21 +86,10 @@ public static class first_scene
 	{
 		GameObject root_game = new GameObject("root_game");
 		new GameObject("root_object");
-		GameObject ui_root = new GameObject("ui_root");
-		GameObject[] anchors = new GameObject[Enum.GetValues(typeof(e_ui_anchor)).Length];
-		for (int i = 0; i < anchors.Length; ++i)
-		{
-			anchors[i] = new GameObject("anchor" + ((e_ui_anchor)i).ToString());
-			anchors[i].transform.parent = ui_root.transform;
-		}
+		GameObject[] anchors = ui_anchors();
+		GameObject ui_root = anchors[0].transform.parent.gameObject;
 
-		List<Component> woken = new List<Component>();
-		for (int i = 0; i < classes.Length; ++i)
-		{
-			GameObject go = new GameObject(classes[i].Name);
-			go.transform.parent = root_game.transform;
-			woken.Add(go.AddComponent(classes[i]));
-		}
+		List<Component> woken = add_objects(classes, root_game.transform);
 		mgr_obj.singleton._root_game = root_game;
 		mgr_obj.singleton._pf_control = Resources.Load<GameObject>("prefabs/pf_control");
 		mgr_obj.singleton._hero_index = 100001;
@@ -77,9 +102,8 @@ public static class first_scene
 
 		// The web scene's inspector values: the service info and the notices come from the web
 		// stand-ins (the service info names the web API), and the login goes to the web server.
-		string web_url = "http://" + servers_host() + ":" + web_port;
-		FenteRio.service_info.singleton.m_e_access_server_type = FenteRio.eServerURL.Develop_External;
-		FenteRio.service_info.singleton.m_serviceinfo_dev_url = web_url + "/service_info";
+		string web_url = web_servers_url();
+		set_service_info(web_url);
 		mgr_wrap_native.singleton._url_notice_info = web_url + "/notice_info.xml";
 		mgr_wrap_native.singleton._url_format = web_url + "/notice?Seq={0}";
 		mgr_wrap_native.singleton._url_notice_lst = web_url + "/notice_list";

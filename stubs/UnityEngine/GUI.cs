@@ -3,7 +3,8 @@
 // (begin_pass/end_pass). Nothing is drawn: when the controls drawn in a pass change, they are printed
 // (labels, buttons and grid entries as [text], text fields and areas as #N: text, by their order).
 // Typed lines (type) are taken in order, each once the screen has drawn a control it fits: a line that
-// is a button's or grid entry's text clicks it on the next pass; "#N=text" sets the N-th field there.
+// is a button's or grid entry's text clicks it on the next pass; "#N=text" sets the N-th field there
+// (a line whose control the next pass does not draw waits for the screen to draw it again).
 // Event.current is an event that is no key press.
 using System;
 using System.Collections.Generic;
@@ -63,9 +64,6 @@ namespace UnityEngine
 			}
 			else if (s_drawn.Contains("[" + line + "]"))
 				s_click = line;
-			else
-				return;
-			s_typed.Dequeue();
 		}
 
 		internal static bool clicked(string text)
@@ -74,6 +72,7 @@ namespace UnityEngine
 			if (text != s_click)
 				return false;
 			s_click = null;
+			s_typed.Dequeue();
 			return true;
 		}
 
@@ -84,6 +83,7 @@ namespace UnityEngine
 			{
 				text = s_set_text;
 				s_set_field = -1;
+				s_typed.Dequeue();
 			}
 			s_drawn.Add("#" + n + ": " + text);
 			return text;
