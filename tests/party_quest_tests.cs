@@ -33,17 +33,7 @@ public class party_quest_tests : IDisposable
 		table_skill_res.singleton.load_data("game_data/info_skill_res");
 		table_skill.singleton.load_data("game_data/info_skill");
 		table_avatar.singleton.load_data("game_data/info_avatar");
-		// the common table in its layout, with the level weight the hit formulas divide by
-		table_common.singleton.load_data(resource("party_quest_common", w =>
-		{
-			int count = Enum.GetValues(typeof(e_constant)).Length;
-			w.Write(count);
-			for (int i = 0; i < count; ++i)
-				w.Write(i == (int)e_constant.CONSTANT_CALC_HIT_RATE_LEVEL_WEIGHT ? 100.0 : 0.0);
-			w.Write(0);
-			w.Write(0);
-			w.Write(0);
-		}));
+		table_common.singleton.load_data("game_data/info_common");
 	}
 
 	// Puts a file where Resources.Load finds it and returns its resource path.

@@ -465,7 +465,8 @@ static class Program
 	}
 
 	/// <summary>
-	/// table_common's layout: every e_constant (all 0), then one element, class and frame atlas.
+	/// table_common's layout: every e_constant (0 but the level weight the hit formulas divide by),
+	/// then one element, class and frame atlas.
 	/// </summary>
 	static void write_common()
 	{
@@ -475,7 +476,7 @@ static class Program
 			writer.Write(count);
 			for (int i = 0; i < count; ++i)
 			{
-				writer.Write(0.0);
+				writer.Write(i == (int)e_constant.CONSTANT_CALC_HIT_RATE_LEVEL_WEIGHT ? 100.0 : 0.0);
 			}
 
 			writer.Write(1);
