@@ -185,7 +185,7 @@ public partial class mgr_gui : MonoBehaviour
 		GameObject		ui_anchor = m_ui_2d_anchor[(int)p_anchor];
 
 		int		i_type		= (int)p_type;
-		GameObject		obj_tmp = null;
+		GameObject		obj_tmp = Instantiate(mgr_resource.singleton.Load("ui", "res_ui_base/panel/panel" + p_type.ToString().Substring(2))) as GameObject;
 		
 		Transform ui_transform = obj_tmp.transform;
 
@@ -209,7 +209,7 @@ public partial class mgr_gui : MonoBehaviour
 		GameObject		ui_anchor = m_ui_3d_anchor;
 
 		int		i_type = (int)p_type;
-		GameObject obj_tmp = null;
+		GameObject obj_tmp = Instantiate(mgr_resource.singleton.Load("ui", "res_ui_base/panel/panel" + p_type.ToString().Substring(2))) as GameObject;
 		
 		Transform ui_transform = obj_tmp.transform;
 
@@ -234,7 +234,7 @@ public partial class mgr_gui : MonoBehaviour
 		GameObject		ui_anchor = m_ui_top_anchor[(int)p_anchor];
 
 		int		i_type		= (int)p_type;
-		GameObject		obj_tmp = null;
+		GameObject		obj_tmp = Instantiate(mgr_resource.singleton.Load("ui", "res_ui_base/panel/panel" + p_type.ToString().Substring(2))) as GameObject;
 		
 		Transform ui_transform = obj_tmp.transform;
 
