@@ -100,6 +100,12 @@ public static class first_scene
 		mgr_resource._server_info._port = es_port;
 		mgr_gui.singleton.m_ui_2d_anchor = anchors;
 		mgr_gui.singleton.m_ui_top_anchor = anchors;
+		// the lobby's main and the battle's HUD panels, one slot per anchor, the loading screens'
+		// background panel and the 3D UI's anchor
+		mgr_gui.singleton._lst_lobby_main.AddRange(new ui_panel_base[anchors.Length]);
+		mgr_gui.singleton._lst_game_hud.AddRange(new ui_panel_base[anchors.Length]);
+		mgr_gui.singleton._pl_background = new GameObject("panel_background").AddComponent<ui_panel_background>();
+		mgr_gui.singleton.m_ui_3d_anchor = new GameObject("anchor_3d");
 		GameObject ui_stack = new GameObject("ui_stack");
 		ui_stack.transform.parent = ui_root.transform;
 		mgr_debug.singleton._container_ui_stack = ui_stack.AddComponent<UIWidget>();

@@ -10,15 +10,15 @@ public static class web_test_scene_objects
 	// What web_test_scene uses: the managers, the tables its load_table loads, service_info and
 	// web; then what the code reaches on its own: mgr_sound (the patch check's sound options),
 	// mgr_obj and table_achieve (the login's mission reply ranks the player and scans the daily
-	// missions; this scene loads no achievements). web_test_scene last: its Awake marks the web
-	// test before the others Start.
+	// missions; this scene loads no achievements), table_string and mgr_input (a network error's
+	// message box). web_test_scene last: its Awake marks the web test before the others Start.
 	public static readonly Type[] classes =
 	{
 		typeof(mgr_gui), typeof(mgr_resource),
 		typeof(table_skill_res), typeof(table_skill), typeof(table_skill_price), typeof(table_avatar), typeof(table_buff),
 		typeof(table_common), typeof(table_dgs), typeof(table_enemy), typeof(table_gachapon), typeof(table_item),
 		typeof(table_quest), typeof(table_resource), typeof(table_reward), typeof(table_scene), typeof(table_player),
-		typeof(table_achieve), typeof(mgr_sound), typeof(mgr_obj), typeof(mgr_charge),
+		typeof(table_achieve), typeof(table_string), typeof(mgr_input), typeof(mgr_sound), typeof(mgr_obj), typeof(mgr_charge),
 		typeof(FenteRio.service_info), typeof(FenteRio.web), typeof(FenteRio.web_test_scene),
 	};
 
