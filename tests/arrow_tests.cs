@@ -2,15 +2,14 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // The single-player arrow game reached from the lobby's main menu: the battle, the upgrade panels
-// and the cash shop. Prefabs are stood in by blank objects carrying the game's classes, kept out
-// of the woken scene as assets are, and found through mgr_resource's asset pool; what the scene's
-// and the prefabs' inspectors hold is set here. The physics stand-in simulates nothing, so hits are
-// delivered through the game's own collision handlers.
+// and the cash shop. The panels are the placeholders Resources/ ships; what the scenes hold (the
+// stage, mgr_ingame's inspector: hero, arrows, effects) and the enemies are stood in here by blank
+// objects carrying the game's classes, kept out of the woken scene as assets are. The physics
+// stand-in simulates nothing, so hits are delivered through the game's own collision handlers.
 public class arrow_tests : IDisposable
 {
 	const int HERO = 100001, SKILL_FIRE = 102, SKILL_ICE = 103;
@@ -60,62 +59,6 @@ public class arrow_tests : IDisposable
 		return null == go.GetComponent<T>() ? go.AddComponent<T>() : go.GetComponent<T>();
 	}
 
-	// The widgets a panel's or unit's inspector points at: every unset NGUI widget, object and
-	// transform field of its classes gets a child of its own (prefab fields, pf_*, stay unset).
-	static void widgets(GameObject p_go)
-	{
-		foreach (MonoBehaviour mb in p_go.GetComponents<MonoBehaviour>())
-		{
-			for (Type t = mb.GetType(); typeof(MonoBehaviour) != t; t = t.BaseType)
-			{
-				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public))
-				{
-					if (f.Name.StartsWith("pf_") || f.Name.StartsWith("_pf_") || typeof(UITweener).IsAssignableFrom(f.FieldType))
-						continue;
-					object v = f.GetValue(mb);
-					if (typeof(UIWidget).IsAssignableFrom(f.FieldType) || typeof(UIProgressBar).IsAssignableFrom(f.FieldType) || typeof(UIToggle) == f.FieldType || typeof(UIInput) == f.FieldType)
-					{
-						if (null == v || !(Component)v) f.SetValue(mb, child_of_type(p_go, f.Name, f.FieldType));
-					}
-					else if (typeof(GameObject) == f.FieldType)
-					{
-						if (null == v || !(GameObject)v) f.SetValue(mb, new GameObject(f.Name) { transform = { parent = p_go.transform } });
-					}
-					else if (typeof(Transform) == f.FieldType)
-					{
-						if (null == v || !(Transform)v) f.SetValue(mb, child<Transform>(p_go, f.Name));
-					}
-					else if (f.FieldType.IsArray && typeof(UIWidget).IsAssignableFrom(f.FieldType.GetElementType()) && null != v)
-					{
-						Array a = (Array)v;
-						for (int i = 0; i < a.Length; ++i)
-							if (null == a.GetValue(i)) a.SetValue(child_of_type(p_go, f.Name + i, f.FieldType.GetElementType()), i);
-					}
-				}
-			}
-		}
-	}
-
-	static Component child_of_type(GameObject p_parent, string p_name, Type p_type)
-	{
-		GameObject go = new GameObject(p_name);
-		go.transform.parent = p_parent.transform;
-		return go.AddComponent(p_type);
-	}
-
-	// The opening and closing tweens the panels' prefabs carry (panels without them close at once).
-	static GameObject tweens(GameObject p_go)
-	{
-		ui_panel_base pl = p_go.GetComponent<ui_panel_base>();
-		pl.m_tw_end_alpha = p_go.AddComponent<TweenAlpha>();
-		pl.m_tw_start_scale = p_go.AddComponent<TweenScale>();
-		pl.m_tw_end_pos = p_go.AddComponent<TweenPosition>();
-		pl.m_tw_end_alpha.enabled = false;
-		pl.m_tw_start_scale.enabled = false;
-		pl.m_tw_end_pos.enabled = false;
-		return p_go;
-	}
-
 	static void frames(int p_n)
 	{
 		for (int i = 0; i < p_n; ++i)
@@ -140,29 +83,11 @@ public class arrow_tests : IDisposable
 		FenteRio.web.singleton.enabled = false;
 		_assets = new GameObject("assets");
 		_assets.SetActive(false);
-
-		// the first scene's inspector
-		mgr_network.singleton._b_single = true;
-		mgr_obj.singleton._hero_index = HERO;
-		mgr_obj.singleton._pf_control = prefab(null, "control", typeof(obj_control));
-		GameObject container = prefab("prefabs", "char/obj_container", typeof(obj_container), typeof(obj_stat), typeof(obj_skill));
-		obj_container con = container.GetComponent<obj_container>();
-		con._stat = container.GetComponent<obj_stat>();
-		con._stat._con_owner = con;
-		con._skill = container.GetComponent<obj_skill>();
-		con._skill._con_owner = con;
-		mgr_gui.singleton.m_ui_3d_anchor = new GameObject("anchor_3d");
-		// one HUD panel slot per anchor
-		mgr_gui.singleton._lst_game_hud.AddRange(new ui_panel_base[Enum.GetValues(typeof(e_ui_anchor)).Length]);
-		mgr_gui.singleton._pl_background = new GameObject("panel_background").AddComponent<ui_panel_background>();
-		prefab("ui", "prefabs_ui/panel_main_menu", typeof(ui_panel_main_menu));
-		widgets(prefab("ui", "res_ui_base/panel/panel_msg", typeof(ui_panel_msg)));
-		prefab("ui", "res_ui_base/panel/panel_bg", typeof(UIWidget));
 		frames(1);
 
 		// the load-table panel's work: the tables, the player's control, then the game's start
 		mgr_loader.singleton.load_table_base();
-		ui_panel_load_table load = prefab(null, "panel_load_table", typeof(ui_panel_load_table)).GetComponent<ui_panel_load_table>();
+		ui_panel_load_table load = Resources.Load<GameObject>("res_ui_base/panel/panel_load_table").GetComponent<ui_panel_load_table>();
 		IEnumerator tables = load.load_table();
 		while (tables.MoveNext())
 		{
@@ -179,7 +104,7 @@ public class arrow_tests : IDisposable
 	// ---- battle ----
 
 	// The stage scene's root (named as the scene, found after its load), the battle's prefabs in
-	// mgr_ingame's inspector, the HUD, result and enemy prefabs.
+	// mgr_ingame's inspector, the enemy prefabs.
 	Bottom_FinishControl to_battle_stand_ins()
 	{
 		GameObject stage = new GameObject("stage_01");
@@ -217,22 +142,6 @@ public class arrow_tests : IDisposable
 				clips.Add(new AudioClip());
 			}
 		}
-
-		widgets(prefab("ui", "res_ui_base/panel/panel_load", typeof(ui_panel_load)));
-		widgets(prefab("ui", "res_ui_base/hud/ui__hud__base", typeof(ui_panel_hud)));
-		GameObject top_left = prefab("ui", "res_ui_base/hud/ui__hud__base__top_left", typeof(ui_panel_hud_top_left));
-		for (int i = 0; i < 5; ++i)
-		{
-			GameObject slot = child<Transform>(child<Transform>(top_left, "slot_" + i).gameObject, "skill").gameObject;
-			slot.AddComponent<ui_ingame_slot_skill>();
-			widgets(slot);
-			top_left.GetComponent<ui_panel_hud_top_left>()._lst_slot.Add(slot.GetComponent<ui_ingame_slot_skill>());
-		}
-		widgets(top_left);
-		widgets(tweens(prefab("ui", "res_ui_base/hud/ui__hud__time", typeof(ui_panel_hud_time))));
-		widgets(tweens(prefab("ui", "res_ui_base/hud/ui__hud__boss", typeof(ui_panel_hud_boss))));
-		widgets(tweens(prefab("ui", "res_ui_base/hud/ui__hud__reward", typeof(ui_panel_hud_reward))));
-		widgets(prefab("ui", "res_ui_base/panel/panel_result", typeof(ui_panel_result)));
 
 		foreach (string name in new string[] { "enemy_01", "enemy_02" })
 		{
@@ -299,7 +208,6 @@ public class arrow_tests : IDisposable
 		Bottom_FinishControl bottom = to_battle_stand_ins();
 		// saved progress: the fire arrow in the first skill slot
 		mgr_storage.singleton.set_skill_slot(0, SKILL_FIRE);
-		widgets(prefab("ui", "prefabs_ui/panel_req_loading", typeof(ui_panel_req_loading)));
 
 		// stage 1 from the main menu: the single player's team, the scene, the HUD
 		menu.on_battle();
@@ -366,17 +274,6 @@ public class arrow_tests : IDisposable
 
 	// ---- upgrade ----
 
-	// A scroll view prefab or object: UIScrollViewExtension over its "ScrollView" child, building
-	// rows and units from the given prefabs.
-	static UIScrollViewExtension scroll(GameObject p_go, GameObject p_row, GameObject p_unit)
-	{
-		UIScrollViewExtension sve = p_go.AddComponent<UIScrollViewExtension>();
-		sve.objScrollView = child<UIScrollView>(p_go, "ScrollView").gameObject;
-		sve.pfRow = p_row;
-		sve.pfUnit = p_unit;
-		return sve;
-	}
-
 	// The open message box's OK, then the frame its closing answers in.
 	static void ok_msg()
 	{
@@ -399,42 +296,9 @@ public class arrow_tests : IDisposable
 	{
 		ui_panel_main_menu menu = to_lobby();
 
-		// the upgrade panel, its skill list, and the hero and skill panels it opens
-		GameObject skill_unit = prefab(null, "unit_skill", typeof(ui_unit_skill));
-		skill_unit.GetComponent<ui_unit_skill>()._sp_list = new List<UISprite> { child<UISprite>(skill_unit, "sp_bought") };
-		widgets(skill_unit);
-		GameObject equip = tweens(prefab("ui", "prefabs_ui/panel_equip", typeof(ui_panel_equip)));
-		ui_panel_equip pl_equip = equip.GetComponent<ui_panel_equip>();
-		pl_equip.obj_skill_scroll = scroll(child<Transform>(equip, "skill_scroll").gameObject, null, skill_unit).gameObject;
-		for (int i = 0; i < 5; ++i)
-		{
-			pl_equip._list_skill_icon.Add(child<UISprite>(equip, "slot_" + i));
-		}
-		widgets(equip);
-
-		GameObject top_menu = prefab(null, "top_menu", typeof(ui_top_menu));
-		widgets(top_menu);
-		GameObject hero_unit = prefab(null, "unit_hero", typeof(ui_unit_hero));
-		ui_unit_hero uh = hero_unit.GetComponent<ui_unit_hero>();
-		uh._sp_list = new List<UISprite> { child<UISprite>(hero_unit, "sp_owned"), child<UISprite>(hero_unit, "sp_equipped") };
-		uh._sp_elem_list = new List<UISprite>();
-		widgets(hero_unit);
-		GameObject hero_list = prefab(null, "hero_list");
-		scroll(hero_list, prefab(null, "row_hero", typeof(ui_hero_row_container)), hero_unit);
-		ui_panel_hero pl_hero = tweens(prefab("ui", "prefabs_ui/panel_hero", typeof(ui_panel_hero))).GetComponent<ui_panel_hero>();
-		pl_hero.pf_topmenu = top_menu;
-		pl_hero.pf_scrollview = hero_list;
-		widgets(pl_hero.gameObject);
-		GameObject skill_list = prefab(null, "skill_list");
-		scroll(skill_list, prefab(null, "row_skill", typeof(ui_skill_row_container)), skill_unit);
-		ui_panel_skill pl_skill = tweens(prefab("ui", "prefabs_ui/panel_skill", typeof(ui_panel_skill))).GetComponent<ui_panel_skill>();
-		pl_skill.pf_topmenu = top_menu;
-		pl_skill.pf_scrollview = skill_list;
-		widgets(pl_skill.gameObject);
-
 		menu.on_upgrade();
 		frames(5);
-		pl_equip = mgr_gui.singleton._pl_equip;
+		ui_panel_equip pl_equip = mgr_gui.singleton._pl_equip;
 		Assert.NotNull(pl_equip);
 		ui_unit_skill fire = unit_of<ui_unit_skill>(pl_equip.obj_skill_scroll, u => SKILL_FIRE == (int)u._st_skill._index);
 		ui_unit_skill ice = unit_of<ui_unit_skill>(pl_equip.obj_skill_scroll, u => SKILL_ICE == (int)u._st_skill._index);
@@ -510,12 +374,6 @@ public class arrow_tests : IDisposable
 		mgr_charge.singleton.Initailize();
 		frames(2);
 
-		// the shop panel: its products in a scroll view
-		GameObject unit = prefab(null, "unit_shop_cash", typeof(ui_unit_shop_cash));
-		widgets(unit);
-		GameObject shop = tweens(prefab("ui", "prefabs_ui/panel_shop_cash", typeof(ui_panel_shop_cash)));
-		shop.GetComponent<ui_panel_shop_cash>()._obj_scroll = scroll(child<Transform>(shop, "scroll").gameObject, null, unit).gameObject;
-		widgets(shop);
 		menu.on_store();
 		frames(2);
 		ui_panel_shop_cash pl_shop = mgr_gui.singleton._pl_shop_cash;

@@ -39,10 +39,15 @@ public class language_tests : IDisposable
 		Assert.Equal(string.Empty, strings.get_string_by_keyname("no_such_name"));
 		Assert.Null(strings.find_info("no_such_name"));
 
-		// Traditional Chinese, as the language panel's on_china_tr + change_lange ask for it
-		mgr_gui.singleton.request_change_language(e_language_type._e_ch_tr);
+		// Traditional Chinese, picked on the language panel the option button opens, and confirmed
+		mgr_gui.singleton.request_lobby_option();
+		mgr_gui.singleton._pl_change_lang.on_china_tr();
+		GameObject.Find("panel_msg(Clone)").GetComponent<ui_panel_msg>().on_click_ok();
+		EngineLoop.Frame();
+		Assert.Empty(EngineLoop.errors);
 		Assert.Equal("結束中", strings.get_string_by_keyname("msg_process_quit"));
 		Assert.Equal("結束中", strings.get_string_by_key(2021));
+		Assert.Equal("結束中", mgr_gui.singleton.show_msg_by_string_index(e_ui_msg_type._e_normal, "msg_process_quit", e_ui_msg._e_ok).m_ui_msg.text);
 		mgr_loader.singleton.load_table_base();	// as the patch check's finish does
 		Assert.Equal("SHOP", table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.SHOP));
 

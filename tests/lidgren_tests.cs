@@ -114,8 +114,8 @@ public class lidgren_tests : IDisposable
 		m_gs.stop();
 		Assert.True(frames_until(() => !mgr_network.singleton.network.is_gs_connected()));
 
-		// nothing failed on the way but the panels, prefabs no asset holds
-		Assert.All(EngineLoop.errors, e => Assert.IsType<ArgumentException>(e));
+		// nothing failed on the way
+		Assert.Empty(EngineLoop.errors);
 	}
 
 	// A second client in this process, which keeps one scene: a Lidgren peer scripted with the
@@ -284,7 +284,7 @@ public class lidgren_tests : IDisposable
 			// the host leaves: the first is host
 			b.send(b.m_to_gs, (short)eMobilePid.MPID_UG_ZONE_EXIT, om => om.Write(b.m_charid));
 			Assert.True(frames_until(() => mgr_obj.singleton.is_self_host()));
-			Assert.All(EngineLoop.errors, e => Assert.IsType<ArgumentException>(e));
+			Assert.Empty(EngineLoop.errors);
 		}
 		finally
 		{

@@ -24,6 +24,7 @@ public class party_quest_tests : IDisposable
 	{
 		EngineLoop.Reset();
 		first_scene.build();
+		FenteRio.web.singleton.enabled = false;	// the launch's kick-off (web.Start) is left out
 		frames(1);
 		_assets = new GameObject("assets");
 		_assets.SetActive(false);
@@ -232,7 +233,6 @@ public class party_quest_tests : IDisposable
 		panel.m_tw_end_pos = panel.gameObject.AddComponent<TweenPosition>();
 		panel.m_tw_end_alpha.enabled = false;
 		panel.m_tw_end_pos.enabled = false;
-		prefab("ui", "panel_bg");
 
 		// the dialog rows, fed through the tables' own load paths from their own records
 		table_dgs.singleton.load_data(resource("party_quest_dgs", w =>
@@ -286,10 +286,11 @@ public class party_quest_tests : IDisposable
 		Assert.Equal(1, quest._curr_trans);
 		Assert.Equal(StateID.qt_process, quest.get_cur_state_id());
 
-		// stage 2: no kill in half a second, the fail condition fails the quest
+		// stage 2: no kill in half a second, the fail condition fails the quest: it is removed and
+		// the base scene loads again
 		frames(40);
 		Assert.False(quest._lst_transition[1]._condi[0]._complete);
-		Assert.Equal(StateID.qt_fail, quest.get_cur_state_id());
-		Assert.True(quest._b_remove);
+		Assert.True(null == quest);
+		Assert.Equal(mgr_loader.singleton._base_scene, mgr_loader.singleton._next_scene);
 	}
 }

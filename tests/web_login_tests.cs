@@ -23,10 +23,8 @@ public class web_login_tests : IDisposable
 		EngineLoop.Reset();
 	}
 
-	// The first scene, its service-info and notice URLs on the stand-ins (the inspector's values),
-	// and the panel prefabs it opens stood in, in the asset bundle "ui" mgr_resource looks in, by
-	// blank objects with the panel class and the widgets the panel reads.
-	void scene(params Type[] panels)
+	// The first scene, its service-info and notice URLs on the stand-ins (the inspector's values).
+	void scene()
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "web_login_tests_" + Guid.NewGuid().ToString("N")));
 		EngineLoop.Reset();
@@ -36,36 +34,6 @@ public class web_login_tests : IDisposable
 		service_info.singleton.m_serviceinfo_dev_url = m_host.url + "/service_info";
 		mgr_wrap_native.singleton._url_notice_info = m_host.url + "/notice_info.xml";
 		mgr_wrap_native.singleton._url_format = m_host.url + "/notice?Seq={0}";
-
-		GameObject assets = new GameObject("assets");
-		assets.SetActive(false);
-		pool_asset ui = new pool_asset();
-		mgr_resource.singleton._www_dic_pool["ui"] = ui;
-		foreach (Type panel in panels)
-		{
-			string name = panel.Name.Substring("ui_".Length);
-			GameObject prefab = new GameObject(name);
-			prefab.transform.parent = assets.transform;
-			Component pl = prefab.AddComponent(panel);
-			if (pl is ui_panel_msg)
-			{
-				((ui_panel_msg)pl).m_lbl_process = prefab.AddComponent<UILabel>();
-				((ui_panel_msg)pl).m_ui_msg = ((ui_panel_msg)pl).m_lbl_process;
-			}
-			if (pl is ui_panel_nicname)
-			{
-				((ui_panel_nicname)pl).m_inp_nicname = prefab.AddComponent<UIInput>();
-				((ui_panel_nicname)pl).m_btn_msg = prefab.AddComponent<UIEventTrigger>();
-			}
-			ui._dic_obj[name] = prefab;
-		}
-		// the backgrounds, drawn under the panels: nothing of the game's on them
-		foreach (string name in new[] { "panel_bg", "panel_bg_top", "panel_bg_bottom" })
-		{
-			GameObject bg = new GameObject(name);
-			bg.transform.parent = assets.transform;
-			ui._dic_obj[name] = bg;
-		}
 	}
 
 	// Frames until the condition holds (the stand-ins answer on other threads).
@@ -90,7 +58,7 @@ public class web_login_tests : IDisposable
 	[Fact]
 	public void the_patch_check_loads_the_service_info_the_status_picks_the_start_server_and_the_notices_open()
 	{
-		scene(typeof(ui_panel_check_patch), typeof(ui_panel_enter_game), typeof(ui_panel_connect_sns), typeof(ui_panel_notice), typeof(ui_panel_event));
+		scene();
 		EngineLoop.Frame();
 		Assert.Empty(table_resource.singleton._dic_info);
 
@@ -125,7 +93,7 @@ public class web_login_tests : IDisposable
 	[Fact]
 	public void a_new_account_logs_in_after_its_nickname_and_a_failing_request_fails_the_login()
 	{
-		scene(typeof(ui_panel_check_patch), typeof(ui_panel_msg), typeof(ui_panel_nicname));
+		scene();
 		frames_until(() => m_host.url == service_info.singleton._server_addr);
 
 		// the web scene's connect panel logs in through mgr_network.connect_web: a new account
