@@ -34,13 +34,14 @@ public static class first_scene
 	};
 
 	// The one setting that points the client at the game servers' stand-ins (stubs/servers): their
-	// host, from GAME_SERVERS (default 127.0.0.1); the ports are the stand-ins' defaults.
+	// host, from GAME_SERVERS (default 127.0.0.1); the ports are the stand-ins' defaults (the tests
+	// point web_port elsewhere).
 	public static string servers_host()
 	{
 		string host = Environment.GetEnvironmentVariable("GAME_SERVERS");
 		return string.IsNullOrEmpty(host) ? "127.0.0.1" : host;
 	}
-	public const int web_port = 8087;
+	public static int web_port = 8087;
 	public const int es_port = 10102;
 	public static string web_servers_url() { return "http://" + servers_host() + ":" + web_port; }
 

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// Base of every state held by an FSMSystem. A state is bound to one owner through set_owner: a
 /// character or AI state to the avatar's container (_o_con), a quest step to its quest (_o_quest).
@@ -11,8 +9,6 @@ public abstract class FSMState
 	public StateID			stateID		= StateID.NullStateID;
 	public obj_container	_o_con		= null;
 	public obj_quest		_o_quest	= null;
-
-	private Dictionary<Transition, StateID> _dic_transition = new Dictionary<Transition, StateID>();
 
 	/// <summary>
 	/// Reads the avatar's container, so the avatar's _con_owner must be set before the states are
@@ -40,28 +36,6 @@ public abstract class FSMState
 	public virtual bool accept_next_state(StateID p_id)
 	{
 		return true;
-	}
-
-	public void add_transition(Transition p_trans, StateID p_id)
-	{
-		if (Transition.NullTransition == p_trans || StateID.NullStateID == p_id)
-		{
-			return;
-		}
-		_dic_transition[p_trans] = p_id;
-	}
-
-	/// <summary>
-	/// The state this transition leads to from here, or NullStateID when this state has none.
-	/// </summary>
-	public StateID get_output_state(Transition p_trans)
-	{
-		StateID id;
-		if (_dic_transition.TryGetValue(p_trans, out id))
-		{
-			return id;
-		}
-		return StateID.NullStateID;
 	}
 
 	public abstract void enter();

@@ -98,30 +98,12 @@ public class FSMSystem
 	}
 
 	/// <summary>
-	/// Follows the transition the current state maps to a target; NullTransition and transitions
-	/// the current state has no target for are refused and the state stays.
+	/// No state maps a transition to a target state (Transition names none but NullTransition):
+	/// every transition is refused and the state stays.
 	/// </summary>
 	public void perform_transition(Transition p_trans)
 	{
-		if (Transition.NullTransition == p_trans)
-		{
-			Debug.LogError("FSM ERROR: NullTransition is not allowed for a real transition");
-			return;
-		}
-
-		if (null == _current_state)
-		{
-			return;
-		}
-
-		StateID id = _current_state.get_output_state(p_trans);
-		if (StateID.NullStateID == id)
-		{
-			Debug.LogError(string.Format("FSM ERROR: state {0} has no target state for transition {1}", _current_state.stateID, p_trans));
-			return;
-		}
-
-		change_state(id);
+		Debug.LogError(string.Format("FSM ERROR: state {0} has no target state for transition {1}", CurrentStateID, p_trans));
 	}
 
 	public void set_next_state(StateID p_id)

@@ -9,7 +9,7 @@ public class log_reporter
         var stackFrame = new System.Diagnostics.StackFrame(1, true);
         string temp_str = "[ReportError] Msg : " + msg + ", File : " + stackFrame.GetFileName() + ", Line : " + stackFrame.GetFileLineNumber();
 
-        if (null == mgr_debug.singleton)
+        if (null == mgr_debug.singleton || false == mgr_debug.singleton._b_show)
         {
             Debug.LogError(temp_str);
             return;
@@ -22,7 +22,7 @@ public class log_reporter
     {
         string temp_str = "[ReportWarning] : " + msg;
 
-        if (null == mgr_debug.singleton)
+        if (null == mgr_debug.singleton || false == mgr_debug.singleton._b_show)
         {
             Debug.LogWarning(temp_str);
             return;
@@ -35,7 +35,7 @@ public class log_reporter
     {
         string temp_str = "[ReportLog] : " + msg;
 
-        if (null == mgr_debug.singleton)
+        if (null == mgr_debug.singleton || false == mgr_debug.singleton._b_show)
         {
             Debug.Log(temp_str);
             return;
@@ -48,9 +48,9 @@ public class log_reporter
     {
         string temp_str = "[ReportWarning] : " + msg;
 
-        if (null == mgr_debug.singleton)
+        if (null == mgr_debug.singleton || false == mgr_debug.singleton._b_show)
         {
-            // With no console, only the bare message goes to the engine log, without the prefix.
+            // With no console shown, only the bare message goes to the engine log, without the prefix.
             Debug.LogWarning(msg);
             return;
         }
@@ -63,7 +63,7 @@ public class log_reporter
     {
         string temp_str = string.Format("[Not Implemented] {0}", msg);
 
-        if (null == mgr_debug.singleton)
+        if (null == mgr_debug.singleton || false == mgr_debug.singleton._b_show)
         {
             Debug.LogWarning(temp_str);
             return;
@@ -79,7 +79,7 @@ public class log_reporter
     {
         string temp_str = "[ReportError_ForDebug] : " + msg;
 
-        if (null == mgr_debug.singleton)
+        if (null == mgr_debug.singleton || false == mgr_debug.singleton._b_show)
         {
             Debug.LogError(temp_str);
             return;
@@ -92,7 +92,7 @@ public class log_reporter
     {
         string temp_str = "[ReportWarning_ForDebug] : " + msg;
 
-        if (null == mgr_debug.singleton)
+        if (null == mgr_debug.singleton || false == mgr_debug.singleton._b_show)
         {
             Debug.LogWarning(temp_str);
             return;

@@ -305,7 +305,7 @@ public partial class mgr_gui : MonoBehaviour
 		}
 		
 		// The localized string holds color channels split by '|', filled in order as r, g, b, a.
-		// For example "1|0.5|0|1" gives orange. NONE gives an empty string, and float.Parse then
+		// For example "1|0.5|0|1" gives orange. ALL gives an empty string, and float.Parse then
 		// throws on it. More than four parts go out of range.
 		string[] strTemps = str_temp.Split('|');
 		

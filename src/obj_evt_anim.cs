@@ -171,7 +171,7 @@ public class obj_evt_anim : MonoBehaviour
 
         // 평타일 경우 공격속도가 적용된 dmg_count를 전달
         info_avatar _skill_info_avatar = _con_owner.get_info_avatar ();
-        // Basic attacks only (equip NONE). A nonzero _idx_rnd selects the second attack's count.
+        // Basic attacks only (equip BASE). A nonzero _idx_rnd selects the second attack's count.
         // For example, info_attack01_cnt 3 sets _f_divide_dmg to 3.0. A count of 0 leaves division
         // off.
         if(null != _skill_info_avatar && null != p_char_skill  && p_char_skill.get_skill_equip() == ZENVOVIA.e_skill_equip.BASE) {

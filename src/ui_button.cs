@@ -84,12 +84,6 @@ public class ui_button : MonoBehaviour
 		}
 	}
 
-	//! the custom data as a number (set_custom_data with an int)
-	public int get_integer()
-	{
-		return (int)_custom_data;
-	}
-
 	public void set_custom_data(object p_object)
 	{
 		_custom_data = p_object;

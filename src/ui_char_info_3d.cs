@@ -246,7 +246,7 @@ public class ui_char_info_3d : ui_hud {
     }
 
     /// <summary>
-    /// Reads the element color from a '|' separated string of floats; NONE or an empty string gives
+    /// Reads the element color from a '|' separated string of floats; ALL or an empty string gives
     /// white.
     /// </summary>
     public Color get_element( ZENVOVIA.e_elem p_val)

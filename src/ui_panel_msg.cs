@@ -331,7 +331,7 @@ public class ui_panel_msg : ui_panel_base
 
     /// <summary>
     /// Every branch sets each button's visibility explicitly, so a reused panel shows no leftovers
-    /// from a previous type. _e_invalid hides all buttons.
+    /// from a previous type. _e_none hides all buttons.
     /// </summary>
     public void show_msg(e_ui_msg p_type)
     {

@@ -80,11 +80,6 @@ public class ui_panel_multi_list : ui_panel_base {
     }
     
     //출력 코루틴 시작
-    //! shows the room list in multi play, hides it otherwise
-    public void show_multi_list(bool p_multi_play) {
-        gameObject.SetActive(p_multi_play);
-    }
-
     public void start_coroutine() {
         m_b_update = true;        
     }

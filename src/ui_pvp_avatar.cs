@@ -161,7 +161,7 @@ public class ui_pvp_avatar : MonoBehaviour {
     public Color get_element(ZENVOVIA.e_elem p_val) {
         Color _color = Color.white;
         string _value = string.Empty;
-        // NULL and any element not listed give an empty string, so the colour stays white.
+        // ALL and any element not listed give an empty string, so the colour stays white.
         if(p_val == ZENVOVIA.e_elem.ALL) {
             _value = string.Empty;
         }

@@ -234,7 +234,7 @@ public class ui_reco_server_lst_item : MonoBehaviour
     {
         Color temp_color = Color.white;
         string temp_str = string.Empty;
-        // NONE gives an empty string, so the colour stays white.
+        // ALL gives an empty string, so the colour stays white.
         if (p_val == ZENVOVIA.e_elem.ALL)
         {
             temp_str = string.Empty;

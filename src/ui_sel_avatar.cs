@@ -765,7 +765,7 @@ public class ui_sel_avatar : MonoBehaviour {
 		{
 			return cr;
 		}
-		// Same r|g|b|a layout as the grade colours. EMPTY and any unlisted element have already
+		// Same r|g|b|a layout as the grade colours. ALL and any unlisted element have already
 		// returned plain white above.
 		string[] str_cul = str.Split('|');
 		for (int i = 0; i < str_cul.Length; ++i) {

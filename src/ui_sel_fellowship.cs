@@ -349,7 +349,7 @@ public class ui_sel_fellowship : MonoBehaviour
             v_s_elem = table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.AVATAR_PROPERTY_DARK);
         }
 
-        // NONE, or any element without a table string, stays white instead of failing to parse.
+        // ALL, or any element without a table string, stays white instead of failing to parse.
         if (string.IsNullOrEmpty(v_s_elem))
         {
             return v_clr;

@@ -261,7 +261,7 @@ public class ui_unit_hero : MonoBehaviour
 
 
     /// <summary>
-    /// The button cycles through states. NONE means buying, which charges cash and goes to RELEASE.
+    /// The button cycles through states. NOT_USABLE means buying, which charges cash and goes to RELEASE.
     /// EQUIP goes to RELEASE and leaves the team. RELEASE tries to join the team and goes to EQUIP.
     /// </summary>
     public void on_equip()

@@ -8,6 +8,7 @@ public class language_tests : IDisposable
 	public void Dispose()
 	{
 		EngineLoop.Reset();
+		Directory.Delete(Application.persistentDataPath, true);	// the saved language and options go with it
 	}
 
 	// A restart: the player closes (writing PlayerPrefs, as Unity does), the first scene is built

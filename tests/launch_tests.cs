@@ -11,6 +11,7 @@ public class launch_tests : IDisposable
 	{
 		m_host.stop();
 		EngineLoop.Reset();
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
 	// Frames until the main menu is up (for at most p_seconds: a server's answer may come on the

@@ -18,10 +18,13 @@ public class party_quest_tests : IDisposable
 	{
 		Time.timeScale = 1f;
 		EngineLoop.Reset();
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
+	// PlayerPrefs (the language the dialog reads) in a folder of this test's own, removed after it.
 	void build_scene()
 	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "party_quest_tests_" + Guid.NewGuid().ToString("N")));
 		EngineLoop.Reset();
 		first_scene.build();
 		frames(1);
@@ -34,17 +37,6 @@ public class party_quest_tests : IDisposable
 		table_skill.singleton.load_data("game_data/info_skill");
 		table_avatar.singleton.load_data("game_data/info_avatar");
 		table_common.singleton.load_data("game_data/info_common");
-	}
-
-	// Puts a file where Resources.Load finds it and returns its resource path.
-	static string resource(string p_name, Action<BinaryWriter> p_write)
-	{
-		string file = Path.Combine(AppContext.BaseDirectory, "Resources", "game_data", p_name + ".bytes");
-		using (BinaryWriter writer = new BinaryWriter(File.Open(file, FileMode.Create)))
-		{
-			p_write(writer);
-		}
-		return "game_data/" + p_name;
 	}
 
 	GameObject prefab(int p_res, string p_name)
@@ -178,7 +170,7 @@ public class party_quest_tests : IDisposable
 
 	// ---- quest stages ----
 
-	const int QUEST = 200001, RES_DGS = 9501, RES_DIALOG = 9502, DGS_LINE = 9601;
+	const int QUEST = 200001, RES_DIALOG = 9502, DGS_LINE = 1;
 
 	static qt_condi condi(GameObject p_parent, e_qt_condi p_type)
 	{
@@ -202,7 +194,8 @@ public class party_quest_tests : IDisposable
 
 	// The quest prefab of the shipped quest's resource row (prefabs, quest/qt_stage): stage 1 ends
 	// when its dialog has been read; stage 2 fails when its half second has passed before the
-	// hunt is done. The dialog's prefab (a checker with one closing line) and its panel.
+	// hunt is done. The dialog's prefab (a checker with one closing line) at the shipped dialog
+	// row's resource (prefabs, dgs/dgs_200001), and its panel.
 	void build_quest_prefabs()
 	{
 		GameObject qt = prefab("prefabs", "qt_stage");
@@ -218,7 +211,7 @@ public class party_quest_tests : IDisposable
 		late._time = 0.5f;
 		quest._lst_transition.Add(stage(qt, new[] { hunt }, new[] { late }));
 
-		GameObject dgs = prefab(RES_DGS, "dgs_quest");
+		GameObject dgs = prefab("prefabs", "dgs_200001");
 		dgs_checker checker = dgs.AddComponent<dgs_checker>();
 		dgs_condi line = new GameObject("line").AddComponent<dgs_condi>();
 		line.transform.parent = dgs.transform;
@@ -234,18 +227,10 @@ public class party_quest_tests : IDisposable
 		panel.m_tw_end_pos.enabled = false;
 		prefab("ui", "panel_bg");
 
-		// the dialog rows, fed through the tables' own load paths from their own records
-		table_dgs.singleton.load_data(resource("party_quest_dgs", w =>
-		{
-			w.Write(1);
-			new data_dgs { _index = QUEST, _res = RES_DGS, _ui_res = RES_DIALOG, _data_string = "game_data/party_quest_dgs_string",
-				_en_text = "Stage one" }.write_file(w);
-		}));
-		resource("party_quest_dgs_string", w =>
-		{
-			w.Write(1);
-			new data_dgs_string { _index = DGS_LINE, _en_text = "Hold the gate" }.write_file(w);
-		});
+		// the shipped dialog row of the quest (its lines in game_data/dgs_string_200001), shown
+		// in the panel above
+		table_dgs.singleton.load_data("game_data/data_dgs");
+		table_dgs.singleton.find_info(QUEST)._ui_res = RES_DIALOG;
 	}
 
 	[Fact]
@@ -276,7 +261,7 @@ public class party_quest_tests : IDisposable
 		Assert.Equal(QUEST, dialog._dgs_checker._dgs._index);
 		Assert.Same(quest._lst_transition[0]._condi[0], dialog._dgs_checker._qt_condi);
 		frames(30);
-		Assert.Equal("Hold the gate", dialog._lbl_explain.text);
+		Assert.Equal("Here they come.", dialog._lbl_explain.text);
 		Assert.Equal(0, quest._curr_trans);
 
 		// read to its end (OK on the shown line): the stage is complete and the next one plays

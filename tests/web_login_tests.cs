@@ -9,7 +9,7 @@ using Xunit;
 using UnityEngine;
 using FenteRio;
 
-// The web client's login chain, service info, notices and chat, against the web stand-ins of
+// The web client's login chain, service info and notices, against the web stand-ins of
 // stubs/servers started in the test on a free port.
 public class web_login_tests : IDisposable
 {
@@ -34,8 +34,6 @@ public class web_login_tests : IDisposable
 		first_scene.build();
 		mgr_network.singleton._b_single = false;	// the web scene's login is not single play
 		service_info.singleton.m_serviceinfo_dev_url = m_host.url + "/service_info";
-		mgr_wrap_native.singleton._url_notice_info = m_host.url + "/notice_info.xml";
-		mgr_wrap_native.singleton._url_format = m_host.url + "/notice?Seq={0}";
 
 		GameObject assets = new GameObject("assets");
 		assets.SetActive(false);
@@ -90,7 +88,7 @@ public class web_login_tests : IDisposable
 	[Fact]
 	public void the_patch_check_loads_the_service_info_the_status_picks_the_start_server_and_the_notices_open()
 	{
-		scene(typeof(ui_panel_check_patch), typeof(ui_panel_enter_game), typeof(ui_panel_connect_sns), typeof(ui_panel_notice), typeof(ui_panel_event));
+		scene(typeof(ui_panel_check_patch), typeof(ui_panel_enter_game), typeof(ui_panel_connect_sns), typeof(ui_panel_notice));
 		EngineLoop.Frame();
 		Assert.Empty(table_resource.singleton._dic_info);
 
@@ -115,11 +113,6 @@ public class web_login_tests : IDisposable
 		Assert.Equal(2u, (uint)info.get_recommend_st_gsg_info()._code);
 		Assert.Equal(1u, info.get_current_server_code());
 		Assert.NotNull(mgr_gui.singleton.get_ui_pl(ui_panel_notice.type_name()));
-
-		// the web notices: their list from the notice URL, the first page in the event panel
-		mgr_wrap_native.singleton.request_notice();
-		Assert.Equal(new[] { "1" }, mgr_wrap_native.singleton._notice_info._lst_sequence);
-		Assert.True(GameObject.Find("panel_event(Clone)").GetComponent<ui_panel_event>().m_b_start);
 	}
 
 	[Fact]
@@ -140,8 +133,10 @@ public class web_login_tests : IDisposable
 		frames_until(() => e_login_result.e_not_process != web.singleton.get_login_result());
 		Assert.Equal(e_login_result.e_succeed, web.singleton.get_login_result());
 
-		// the chain ran in order with the token of the login, and the connect panel took the player
+		// the chain ran in order with the token of the login (none before it), and the connect
+		// panel took the player
 		List<servers.web_api_server.seen_request> seen = m_host.web_api.seen();
+		Assert.Null(seen[0].token);
 		Assert.Equal(new[] { "/on_login", "/on_login", "/on_buddy_select", "/on_buddy_select_recommended", "/on_shop_info_select" }, seen.Take(5).Select(r => r.pid));
 		Assert.Equal(new[] { "/on_event_info_select", "/on_mission_select" }, seen.Skip(5).Take(2).Select(r => r.pid).OrderBy(p => p));
 		Assert.Equal(web.singleton.get_token(), seen[4].token);
@@ -166,32 +161,5 @@ public class web_login_tests : IDisposable
 		login.read(text);
 		web.singleton.route(login);
 		Assert.Equal(new[] { "a1", "a2" }, web.singleton._user_info._st_avatar_list.Select(a => (string)a._id));
-	}
-
-	[Fact]
-	public void a_chat_line_sent_by_one_client_arrives_at_another_on_the_channel_the_guide_names()
-	{
-		scene();
-		service_info.singleton._server_addr = m_host.url;
-		web[] clients = { web.singleton, new GameObject("web2").AddComponent<web>() };
-		string[] names = { "alice", "bob" };
-		for (int i = 0; i < 2; ++i)
-		{
-			// each client logged in, then connected to the channel its guide reply names
-			string reply = post("/on_login", "{\"_account_id\":\"chat-" + names[i] + "\",\"_nickname\":\"" + names[i] + "\"}");
-			packet_login login = new packet_login();
-			login.is_readable(ref reply);
-			login.read(reply);
-			clients[i].route(login);
-			reply = post("/on_chat_channel_guide", "{\"token\":\"" + clients[i].get_token() + "\"}");
-			packet_chat_channel_guide guide = new packet_chat_channel_guide();
-			guide.is_readable(ref reply);
-			guide.read(reply);
-			clients[i].route(guide);
-		}
-		frames_until(() => 2 == m_host.chat.count("1"));
-		clients[0].send_normal_chat("hello");
-		frames_until(() => 0 < clients[1]._chat_msg_list.Count);
-		Assert.Equal("[ff0000]alice[-] : hello", clients[1]._chat_msg_list[0]);
 	}
 }

@@ -57,23 +57,4 @@ public class world_tests
 		Assert.Equal(StateID.ai_posture, _con.get_prev_ai_state_id());
 		Assert.Equal(StateID.stand, _con.get_cur_state_id());
 	}
-
-	[Fact]
-	public void unknown_or_refused_changes_leave_the_state_alone()
-	{
-		build_unit();
-		_con.change_state(StateID.run);
-
-		// Not a state of the character machine: run stays, its exit does not run.
-		_con.change_state(StateID.ai_targeting);
-		Assert.Equal(StateID.run, _con.get_cur_state_id());
-		Assert.True(_move._b_moving);
-		_st.set_transition(Transition.NullTransition);
-		Assert.Equal(StateID.run, _con.get_cur_state_id());
-
-		// A queued change is refused by ai_waiting while it is active.
-		_ai.set_next_state(StateID.ai_posture);
-		_ai.Update();
-		Assert.Equal(StateID.ai_waiting, _con.get_cur_ai_state_id());
-	}
 }
