@@ -79,8 +79,8 @@ public class EnermyControl : MonoBehaviour
         }
     }
     /// <summary>
-    /// Ends the wind effect once more than two unscaled seconds have passed since the last Wind
-    /// call, checked every 0.2 s; Wind starts it again each time.
+    /// Ends the wind effect about two seconds after the last Wind call: checks 0.2 s apart each
+    /// count 0.2 s, and the tenth passes the two; Wind starts it again each time.
     /// </summary>
     IEnumerator CheckThread()
     {
@@ -89,7 +89,7 @@ public class EnermyControl : MonoBehaviour
         {
             if (_affect_slow == true)
             {
-                _t_cur_release_time += Time.unscaledDeltaTime;
+                _t_cur_release_time += 0.2f;
                 if (_t_cur_release_time > _t_release_time)
                 {
                     _affect_slow = false;

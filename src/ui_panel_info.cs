@@ -8,6 +8,7 @@ public class ui_panel_info
 {
 	public enum e_type
 	{
+		_none,
 		_collection,
 		_avatar_information,
 		_siege,
@@ -32,7 +33,7 @@ public class ui_panel_info
 
 	public void clear()
 	{
-		_e_type = e_type._collection;
+		_e_type = e_type._none;
 		_value = 0;
 		_value_1 = 0;
 		_value_2 = 0;

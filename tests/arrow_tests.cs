@@ -238,7 +238,12 @@ public class arrow_tests : IDisposable
 		{
 			GameObject enemy = prefab("enermy", name, typeof(EnermyControl), typeof(Rigidbody2D), typeof(Animator), typeof(CapsuleCollider2D));
 			enemy.tag = "enermy";
-			enemy.GetComponent<EnermyControl>()._ctrl_balloon = child<BalloonControl>(enemy, "balloon");
+			BalloonControl balloon = child<BalloonControl>(enemy, "balloon");
+			balloon.gameObject.AddComponent<Animator>();
+			balloon.gameObject.AddComponent<CapsuleCollider2D>();
+			balloon.tag = "balloon";
+			balloon._enermy = enemy.GetComponent<EnermyControl>();
+			enemy.GetComponent<EnermyControl>()._ctrl_balloon = balloon;
 		}
 		return bottom;
 	}
@@ -331,6 +336,19 @@ public class arrow_tests : IDisposable
 		Assert.Equal(10, mgr_ingame.singleton._reward_coin);
 		GameObject piece = GameObject.Find("arrow_FIRE_PIECE(Clone)");
 		Assert.Equal(ZENVOVIA.e_arrow_weapon.FIRE_PIECE, piece.GetComponent<ArrowControl>()._aw_type);
+
+		// two normal arrows (100 each) pop the next enemy's balloon (its hp, 110): the enemy falls,
+		// to die at the bottom line
+		enemy = next_enemy();
+		for (int i = 0; i < 2; ++i)
+		{
+			pull_and_release();
+			GameObject.Find("arrow_NORMAL(Clone)").SendMessage("OnTriggerEnter2D", enemy._ctrl_balloon.GetComponent<Collider2D>());
+			EngineLoop.Frame();
+		}
+		errors_none();
+		Assert.True(null == enemy._ctrl_balloon);
+		Assert.Equal(2f, enemy.GetComponent<Rigidbody2D>().gravityScale);
 
 		// the win: the stage stored, the drop credited
 		rest_reach_the_bottom(bottom);
@@ -468,6 +486,8 @@ public class arrow_tests : IDisposable
 		Assert.NotNull(mgr_gui.singleton._pl_hero);
 		ui_unit_hero hero = unit_of<ui_unit_hero>(mgr_gui.singleton._pl_hero.obj_scroll, u => null != u._obj_con);
 		Assert.Equal(HERO, hero._obj_con.get_info_avatar().info_id);
+		// its stats, built through the hero's enchant row: HP and attack
+		Assert.Equal(":1000 :110", hero._lbl_hp.text + " " + hero._lbl_attack.text);
 
 		// the hero is not for sale; its next level shows 100 * (1 + 1) = 200 coins
 		Assert.False(hero._obj_equip_cost.activeSelf);

@@ -178,7 +178,7 @@ public class party_quest_tests : IDisposable
 
 	// ---- quest stages ----
 
-	const int QUEST = 200001, RES_DGS = 9501, RES_DIALOG = 9502, DGS_LINE = 9601;
+	const int QUEST = 200001, RES_DGS = 9501, RES_DIALOG = 9502, DGS_LINE = 9601, ENEMY = 9701;
 
 	static qt_condi condi(GameObject p_parent, e_qt_condi p_type)
 	{
@@ -200,9 +200,21 @@ public class party_quest_tests : IDisposable
 		return t;
 	}
 
+	// A stage's spawn of one character of the enemy or avatar table.
+	static qt_condi spawn(GameObject p_quest, e_sub_create p_table, int p_id, e_friendship p_side)
+	{
+		qt_condi c = condi(p_quest, e_qt_condi._e_complete_create);
+		c._type_create = p_table;
+		c._lst_res.Add(p_id);
+		c._lst_tf_index.Add(0);
+		c._e_friendship = p_side;
+		return c;
+	}
+
 	// The quest prefab of the shipped quest's resource row (prefabs, quest/qt_stage): stage 1 ends
-	// when its dialog has been read; stage 2 fails when its half second has passed before the
-	// hunt is done. The dialog's prefab (a checker with one closing line) and its panel.
+	// when its dialog has been read; stage 2 spawns the hero, sent to fight, and an enemy, and ends
+	// when the enemy is killed; stage 3 fails when its half second has passed before the hunt is
+	// done. The dialog's prefab (a checker with one closing line) and its panel.
 	void build_quest_prefabs()
 	{
 		GameObject qt = prefab("prefabs", "qt_stage");
@@ -211,6 +223,12 @@ public class party_quest_tests : IDisposable
 		qt_condi dialog = condi(qt, e_qt_condi._e_dialog);
 		dialog._res_idx = QUEST;
 		quest._lst_transition.Add(stage(qt, new[] { dialog }, new qt_condi[0]));
+		qt_condi hero = spawn(qt, e_sub_create._e_tbl_avatar, AVATAR, e_friendship._e_friend);
+		hero._state = StateID.ai_targeting;
+		qt_condi kill = condi(qt, e_qt_condi._e_hunt);
+		kill._code = ENEMY;
+		kill._limit_count = 1;
+		quest._lst_transition.Add(stage(qt, new[] { hero, spawn(qt, e_sub_create._e_tbl_enemy, ENEMY, e_friendship._e_enemy), kill }, new qt_condi[0]));
 		qt_condi hunt = condi(qt, e_qt_condi._e_hunt);
 		hunt._code = 1;
 		hunt._limit_count = 1;
@@ -249,11 +267,13 @@ public class party_quest_tests : IDisposable
 	}
 
 	[Fact]
-	public void a_stage_ends_when_its_dialog_is_read_and_the_next_fails_when_its_time_runs_out()
+	public void stages_end_when_a_dialog_is_read_and_an_enemy_killed_and_the_last_fails_when_its_time_runs_out()
 	{
 		build_scene();
 		table_quest.singleton.load_data("game_data/info_quest");
 		table_quest_form.singleton.load_data("game_data/info_quest_form");
+		build_unit_prefabs();
+		table_enemy.singleton._dic_info[ENEMY] = new info_enemy { info_id = ENEMY, info_avatar_id = AVATAR };
 		build_quest_prefabs();
 		// what the scene's inspector sets: single-player (the story plays without a signed-in
 		// user) and the camera rig mgr_loader holds
@@ -286,9 +306,21 @@ public class party_quest_tests : IDisposable
 		Assert.Equal(1, quest._curr_trans);
 		Assert.Equal(StateID.qt_process, quest.get_cur_state_id());
 
-		// stage 2: no kill in half a second, the fail condition fails the quest
+		// stage 2: the hero, sent to fight, picks the enemy and casts at it; the hit (100) at the
+		// enemy's last 100 HP kills it, which ends the hunt
+		frames(30);
+		obj_container hero = quest._lst_transition[1]._condi[0]._lst_comp_con[0], foe = quest._lst_transition[1]._condi[1]._lst_comp_con[0];
+		Assert.Same(foe, hero.get_target());
+		foe.set_hp(100);
+		hero._avatar.SendMessage("event_enter_hit", (object)0);
+		foe._obj_col.SendMessage("OnTriggerEnter", GameObject.Find("trigger(Clone)").GetComponent<BoxCollider>());
+		frames(2);
+		Assert.True(foe.is_dead());
+		Assert.Equal(2, quest._curr_trans);
+
+		// stage 3: no kill in half a second, the fail condition fails the quest
 		frames(40);
-		Assert.False(quest._lst_transition[1]._condi[0]._complete);
+		Assert.False(quest._lst_transition[2]._condi[0]._complete);
 		Assert.Equal(StateID.qt_fail, quest.get_cur_state_id());
 		Assert.True(quest._b_remove);
 	}

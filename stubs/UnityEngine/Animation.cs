@@ -71,15 +71,34 @@ namespace UnityEngine
 		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 	}
 
-	// No controller asset is here, so there are no states or state behaviours; parameters are kept.
+	// No controller asset is here: parameters are kept, and the state behaviours the asset would
+	// hold are made on their first request, one of each type. An integer set nonzero or a bool set
+	// true moves the state, and as clips take no time the state entered ends at once: the
+	// behaviours' OnStateExit runs.
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
-		public void SetInteger(string name, int value) { m_params[name] = value; }
-		public void SetBool(string name, bool value) { m_params[name] = value; }
+		List<StateMachineBehaviour> m_behaviours;
+		public void SetInteger(string name, int value) { m_params[name] = value; if (0 != value) exit_state(); }
+		public void SetBool(string name, bool value) { m_params[name] = value; if (value) exit_state(); }
 		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return default(AnimatorStateInfo); }
-		public T GetBehaviour<T>() where T : StateMachineBehaviour { return null; }
+		public T GetBehaviour<T>() where T : StateMachineBehaviour
+		{
+			if (null == m_behaviours) m_behaviours = new List<StateMachineBehaviour>();
+			T b = (T)m_behaviours.Find(x => x is T);
+			if (null == (object)b)
+			{
+				b = (T)Activator.CreateInstance(typeof(T), true);
+				m_behaviours.Add(b);
+			}
+			return b;
+		}
+		void exit_state()
+		{
+			if (null == m_behaviours) return;
+			foreach (StateMachineBehaviour b in m_behaviours.ToArray()) b.OnStateExit(this, default(AnimatorStateInfo), 0);
+		}
 	}
 
 	public struct Keyframe

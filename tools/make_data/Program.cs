@@ -411,8 +411,8 @@ static class Program
 	}
 
 	/// <summary>
-	/// The hero, its level weights and a few exp steps; no element effects, enchants,
-	/// evolutions or sets.
+	/// The hero, its level weights, its enchant row (no bonus) and a few exp steps; no element
+	/// effects, evolutions or sets.
 	/// </summary>
 	static void write_avatars()
 	{
@@ -452,6 +452,10 @@ static class Program
 		level.info_HP = 0.1f;
 		t._dic_level.Add(level.info_id, level);
 
+		info_avatar_enchant enchant = new info_avatar_enchant();
+		enchant.info_id = hero.info_weight_en_id;
+		t._dic_enchant.Add(enchant.info_id, enchant);
+
 		for (int lv = 1; lv <= 3; ++lv)
 		{
 			info_avatar_exp exp = new info_avatar_exp();
@@ -465,8 +469,8 @@ static class Program
 	}
 
 	/// <summary>
-	/// table_common's layout: every e_constant (0 but the level weight the hit formulas divide by),
-	/// then one element, class and frame atlas.
+	/// table_common's layout: every e_constant (0 but the level weight the hit formulas divide by
+	/// and the boss size multiplier, 1), then one element, class and frame atlas.
 	/// </summary>
 	static void write_common()
 	{
@@ -476,7 +480,7 @@ static class Program
 			writer.Write(count);
 			for (int i = 0; i < count; ++i)
 			{
-				writer.Write(i == (int)e_constant.CONSTANT_CALC_HIT_RATE_LEVEL_WEIGHT ? 100.0 : 0.0);
+				writer.Write(i == (int)e_constant.CONSTANT_CALC_HIT_RATE_LEVEL_WEIGHT ? 100.0 : i == (int)e_constant.CONSTANT_ENEMY_BOSS_SIZE_WEIGHT ? 1.0 : 0.0);
 			}
 
 			writer.Write(1);
