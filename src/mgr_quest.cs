@@ -2636,14 +2636,7 @@ public class mgr_quest : MonoBehaviour
             if (null == _avatar)
                 continue;
 
-            qt_char_data _char_data = new qt_char_data();
-            _char_data._char.clear();
-            _char_data._char.copy(_avatar);
-            _char_data._char.set_info((int)_avatar._index);
-
-            _char_data._avatar = _avatar;
-            _char_data._dbid = (string)_avatar._id;
-            _char_data._user_info = p_user_info;
+            qt_char_data _char_data = pack_char_data(_avatar, p_user_info, i);
             _char_data._b_crusader = true;
 
             _char_data._hp_max = _con._crusader_max_hp;
@@ -2651,29 +2644,54 @@ public class mgr_quest : MonoBehaviour
             _char_data._cost = _con._crusader_cost;
 
             _char_data._b_dead = _con.is_dead();
-            _char_data._slot = i;
-
-            if (null != _avatar._st_equips
-                && null != _avatar._st_equips._weapon_st_item)
-            {
-                _char_data._weapon._id = mgr_inven.singleton._gen_id_item.get_id();
-                _char_data._weapon.set_item_table_id((int)_avatar._st_equips._weapon_st_item._index);
-                _char_data._weapon.set_st_item(_avatar._st_equips._weapon_st_item);
-            }
-
-            // Each avatar resource is queued for preloading only once, even when several members
-            // share it.
-            if (is_exist_load_data(_char_data._char._id_avatar) == false)
-            {
-                pre_load_info _info = new pre_load_info();
-                _info.info_res = _char_data._char._id_avatar;
-                add_pre_load_info(_info);
-            }
 
             _team._lst_team.Add(_char_data);
         }
 
         _lst_team_data.Add(_team);
+    }
+
+    // A team member from a server avatar: its character, weapon and slot.
+    qt_char_data pack_char_data(FenteRio.st_avatar _avatar, FenteRio.user_info p_user_info, int p_slot)
+    {
+        qt_char_data _char_data = new qt_char_data();
+        _char_data._char.clear();
+        _char_data._char.copy(_avatar);
+        _char_data._char.set_info((int)_avatar._index);
+
+        _char_data._avatar = _avatar;
+        _char_data._dbid = (string)_avatar._id;
+        _char_data._user_info = p_user_info;
+        _char_data._slot = p_slot;
+
+        if (null != _avatar._st_equips
+            && null != _avatar._st_equips._weapon_st_item)
+        {
+            _char_data._weapon._id = mgr_inven.singleton._gen_id_item.get_id();
+            _char_data._weapon.set_item_table_id((int)_avatar._st_equips._weapon_st_item._index);
+            _char_data._weapon.set_st_item(_avatar._st_equips._weapon_st_item);
+        }
+
+        // Each avatar resource is queued for preloading only once, even when several members
+        // share it.
+        if (is_exist_load_data(_char_data._char._id_avatar) == false)
+        {
+            pre_load_info _info = new pre_load_info();
+            _info.info_res = _char_data._char._id_avatar;
+            add_pre_load_info(_info);
+        }
+        return _char_data;
+    }
+
+    // The party's avatars (an empty slot has none) are the team's members.
+    void pack_party_team(qt_team_data p_team, FenteRio.user_info p_user_info, FenteRio.st_party p_party)
+    {
+        for (int i = 0; i < p_party._array.Count; ++i)
+        {
+            FenteRio.st_avatar _avatar = p_user_info.get_st_avatar(p_party._array[i]);
+            if (null != _avatar)
+                p_team._lst_team.Add(pack_char_data(_avatar, p_user_info, i));
+        }
     }
 
     public void return_crusader()
@@ -3530,6 +3548,7 @@ public class mgr_quest : MonoBehaviour
 
         qt_team_data _team = new qt_team_data();
         _team._user_info = p_user_info;
+        pack_party_team(_team, p_user_info, _z_party);
         _lst_team_data.Add(_team);
 
         obj_quest _z_quest = request_quest_by_id(800000);
@@ -4241,6 +4260,7 @@ public class mgr_quest : MonoBehaviour
             qt_team_data _team = new qt_team_data();
             _team._index = i;
             _team._user_info = p_user_info;
+            pack_party_team(_team, p_user_info, _party);
             p_lst.Add(_team);
         }
     }
@@ -4258,6 +4278,7 @@ public class mgr_quest : MonoBehaviour
 
             qt_team_data _team = new qt_team_data();
             _team._index = i;
+            pack_party_team(_team, p_user_info, _party);
             p_lst.Add(_team);
         }
     }

@@ -1904,13 +1904,17 @@ public class obj_container : MonoBehaviour
 
 		item_to_equip.set_equipped(true);
 
-		current_weapon_item = mgr_inven.singleton.find_item(account_id, prev_item_to_remove_db_id);
-		if (current_weapon_item == null)
+		// An empty socket has no previous item ("") to unequip.
+		if (!string.IsNullOrEmpty(prev_item_to_remove_db_id))
 		{
-			log_reporter.ReportError(string.Format("There is no item in inven. db id = {0}", prev_item_to_remove_db_id));
-			return false;
+			current_weapon_item = mgr_inven.singleton.find_item(account_id, prev_item_to_remove_db_id);
+			if (current_weapon_item == null)
+			{
+				log_reporter.ReportError(string.Format("There is no item in inven. db id = {0}", prev_item_to_remove_db_id));
+				return false;
+			}
+			current_weapon_item.set_equipped(false);
 		}
-		current_weapon_item.set_equipped(false);
 
 		if (item_to_equip.get_equip_type() == ZENVOVIA.e_item_equip.WEAPON)
 		{

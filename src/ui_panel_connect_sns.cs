@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class ui_panel_connect_sns : ui_panel_base
 {
+	bool _b_idp_change_pending;	// the "select required" box waits for the player's answer
+
 	public static string type_name()
 	{
 		return "ui_panel_connect_sns";
@@ -30,9 +32,13 @@ public class ui_panel_connect_sns : ui_panel_base
 		return true;
 	}
 
+	//! while an IdP change is pending the panel stays until it is answered
 	public void on_receive_server_status()
 	{
-		request_finish();
+		if( false == _b_idp_change_pending )
+		{
+			request_finish();
+		}
 		mgr_gui.singleton.request_show_btn_start();
 	}
 
@@ -41,6 +47,7 @@ public class ui_panel_connect_sns : ui_panel_base
 	/// </summary>
 	public void request_select_required()
 	{
+		_b_idp_change_pending = true;
 		mgr_gui.singleton.show_msg( e_ui_msg_type._e_normal,
 			table_coding_string.singleton.get_coding_string( ZENVOVIA.e_coding_string.ACCOUNTS_LINKED_PROGRESS ),
 			e_ui_msg._e_yes_no, gameObject, "on_select_contents", "on_select_past" );

@@ -33,9 +33,8 @@ public class ui_panel_event : ui_panel_base
 
         _sequence++;
 
-        bool stat = false;
-
-		if(stat == true)
+		// past the last page the notice closes
+		if(string.IsNullOrEmpty(_notice_info.get_url(_sequence)) == true)
 		{			
 			request_finish();
 		}

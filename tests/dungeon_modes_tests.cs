@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using FenteRio;
@@ -8,26 +7,35 @@ using FenteRio;
 // Dungeon modes: the hidden dungeon replies, and the mode a battle's start reply enters.
 public class dungeon_modes_tests : IDisposable
 {
+	servers.web_host m_host;
+
 	public void Dispose()
 	{
+		if (null != m_host)
+			m_host.stop();
 		EngineLoop.Reset();
-	}
-
-	// The reply callback of a pid, as register_on_rep_callback_with_packet keeps it when a send_* registers it.
-	static void on_reply(web p_web, string p_field, web.on_req__callback p_callback)
-	{
-		typeof(web).GetField(p_field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(p_web, p_callback);
 	}
 
 	[Fact]
 	public void hidden_dungeon_list_and_start_replies_reach_their_callbacks_with_the_dungeons_hid()
 	{
+		// the requests go to the web stand-in on a free port; the start opens the loading panel,
+		// stood in as the asset bundle "ui" holds it
 		EngineLoop.Reset();
-		web _web = new GameObject("web").AddComponent<web>();
+		m_host = servers.web_host.start(0);
+		first_scene.build();
+		service_info.singleton._server_addr = m_host.url;
+		GameObject _loading = new GameObject("panel_req_loading");
+		_loading.SetActive(false);
+		_loading.AddComponent<ui_panel_req_loading>();
+		mgr_resource.singleton._www_dic_pool["ui"] = new pool_asset();
+		mgr_resource.singleton._www_dic_pool["ui"]._dic_obj["panel_req_loading"] = _loading;
+
+		web _web = web.singleton;
 		object[] _listed = null;
 		object[] _started = null;
-		on_reply(_web, "_on_hd_list_rep__callback", p => _listed = p);
-		on_reply(_web, "_on_hd_start_rep__callback", p => _started = p);
+		_web.send_hd_list_req(p => _listed = p);
+		_web.send_hd_start_req("hd-1", p => _started = p);
 
 		packet_hd_list _list = new packet_hd_list();
 		_list.read("{\"lst\":[{\"hid\":\"hd-1\",\"lv\":3,\"boss\":{\"hp\":900,\"hp_curr\":400}}],\"frnd_lst\":[{\"hid\":\"hd-2\",\"lv\":1}]}");
@@ -66,19 +74,22 @@ public class dungeon_modes_tests : IDisposable
 		return _opponent;
 	}
 
-	const string _avatar_row = "[1,0,0,{},[]]";
+	// an avatar row of the pvp replies: the avatar the data files hold, no socket, no weapon
+	const string _avatar_row = "[100001,0,0,{},[]]";
 
 	[Fact]
 	public void start_replies_keep_the_opponent_the_end_names_and_the_last_standing_invasion_party_is_told_apart()
 	{
 		EngineLoop.Reset();
 		first_scene.build();
+		table_avatar.singleton.load_data("game_data/info_avatar");
 		// the player a login reply gives
 		web.singleton._user_info._st_player = new st_player();
 		mgr_quest _quest = mgr_quest.singleton;
 
 		// pvp2: a refused start keeps nothing; an accepted one keeps the reply and its opponent,
-		// whose party is the enemy team, so request_pvp2_qt_end sends /on_pvp2_end naming them.
+		// whose party, with its avatar, is the enemy team, so request_pvp2_qt_end sends
+		// /on_pvp2_end naming them.
 		packet_pvp2_start _refused = new packet_pvp2_start();
 		_refused._request = new packet_pvp2_start.request { _opponent_user_info = opponent("opp-0") };
 		route_start(_refused, "{\"err\":\"NoCount\"}");
@@ -92,21 +103,23 @@ public class dungeon_modes_tests : IDisposable
 		Assert.Same(_opp, _quest._opponent_user_info);
 		Assert.Equal("w-1", _quest._pvp2_start_resp._win_value);
 		Assert.Same(_opp, _quest.get_qt_team_data(0)._user_info);
+		Assert.Same(_opp.get_st_avatar("1"), Assert.Single(_quest.get_qt_team_data(0)._lst_team)._avatar);
 
-		// tpvp: the opponent is kept and each of their parties is an enemy team, in place of the
-		// pvp2 team.
+		// tpvp: the opponent is kept and each of their parties is an enemy team with its avatar,
+		// in place of the pvp2 team.
 		user_info _tpvp_opp = opponent("opp-2");
 		packet_tpvp_start _tpvp = new packet_tpvp_start();
 		_tpvp._request = new packet_tpvp_start.request { _opponent_user_info = _tpvp_opp };
 		route_start(_tpvp, "{\"win_v\":\"w-2\",\"UserInfo\":[[[0,[" + _avatar_row + "]],[0,[" + _avatar_row + "]]],{}]}");
 		Assert.Same(_tpvp_opp, _quest._opponent_user_info);
 		Assert.Same(_tpvp_opp, _quest.get_qt_team_data(1)._user_info);
+		Assert.Equal(100001, Assert.Single(_quest.get_qt_team_data(1)._lst_team)._char._id_avatar);
+		Assert.Equal("201", _quest.get_qt_team_data(1)._lst_team[0]._dbid);
 		Assert.Null(_quest.get_qt_team_data(2));
 
 		// invasion: the battle start reply fights the first party still standing, as the enemy
 		// team; it is the last (so the end sends "succeed") only while no other party stands, an
 		// avatar without a status yet standing.
-		table_avatar.singleton.load_data("game_data/info_avatar");
 		web.singleton._user_info._st_invasion = new st_invasion();
 		battle_start("{\"a1\":{\"hp\":0}}");
 		Assert.False(_quest._b_personal_siege_last_team);

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
-using System.Reflection;
 using System.Text;
+using System.Threading;
 using Xunit;
 using UnityEngine;
 using FenteRio;
@@ -12,23 +12,36 @@ using FenteRio;
 // packet is written (as the POST does), its reply goes through is_readable and read, then route.
 public class web_content_tests : IDisposable
 {
+	servers.web_host m_host;
+
 	public void Dispose()
 	{
+		if (null != m_host)
+			m_host.stop();
 		EngineLoop.Reset();
 	}
 
-	// The first scene with the avatar, item and common tables, and a user as a login leaves it:
-	// 100 cash, 200 coin, 20 of 100 stamina. Requests that a reply chains go to the stand-ins'
-	// address (first_scene), never to the addresses written in the code.
-	static web logged_in()
+	// The first scene with the avatar, item, resource and common tables, a user as a login leaves
+	// it (100 cash, 200 coin, 20 of 100 stamina), its control as the table loading makes it and
+	// the inventory init_game makes. The requests a test sends go to the web stand-in started on a
+	// free port, never to the addresses written in the code; the replies routed are the test's own.
+	web logged_in()
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "web_content_tests_" + Guid.NewGuid().ToString("N")));
 		EngineLoop.Reset();
+		m_host = servers.web_host.start(0);
 		first_scene.build();
 		table_common.singleton.load_data("game_data/info_common");
 		table_avatar.singleton.load_data("game_data/info_avatar");
 		table_item.singleton.load_item("game_data/info_item");
-		service_info.singleton._server_addr = "http://" + first_scene.servers_host() + ":" + first_scene.web_port;
+		table_resource.singleton.load_data("game_data/info_resource");
+		service_info.singleton._server_addr = m_host.url;
+		// the loading panel that requests open, stood in as the asset bundle "ui" holds it
+		GameObject _loading = new GameObject("panel_req_loading");
+		_loading.SetActive(false);
+		_loading.AddComponent<ui_panel_req_loading>();
+		mgr_resource.singleton._www_dic_pool["ui"] = new pool_asset();
+		mgr_resource.singleton._www_dic_pool["ui"]._dic_obj["panel_req_loading"] = _loading;
 
 		web _web = web.singleton;
 		packet_login.response _login = new packet_login.response();
@@ -39,6 +52,8 @@ public class web_content_tests : IDisposable
 		_login._st_game_coin_basis_list = new List<st_game_coin_basis> { _basis };
 		_web._db_basis_info.load(_login);
 		_web._user_info.load(_login, _web.m_event_scheduler);
+		new GameObject("panel_load_table").AddComponent<ui_panel_load_table>().set_base_data();
+		mgr_obj.singleton.get_self_control().create_inven();
 		return _web;
 	}
 
@@ -67,27 +82,33 @@ public class web_content_tests : IDisposable
 		return Convert.ToBase64String(_out.ToArray());
 	}
 
-	static void set_callback(web _web, string _field, web.on_req__callback _callback)
-	{
-		typeof(web).GetField(_field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(_web, _callback);
-	}
-
 	[Fact]
-	public void an_avatar_an_item_and_coin_of_one_reply_land_in_user_info()
+	public void an_avatar_an_item_and_coin_of_one_reply_land_and_the_item_is_equipped_into_an_empty_socket()
 	{
 		web _web = logged_in();
+		// a socket item beside the data files' bow
+		table_item.singleton._dic_item.Add(300002, new info_item { info_id = 300002, info_equipment = ZENVOVIA.e_item_equip.SOCKET });
 		packet_attend _attend = new packet_attend();
 		_attend._request = new packet_attend.request { _year = 2024, _month = 5, _day = 1 };
 		reply(_attend, "{\"d\":1,\"n\":1,\"upi\":{\"inc\":true,\"coin\":50},\"ccl\":[" +
-			"{\"type\":\"AVATAR\",\"id\":\"a1\",\"code\":100001},{\"type\":\"ITEM\",\"id\":\"i1\",\"code\":300001},{\"type\":\"COIN\",\"code\":50}]}");
+			"{\"type\":\"AVATAR\",\"id\":\"a1\",\"code\":100001,\"sock_max\":1},{\"type\":\"ITEM\",\"id\":\"i1\",\"code\":300002},{\"type\":\"COIN\",\"code\":50}]}");
 
 		user_info _user = _web._user_info;
 		Assert.Equal(e_content_type.e_coin, _attend._response._st_content_create_list[2]._e_content_type);
 		Assert.Equal(100001u, (uint)_user.get_st_avatar("a1")._index);
 		Assert.NotNull(_user.get_st_avatar_book(100001));
-		Assert.Equal(300001u, (uint)_user.get_st_item("i1")._index);
+		Assert.Equal(300002u, (uint)_user.get_st_item("i1")._index);
 		// the coin comes once, through the player update
 		Assert.Equal(250ul, _user._coin);
+
+		// the avatar has its container and the item its inventory entry, so the equip is sent
+		object[] _equipped = null;
+		_web.send_item_equip_req("a1", "i1", 0, p => _equipped = p);
+		Assert.True(SpinWait.SpinUntil(() => m_host.web_api.seen().Exists(r => "/on_item_equip" == r.pid), 10000));
+		reply(new packet_item_equip { _request = new packet_item_equip.request { _avatar_id = "a1", _item_id = "i1", _sock_idx = 0 } }, "{}");
+		Assert.Equal(new object[] { true }, _equipped);
+		Assert.Equal("i1", _user.get_st_avatar("a1")._st_equips._sock_item_id_lst[0]);
+		Assert.True(mgr_inven.singleton.find_item(_user._aid, "i1").is_equipped());
 	}
 
 	[Fact]
@@ -165,7 +186,7 @@ public class web_content_tests : IDisposable
 		Assert.Equal(3u, _mission._progress_value);
 
 		object[] _called = null;
-		set_callback(_web, "_on_mission_get_reward_rep__callback", delegate (object[] p) { _called = p; });
+		_web.send_mission_get_reward_req(501, p => _called = p);
 		packet_mission_get_reward _reward = new packet_mission_get_reward();
 		_reward._request = new packet_mission_get_reward.request { _mission_index = 501 };
 		reply(_reward, "{\"m_id\":501,\"rwd_tm\":\"2024-05-01T10:00:00Z\",\"reward_info\":{\"updated_player_info\":{\"inc\":true,\"cash\":5}}}");
@@ -173,6 +194,14 @@ public class web_content_tests : IDisposable
 		Assert.NotNull(_mission._reward_time);
 		Assert.Equal(105ul, _user._cash);
 		Assert.Equal(true, _called[0]);
+		Assert.Same(_reward._response, _called[1]);
+
+		// a second claim (held back while the first is in flight) is refused: the error reaches
+		// its own request's callback, not the first claim's
+		object[] _refused = null;
+		_web.send_mission_get_reward_req(501, p => _refused = p);
+		reply(new packet_mission_get_reward { _request = _reward._request }, "{\"err\":\"system_fail\",\"msg\":\"cs foward req fail\"}");
+		Assert.Equal(new object[] { false, "system_fail", "/on_mission_get_reward" }, _refused);
 		Assert.Same(_reward._response, _called[1]);
 	}
 }

@@ -357,9 +357,10 @@ namespace FenteRio
 
     public void request_item_mix(uint _target_consume_item_info_id, on_req__callback p_cb_error, on_req__callback p_callback)
     {
-      // p_cb_error is the pid's error callback (on_packet_error); p_callback gets the reply.
-      _dic_on_req__callbak["/on_item_mix"] = p_cb_error;
+      // p_cb_error is the pid's error callback (on_packet_error), set after the send registers
+      // p_callback, which gets the reply.
       send_item_mix_req(_target_consume_item_info_id, p_callback);
+      _dic_on_req__callbak["/on_item_mix"] = p_cb_error;
     }
 
 

@@ -1772,6 +1772,7 @@ namespace FenteRio
                 _tmp_id_base = _tmp_id_base + 1;
                 _tmp_inventory_pos = _tmp_inventory_pos + 1;
                 _st_party._array.Add(_find_st_avatar._id);
+                _st_avatar_list.Add(_find_st_avatar);
                 // A leader_idx past the end of the list leaves _leader_id unset.
                 if (_list_index == leader_idx)
                 {

@@ -549,14 +549,13 @@ namespace FenteRio
         }
 
         /// <summary>
-        /// Always assigns the out callback. The dictionary keeps the first callback registered for
-        /// each pid, and later ones are not stored.
+        /// Always assigns the out callback. The dictionary keeps the latest callback registered for
+        /// each pid, so an error reply reaches the request that was sent last.
         /// </summary>
         void register_on_rep_callback_with_packet(packet p_packet, out on_req__callback p_callback_memberfunction, on_req__callback p_callback_to_register)
         {
             p_callback_memberfunction = p_callback_to_register;
-            if (false == _dic_on_req__callbak.ContainsKey(p_packet._pid))
-                _dic_on_req__callbak.Add(p_packet._pid, p_callback_memberfunction);
+            _dic_on_req__callbak[p_packet._pid] = p_callback_memberfunction;
         }
 
         public void show_ui_local_system_fail_msg(string _msg)

@@ -609,7 +609,7 @@ namespace FenteRio
 		}
 		/// <summary>
 		/// The player update carries the new attendance record; the day's contents land in
-		/// user_info.
+		/// user_info, then their avatar containers and inventory items are made.
 		/// </summary>
 		private void on_attend_rep(packet_attend.response _resp)
 		{
@@ -620,6 +620,7 @@ namespace FenteRio
 				_user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);
 			}
 			_user_info.sync_st_content_create_list(_resp._st_content_create_list);
+			create_st_content_create_list(_resp._st_content_create_list);
 		}
 
 		// attend info select

@@ -519,6 +519,7 @@ namespace FenteRio
             if (_user_info._st_player != null && _resp._st_player_update != null)
                 _user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);    // (공통 재화) 길드 상위 유저 보상 받을 때 코인 받아와서 지급 하도록
             _user_info.sync_st_content_create_list(_resp._st_content_create_list);
+            create_st_content_create_list(_resp._st_content_create_list);
 			
 			if ( _on_guild_top_player_reward_rep__callback != null ) {
 				var parameter = new object[]{

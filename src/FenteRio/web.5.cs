@@ -413,8 +413,8 @@ namespace FenteRio
             request(p);
         }
         /// <summary>
-        /// The mission is marked rewarded and its reward lands in user_info before the callback
-        /// gets { true, reply }.
+        /// The mission is marked rewarded and its reward lands in user_info, its avatars and items
+        /// in containers and the inventory, before the callback gets { true, reply }.
         /// </summary>
         void on_mission_get_reward_rep(packet_mission_get_reward.response _resp)
         {
@@ -427,6 +427,8 @@ namespace FenteRio
                 _st_mission_info._reward_time = _resp._reward_time;
             }
             _user_info.sync_st_reward(_resp._st_reward, m_event_scheduler);
+            if (null != _resp._st_reward)
+                create_st_content_create_list(_resp._st_reward._st_content_create_list);
 
             if (null != _on_mission_get_reward_rep__callback)
             {

@@ -299,6 +299,32 @@ namespace FenteRio
 		}
 		
 		/// <summary>
+		/// Contents already synced into user info are materialised as avatars or items: each avatar
+		/// gets its container, each item its inventory item keyed by its server id.
+		/// </summary>
+		void create_st_content_create_list(List<st_content_create> p_list)
+		{
+			if (null == p_list)
+			{
+				return;
+			}
+			foreach (st_content_create _st_content_create in p_list)
+			{
+				if (e_content_type.e_avatar == _st_content_create._e_content_type)
+				{
+					obj_control.create_avatar_container_with_st_content_create(_st_content_create);
+				}
+				else if (e_content_type.e_item == _st_content_create._e_content_type)
+				{
+					storage_item _storage_item = new storage_item();
+					_storage_item._db_id = _st_content_create._id;
+					_storage_item.set_item_table_id((int)_st_content_create._code);
+					mgr_inven.singleton.create_and_add_item_from_storage_item(obj_control.get_user_aid(), _storage_item, null);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Received content is synced into user info first, then materialised as avatars or items.
 		/// Player currency is updated, and the mail is removed locally even if no content came
 		/// back.
@@ -310,25 +336,7 @@ namespace FenteRio
 				&& 0 != _resp._st_content_create_list.Count)
 			{
 				_user_info.sync_st_content_create_list(_resp._st_content_create_list);
-				
-				foreach (st_content_create _st_content_create in _resp._st_content_create_list)
-				{
-					if (e_content_type.e_avatar == _st_content_create._e_content_type)
-					{
-						obj_control _obj_control = mgr_obj.singleton.get_self_control();
-						obj_container _obj_container = obj_control.create_avatar_container_with_st_content_create(_st_content_create);
-					}
-					else if (e_content_type.e_item == _st_content_create._e_content_type)
-					{
-						storage_item _storage_item = new storage_item();
-						_storage_item._db_id = _st_content_create._id;
-						_storage_item.set_item_table_id((int)_st_content_create._code);
-						bool is_success = null != mgr_inven.singleton.create_and_add_item_from_storage_item(
-							obj_control.get_user_aid()	
-							, _storage_item, null);
-                    }
-					Debug.Log("on_mail_recv_attached_rep :" + _resp._mail_id + "," +  _st_content_create._e_content_type.ToString());
-                }
+				create_st_content_create_list(_resp._st_content_create_list);
 			}
 			
 			if (null != _resp._st_player_update)

@@ -863,7 +863,9 @@ public partial class web : MonoBehaviour
 
             packet_shop_act.request _request = new packet_shop_act.request();
             _request._shop_version = _db_basis_info._shop_basis_info._version;
+            _request._b_repurchase = _b_repurchase;
             _request._info_id = _shop_info_id;
+            _request._free = _free;
             _request._receipt = _receipt;
             
             packet_shop_act _packet = new packet_shop_act();

@@ -54,7 +54,7 @@ namespace FenteRio
 		// Never assigned: Unity creates a serialized list, so it starts empty here.
 		public List<string>									_chat_msg_list = new List<string>();
 
-		// First reply callback registered per pid (register_on_rep_callback_with_packet).
+		// Latest reply callback registered per pid (register_on_rep_callback_with_packet).
 		Dictionary<string, on_req__callback>				_dic_on_req__callbak = new Dictionary<string, on_req__callback>();
 
 		// Arguments kept between a request_* call and its send_and_wait_server_response__*__send_packet.
