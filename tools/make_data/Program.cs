@@ -29,6 +29,7 @@ static class Program
 	const int ENEMY_PACKAGE = 1;
 	const int SCENE_LOBBY = 120011;		// mgr_loader._base_scene
 	const int SCENE_STAGE = 130001;
+	const int SCENE_ROOM = 1;			// the rooms' zone code (ui_panel_create_room, net_zone_list_rep)
 	const int QUEST_1 = 200001;			// stage 1, where mgr_storage starts
 	const int QUEST_2 = 200002;			// stage 2, opened by stage 1
 	const int RES_ATLAS = 1;			// info_resource rows
@@ -55,6 +56,7 @@ static class Program
 	const int STR_ENEMY = 40001;
 	const int STR_SCENE_LOBBY = 50001;
 	const int STR_SCENE_STAGE = 50002;
+	const int STR_SCENE_ROOM = 50005;
 	const int STR_BUFF_ATK = 60001;
 	const int STR_RESULT_CLEAR = 80001;
 	const int STR_RESULT_FAIL = 80002;
@@ -161,6 +163,7 @@ static class Program
 			str(STR_ENEMY, "Enemy"),
 			str(STR_SCENE_LOBBY, "Lobby"),
 			str(STR_SCENE_STAGE, "Stage 1"),
+			str(STR_SCENE_ROOM, "Arena"),
 			str(STR_BUFF_ATK, "Attack up"),
 			str(STR_RESULT_CLEAR, "Stage clear"),
 			str(STR_RESULT_FAIL, "Stage failed"),
@@ -335,14 +338,15 @@ static class Program
 	}
 
 	/// <summary>
-	/// The lobby scene the code names, and the arrow battle's stage; their root objects carry the
-	/// scene's name. No drop lists.
+	/// The lobby scene the code names, the arrow battle's stage and the rooms' arena; their root
+	/// objects carry the scene's name. No drop lists.
 	/// </summary>
 	static void write_scenes()
 	{
 		table_scene t = table<table_scene>();
 		t._dic_info.Add(SCENE_LOBBY, scene(SCENE_LOBBY, e_scene_type._e_gui, "Lobby01-3", STR_SCENE_LOBBY, -1));
 		t._dic_info.Add(SCENE_STAGE, scene(SCENE_STAGE, e_scene_type._e_map, "stage_01", STR_SCENE_STAGE, QUEST_1));
+		t._dic_info.Add(SCENE_ROOM, scene(SCENE_ROOM, e_scene_type._e_map, "arena_01", STR_SCENE_ROOM, -1));
 		t.save_data(file("game_data/info_scene"));
 	}
 
