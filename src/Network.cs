@@ -442,6 +442,7 @@ public class Network
 					{
 						log( "EntryServer Disconnected" );
 						m_to_es_connection = null;
+						m_is_connected_es = false;
 						m_mgr_net.OnDisconnect("es", statusMessage, 0);
 					}
 					else if( m_to_gs_connection == im.SenderConnection)

@@ -149,13 +149,12 @@ public class mgr_msg_process : MonoBehaviour
         }
         else
         {
-            obj_control oc = mgr_obj.singleton.create_obj_control
-            (
-                select_char_id,
-                Vector3.zero,
-                Quaternion.identity,
-                mgr_obj.singleton._root_game
-            );
+            // After a reconnect the slot's control is held already and keeps its net id.
+            obj_control oc = mgr_obj.singleton.get_obj_control(select_char_id);
+            if (null == oc)
+            {
+                oc = mgr_obj.singleton.create_obj_control(select_char_id, Vector3.zero, Quaternion.identity, mgr_obj.singleton._root_game);
+            }
         
             if (null != oc)
             {

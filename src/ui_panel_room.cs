@@ -430,8 +430,8 @@ public class ui_panel_room : ui_panel_base
             return;
         }
 
-        // _b_host is only ever set true here, never cleared, so a previous host keeps host
-        // controls until room_info is replaced.
+        // _b_host is only set true here: a host that hands over keeps host controls until a
+        // create or join reply sets it again (mgr_msg_process).
         _room_info._host_char_id = p_charid;
 
         if( true == mgr_obj.singleton.is_self( p_charid ) )

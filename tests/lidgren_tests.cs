@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Lidgren.Network;
 using qualalio;
@@ -14,7 +15,7 @@ using Xunit;
 public class lidgren_tests : IDisposable
 {
 	readonly lidgren_gs m_gs = new lidgren_gs(0);
-	readonly lidgren_es m_es;
+	lidgren_es m_es;
 
 	public lidgren_tests()
 	{
@@ -31,16 +32,22 @@ public class lidgren_tests : IDisposable
 	}
 
 	// The first scene's objects as a GS scene holds them: its server type, the ES stand-in's port
-	// and the control prefab (a blank object carrying obj_control), as its inspector sets them.
+	// and the control prefab (a blank object carrying obj_control), as its inspector sets them; the
+	// service info at a port nothing listens on, so the launch's request fails whatever runs here.
+	// The launch then runs to the main menu (tables loaded) before the session starts.
 	void build_gs_scene()
 	{
 		first_scene.build();
+		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+		closed.Start();
+		first_scene.set_service_info("http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port);
+		closed.Stop();
 		mgr_network.singleton._server_type = e_server_type._e_gs;
 		mgr_resource._server_info._port = m_es.end_point.Port;
 		GameObject pf_control = new GameObject("pf_control");
 		pf_control.AddComponent<obj_control>();
 		mgr_obj.singleton._pf_control = pf_control;
-		EngineLoop.Frame();
+		Assert.True(frames_until(() => null != mgr_gui.singleton._pl_main_menu));
 	}
 
 	// Runs the game's frames until the condition holds; false after five seconds.
@@ -77,7 +84,7 @@ public class lidgren_tests : IDisposable
 
 		// the connect-GS panel logs in with the ES's account; the lobby makes the self user
 		new GameObject("panel_connect_gs").AddComponent<ui_panel_connect_gs>().start_panel();
-		Assert.True(frames_until(() => null != mgr_obj.singleton.get_self_control()));
+		Assert.True(frames_until(() => account_name == mgr_msg_process.singleton._self_user._account_name));
 		gs_account account = m_gs.get_account(account_name);
 		storage_user self_user = mgr_msg_process.singleton._self_user;
 		obj_control self = mgr_obj.singleton.get_self_control();
@@ -109,6 +116,23 @@ public class lidgren_tests : IDisposable
 		Assert.True(frames_until(() => null == mgr_gui.singleton._pl_nickname));
 		Assert.Equal("Hero", self_user._nickname);
 		Assert.Equal("Hero", self._sto_user._nickname);
+
+		// the ES closing its link: connect_es reaches it again, which names the GS again
+		m_es.stop();
+		Assert.True(frames_until(() => !mgr_network.singleton.is_es_connected()));
+		m_es = new lidgren_es(m_es.end_point.Port, m_gs.end_point);
+		mgr_network.singleton.connect_es(string.Empty);
+		Assert.True(frames_until(() => 2 == mgr_gui.singleton._server_info._lst_info.Count));
+
+		// the GS drops the link; the reconnect box's OK logs in again, and the slot's control,
+		// kept, sends the character update with its id
+		int char_updates = account._char_updates;
+		account._conn.Disconnect("kick");
+		Assert.True(frames_until(() => !mgr_network.singleton.network.is_gs_connected()));
+		mgr_gui.singleton.ok_reconnect();
+		Assert.True(frames_until(() => char_updates < account._char_updates));
+		Assert.Equal(account._char._charid, account._char_update_id);
+		Assert.Same(self, mgr_obj.singleton.get_self_control());
 
 		// the GS going away ends the session
 		m_gs.stop();
@@ -212,9 +236,26 @@ public class lidgren_tests : IDisposable
 		gs_group_info gs = new gs_group_info();
 		gs._gs_access_ep = m_gs.end_point;
 		mgr_network.singleton.process_access_gs_without_select(gs, "a", "pw");
-		Assert.True(frames_until(() => null != mgr_obj.singleton.get_self_control()));
+		Assert.True(frames_until(() => "a" == mgr_msg_process.singleton._self_user._account_name));
 		int a_id = mgr_obj.singleton.get_self_control()._net_id;
 		second_client b = new second_client(m_gs.end_point, "b");
+
+		// the scene's background panel; the message box, its backdrop and the load panel, prefabs no
+		// asset holds: blank objects carrying their classes, unwoken in mgr_resource's pool as
+		// loaded ones are (the pool's bundle, empty, gives null for the rest)
+		mgr_gui.singleton._pl_background = new GameObject("panel_background").AddComponent<ui_panel_background>();
+		GameObject assets = new GameObject("assets");
+		assets.SetActive(false);
+		pool_asset ui = new pool_asset();
+		ui._bundle = (AssetBundle)Activator.CreateInstance(typeof(AssetBundle), true);
+		mgr_resource.singleton._www_dic_pool["ui"] = ui;
+		foreach (KeyValuePair<string, Type> p in new Dictionary<string, Type> { { "panel_msg", typeof(ui_panel_msg) }, { "panel_bg", typeof(UIWidget) }, { "panel_load", typeof(ui_panel_load) } })
+		{
+			GameObject go = new GameObject(p.Key);
+			go.transform.parent = assets.transform;
+			go.AddComponent(p.Value);
+			ui._dic_obj[p.Key] = go;
+		}
 		try
 		{
 			// the first client creates a locked room from the create-room panel: it is the host
@@ -238,7 +279,7 @@ public class lidgren_tests : IDisposable
 			Assert.True(frames_until(() => null == mgr_obj.singleton.get_obj_control(b.m_charid)));
 
 			// the first lists the rooms (as the multi-list panel asks) and joins from the locked
-			// room's row with the password: a guest now
+			// room's row, whose password box answers with the password: a guest now
 			mgr_wrap_net.singleton.send_zone_list_req(-1, 0);
 			Assert.True(frames_until(() => null != mgr_msg_process.singleton.get_room_info(zone_id)));
 			room_info listed = mgr_msg_process.singleton.get_room_info(zone_id);
@@ -246,7 +287,9 @@ public class lidgren_tests : IDisposable
 			Assert.Equal("b", listed._host_account_name);
 			ui_list_pvp row = new GameObject("list_pvp").AddComponent<ui_list_pvp>();
 			row.m_room_id = zone_id;
-			row.ok_password("1234");
+			row.send_zone_join();
+			ui_panel_msg box = mgr_gui.singleton.m_dic_type_msg[e_ui_msg_type._e_normal];
+			box.m_receiver.SendMessage(box.m_callback_ok, "1234");
 			Assert.True(frames_until(() => b.m_charid == mgr_gui.singleton._room_info._host_char_id));
 			Assert.False(mgr_gui.singleton._room_info._b_host);
 			Assert.False(mgr_obj.singleton.is_self_host());
@@ -262,14 +305,14 @@ public class lidgren_tests : IDisposable
 			Dictionary<int, peer> peers = mgr_network.singleton.network.m_peer_dic;
 			Assert.True(frames_until(() => peers.ContainsKey(b.m_charid) && null != peers[b.m_charid]._to_peer_connection));
 
-			// the host's start load, relayed by the GS, reaches the guest once
+			// the host's start load, relayed by the GS, loads the room's scene on the guest
 			b.send(b.m_to_gs, (short)ePrivateProtocol.client_send_all_client_request, om =>
 			{
 				om.Write(b.m_charid);
 				om.Write((short)eCustomPid.CPID_HC_START_LOAD);
 				om.Write(listed._zone_code);
 			});
-			Assert.True(frames_until(() => listed._zone_code == mgr_loader.singleton._next_scene));
+			Assert.True(frames_until(() => mgr_loader.singleton.is_current_scene(listed._zone_code) && mgr_loader.singleton.is_loading_scene_complete()));
 
 			// the guest loaded: the host hears it once over the link, and the guest counts the
 			// host's ack with its own

@@ -185,6 +185,8 @@ public class gs_account
 	public byte[] _data0;			// the user data (UPDATE_USER, index 0)
 	public st_char_data _char = new st_char_data();
 	public int _user_updates;		// UPDATE_USER requests received
+	public int _char_updates;		// UPDATE_CHAR requests received
+	public int _char_update_id;		// the last one's character id
 	public st_pc _pc = new st_pc();	// as it created or joined its room
 
 	public NetConnection _conn;
@@ -397,6 +399,8 @@ public class lidgren_gs : lidgren_server
 			{
 				a._char._data2 = req._data;
 			}
+			a._char_update_id = req._charid;
+			a._char_updates++;
 			MPT_GU_UPDATE_CHAR_REP rep = new MPT_GU_UPDATE_CHAR_REP();
 			rep._charid = req._charid;
 			rep._dataindex = req._dataindex;
