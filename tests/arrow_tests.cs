@@ -23,6 +23,7 @@ public class arrow_tests : IDisposable
 		UltimateMobileSettings.Instance.InAppProducts.Clear();
 		AndroidInAppPurchaseManager._Client.Inventory.Purchases.Clear();
 		EngineLoop.Reset();
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
 	// ---- stand-ins ----

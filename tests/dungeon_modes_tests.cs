@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 using FenteRio;
@@ -14,22 +15,18 @@ public class dungeon_modes_tests : IDisposable
 		if (null != m_host)
 			m_host.stop();
 		EngineLoop.Reset();
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
 	[Fact]
 	public void hidden_dungeon_list_and_start_replies_reach_their_callbacks_with_the_dungeons_hid()
 	{
-		// the requests go to the web stand-in on a free port; the start opens the loading panel,
-		// stood in as the asset bundle "ui" holds it
+		// the requests go to the web stand-in on a free port; PlayerPrefs in a folder of the test's own
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "dungeon_modes_tests_" + Guid.NewGuid().ToString("N")));
 		EngineLoop.Reset();
 		m_host = servers.web_host.start(0);
 		first_scene.build();
 		service_info.singleton._server_addr = m_host.url;
-		GameObject _loading = new GameObject("panel_req_loading");
-		_loading.SetActive(false);
-		_loading.AddComponent<ui_panel_req_loading>();
-		mgr_resource.singleton._www_dic_pool["ui"] = new pool_asset();
-		mgr_resource.singleton._www_dic_pool["ui"]._dic_obj["panel_req_loading"] = _loading;
 
 		web _web = web.singleton;
 		object[] _listed = null;
@@ -80,6 +77,7 @@ public class dungeon_modes_tests : IDisposable
 	[Fact]
 	public void start_replies_keep_the_opponent_the_end_names_and_the_last_standing_invasion_party_is_told_apart()
 	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "dungeon_modes_tests_" + Guid.NewGuid().ToString("N")));
 		EngineLoop.Reset();
 		first_scene.build();
 		table_avatar.singleton.load_data("game_data/info_avatar");

@@ -29,12 +29,13 @@ public class lidgren_tests : IDisposable
 		EngineLoop.Reset();
 		m_es.stop();
 		m_gs.stop();
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
-	// The first scene's objects as a GS scene holds them: its server type, the ES stand-in's port
-	// and the control prefab (a blank object carrying obj_control), as its inspector sets them; the
-	// service info at a port nothing listens on, so the launch's request fails whatever runs here.
-	// The launch then runs to the main menu (tables loaded) before the session starts.
+	// The first scene's objects as a GS scene holds them: its server type and the ES stand-in's
+	// port, as its inspector sets them; the service info at a port nothing listens on, so the
+	// launch's request fails whatever runs here. The launch then runs to the main menu (tables
+	// loaded) before the session starts.
 	void build_gs_scene()
 	{
 		first_scene.build();
@@ -44,9 +45,6 @@ public class lidgren_tests : IDisposable
 		closed.Stop();
 		mgr_network.singleton._server_type = e_server_type._e_gs;
 		mgr_resource._server_info._port = m_es.end_point.Port;
-		GameObject pf_control = new GameObject("pf_control");
-		pf_control.AddComponent<obj_control>();
-		mgr_obj.singleton._pf_control = pf_control;
 		Assert.True(frames_until(() => null != mgr_gui.singleton._pl_main_menu));
 	}
 
@@ -72,18 +70,16 @@ public class lidgren_tests : IDisposable
 		build_gs_scene();
 		m_gs.add_account("other", "Taken");
 
-		// the connect-server panel (a blank object carrying its class) asks the ES; with its
-		// server group the panel goes on to the GS (its next panel is a prefab no asset holds)
-		new GameObject("panel_connect_server").AddComponent<ui_panel_connect_server>().start_panel();
+		// the title's game-server connect opens the connect-server panel, which asks the ES; with
+		// its server group the panel goes on to the connect-GS panel, which logs in with the ES's
+		// account; the lobby makes the self user
+		mgr_gui.singleton.create_ui_by_path("res_ui_base/panel/panel_enter_game", e_ui_anchor._e_bottom).GetComponent<ui_panel_enter_game>().on_connect_game_server();
 		Assert.True(frames_until(() => 1 == mgr_gui.singleton._server_info._lst_info.Count));
 		Assert.Null(mgr_gui.singleton._pl_connect_server);
 		Assert.Equal(m_gs.end_point, mgr_gui.singleton._server_info._lst_info[0]._gs_access_ep);
 		string account_name = mgr_gui.singleton._server_info._id;
 		Assert.False(string.IsNullOrEmpty(account_name));
 		Assert.False(string.IsNullOrEmpty(mgr_gui.singleton._server_info._pw));
-
-		// the connect-GS panel logs in with the ES's account; the lobby makes the self user
-		new GameObject("panel_connect_gs").AddComponent<ui_panel_connect_gs>().start_panel();
 		Assert.True(frames_until(() => account_name == mgr_msg_process.singleton._self_user._account_name));
 		gs_account account = m_gs.get_account(account_name);
 		storage_user self_user = mgr_msg_process.singleton._self_user;
@@ -101,18 +97,18 @@ public class lidgren_tests : IDisposable
 		Assert.Equal(1000UL, account._gold);
 		Assert.Equal(100UL, account._coin);
 
-		// no nickname yet: the nickname panel (standing in, registered as its start_panel does) is
-		// told of a taken name, taking input again, and closes on an accepted one
-		ui_panel_nicname pl_nick = new GameObject("panel_nicname").AddComponent<ui_panel_nicname>();
-		pl_nick.m_btn_msg = pl_nick.gameObject.AddComponent<UIEventTrigger>();
-		mgr_gui.singleton._pl_nickname = pl_nick;
-		pl_nick.m_btn_msg.enabled = false;
-		mgr_wrap_net.singleton.send_nickname_register_req("Taken");
+		// no nickname yet: the lobby opened the nickname panel, which is told of a taken name,
+		// taking input again, and closes on an accepted one
+		ui_panel_nicname pl_nick = mgr_gui.singleton._pl_nickname;
+		pl_nick.m_inp_nicname.text = "Taken";
+		pl_nick.send_nicname();
+		Assert.False(pl_nick.m_btn_msg.enabled);
 		Assert.True(frames_until(() => pl_nick.m_btn_msg.enabled));
 		Assert.Same(pl_nick, mgr_gui.singleton._pl_nickname);
 		Assert.Equal(string.Empty, self_user._nickname);
 
-		mgr_wrap_net.singleton.send_nickname_register_req("Hero");
+		pl_nick.m_inp_nicname.text = "Hero";
+		pl_nick.send_nicname();
 		Assert.True(frames_until(() => null == mgr_gui.singleton._pl_nickname));
 		Assert.Equal("Hero", self_user._nickname);
 		Assert.Equal("Hero", self._sto_user._nickname);
@@ -239,29 +235,11 @@ public class lidgren_tests : IDisposable
 		Assert.True(frames_until(() => "a" == mgr_msg_process.singleton._self_user._account_name));
 		int a_id = mgr_obj.singleton.get_self_control()._net_id;
 		second_client b = new second_client(m_gs.end_point, "b");
-
-		// the scene's background panel; the message box, its backdrop and the load panel, prefabs no
-		// asset holds: blank objects carrying their classes, unwoken in mgr_resource's pool as
-		// loaded ones are (the pool's bundle, empty, gives null for the rest)
-		mgr_gui.singleton._pl_background = new GameObject("panel_background").AddComponent<ui_panel_background>();
-		GameObject assets = new GameObject("assets");
-		assets.SetActive(false);
-		pool_asset ui = new pool_asset();
-		ui._bundle = (AssetBundle)Activator.CreateInstance(typeof(AssetBundle), true);
-		mgr_resource.singleton._www_dic_pool["ui"] = ui;
-		foreach (KeyValuePair<string, Type> p in new Dictionary<string, Type> { { "panel_msg", typeof(ui_panel_msg) }, { "panel_bg", typeof(UIWidget) }, { "panel_load", typeof(ui_panel_load) } })
-		{
-			GameObject go = new GameObject(p.Key);
-			go.transform.parent = assets.transform;
-			go.AddComponent(p.Value);
-			ui._dic_obj[p.Key] = go;
-		}
 		try
 		{
 			// the first client creates a locked room from the create-room panel: it is the host
-			ui_panel_create_room pl_create = new GameObject("panel_create_room").AddComponent<ui_panel_create_room>();
-			pl_create.m_input_title = pl_create.gameObject.AddComponent<UIInput>();
-			pl_create.m_input_pw = pl_create.gameObject.AddComponent<UIInput>();
+			mgr_gui.singleton.request_lobby_create_room();
+			ui_panel_create_room pl_create = mgr_gui.singleton.m_ui_2d_anchor[(int)e_ui_anchor._e_center].GetComponentInChildren<ui_panel_create_room>();
 			pl_create.m_input_title.text = "arena";
 			pl_create.m_input_pw.text = "1234";
 			pl_create.on_click_ok();

@@ -19,6 +19,7 @@ public class web_content_tests : IDisposable
 		if (null != m_host)
 			m_host.stop();
 		EngineLoop.Reset();
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
 	// The first scene with the avatar, item, resource and common tables, a user as a login leaves
@@ -36,12 +37,6 @@ public class web_content_tests : IDisposable
 		table_item.singleton.load_item("game_data/info_item");
 		table_resource.singleton.load_data("game_data/info_resource");
 		service_info.singleton._server_addr = m_host.url;
-		// the loading panel that requests open, stood in as the asset bundle "ui" holds it
-		GameObject _loading = new GameObject("panel_req_loading");
-		_loading.SetActive(false);
-		_loading.AddComponent<ui_panel_req_loading>();
-		mgr_resource.singleton._www_dic_pool["ui"] = new pool_asset();
-		mgr_resource.singleton._www_dic_pool["ui"]._dic_obj["panel_req_loading"] = _loading;
 
 		web _web = web.singleton;
 		packet_login.response _login = new packet_login.response();
@@ -52,7 +47,7 @@ public class web_content_tests : IDisposable
 		_login._st_game_coin_basis_list = new List<st_game_coin_basis> { _basis };
 		_web._db_basis_info.load(_login);
 		_web._user_info.load(_login, _web.m_event_scheduler);
-		new GameObject("panel_load_table").AddComponent<ui_panel_load_table>().set_base_data();
+		mgr_gui.singleton.create_ui_by_path("res_ui_base/panel/panel_load_table", e_ui_anchor._e_center).GetComponent<ui_panel_load_table>().set_base_data();
 		mgr_obj.singleton.get_self_control().create_inven();
 		return _web;
 	}

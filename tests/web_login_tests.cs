@@ -21,6 +21,7 @@ public class web_login_tests : IDisposable
 		if (null != m_host)
 			m_host.stop();
 		EngineLoop.Reset();
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
 	// The first scene, its service-info and notice URLs on the stand-ins (the inspector's values).
@@ -91,10 +92,9 @@ public class web_login_tests : IDisposable
 		scene();
 		frames_until(() => m_host.url == service_info.singleton._server_addr);
 
-		// the web scene's connect panel logs in through mgr_network.connect_web: a new account
-		// is asked for its nickname
-		ui_panel_connect_web connect = new GameObject("panel_connect_web").AddComponent<ui_panel_connect_web>();
-		connect.start_panel();
+		// the title's web connect (as the terms' agree calls it) opens the connect panel, which
+		// logs in through mgr_network.connect_web: a new account is asked for its nickname
+		mgr_gui.singleton.create_ui_by_path("res_ui_base/panel/panel_enter_game", e_ui_anchor._e_bottom).GetComponent<ui_panel_enter_game>().on_connect_web_server();
 		frames_until(() => null != mgr_gui.singleton._pl_nickname);
 		Assert.Equal(e_login_result.e_nickname_require, web.singleton.get_login_result());
 

@@ -19,6 +19,7 @@ public class web_test_tests : IDisposable
 		// the scene's mark lives as long as the process, as in Unity: the next test starts without it
 		typeof(web_test_scene).GetField("_b_web_test", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		EngineLoop.Reset();
+		Directory.Delete(Application.persistentDataPath, true);
 	}
 
 	[Fact]
