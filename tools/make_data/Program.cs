@@ -207,7 +207,8 @@ static class Program
 			e_coding_string.SHOP, e_coding_string.PVP_START, e_coding_string.ITEM_CATEGORY_WEAPON,
 			e_coding_string.MSG_CANNOT_START_QUEST_DUE_TO_NOT_ENOUGH_STAMINA, e_coding_string.EXIT_BUTTON,
 			e_coding_string.NEXT_AREA, e_coding_string.RETRY, e_coding_string.GRADE_01, e_coding_string.GRADE_02,
-			e_coding_string.GRADE_03, e_coding_string.FIRE,
+			e_coding_string.GRADE_03, e_coding_string.FIRE, e_coding_string.LACK_COAST,
+			e_coding_string.TEXT_CHANGE_LANGUAGE,
 		})
 		{
 			coding_string_info info = new coding_string_info();
@@ -217,6 +218,8 @@ static class Program
 				= info._rus_text = info._tuk_text = info._vnm_text = info._ch_tr_text = key.ToString();
 			t._dic_info.Add(key, info);
 		}
+		// the language panel's title, with its own text in Korean: a language change shows on it
+		t._dic_info[e_coding_string.TEXT_CHANGE_LANGUAGE]._ko_text = "게임언어 변경";
 		t.save_data(file("game_data/info_coding_string"));
 	}
 
