@@ -5,8 +5,8 @@ using System.Text;
 using Xunit;
 using FenteRio;
 
-// The web client's reply reading (src/FenteRio/packet*.cs), as www_request hands a reply on: plain,
-// compressed, an error reply and the mission progress a reply carries.
+// The web client's reply reading (src/FenteRio/packet*.cs), as www_request hands a reply on: plain
+// and compressed (the error replies and the mission progress: web_content_tests, through route).
 public class web_tests
 {
 	// A reply as www_request hands it on: is_readable first, read only when it passes.
@@ -43,24 +43,5 @@ public class web_tests
 		packet_relogin _broken = reply("1not-a-zlib-stream");
 		Assert.Equal("local_system_fail", _broken.get_error()._err);
 		Assert.Null(_broken._response);
-	}
-
-	[Fact]
-	public void a_system_fail_reply_becomes_the_packet_error()
-	{
-		packet_relogin _packet = reply("1" + zipped("{\"err\":\"system_fail\",\"msg\":\"invalid token\"}"));
-		Assert.Equal("system_fail", _packet.get_error()._err);
-		Assert.Equal("invalid token", _packet.get_error()._msg);
-		Assert.Null(_packet._response);
-	}
-
-	[Fact]
-	public void a_mission_list_in_a_reply_is_kept_as_mission_progress()
-	{
-		packet_relogin _packet = reply("{\"token\":\"n4\",\"mission\":[{\"id\":11,\"prog\":2},{\"id\":12,\"prog\":5}]}");
-		Assert.Equal("n4", _packet._response._token);
-		Assert.Equal(2, _packet._st_mission_prog_info._prog_list.Count);
-		Assert.Equal(12u, _packet._st_mission_prog_info._prog_list[1]._id);
-		Assert.Equal(5u, _packet._st_mission_prog_info._prog_list[1]._progress_value);
 	}
 }
