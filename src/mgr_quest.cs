@@ -4055,14 +4055,7 @@ public class mgr_quest : MonoBehaviour
             if (null == _avatar)
                 continue;
 
-            qt_char_data _char_data = new qt_char_data();
-            _char_data._char.clear();
-            _char_data._char.copy(_avatar);
-            _char_data._char.set_info((int)_avatar._index);
-
-            _char_data._avatar = _avatar;
-            _char_data._dbid = (string)_avatar._id;
-            _char_data._user_info = p_user_info;
+            qt_char_data _char_data = pack_char_data(_avatar, p_user_info, i);
             _char_data._b_personal_siege = true;
 
             _char_data._hp_max = _con._crusader_max_hp;
@@ -4070,22 +4063,6 @@ public class mgr_quest : MonoBehaviour
             _char_data._cost = _con._crusader_cost;
 
             _char_data._b_dead = _con.is_dead();
-            _char_data._slot = i;
-
-            if (null != _avatar._st_equips
-                && null != _avatar._st_equips._weapon_st_item)
-            {
-                _char_data._weapon._id = mgr_inven.singleton._gen_id_item.get_id();
-                _char_data._weapon.set_item_table_id((int)_avatar._st_equips._weapon_st_item._index);
-                _char_data._weapon.set_st_item(_avatar._st_equips._weapon_st_item);
-            }
-
-            if (is_exist_load_data(_char_data._char._id_avatar) == false)
-            {
-                pre_load_info _info = new pre_load_info();
-                _info.info_res = _char_data._char._id_avatar;
-                add_pre_load_info(_info);
-            }
 
             _team._lst_team.Add(_char_data);
         }
