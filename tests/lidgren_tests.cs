@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Lidgren.Network;
 using qualalio;
@@ -33,16 +32,12 @@ public class lidgren_tests : IDisposable
 	}
 
 	// The first scene's objects as a GS scene holds them: its server type and the ES stand-in's
-	// port, as its inspector sets them; the service info at a port nothing listens on, so the
+	// port, as its inspector sets them; the service info is at the closed web port (AssemblyInfo.cs), so the
 	// launch's request fails whatever runs here. The launch then runs to the main menu (tables
 	// loaded) before the session starts.
 	void build_gs_scene()
 	{
 		first_scene.build();
-		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-		closed.Start();
-		first_scene.set_service_info("http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port);
-		closed.Stop();
 		mgr_network.singleton._server_type = e_server_type._e_gs;
 		mgr_resource._server_info._port = m_es.end_point.Port;
 		Assert.True(frames_until(() => null != mgr_gui.singleton._pl_main_menu));
