@@ -1,12 +1,9 @@
-using System;
-using System.IO;
-using System.IO.Compression;
-using System.Text;
 using Xunit;
 using FenteRio;
 
-// The web client's reply reading (src/FenteRio/packet*.cs), as www_request hands a reply on: plain
-// and compressed (the error replies and the mission progress: web_content_tests, through route).
+// The web client's reply reading (src/FenteRio/packet*.cs), as www_request hands a reply on: the
+// plain '0' reply and a broken compressed one (the unmarked and compressed replies, the error
+// replies and the mission progress: web_content_tests, through route).
 public class web_tests
 {
 	// A reply as www_request hands it on: is_readable first, read only when it passes.
@@ -18,26 +15,10 @@ public class web_tests
 		return _packet;
 	}
 
-	// What the server sends for a compressed reply: base64 of a zlib stream.
-	static string zipped(string _json)
-	{
-		MemoryStream _out = new MemoryStream();
-		using (ZLibStream _z = new ZLibStream(_out, CompressionLevel.Optimal))
-		{
-			byte[] _bytes = Encoding.UTF8.GetBytes(_json);
-			_z.Write(_bytes, 0, _bytes.Length);
-		}
-		return Convert.ToBase64String(_out.ToArray());
-	}
-
 	[Fact]
-	public void plain_and_compressed_replies_are_read_into_the_response()
+	public void a_plain_reply_is_read_and_a_broken_compressed_one_is_a_local_error()
 	{
-		Assert.Equal("n1", reply("{\"token\":\"n1\"}")._response._token);
 		Assert.Equal("n2", reply("0{\"token\":\"n2\"}")._response._token);
-		packet_relogin _zipped = reply("1" + zipped("{\"token\":\"n3\"}"));
-		Assert.Null(_zipped.get_error());
-		Assert.Equal("n3", _zipped._response._token);
 
 		// A '1' reply that does not unzip is a local error and is not read.
 		packet_relogin _broken = reply("1not-a-zlib-stream");
