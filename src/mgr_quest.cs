@@ -4255,7 +4255,6 @@ public class mgr_quest : MonoBehaviour
 
             qt_team_data _team = new qt_team_data();
             _team._index = i;
-            pack_party_team(_team, p_user_info, _party);
             p_lst.Add(_team);
         }
     }
