@@ -1,10 +1,31 @@
+using UnityEngine;
+using System.Collections.Generic;
+
 /// <summary>
 /// Ticket shop rows keyed by info_id.
 /// </summary>
-public class table_ticket_shop : table_shop_rows<table_ticket_shop, info_ticket_shop>
+public class table_ticket_shop : MonoBehaviour
 {
+	public Dictionary<int, info_ticket_shop> _dic_info = new Dictionary<int, info_ticket_shop>();
+
+	public void Awake()
+	{
+		m_singleton = this;
+	}
+
 	public info_ticket_shop get_info_ticket_shop(int p_id)
 	{
-		return find(p_id);
+		if (_dic_info.ContainsKey(p_id))
+			return _dic_info[p_id];
+		return null;
 	}
+
+	public static table_ticket_shop singleton
+	{
+		get
+		{
+			return m_singleton;
+		}
+	}
+	private static table_ticket_shop m_singleton = null;
 }
