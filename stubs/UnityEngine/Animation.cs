@@ -41,11 +41,6 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 
 		public AnimationState this[string name] { get { return m_states.Find(s => s.name == name); } }
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			m_states.RemoveAll(s => s.name == newName);
-			m_states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode });
-		}
 		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return null == s ? null : s.clip; }
 		public IEnumerator GetEnumerator() { return m_states.ToArray().GetEnumerator(); }
 
@@ -108,24 +103,11 @@ namespace UnityEngine
 		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
 	}
 
-	// Keys with Hermite interpolation between them, clamped at the ends.
+	// The curve's keys (nothing evaluates it).
 	[Serializable]
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
-		public float Evaluate(float time)
-		{
-			if (keys.Length == 0) return 0f;
-			if (time <= keys[0].time) return keys[0].value;
-			for (int i = 1; i < keys.Length; i++)
-			{
-				Keyframe a = keys[i - 1], b = keys[i];
-				if (time > b.time) continue;
-				float dt = b.time - a.time, t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
-				return (2 * t3 - 3 * t2 + 1) * a.value + (t3 - 2 * t2 + t) * dt * a.outTangent + (-2 * t3 + 3 * t2) * b.value + (t3 - t2) * dt * b.inTangent;
-			}
-			return keys[keys.Length - 1].value;
-		}
 	}
 }

@@ -49,7 +49,6 @@ namespace UnityEngine
 				if (this is MonoBehaviour mb && alive) EngineLoop.refresh(mb);
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_enabled && alive && m_gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -73,10 +72,8 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { EngineLoop.stop_coroutines(this, c => c.m_routine == routine); }
 		public void StopCoroutine(Coroutine routine) { EngineLoop.stop_coroutines(this, c => c == routine); }
 		public void StopCoroutine(string methodName) { EngineLoop.stop_coroutines(this, c => c.m_method == methodName); }
-		public void StopAllCoroutines() { EngineLoop.stop_coroutines(this, c => true); }
 
 		public void Invoke(string methodName, float time) { EngineLoop.invoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.invoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { EngineLoop.cancel_invoke(this, null); }
 		public void CancelInvoke(string methodName) { EngineLoop.cancel_invoke(this, methodName); }
 		public bool IsInvoking() { return EngineLoop.is_invoking(this, null); }

@@ -47,7 +47,6 @@ namespace UnityEngine
 		internal AsyncOperation(bool done) { m_done_frame = done ? 0 : EngineLoop.frame_count + 1; }
 		public bool isDone { get { return EngineLoop.frame_count >= m_done_frame; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
 		public int priority { get; set; }
 	}
 
@@ -62,6 +61,5 @@ namespace UnityEngine
 	{
 		internal AssetBundleRequest() : base(false) { }
 		public Object asset { get { return null; } }
-		public Object[] allAssets { get { return new Object[0]; } }
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 		string m_name = "";
 
 		public virtual string name { get { return m_name; } set { m_name = value ?? ""; } }
-		public int GetInstanceID() { return m_id; }
 
 		// Alive: not destroyed (components also need their GameObject).
 		internal virtual bool alive { get { return !m_destroyed; } }

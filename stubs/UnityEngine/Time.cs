@@ -26,12 +26,9 @@ namespace UnityEngine
 		public static float time { get { return s_in_fixed ? s_fixed_time : s_time; } }
 		public static float deltaTime { get { return s_in_fixed ? s_fixed_delta : s_delta; } }
 		public static float smoothDeltaTime { get { return s_delta; } }
-		public static float unscaledTime { get { return s_unscaled_time; } }
 		public static float unscaledDeltaTime { get { return s_unscaled_delta; } }
 		public static float realtimeSinceStartup { get { return s_unscaled_time; } }
 		public static float timeSinceLevelLoad { get { return s_time - s_level_load_time; } }
-		public static float fixedTime { get { return s_fixed_time; } }
-		public static int frameCount { get { return EngineLoop.frame_count; } }
 		public static float fixedDeltaTime { get { return s_fixed_delta; } set { s_fixed_delta = value > 0.0001f ? value : 0.0001f; } }
 		public static float timeScale
 		{

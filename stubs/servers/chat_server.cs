@@ -31,13 +31,6 @@ namespace servers
 			m_web_api = web_api;
 		}
 
-		// The clients connected to a channel.
-		public int count(string channel)
-		{
-			lock (m_clients)
-				return m_clients.FindAll(c => c.channel == channel).Count;
-		}
-
 		public async Task accept(HttpListenerContext context)
 		{
 			web_api_server.account player = m_web_api.find_token(context.Request.QueryString["token"]);
