@@ -337,6 +337,11 @@ namespace FenteRio
 			{
 				_user_info.sync_st_content_create_list(_resp._st_content_create_list);
 				create_st_content_create_list(_resp._st_content_create_list);
+				
+				foreach (st_content_create _st_content_create in _resp._st_content_create_list)
+				{
+					Debug.Log("on_mail_recv_attached_rep :" + _resp._mail_id + "," +  _st_content_create._e_content_type.ToString());
+                }
 			}
 			
 			if (null != _resp._st_player_update)
