@@ -150,11 +150,14 @@ public class mgr_msg_process : MonoBehaviour
         else
         {
             // After a reconnect the slot's control is held already and keeps its net id.
-            obj_control oc = mgr_obj.singleton.get_obj_control(select_char_id);
-            if (null == oc)
-            {
-                oc = mgr_obj.singleton.create_obj_control(select_char_id, Vector3.zero, Quaternion.identity, mgr_obj.singleton._root_game);
-            }
+            obj_control t_held = mgr_obj.singleton.get_obj_control(select_char_id);
+            obj_control oc = null != t_held ? t_held : mgr_obj.singleton.create_obj_control
+            (
+                select_char_id,
+                Vector3.zero,
+                Quaternion.identity,
+                mgr_obj.singleton._root_game
+            );
         
             if (null != oc)
             {
