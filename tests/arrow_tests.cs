@@ -104,16 +104,21 @@ public class arrow_tests : IDisposable
 
 	// ---- battle ----
 
-	// The stage scene's root (named as the scene, found after its load), the battle's prefabs in
-	// mgr_ingame's inspector, the enemy prefabs.
-	Bottom_FinishControl to_battle_stand_ins()
+	// The stage scene's root (named as the scene, found after its load).
+	static Bottom_FinishControl stage_root()
 	{
 		GameObject stage = new GameObject("stage_01");
 		db_scene scene = stage.AddComponent<db_scene>();
 		scene._tf_hero_position = child<Transform>(stage, "hero_position");
 		scene._list_tf_enermy_respawn_pos.Add(child<Transform>(stage, "respawn_0"));
 		scene._list_tf_enermy_respawn_pos[0].position = new Vector3(0, -10, 0);
-		Bottom_FinishControl bottom = child<Bottom_FinishControl>(stage, "bottom_line");
+		return child<Bottom_FinishControl>(stage, "bottom_line");
+	}
+
+	// The stage scene's root, the battle's prefabs in mgr_ingame's inspector, the enemy prefabs.
+	Bottom_FinishControl to_battle_stand_ins()
+	{
+		Bottom_FinishControl bottom = stage_root();
 
 		mgr_ingame ingame = mgr_ingame.singleton;
 		GameObject hero = prefab(null, "hero", typeof(SpriteRenderer), typeof(Animator), typeof(HeroControl));
@@ -280,15 +285,31 @@ public class arrow_tests : IDisposable
 		Assert.Equal(1010UL, FenteRio.web.singleton._user_info._coin);
 		Assert.Equal(1010, mgr_storage.singleton.get_gold());
 
-		// back to the lobby, the game runs again; a battle from there loads the scene again
+		// back to the lobby (the stage's root goes), the game runs again; a battle from there
+		// loads the scene again
 		mgr_gui.singleton._pl_result.on_exit();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(mgr_gui.singleton._pl_hud);
 		frames(10);
+		stage_root();
 		mgr_gui.singleton._pl_main_menu.on_battle();
 		frames(10);
 		errors_none();
 		Assert.NotNull(mgr_gui.singleton._pl_hud);
+
+		// the arrows run out: the next shot is refused with the lobby notice, the hero's HP is
+		// zeroed and the stage is lost
+		while (0 < mgr_ingame.singleton._limit_arrow_count)
+		{
+			pull_and_release();
+		}
+		pull_and_release();
+		errors_none();
+		Assert.Equal("Arrow is not enough", mgr_gui.singleton._pl_notice_lobby._lbl_notice.text);
+		Assert.Equal(0f, mgr_ingame.singleton._hero_hp);
+		frames(100);
+		errors_none();
+		Assert.False(mgr_gui.singleton._pl_result._b_success);
 	}
 
 	// ---- upgrade ----

@@ -208,7 +208,7 @@ public class party_quest_tests : IDisposable
 	// when its dialog has been read; stage 2 spawns the hero, sent to fight, and an enemy, and ends
 	// when the enemy is killed; stage 3 fails when its half second has passed before the hunt is
 	// done. The dialog's prefab (a checker with one closing line) at the shipped dialog
-	// row's resource (prefabs, dgs/dgs_200001), and its panel.
+	// row's resource (prefabs, dgs/dgs_200001); its panel is the shipped placeholder.
 	void build_quest_prefabs()
 	{
 		GameObject qt = prefab("prefabs", "qt_stage");
@@ -238,16 +238,11 @@ public class party_quest_tests : IDisposable
 		line._conversation = DGS_LINE;
 		checker._current = line;
 
-		ui_panel_qt_dialog panel = prefab(RES_DIALOG, "panel_qt_dialog").AddComponent<ui_panel_qt_dialog>();
-		panel._lbl_explain = panel.gameObject.AddComponent<UILabel>();
-		panel.m_tw_end_alpha = panel.gameObject.AddComponent<TweenAlpha>();
-		panel.m_tw_end_pos = panel.gameObject.AddComponent<TweenPosition>();
-		panel.m_tw_end_alpha.enabled = false;
-		panel.m_tw_end_pos.enabled = false;
-
-		// the shipped dialog row of the quest (its lines in game_data/dgs_string_200001), shown
-		// in the panel above
+		// the shipped dialog row of the quest (its lines in game_data/dgs_string_200001); it names
+		// no panel (_ui_res -1) and no resource row is shipped for it, so the row of the shipped
+		// panel placeholder is the test's
 		table_dgs.singleton.load_data("game_data/data_dgs");
+		table_resource.singleton._dic_info[RES_DIALOG] = new data_resource { _index = RES_DIALOG, _bundle_name = "ui", _name = "prefabs/ui/quest/panel_qt_dialog" };
 		table_dgs.singleton.find_info(QUEST)._ui_res = RES_DIALOG;
 	}
 
