@@ -84,6 +84,13 @@ public class web_login_tests : IDisposable
 		Assert.Equal(2u, (uint)info.get_recommend_st_gsg_info()._code);
 		Assert.Equal(1u, info.get_current_server_code());
 		Assert.NotNull(mgr_gui.singleton.get_ui_pl(ui_panel_notice.type_name()));
+		Assert.Equal(2, mgr_gui.singleton._lst_hud_bg.Count(bg => null != bg));	// the title's backdrops stay
+
+		// the title's server button lists the servers; the one picked is the current server, on the title
+		title.GetComponent<ui_panel_enter_game>().on_select_server();
+		mgr_gui.singleton._pl_sel_server._ui_server_lst._lst_item[1].on_select_server();
+		Assert.Equal(2u, info.get_current_server_code());
+		Assert.Equal("2. server 2", title.GetComponent<ui_panel_enter_game>()._lbl_preserver.text);
 	}
 
 	[Fact]
@@ -92,9 +99,13 @@ public class web_login_tests : IDisposable
 		scene();
 		frames_until(() => m_host.url == service_info.singleton._server_addr);
 
-		// the title's web connect (as the terms' agree calls it) opens the connect panel, which
-		// logs in through mgr_network.connect_web: a new account is asked for its nickname
-		mgr_gui.singleton.create_ui_by_path("res_ui_base/panel/panel_enter_game", e_ui_anchor._e_bottom).GetComponent<ui_panel_enter_game>().on_connect_web_server();
+		// the title shows the terms of use when the login's token is invalid; agreeing opens the
+		// web connect panel, which logs in through mgr_network.connect_web: a new account is asked
+		// for its nickname
+		ui_panel_enter_game title = mgr_gui.singleton.create_ui_by_path("res_ui_base/panel/panel_enter_game", e_ui_anchor._e_bottom).GetComponent<ui_panel_enter_game>();
+		title.start_panel();
+		title.on_kakao_message("evt_token_invalid");
+		mgr_gui.singleton.m_ui_2d_anchor[(int)e_ui_anchor._e_center].GetComponentInChildren<ui_panel_termsofuse>().on_agree();
 		frames_until(() => null != mgr_gui.singleton._pl_nickname);
 		Assert.Equal(e_login_result.e_nickname_require, web.singleton.get_login_result());
 
