@@ -248,27 +248,38 @@ public class lidgren_tests : IDisposable
 			Assert.True(mgr_gui.singleton._room_info._b_host);
 			Assert.True(mgr_obj.singleton.is_self_host());
 
-			// the second joins with the password; the first leaves, so the second is host
+			// the room panel opens and stays open
+			Assert.True(frames_until(() => null != mgr_gui.singleton._pl_room && mgr_gui.singleton._pl_room.m_b_start));
+			ui_panel_room pl_room = mgr_gui.singleton._pl_room;
+
+			// the second joins with the password, taking a slot; the first leaves from the eco
+			// bar's exit, so the second is host
 			b.send(b.m_to_gs, (short)eMobilePid.MPID_UG_ZONE_JOIN_REQ, om => join_req(zone_id, "a", b.m_charid).write(om));
 			Assert.Equal(0, b.wait((short)eMobilePid.MPID_GU_ZONE_JOIN_REP).ReadInt32());
 			b.wait((short)eMobilePid.MPID_GU_CREATE_PC_NOTIFY);
 			Assert.True(frames_until(() => null != mgr_obj.singleton.get_obj_control(b.m_charid)));
-			mgr_wrap_net.singleton.send_zone_exit(a_id);
+			Assert.Same(pl_room, mgr_gui.singleton._pl_room);
+			Assert.Equal(b.m_charid, pl_room.m_btn_solo[1].m_obj_id);
+			mgr_gui.singleton._pl_eco_bar.on_exit();
 			Assert.True(frames_until(() => null == mgr_obj.singleton.get_obj_control(b.m_charid)));
 
-			// the first lists the rooms (as the multi-list panel asks) and joins from the locked
-			// room's row, whose password box answers with the password: a guest now
-			mgr_wrap_net.singleton.send_zone_list_req(-1, 0);
-			Assert.True(frames_until(() => null != mgr_msg_process.singleton.get_room_info(zone_id)));
+			// the room closing opens the multi-list panel, which lists the rooms in its grid; the
+			// first joins from the locked room's row, whose password box answers with the password:
+			// a guest now, in a room panel that stays open
+			Assert.True(frames_until(() => null != mgr_gui.singleton._pl_multi_list && 1 == mgr_gui.singleton._pl_multi_list.m_lst_pvp.Count));
+			ui_panel_multi_list pl_list = mgr_gui.singleton._pl_multi_list;
 			room_info listed = mgr_msg_process.singleton.get_room_info(zone_id);
 			Assert.True(listed._b_password_locked);
 			Assert.Equal("b", listed._host_account_name);
-			ui_list_pvp row = new GameObject("list_pvp").AddComponent<ui_list_pvp>();
-			row.m_room_id = zone_id;
+			ui_list_pvp row = pl_list.m_lst_pvp[0];
+			Assert.Same(pl_list.m_ui_grid.transform, row.transform.parent);
+			Assert.Equal("arena", row.m_lbl_title.text);
 			row.send_zone_join();
 			ui_panel_msg box = mgr_gui.singleton.m_dic_type_msg[e_ui_msg_type._e_normal];
 			box.m_receiver.SendMessage(box.m_callback_ok, "1234");
 			Assert.True(frames_until(() => b.m_charid == mgr_gui.singleton._room_info._host_char_id));
+			Assert.True(frames_until(() => null != mgr_gui.singleton._pl_room && mgr_gui.singleton._pl_room.m_b_start));
+			Assert.Null(mgr_gui.singleton._pl_multi_list);
 			Assert.False(mgr_gui.singleton._room_info._b_host);
 			Assert.False(mgr_obj.singleton.is_self_host());
 			Assert.Equal(listed._zone_code, mgr_gui.singleton._room_info._zone_code);
