@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 
@@ -16,5 +18,24 @@ static class closed_web_port
 	{
 		s_bound.Bind(new IPEndPoint(IPAddress.Loopback, 0));
 		first_scene.web_port = ((IPEndPoint)s_bound.LocalEndPoint).Port;
+	}
+}
+
+// Each test keeps PlayerPrefs in a folder of its own and starts the engine's scene afresh; its end
+// stops its web stand-in, if any, and deletes the folder.
+static class test_scene
+{
+	internal static void fresh(string p_name)
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), p_name + "_" + Guid.NewGuid().ToString("N")));
+		UnityEngine.EngineLoop.Reset();
+	}
+
+	internal static void end(servers.web_host p_host)
+	{
+		if (null != p_host)
+			p_host.stop();
+		UnityEngine.EngineLoop.Reset();
+		Directory.Delete(UnityEngine.Application.persistentDataPath, true);
 	}
 }

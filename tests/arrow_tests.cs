@@ -22,8 +22,7 @@ public class arrow_tests : IDisposable
 		mgr_charge._b_delay = false;
 		UltimateMobileSettings.Instance.InAppProducts.Clear();
 		AndroidInAppPurchaseManager._Client.Inventory.Purchases.Clear();
-		EngineLoop.Reset();
-		Directory.Delete(Application.persistentDataPath, true);
+		test_scene.end(null);
 	}
 
 	// ---- stand-ins ----
@@ -78,8 +77,7 @@ public class arrow_tests : IDisposable
 	// to the lobby's main menu.
 	ui_panel_main_menu to_lobby()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "arrow_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("arrow_tests");
 		first_scene.build();
 		FenteRio.web.singleton.enabled = false;
 		_assets = new GameObject("assets");

@@ -12,18 +12,14 @@ public class dungeon_modes_tests : IDisposable
 
 	public void Dispose()
 	{
-		if (null != m_host)
-			m_host.stop();
-		EngineLoop.Reset();
-		Directory.Delete(Application.persistentDataPath, true);
+		test_scene.end(m_host);
 	}
 
 	[Fact]
 	public void hidden_dungeon_list_and_start_replies_reach_their_callbacks_with_the_dungeons_hid()
 	{
 		// the requests go to the web stand-in on a free port; PlayerPrefs in a folder of the test's own
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "dungeon_modes_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("dungeon_modes_tests");
 		m_host = servers.web_host.start(0);
 		first_scene.build();
 		service_info.singleton._server_addr = m_host.url;
@@ -77,8 +73,7 @@ public class dungeon_modes_tests : IDisposable
 	[Fact]
 	public void start_replies_keep_the_opponent_the_end_names_and_the_last_standing_invasion_party_is_told_apart()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "dungeon_modes_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("dungeon_modes_tests");
 		first_scene.build();
 		table_avatar.singleton.load_data("game_data/info_avatar");
 		// the player a login reply gives

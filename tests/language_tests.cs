@@ -7,8 +7,7 @@ public class language_tests : IDisposable
 {
 	public void Dispose()
 	{
-		EngineLoop.Reset();
-		Directory.Delete(Application.persistentDataPath, true);	// the saved language and options go with it
+		test_scene.end(null);	// the saved language and options go with it
 	}
 
 	// A restart: the player closes (writing PlayerPrefs, as Unity does), the first scene is built
@@ -23,8 +22,7 @@ public class language_tests : IDisposable
 
 	static void start(string p_name)
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), p_name + "_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh(p_name);
 		first_scene.build();
 		EngineLoop.Frame();
 	}

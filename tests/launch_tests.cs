@@ -9,9 +9,7 @@ public class launch_tests : IDisposable
 
 	public void Dispose()
 	{
-		m_host.stop();
-		EngineLoop.Reset();
-		Directory.Delete(Application.persistentDataPath, true);
+		test_scene.end(m_host);
 	}
 
 	// Frames until the main menu is up (for at most p_seconds: a server's answer may come on the
@@ -30,8 +28,7 @@ public class launch_tests : IDisposable
 	[Fact]
 	public void launch_runs_from_the_first_scene_through_the_placeholder_panels_to_the_main_menu_in_single_play()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "launch_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("launch_tests");
 		PlayerPrefs.SetInt("cash", 250);
 		PlayerPrefs.SetInt("gold", 4000);
 		PlayerPrefs.SetInt("stamina", 7);

@@ -19,16 +19,14 @@ public class lidgren_tests : IDisposable
 	public lidgren_tests()
 	{
 		m_es = new lidgren_es(0, m_gs.end_point);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "lidgren_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("lidgren_tests");
 	}
 
 	public void Dispose()
 	{
-		EngineLoop.Reset();
 		m_es.stop();
 		m_gs.stop();
-		Directory.Delete(Application.persistentDataPath, true);
+		test_scene.end(null);
 	}
 
 	// The first scene's objects as a GS scene holds them: its server type and the ES stand-in's

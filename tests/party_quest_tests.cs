@@ -17,15 +17,13 @@ public class party_quest_tests : IDisposable
 	public void Dispose()
 	{
 		Time.timeScale = 1f;
-		EngineLoop.Reset();
-		Directory.Delete(Application.persistentDataPath, true);
+		test_scene.end(null);
 	}
 
 	// PlayerPrefs (the language the dialog reads) in a folder of this test's own, removed after it.
 	void build_scene()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "party_quest_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("party_quest_tests");
 		first_scene.build();
 		FenteRio.web.singleton.enabled = false;	// the launch's kick-off (web.Start) is left out
 		frames(1);

@@ -13,15 +13,13 @@ public class player_tests : IDisposable
 	{
 		Console.SetIn(m_in);
 		Console.SetOut(m_out);
-		EngineLoop.Reset();
-		Directory.Delete(Application.persistentDataPath, true);
+		test_scene.end(null);
 	}
 
 	[Fact]
 	public void typed_taps_open_the_cheat_panel_from_the_main_menu_type_the_gold_and_set_it()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "player_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("player_tests");
 		Console.SetIn(new StringReader("ui_panel_main_menu.on_cheat\nui_panel_option.m_input_gold=150\nui_panel_option.on_gold\n"));
 		StringWriter printed = new StringWriter();
 		Console.SetOut(printed);

@@ -16,10 +16,7 @@ public class web_content_tests : IDisposable
 
 	public void Dispose()
 	{
-		if (null != m_host)
-			m_host.stop();
-		EngineLoop.Reset();
-		Directory.Delete(Application.persistentDataPath, true);
+		test_scene.end(m_host);
 	}
 
 	// The first scene with the avatar, item, resource and common tables, a user as a login leaves
@@ -28,8 +25,7 @@ public class web_content_tests : IDisposable
 	// free port, never to the addresses written in the code; the replies routed are the test's own.
 	web logged_in()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "web_content_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("web_content_tests");
 		m_host = servers.web_host.start(0);
 		first_scene.build();
 		table_common.singleton.load_data("game_data/info_common");

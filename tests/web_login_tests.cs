@@ -18,17 +18,13 @@ public class web_login_tests : IDisposable
 
 	public void Dispose()
 	{
-		if (null != m_host)
-			m_host.stop();
-		EngineLoop.Reset();
-		Directory.Delete(Application.persistentDataPath, true);
+		test_scene.end(m_host);
 	}
 
 	// The first scene, its service-info and notice URLs on the stand-ins (the inspector's values).
 	void scene()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "web_login_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("web_login_tests");
 		m_host = servers.web_host.start(0);
 		first_scene.build();
 		mgr_network.singleton._b_single = false;	// the web scene's login is not single play

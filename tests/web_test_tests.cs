@@ -15,18 +15,15 @@ public class web_test_tests : IDisposable
 
 	public void Dispose()
 	{
-		m_host.stop();
 		// the scene's mark lives as long as the process, as in Unity: the next test starts without it
 		typeof(web_test_scene).GetField("_b_web_test", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		EngineLoop.Reset();
-		Directory.Delete(Application.persistentDataPath, true);
+		test_scene.end(m_host);
 	}
 
 	[Fact]
 	public void typed_login_nickname_and_a_grid_entry_send_the_entry_with_the_token_of_the_login()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "web_test_tests_" + Guid.NewGuid().ToString("N")));
-		EngineLoop.Reset();
+		test_scene.fresh("web_test_tests");
 		m_host = servers.web_host.start(0);
 		web_test_scene_objects.build();
 		web_test_scene_objects.point_at(m_host.url);
