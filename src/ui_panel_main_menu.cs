@@ -24,6 +24,7 @@ public class ui_panel_main_menu : ui_panel_base
     // Use this for initialization
     void Start()
     {
+        set_text();
         mgr_storage.singleton.update_pay_data();
 
         int stage_num = 0;

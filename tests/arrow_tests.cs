@@ -352,7 +352,7 @@ public class arrow_tests : IDisposable
 		ui_unit_hero hero = unit_of<ui_unit_hero>(mgr_gui.singleton._pl_hero.obj_scroll, u => null != u._obj_con);
 		Assert.Equal(HERO, hero._obj_con.get_info_avatar().info_id);
 		// its stats, built through the hero's enchant row: HP and attack
-		Assert.Equal(":1000 :110", hero._lbl_hp.text + " " + hero._lbl_attack.text);
+		Assert.Equal("HP:1000 ATTACK_POWER:110", hero._lbl_hp.text + " " + hero._lbl_attack.text);
 
 		// the hero is not for sale; its next level shows 100 * (1 + 1) = 200 coins
 		Assert.False(hero._obj_equip_cost.activeSelf);

@@ -134,10 +134,11 @@ static class Program
 	/// <summary>
 	/// One placeholder text in every language column.
 	/// </summary>
-	static string_info str(int p_index, string p_text)
+	static string_info str(int p_index, string p_text, string p_name = "")
 	{
 		string_info info = new string_info();
 		info._index = p_index;
+		info._control_name = p_name;
 		info._ko_text = info._en_text = info._jp_text = info._ch_text = info._idn_text = info._th_text
 			= info._french_text = info._ita_text = info._dut_text = info._spa_text = info._por_text
 			= info._rus_text = info._tuk_text = info._vnm_text = info._ch_tr_text = p_text;
@@ -170,6 +171,18 @@ static class Program
 			str(STR_MISSION, "Clear a stage"),
 			str(STR_TRIAL, "Trial dungeon"),
 			str(STR_WEEKLY, "Weekly dungeon"),
+			// the Lidgren nickname refusals (mgr_msg_process.net_nicname_register_rep, ui_panel_nicname.send_nicname)
+			str(2075, "Name taken"),
+			str(2081, "Name not allowed"),
+			str(2084, "No spaces in a name"),
+			str(2107, "Name too long"),
+			// the boxes mgr_gui.show_msg_by_string_index opens by key name
+			str(2001, "Play as a guest?", "msg_explain_guest_login"),
+			str(2002, "Connecting to the server", "msg_connect_server"),
+			str(2003, "Logged in elsewhere", "msg_duplicate_access"),
+			str(2004, "Login refused", "msg_fail_autho"),
+			str(2005, "Server change failed", "msg_fail_change_gs"),
+			str(2006, "Changing channel", "msg_change_channel"),
 		})
 		{
 			t._dic_info.Add(info._index, info);
@@ -209,13 +222,28 @@ static class Program
 			e_coding_string.NEXT_AREA, e_coding_string.RETRY, e_coding_string.GRADE_01, e_coding_string.GRADE_02,
 			e_coding_string.GRADE_03, e_coding_string.FIRE, e_coding_string.LACK_COAST,
 			e_coding_string.TEXT_CHANGE_LANGUAGE,
+			// the jobs' labels and boxes: language, cheat, upgrade, hero, shop, the web shop's and buddies' refusals,
+			// the web login's boxes, the wait box, the battle's damage colour
+			e_coding_string.TEXT_SELECT_LANGUAGE, e_coding_string.SOUND_TEXT, e_coding_string.GAME_OPTION,
+			e_coding_string.BUY, e_coding_string.TEXT_LEVEL_UP, e_coding_string.EQUIP, e_coding_string.ITEM_LIST_INFO_HP,
+			e_coding_string.ATTACK_POWER, e_coding_string.EQUIP_WEAPON, e_coding_string.BUY_IT_NOW_TEXT,
+			e_coding_string.MAX_LEVEL_TEXT, e_coding_string.SHOP_SALE_MESSAGE_TEXT_1, e_coding_string.SKILL_LIST,
+			e_coding_string.WEAPON_SKILL, e_coding_string.ACHIEVEMENT, e_coding_string.HP, e_coding_string.ATTACK_SPEED,
+			e_coding_string.DEFENSE_POWER, e_coding_string.AVATAR, e_coding_string.NO_EQUIP_TEXT, e_coding_string.RUBBY,
+			e_coding_string.COIN, e_coding_string.GAIN_STAMINA_TEXT, e_coding_string.MSG_NORMAL_PURCHASE_COMPLETE,
+			e_coding_string.WARNING_MESSAGE_SHORTAGE_MONEY, e_coding_string.ERROR_MSG_SHOP_FULL_INVENTORY_AVATAR,
+			e_coding_string.ERROR_MSG_SHOP_FULL_INVENTORY_ITEM, e_coding_string.ERROR_MSG_FULL_FRIEND_LIST,
+			e_coding_string.ACCOUNTS_LINKED_PROGRESS, e_coding_string.ERROR_MSG_FAIL_TO_START_PROLOGUE,
+			e_coding_string.MSG_REQUESTING, e_coding_string.WHITE_COLOR,
 		})
 		{
 			coding_string_info info = new coding_string_info();
 			info._key = key;
+			// a colour is its NGUI colour code, the one mgr_gui names alike
 			info._ko_text = info._en_text = info._jp_text = info._ch_text = info._idn_text = info._th_text
 				= info._french_text = info._ita_text = info._dut_text = info._spa_text = info._por_text
-				= info._rus_text = info._tuk_text = info._vnm_text = info._ch_tr_text = key.ToString();
+				= info._rus_text = info._tuk_text = info._vnm_text = info._ch_tr_text
+				= e_coding_string.WHITE_COLOR == key ? mgr_gui.WHITE_COLOR : key.ToString();
 			t._dic_info.Add(key, info);
 		}
 		// the language panel's title, with its own text in Korean: a language change shows on it
