@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Tip text in four languages, but only Korean and Chinese are stored in the file.
+/// Tip text in four languages.
 /// </summary>
 public class string_tip
 {
@@ -16,7 +16,6 @@ public class string_tip
     public string_tip() { }
 
     /// <summary>
-    /// English and Japanese are never read from the file, so they stay null unless set elsewhere.
     /// Other languages return an empty string.
     /// </summary>
     public string get_string()
@@ -46,8 +45,10 @@ public class string_tip
     {
         p_writer.Write(_index);
         p_writer.Write((byte)_e_type);
-        // BinaryWriter.Write(string) throws on null, and both text fields start as null.
+        // BinaryWriter.Write(string) throws on null, and the text fields start as null.
         p_writer.Write(_ko_text);
+        p_writer.Write(_en_text);
+        p_writer.Write(_jp_text);
         p_writer.Write(_ch_text);
     }
 
@@ -56,6 +57,8 @@ public class string_tip
         _index = p_reader.ReadInt32();
         _e_type = (e_tip_type)p_reader.ReadByte();
         _ko_text = p_reader.ReadString();
+        _en_text = p_reader.ReadString();
+        _jp_text = p_reader.ReadString();
         _ch_text = p_reader.ReadString();
     }
 

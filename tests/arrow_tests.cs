@@ -211,7 +211,7 @@ public class arrow_tests : IDisposable
 	}
 
 	[Fact]
-	public void battle_from_the_main_menu_fires_kills_wins_and_credits_the_drop_once()
+	public void battle_from_the_main_menu_fires_kills_wins_and_credits_the_drop_once_and_is_lost_when_the_arrows_run_out()
 	{
 		ui_panel_main_menu menu = to_lobby();
 		Bottom_FinishControl bottom = to_battle_stand_ins();

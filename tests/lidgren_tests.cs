@@ -230,10 +230,10 @@ public class lidgren_tests : IDisposable
 		second_client b = new second_client(m_gs.end_point, "b");
 		try
 		{
-			// the first client creates a locked room from the create-room panel: it is the host
+			// the first client creates a locked room from the create-room panel: it is the host; its
+			// title left empty, the room takes the room-name tip
 			mgr_gui.singleton.request_lobby_create_room();
 			ui_panel_create_room pl_create = mgr_gui.singleton.m_ui_2d_anchor[(int)e_ui_anchor._e_center].GetComponentInChildren<ui_panel_create_room>();
-			pl_create.m_input_title.text = "arena";
 			pl_create.m_input_pw.text = "1234";
 			pl_create.on_click_ok();
 			Assert.True(frames_until(() => 0 < mgr_gui.singleton._room_info._zone_id));
@@ -266,7 +266,7 @@ public class lidgren_tests : IDisposable
 			Assert.Equal("b", listed._host_account_name);
 			ui_list_pvp row = pl_list.m_lst_pvp[0];
 			Assert.Same(pl_list.m_ui_grid.transform, row.transform.parent);
-			Assert.Equal("arena", row.m_lbl_title.text);
+			Assert.Equal("Come and play", row.m_lbl_title.text);
 			row.send_zone_join();
 			ui_panel_msg box = mgr_gui.singleton.m_dic_type_msg[e_ui_msg_type._e_normal];
 			box.m_receiver.SendMessage(box.m_callback_ok, "1234");

@@ -169,7 +169,7 @@ public class party_quest_tests : IDisposable
 
 	// ---- quest stages ----
 
-	const int QUEST = 200001, RES_DIALOG = 9502, DGS_LINE = 1, ENEMY = 9701;
+	const int QUEST = 200001, DGS_LINE = 1, ENEMY = 9701;
 
 	static qt_condi condi(GameObject p_parent, e_qt_condi p_type)
 	{
@@ -236,12 +236,9 @@ public class party_quest_tests : IDisposable
 		line._conversation = DGS_LINE;
 		checker._current = line;
 
-		// the shipped dialog row of the quest (its lines in game_data/dgs_string_200001); it names
-		// no panel (_ui_res -1) and no resource row is shipped for it, so the row of the shipped
-		// panel placeholder is the test's
+		// the shipped dialog row of the quest (its lines in game_data/dgs_string_200001, its panel
+		// the shipped placeholder prefabs/ui/quest/panel_qt_dialog)
 		table_dgs.singleton.load_data("game_data/data_dgs");
-		table_resource.singleton._dic_info[RES_DIALOG] = new data_resource { _index = RES_DIALOG, _bundle_name = "ui", _name = "prefabs/ui/quest/panel_qt_dialog" };
-		table_dgs.singleton.find_info(QUEST)._ui_res = RES_DIALOG;
 	}
 
 	[Fact]

@@ -36,6 +36,7 @@ static class Program
 	const int RES_ITEM_BOW = 2;
 	const int RES_QUEST = 3;
 	const int RES_DGS_QUEST_1 = 101;	// the launch part's info_resource rows
+	const int RES_DGS_UI_QUEST_1 = 102;
 	const int DGS_QUEST_1 = QUEST_1;	// quest 200001's dialog (table_dgs)
 	const int MISSION_DAILY = 1;		// table_achieve
 	const int REWARD_1 = 1;				// table_reward: normal reward, its package and group
@@ -183,6 +184,8 @@ static class Program
 			str(2004, "Login refused", "msg_fail_autho"),
 			str(2005, "Server change failed", "msg_fail_change_gs"),
 			str(2006, "Changing channel", "msg_change_channel"),
+			// the password box of a locked room's row (ui_list_pvp)
+			str(2007, "Password?", "msg_input_pw"),
 		})
 		{
 			t._dic_info.Add(info._index, info);
@@ -260,6 +263,8 @@ static class Program
 
 		// the launch part's rows: the checker prefab of quest 200001's dialog (no placeholder: not on the launch's way)
 		t._dic_info.Add(RES_DGS_QUEST_1, new data_resource { _index = RES_DGS_QUEST_1, _bundle_name = "prefabs", _name = "dgs/dgs_200001" });
+		// and the panel it opens (placeholder prefabs/ui/quest/panel_qt_dialog)
+		t._dic_info.Add(RES_DGS_UI_QUEST_1, new data_resource { _index = RES_DGS_UI_QUEST_1, _bundle_name = "ui", _name = "prefabs/ui/quest/panel_qt_dialog" });
 		// the arrow game's prefabs: the common UI's (one row per mgr_res.e_cmn id, named after it),
 		// the avatars' container and the battle's result panel (mgr_gui.request_game_result)
 		foreach (mgr_res.e_cmn cmn in Enum.GetValues(typeof(mgr_res.e_cmn)))
@@ -702,6 +707,7 @@ static class Program
 		data_dgs dgs = new data_dgs();
 		dgs._index = DGS_QUEST_1;
 		dgs._res = RES_DGS_QUEST_1;
+		dgs._ui_res = RES_DGS_UI_QUEST_1;
 		dgs._data_string = "game_data/dgs_string_200001";
 		dgs._ko_text = dgs._en_text = dgs._jp_text = dgs._ch_text = dgs._idn_text = "Stage 1";
 		t._dic_info.Add(dgs._index, dgs);
@@ -814,7 +820,7 @@ static class Program
 	static void write_tips()
 	{
 		table_tip t = table<table_tip>();
-		t._dic_info.Add(TIP_ROOM, new string_tip { _index = TIP_ROOM, _e_type = e_tip_type._e_room_name, _ko_text = "Come and play", _ch_text = "Come and play" });
+		t._dic_info.Add(TIP_ROOM, new string_tip { _index = TIP_ROOM, _e_type = e_tip_type._e_room_name, _ko_text = "Come and play", _en_text = "Come and play", _jp_text = "Come and play", _ch_text = "Come and play" });
 		t.save_data(file("game_data/info_tip"));
 	}
 }
