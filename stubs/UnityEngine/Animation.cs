@@ -96,18 +96,9 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Keyframe
-	{
-		public float time, value, inTangent, outTangent;
-		public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
-	}
-
-	// The curve's keys (nothing evaluates it).
+	// A field's type only (nothing evaluates it).
 	[Serializable]
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 	}
 }

@@ -74,9 +74,5 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) { EngineLoop.stop_coroutines(this, c => c.m_method == methodName); }
 
 		public void Invoke(string methodName, float time) { EngineLoop.invoke(this, methodName, time, -1f); }
-		public void CancelInvoke() { EngineLoop.cancel_invoke(this, null); }
-		public void CancelInvoke(string methodName) { EngineLoop.cancel_invoke(this, methodName); }
-		public bool IsInvoking() { return EngineLoop.is_invoking(this, null); }
-		public bool IsInvoking(string methodName) { return EngineLoop.is_invoking(this, methodName); }
 	}
 }

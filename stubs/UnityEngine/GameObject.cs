@@ -159,11 +159,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in s_all)
-				if (go.m_tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
 	}
 }
