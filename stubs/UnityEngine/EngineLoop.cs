@@ -459,10 +459,6 @@ namespace UnityEngine
 		{
 			s_invokes.RemoveAll(i => i.owner == (object)mb && (null == method || i.method == method));
 		}
-		internal static bool is_invoking(MonoBehaviour mb, string method)
-		{
-			return s_invokes.Exists(i => i.owner == (object)mb && (null == method || i.method == method));
-		}
 		static void run_invokes()
 		{
 			foreach (invoke_call i in s_invokes.ToArray())
