@@ -210,21 +210,29 @@ public class arrow_tests : IDisposable
 		frames(100);
 	}
 
-	[Fact]
-	public void battle_from_the_main_menu_fires_kills_wins_and_credits_the_drop_once_and_is_lost_when_the_arrows_run_out()
+	// Stage 1 from the lobby's main menu, with the battle's stand-ins and, as saved progress, the
+	// fire arrow in the first skill slot, run until the HUD's tweens (1 s) have opened it; gives the
+	// stage's bottom line.
+	Bottom_FinishControl to_stage_1()
 	{
 		ui_panel_main_menu menu = to_lobby();
 		Bottom_FinishControl bottom = to_battle_stand_ins();
-		// saved progress: the fire arrow in the first skill slot
 		mgr_storage.singleton.set_skill_slot(0, SKILL_FIRE);
-
-		// stage 1 from the main menu: the single player's team, the scene, the HUD
 		menu.on_battle();
-		frames(10);
+		frames(70);
 		errors_none();
+		return bottom;
+	}
+
+	[Fact]
+	public void battle_from_the_main_menu_fires_from_its_open_hud_kills_wins_and_credits_the_drop_once()
+	{
+		// stage 1 from the main menu: the single player's team, the scene, the HUD and its skill slots open
+		Bottom_FinishControl bottom = to_stage_1();
 		Assert.NotNull(mgr_obj.singleton.get_self_control().get_active_avatar_team());
 		Assert.Equal(200001, mgr_ingame.singleton._info_quest.info_id);
 		Assert.NotNull(mgr_gui.singleton._pl_hud);
+		Assert.NotNull(mgr_gui.singleton.get_ui_pl(ui_panel_hud_top_left.type_name()));
 		Assert.Equal(30, mgr_ingame.singleton._limit_arrow_count);
 
 		// the fire arrow picked on the HUD, one pull and release fires it
@@ -294,6 +302,12 @@ public class arrow_tests : IDisposable
 		frames(10);
 		errors_none();
 		Assert.NotNull(mgr_gui.singleton._pl_hud);
+	}
+
+	[Fact]
+	public void battle_refuses_a_shot_with_no_arrows_left_and_is_lost_when_the_arrows_run_out()
+	{
+		to_stage_1();
 
 		// the arrows run out: the next shot is refused with the lobby notice, the hero's HP is
 		// zeroed and the stage is lost

@@ -38,8 +38,8 @@ public class launch_tests : IDisposable
 		FenteRio.service_info.singleton.m_serviceinfo_dev_url = m_host.url + "/service_info";
 		ui_panel_base main_menu = run_to_main_menu(10);
 
-		// patch check (with the service info from the web stand-in) -> load tables -> game service sign-in -> init_game -> main menu, nothing failing
-		Assert.IsType<ui_panel_main_menu>(main_menu);
+		// patch check (with the service info from the web stand-in) -> load tables -> game service sign-in -> init_game -> main menu (its labels set at its Start), nothing failing
+		Assert.Equal("SHOP", Assert.IsType<ui_panel_main_menu>(main_menu)._lbl_store.text);
 		Assert.Empty(EngineLoop.errors);
 		Assert.Equal(m_host.url, FenteRio.service_info.singleton._server_addr);
 		Assert.Equal("local_player", mgr_wrap_native.singleton._login._id);
