@@ -176,7 +176,7 @@ static class Program
 			str(2075, "Name taken"),
 			str(2081, "Name not allowed"),
 			str(2084, "No spaces in a name"),
-			str(2107, "Name too long"),
+			str(2107, "Name must be 4 to 18 letters"),
 			// the boxes mgr_gui.show_msg_by_string_index opens by key name
 			str(2001, "Play as a guest?", "msg_explain_guest_login"),
 			str(2002, "Connecting to the server", "msg_connect_server"),
@@ -186,6 +186,117 @@ static class Program
 			str(2006, "Changing channel", "msg_change_channel"),
 			// the password box of a locked room's row (ui_list_pvp)
 			str(2007, "Password?", "msg_input_pw"),
+			// the labels and boxes src/ reads by a literal id or key name: the title's server change and the
+			// server lists (a range {0}-{1}), the web connect panel, the nickname panel, the notice's caption
+			str(1009, "Change server"),
+			str(1016, "Servers {0}-{1}"),
+			str(1017, "Servers {0}-{1}"),
+			str(2096, "Recommended servers"),
+			str(2069, "Connecting to the game server"),
+			str(2072, "Enter a nickname"),
+			str(2073, "Nickname"),
+			str(2074, "Create"),
+			str(2101, "Notice"),
+			// the message box's captions (ui_panel_msg): OK, Cancel, the ok-cancel/yes-no and the ok box's titles
+			str(60000022, "OK"),
+			str(60000023, "Cancel"),
+			str(2078, "Confirm"),
+			str(2079, "Notice"),
+			// the web errors' boxes (web.on_packet_error, web.on_login_result, the network error box)
+			str(2011, "Service under maintenance"),
+			str(2014, "Skill does not fit the avatar"),
+			str(2015, "Please update the app"),
+			str(2016, "Account blocked"),
+			str(2017, "Account changed by a GM"),
+			str(2018, "Logged in on another device: "),
+			str(2019, "Reconnect failed: "),
+			str(2022, "No VIP charges left"),
+			str(2023, "Not enough gold"),
+			str(2024, "Not enough cash"),
+			str(2025, "Not enough stamina"),
+			str(2026, "Not enough energy"),
+			str(2027, "Not enough honor"),
+			str(2028, "Not enough ITC"),
+			str(2029, "Not enough PTC"),
+			str(2030, "Not enough FITC"),
+			str(2031, "No event tries left"),
+			str(2032, "Not enough SP"),
+			str(2034, "Event cooling down"),
+			str(2035, "Already at max level"),
+			str(2036, "Not enough items"),
+			str(2037, "Avatar is locked"),
+			str(2038, "Not enough souls"),
+			str(2039, "Enchant step too low"),
+			str(2040, "Level too low"),
+			str(2041, "Stage not cleared"),
+			str(2042, "Pass ticket not used"),
+			str(2043, "Pass ticket not used"),
+			str(2044, "VIP skill points left"),
+			str(2045, "Player level too low"),
+			str(2046, "Receipt not valid"),
+			str(2047, "Receipt for another product"),
+			str(2048, "Receipt already used"),
+			str(2049, "Receipt check failed"),
+			str(2050, "Already purchased"),
+			str(2051, "Receipt busy, try later"),
+			str(2076, "Account blocked"),
+			str(2077, "Please contact support"),
+			str(2108, "Network error"),
+			str(2109, "Not enough {0}"),
+			// the reward panels (ui_panel_reward_select, _type_a, _type_b)
+			str(60000008, "Coins"),
+			str(60000011, "No selection"),
+			str(60000019, "Selection"),
+			str(60000020, "Quest complete"),
+			str(60000021, "Cash to score"),
+			// the option panels (ui_option_graphic, ui_option_sound): headings, presets, toggles
+			str(60000032, "Graphics"),
+			str(60000033, "Effects"),
+			str(60000034, "Screen effects"),
+			str(60000035, "Damage numbers"),
+			str(60000036, "HP bars"),
+			str(60000037, "Buff icons"),
+			str(60000038, "On"),
+			str(60000039, "Off"),
+			str(60000040, "Show"),
+			str(60000041, "Hide"),
+			str(60000042, "High"),
+			str(60000043, "Medium"),
+			str(60000044, "Low"),
+			str(60000045, "Music"),
+			str(60000046, "Sound effects"),
+			str(60000047, "Voices"),
+			// the battle's colours: a critical hit's damage, a heal's number (mgr_formula, obj_stat)
+			str(60000064, mgr_gui.RED_COLOR),
+			str(60000066, mgr_gui.GREEN_COLOR),
+			// the reconnect and payment boxes (mgr_gui), the reconnect text's colour
+			str(2008, "Connection lost. Reconnect?", "msg_reconnect_server"),
+			str(2009, "Payment cancelled", "msg_cancel_payment"),
+			str(2010, "Payment failed", "msg_fail_payment"),
+			str(2201, mgr_gui.BLUE_COLOR, "txt_color_blue"),
+			// the rooms' screens (ui_panel_multi_list, ui_list_pvp, ui_panel_create_room, ui_panel_room, ui_btn_team,
+			// ui_panel_sel_turn, ui_panel_wait)
+			str(2202, "All rooms", "txt_all_view"),
+			str(2203, "Create room", "txt_room_make"),
+			str(2204, "Back", "txt_back"),
+			str(2205, "Next", "txt_next"),
+			str(2206, "Solo battle", "txt_individual_battle"),
+			str(2207, "Team battle", "txt_team_battle"),
+			str(2208, "Capture the flag", "txt_take_away_flag"),
+			str(2209, "Death match", "txt_death_match"),
+			str(2210, "Time attack", "txt_time_attack"),
+			str(2211, "Password", "txt_pw"),
+			str(2212, "Room name", "txt_room_name"),
+			str(2213, "Room settings", "txt_multi_room_setting"),
+			str(2214, "Room title", "txt_multi_room_name"),
+			str(2215, "Party size", "txt_party_num"),
+			str(2216, "OK", "txt_ok"),
+			str(2217, " players", "txt_people_num"),
+			str(2218, "Start", "txt_start_game"),
+			str(2219, "Starting", "txt_processing"),
+			str(2220, "Lv ", "txt_level"),
+			str(2221, "Pick a turn", "txt_sel_turn"),
+			str(2222, "Waiting for players", "txt_wait_player"),
 		})
 		{
 			t._dic_info.Add(info._index, info);
@@ -214,39 +325,22 @@ static class Program
 	// ---- game_data ----
 
 	/// <summary>
-	/// Keyed by the enum name; the name itself is the placeholder text in every language column.
+	/// Every e_coding_string (its values are all distinct), keyed by the enum name; the name itself is the
+	/// placeholder text in every language column, a colour's the NGUI colour code mgr_gui names alike.
 	/// </summary>
 	static void write_coding_strings()
 	{
 		table_coding_string t = table<table_coding_string>();
-		foreach (e_coding_string key in new e_coding_string[] {
-			e_coding_string.SHOP, e_coding_string.PVP_START, e_coding_string.ITEM_CATEGORY_WEAPON,
-			e_coding_string.MSG_CANNOT_START_QUEST_DUE_TO_NOT_ENOUGH_STAMINA, e_coding_string.EXIT_BUTTON,
-			e_coding_string.NEXT_AREA, e_coding_string.RETRY, e_coding_string.GRADE_01, e_coding_string.GRADE_02,
-			e_coding_string.GRADE_03, e_coding_string.FIRE, e_coding_string.LACK_COAST,
-			e_coding_string.TEXT_CHANGE_LANGUAGE,
-			// the jobs' labels and boxes: language, cheat, upgrade, hero, shop, the web shop's and buddies' refusals,
-			// the web login's boxes, the wait box, the battle's damage colour
-			e_coding_string.TEXT_SELECT_LANGUAGE, e_coding_string.SOUND_TEXT, e_coding_string.GAME_OPTION,
-			e_coding_string.BUY, e_coding_string.TEXT_LEVEL_UP, e_coding_string.EQUIP, e_coding_string.ITEM_LIST_INFO_HP,
-			e_coding_string.ATTACK_POWER, e_coding_string.EQUIP_WEAPON, e_coding_string.BUY_IT_NOW_TEXT,
-			e_coding_string.MAX_LEVEL_TEXT, e_coding_string.SHOP_SALE_MESSAGE_TEXT_1, e_coding_string.SKILL_LIST,
-			e_coding_string.WEAPON_SKILL, e_coding_string.ACHIEVEMENT, e_coding_string.HP, e_coding_string.ATTACK_SPEED,
-			e_coding_string.DEFENSE_POWER, e_coding_string.AVATAR, e_coding_string.NO_EQUIP_TEXT, e_coding_string.RUBBY,
-			e_coding_string.COIN, e_coding_string.GAIN_STAMINA_TEXT, e_coding_string.MSG_NORMAL_PURCHASE_COMPLETE,
-			e_coding_string.WARNING_MESSAGE_SHORTAGE_MONEY, e_coding_string.ERROR_MSG_SHOP_FULL_INVENTORY_AVATAR,
-			e_coding_string.ERROR_MSG_SHOP_FULL_INVENTORY_ITEM, e_coding_string.ERROR_MSG_FULL_FRIEND_LIST,
-			e_coding_string.ACCOUNTS_LINKED_PROGRESS, e_coding_string.ERROR_MSG_FAIL_TO_START_PROLOGUE,
-			e_coding_string.MSG_REQUESTING, e_coding_string.WHITE_COLOR,
-		})
+		foreach (e_coding_string key in Enum.GetValues(typeof(e_coding_string)))
 		{
 			coding_string_info info = new coding_string_info();
 			info._key = key;
-			// a colour is its NGUI colour code, the one mgr_gui names alike
+			// a colour (WHITE_COLOR ...) is mgr_gui's static field of its name
+			System.Reflection.FieldInfo colour = typeof(mgr_gui).GetField(key.ToString());
 			info._ko_text = info._en_text = info._jp_text = info._ch_text = info._idn_text = info._th_text
 				= info._french_text = info._ita_text = info._dut_text = info._spa_text = info._por_text
 				= info._rus_text = info._tuk_text = info._vnm_text = info._ch_tr_text
-				= e_coding_string.WHITE_COLOR == key ? mgr_gui.WHITE_COLOR : key.ToString();
+				= null != colour ? (string)colour.GetValue(null) : key.ToString();
 			t._dic_info.Add(key, info);
 		}
 		// the language panel's title, with its own text in Korean: a language change shows on it
