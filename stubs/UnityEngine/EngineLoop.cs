@@ -333,7 +333,7 @@ namespace UnityEngine
 		static void end_behaviour(MonoBehaviour mb)
 		{
 			stop_coroutines(mb, co => true);
-			cancel_invoke(mb, null);
+			cancel_invoke(mb);
 			if (s_behaviours.Remove(mb) && mb.m_awoken) call(mb, messages(mb)[ON_DESTROY], null);
 		}
 
@@ -455,9 +455,9 @@ namespace UnityEngine
 		{
 			s_invokes.Add(new invoke_call { owner = mb, method = method, time = Time.s_time + time, repeat = repeat });
 		}
-		internal static void cancel_invoke(MonoBehaviour mb, string method)
+		static void cancel_invoke(MonoBehaviour mb)
 		{
-			s_invokes.RemoveAll(i => i.owner == (object)mb && (null == method || i.method == method));
+			s_invokes.RemoveAll(i => i.owner == (object)mb);
 		}
 		static void run_invokes()
 		{
