@@ -311,10 +311,12 @@ public class arrow_tests : IDisposable
 
 		// the arrows run out: the next shot is refused with the lobby notice, the hero's HP is
 		// zeroed and the stage is lost
-		while (0 < mgr_ingame.singleton._limit_arrow_count)
+		// at most a shot an arrow: a shot that spends none fails the test rather than hanging it
+		for (int shots = mgr_ingame.singleton._limit_arrow_count; 0 < shots && 0 < mgr_ingame.singleton._limit_arrow_count; --shots)
 		{
 			pull_and_release();
 		}
+		Assert.Equal(0, mgr_ingame.singleton._limit_arrow_count);
 		pull_and_release();
 		errors_none();
 		Assert.Equal("Arrow is not enough", mgr_gui.singleton._pl_notice_lobby._lbl_notice.text);

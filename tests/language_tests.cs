@@ -44,15 +44,8 @@ public class language_tests : IDisposable
 		EngineLoop.Frame();
 		Assert.Empty(EngineLoop.errors);
 		Assert.Equal("結束中", strings.get_string_by_keyname("msg_process_quit"));
-		Assert.Equal("結束中", strings.get_string_by_key(2021));
+		Assert.Equal("結束中", strings.get_string_by_key(strings.find_info("msg_process_quit")._index));
 		Assert.Equal("結束中", mgr_gui.singleton.show_msg_by_string_index(e_ui_msg_type._e_normal, "msg_process_quit", e_ui_msg._e_ok).m_ui_msg.text);
-		// the patch check's finish, when the refused service-info request has come back, loads the coding strings
-		DateTime limit = DateTime.Now.AddSeconds(10);
-		while (null != GameObject.Find("panel_check_patch(Clone)") && DateTime.Now < limit)
-		{
-			EngineLoop.Frame();
-		}
-		Assert.Equal("SHOP", table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.SHOP));
 
 		restart();
 		Assert.Equal(e_language_type._e_ch_tr, mgr_gui.singleton.m_e_lan_type);

@@ -5,6 +5,7 @@
 // usage, from the repository root:  dotnet run --project tools/make_data [-- <Resources folder>]
 using System;
 using System.IO;
+using System.Reflection;
 using System.Collections.Generic;
 using UnityEngine;
 using ZENVOVIA;
@@ -50,6 +51,7 @@ static class Program
 
 	// string table keys: the launch's own (2020, 2066, 2068, 60000070) and the rows' names
 	const int STR_HERO = 10001;
+	const int STR_HERO_DESC = 10101;
 	const int STR_SKILL_NORMAL = 20001;
 	const int STR_SKILL_FIRE = 20002;
 	const int STR_SKILL_ICE = 20003;
@@ -61,7 +63,7 @@ static class Program
 	const int STR_BUFF_ATK = 60001;
 	const int STR_RESULT_CLEAR = 80001;
 	const int STR_RESULT_FAIL = 80002;
-	const int STR_QUIT = 2021;			// key name msg_process_quit (mgr_gui.ok_quit_process)
+	const int STR_QUIT = 2223;			// key name msg_process_quit (mgr_gui.ok_quit_process)
 	const int STR_MISSION = 90001;
 	const int STR_TRIAL = 50003;
 	const int STR_WEEKLY = 50004;
@@ -155,6 +157,7 @@ static class Program
 			str(2068, "Checking patch"),
 			str(60000070, "Leave the battle?"),
 			str(STR_HERO, "Hero"),
+			str(STR_HERO_DESC, "A fire archer"),
 			str(STR_SKILL_NORMAL, "Arrow"),
 			str(STR_SKILL_NORMAL + 100, "Arrow skill"),
 			str(STR_SKILL_FIRE, "Fire arrow"),
@@ -210,6 +213,7 @@ static class Program
 			str(2017, "Account changed by a GM"),
 			str(2018, "Logged in on another device: "),
 			str(2019, "Reconnect failed: "),
+			str(2021, "No gold exchanges left"),
 			str(2022, "No VIP charges left"),
 			str(2023, "Not enough gold"),
 			str(2024, "Not enough cash"),
@@ -336,7 +340,7 @@ static class Program
 			coding_string_info info = new coding_string_info();
 			info._key = key;
 			// a colour (WHITE_COLOR ...) is mgr_gui's static field of its name
-			System.Reflection.FieldInfo colour = typeof(mgr_gui).GetField(key.ToString());
+			FieldInfo colour = typeof(mgr_gui).GetField(key.ToString());
 			info._ko_text = info._en_text = info._jp_text = info._ch_text = info._idn_text = info._th_text
 				= info._french_text = info._ita_text = info._dut_text = info._spa_text = info._por_text
 				= info._rus_text = info._tuk_text = info._vnm_text = info._ch_tr_text
@@ -381,7 +385,7 @@ static class Program
 		info.info_iap_id = p_iap_id;
 		info.info_inapp_price = string.IsNullOrEmpty(p_iap_id) ? 0 : p_cost;
 		info.info_open = string.Empty;
-		info.info_ad = string.Empty;
+		info.info_ad = "OFF";
 		info.info_charge_type = p_charge_type;
 		info.info_charge = p_charge;
 		return info;
@@ -557,6 +561,7 @@ static class Program
 		hero.info_index = 1;
 		hero.info_grade = 1;
 		hero.info_name_id = STR_HERO;
+		hero.info_desc_id = STR_HERO_DESC;
 		hero.info_max_level = 10;
 		hero.info_class = e_class.GUNNER;
 		hero.info_element = e_elem.FIRE;
