@@ -339,7 +339,7 @@ static class Program
 		{
 			coding_string_info info = new coding_string_info();
 			info._key = key;
-			// a colour (WHITE_COLOR ...) is mgr_gui's static field of its name
+			// a colour (RED_COLOR ... OLIVE_COLOR) is mgr_gui's static field of its name
 			FieldInfo colour = typeof(mgr_gui).GetField(key.ToString());
 			info._ko_text = info._en_text = info._jp_text = info._ch_text = info._idn_text = info._th_text
 				= info._french_text = info._ita_text = info._dut_text = info._spa_text = info._por_text
