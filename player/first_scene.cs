@@ -8,8 +8,8 @@ using UnityEngine;
 public static class first_scene
 {
 	// mgr_gui first (mgr_network reads its language in Awake); mgr_resource and the tables before
-	// loading; mgr_sound before the patch panel; then the managers; web and mgr_loader last, as
-	// their Start begins the launch.
+	// loading; mgr_sound before the patch panel; then the managers; mgr_loader and web last, as
+	// their Start begins the launch (mgr_loader's loads the strings the patch panel web opens reads).
 	public static readonly Type[] classes =
 	{
 		typeof(mgr_gui), typeof(mgr_resource),
@@ -30,7 +30,7 @@ public static class first_scene
 		typeof(mgr_inven), typeof(mgr_notice_point), typeof(mgr_dgs), typeof(mgr_prologue), typeof(mgr_dungeon_map),
 		typeof(mgr_buff), typeof(mgr_buff_release), typeof(mgr_formula), typeof(mgr_gui_effect), typeof(mgr_gui_util),
 		typeof(mgr_skill_scene_effect), typeof(mgr_debug), typeof(mgr_box), typeof(mgr_event), typeof(mgr_product_reward),
-		typeof(FenteRio.service_info), typeof(mgr_network), typeof(FenteRio.web), typeof(mgr_loader),
+		typeof(FenteRio.service_info), typeof(mgr_network), typeof(mgr_loader), typeof(FenteRio.web),
 	};
 
 	// The one setting that points the client at the game servers' stand-ins (stubs/servers): their

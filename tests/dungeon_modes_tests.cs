@@ -48,6 +48,20 @@ public class dungeon_modes_tests : IDisposable
 		_start.read("{}");
 		_web.route(_start);
 		Assert.Equal(new object[] { true, "hd-1" }, _started);
+
+		// an entry with no reply: once the launch's patch check has loaded the strings, the
+		// processing box's expiry opens a box that tells so, the one box request_message_box keeps
+		// (read before a frame, in which the stand-in's session-expired replies to the requests
+		// above may open a box that closes it)
+		DateTime _limit = DateTime.Now.AddSeconds(10);
+		do
+		{
+			EngineLoop.Frame();
+		}
+		while (null != GameObject.Find("panel_check_patch(Clone)") && DateTime.Now < _limit);
+		mgr_quest.singleton.panel_msg_time_expire_callback__hidden_qt_dungeon_enter();
+		List<ui_panel_msg> _boxes = new List<ui_panel_msg>(mgr_gui.singleton.m_dic_msg.Values);
+		Assert.Equal("Notice|MSG_DOESNT_GET_REPLY_REQUEST_HIDDEN_QT_DUNGEON_ENTER", string.Join(";", _boxes.ConvertAll(b => b._lbl_notice.text + "|" + b.m_ui_msg.text)));
 	}
 
 	// A start reply as www_request hands it on: written (the response carries the opponent), then read.
