@@ -1,9 +1,9 @@
-// Stand-in for Anti-Cheat Toolkit's ObscuredFloat: holds a plain float and behaves as one (nothing is obscured).
-// Arithmetic and comparisons work through the implicit conversions, as with the real type.
+// Stand-in for Anti-Cheat Toolkit's ObscuredFloat: holds a plain float (nothing is obscured), set through the
+// implicit conversion from float; the game's code never reads one back.
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	[System.Serializable]
-	public struct ObscuredFloat : System.IFormattable
+	public struct ObscuredFloat
 	{
 		private float hiddenValue;
 
@@ -15,31 +15,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator ObscuredFloat(float value)
 		{
 			return new ObscuredFloat(value);
-		}
-
-		public static implicit operator float(ObscuredFloat value)
-		{
-			return value.hiddenValue;
-		}
-
-		public override string ToString()
-		{
-			return hiddenValue.ToString();
-		}
-
-		public string ToString(string format, System.IFormatProvider provider)
-		{
-			return hiddenValue.ToString(format, provider);
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is ObscuredFloat && hiddenValue.Equals(((ObscuredFloat)obj).hiddenValue);
-		}
-
-		public override int GetHashCode()
-		{
-			return hiddenValue.GetHashCode();
 		}
 	}
 }

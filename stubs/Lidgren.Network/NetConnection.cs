@@ -37,19 +37,9 @@ namespace Lidgren.Network
 			m_peer.approve(this, localHail);
 		}
 
-		public void Deny(string reason)
-		{
-			m_peer.close(this, reason, true);
-		}
-
 		public void Disconnect(string byeMessage)
 		{
 			m_peer.close(this, byeMessage, true);
-		}
-
-		public override string ToString()
-		{
-			return "[NetConnection to " + m_remote + "]";
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Lidgren.Network
 		ErrorMessage,
 		StatusChanged,		// a connection changed its status: the status byte, then the reason string
 		UnconnectedData,
-		ConnectionApproval,	// a remote asks to connect: its hail message; Approve or Deny the sender
+		ConnectionApproval,	// a remote asks to connect: its hail message; Approve the sender
 		Data,				// application data from a connected remote
 		VerboseDebugMessage,
 		DebugMessage,

@@ -4,9 +4,5 @@ namespace Lidgren.Network
 {
 	public class NetOutgoingMessage : NetBuffer
 	{
-		public override string ToString()
-		{
-			return "[NetOutgoingMessage " + LengthBytes + " bytes]";
-		}
 	}
 }

@@ -7,14 +7,4 @@ public class UITexture : UIWidget
 	public Texture mainTexture;
 	public Material material;
 	public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
-
-	// Takes the texture's own size.
-	public void MakePixelPerfect()
-	{
-		if (null != mainTexture)
-		{
-			width = mainTexture.width;
-			height = mainTexture.height;
-		}
-	}
 }
