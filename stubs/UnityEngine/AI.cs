@@ -2,7 +2,7 @@
 // paths are never found and rays stop where they start.
 namespace UnityEngine.AI
 {
-	public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
+	public enum NavMeshPathStatus { PathPartial = 1, PathInvalid = 2 }
 
 	public struct NavMeshHit
 	{

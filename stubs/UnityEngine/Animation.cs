@@ -7,13 +7,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum PlayMode { StopSameLayer = 0 }
 
 	public class AnimationClip : Object
 	{
-		public WrapMode wrapMode;
 		public float length { get { return 0f; } }
 	}
 
@@ -24,7 +23,6 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public WrapMode wrapMode { get; set; }
 		public float time { get; set; }
-		public bool enabled { get; set; }
 		public float length { get { return null != (object)clip ? clip.length : 0f; } }
 		public float normalizedTime
 		{
@@ -38,7 +36,6 @@ namespace UnityEngine
 		readonly List<AnimationState> m_states = new List<AnimationState>();
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 
 		public AnimationState this[string name] { get { return m_states.Find(s => s.name == name); } }
 		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return null == s ? null : s.clip; }

@@ -2,10 +2,7 @@
 // values and play nothing, so a source is never playing.
 namespace UnityEngine
 {
-	public class AudioClip : Object
-	{
-		public float length { get { return 0f; } }
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{

@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		const BindingFlags FIELDS = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		internal static Object clone(Object original, Transform parent, Vector3? position, Quaternion? rotation, bool world_space = false)
+		internal static Object clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
 		{
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
 			if (null == (object)src) return original.clone_asset();
@@ -27,7 +27,7 @@ namespace UnityEngine
 					if (p.Key is Component && !(p.Key is Transform))
 						copy_fields(p.Key, p.Value, p.Key.GetType(), map, 0);
 				Transform t = copy.m_transform;
-				if (null != (object)parent) t.SetParent(parent, world_space);
+				if (null != (object)parent) t.SetParent(parent, false);
 				else
 				{
 					t.position = src.m_transform.position;

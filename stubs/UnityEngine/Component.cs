@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour: what a script attached to a
-// GameObject sees (its object, transform, sibling components, enabled state, coroutines,
-// Invoke and messages). The frame loop (EngineLoop) calls their Awake/Start/Update... methods.
+// GameObject sees (its object, transform, sibling components, enabled state, coroutines and
+// messages). The frame loop (EngineLoop) calls their Awake/Start/Update... methods.
 using System;
 using System.Collections;
 
@@ -15,25 +15,14 @@ namespace UnityEngine
 		public Transform transform { get { return m_gameObject?.m_transform; } }
 		public override string name { get { return m_gameObject?.name; } set { if (null != (object)m_gameObject) m_gameObject.name = value; } }
 		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-		public bool CompareTag(string tag) { return m_gameObject.CompareTag(tag); }
 
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return m_gameObject.GetComponents(type); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) { return m_gameObject.GetComponentInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return m_gameObject.GetComponentsInChildren(type, includeInactive); }
 		public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_gameObject.GetComponentsInParent<T>(includeInactive); }
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_gameObject.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_gameObject.BroadcastMessage(methodName, parameter, options); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, options); }
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_gameObject.SendMessageUpwards(methodName, value, options); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { m_gameObject.SendMessageUpwards(methodName, options); }
 	}
 
 	public class Behaviour : Component
@@ -70,9 +59,6 @@ namespace UnityEngine
 			return EngineLoop.start_coroutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }), methodName);
 		}
 		public void StopCoroutine(IEnumerator routine) { EngineLoop.stop_coroutines(this, c => c.m_routine == routine); }
-		public void StopCoroutine(Coroutine routine) { EngineLoop.stop_coroutines(this, c => c == routine); }
 		public void StopCoroutine(string methodName) { EngineLoop.stop_coroutines(this, c => c.m_method == methodName); }
-
-		public void Invoke(string methodName, float time) { EngineLoop.invoke(this, methodName, time, -1f); }
 	}
 }

@@ -17,12 +17,9 @@ namespace UnityEngine
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
-	public abstract class CustomYieldInstruction : IEnumerator
+	public abstract class CustomYieldInstruction
 	{
 		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public virtual void Reset() { }
 	}
 
 	// A running coroutine; what it waits for is kept here by EngineLoop.
@@ -47,7 +44,6 @@ namespace UnityEngine
 		internal AsyncOperation(bool done) { m_done_frame = done ? 0 : EngineLoop.frame_count + 1; }
 		public bool isDone { get { return EngineLoop.frame_count >= m_done_frame; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public int priority { get; set; }
 	}
 
 	public class ResourceRequest : AsyncOperation

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop: what Unity itself does between frames.
 // Not a Unity API; the player (player/) and the tests drive the scripts through it.
 // Each Frame: time advances one fixed step; Start (once, before a script's first Update);
-// FixedUpdate as fixed steps fall due; Update; Invoke calls; coroutines waiting on null,
+// FixedUpdate as fixed steps fall due; Update; coroutines waiting on null,
 // WaitForSeconds, AsyncOperation/WWW; LateUpdate; OnGUI (one GUI pass, see GUI.cs);
 // WaitForEndOfFrame; then pending Destroys.
 // Awake/OnEnable run when an active object gets a script or becomes active, OnDisable when it
@@ -33,13 +33,10 @@ namespace UnityEngine
 
 		internal static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
-		static readonly List<invoke_call> s_invokes = new List<invoke_call>();
 		static readonly List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
 		static bool s_in_frame, s_end_of_frame;
 		static int s_fixed_steps;
 		internal static int s_cloning;
-
-		class invoke_call { public MonoBehaviour owner; public string method; public float time, repeat; }
 
 		// Runs one frame.
 		public static void Frame()
@@ -69,7 +66,6 @@ namespace UnityEngine
 			}
 
 			send_all(UPDATE);
-			run_invokes();
 			resume(WAIT_FRAME);
 			send_all(LATE_UPDATE);
 			GUI.begin_pass();
@@ -120,7 +116,6 @@ namespace UnityEngine
 			GameObject.s_all.Clear();
 			s_behaviours.Clear();
 			s_coroutines.Clear();
-			s_invokes.Clear();
 			s_destroys.Clear();
 			errors.Clear();
 			frame_count = 0;
@@ -152,7 +147,7 @@ namespace UnityEngine
 			return m;
 		}
 
-		// A method for SendMessage/Invoke/StartCoroutine(string): one taking the value, else none.
+		// A method for SendMessage/StartCoroutine(string): one taking the value, else none.
 		internal static MethodInfo find_method(Type type, string name, object value)
 		{
 			MethodInfo none = null;
@@ -333,7 +328,6 @@ namespace UnityEngine
 		static void end_behaviour(MonoBehaviour mb)
 		{
 			stop_coroutines(mb, co => true);
-			cancel_invoke(mb);
 			if (s_behaviours.Remove(mb) && mb.m_awoken) call(mb, messages(mb)[ON_DESTROY], null);
 		}
 
@@ -447,28 +441,6 @@ namespace UnityEngine
 					default: ready = false; break;
 				}
 				if (ready) step(co);
-			}
-		}
-
-		// ---- Invoke ----
-		internal static void invoke(MonoBehaviour mb, string method, float time, float repeat)
-		{
-			s_invokes.Add(new invoke_call { owner = mb, method = method, time = Time.s_time + time, repeat = repeat });
-		}
-		static void cancel_invoke(MonoBehaviour mb)
-		{
-			s_invokes.RemoveAll(i => i.owner == (object)mb);
-		}
-		static void run_invokes()
-		{
-			foreach (invoke_call i in s_invokes.ToArray())
-			{
-				if (i.time > Time.s_time || !s_invokes.Contains(i)) continue;
-				if (i.repeat > 0f) i.time += i.repeat;
-				else s_invokes.Remove(i);
-				MethodInfo m = find_method(i.owner.GetType(), i.method, null);
-				if (null == m || m.GetParameters().Length != 0) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
-				else call(i.owner, m, null);
 			}
 		}
 	}

@@ -44,7 +44,7 @@ namespace UnityEngine
 				return !m_destroyed;
 			}
 		}
-		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		[Obsolete] public bool active { get { return activeInHierarchy; } }
 		public int layer
 		{
 			get { return m_layer; }
@@ -55,7 +55,6 @@ namespace UnityEngine
 			}
 		}
 		public string tag { get { return m_tag; } set { m_tag = value ?? "Untagged"; } }
-		public bool CompareTag(string tag) { return m_tag == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -77,13 +76,10 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() { return convert<T>(collect(typeof(T), 0, true)); }
-		public Component[] GetComponents(Type type) { return collect(type, 0, true).ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { T[] a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default(T); }
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) { List<Component> l = collect(type, 1, includeInactive); return l.Count > 0 ? l[0] : null; }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return convert<T>(collect(typeof(T), 1, includeInactive)); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return collect(type, 1, includeInactive).ToArray(); }
 		public T GetComponentInParent<T>() { List<Component> l = collect(typeof(T), -1, false); return l.Count > 0 ? (T)(object)l[0] : default(T); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return convert<T>(collect(typeof(T), -1, includeInactive)); }
 
 		static T[] convert<T>(List<Component> l)
 		{
@@ -118,17 +114,13 @@ namespace UnityEngine
 		}
 
 		// ---- messages: every MonoBehaviour of the object with a method of that name ----
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { send(methodName, value, options, 0); }
-		public void SendMessage(string methodName, SendMessageOptions options) { send(methodName, null, options, 0); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { send(methodName, parameter, options, 1); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { send(methodName, null, options, 1); }
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { send(methodName, value, options, -1); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { send(methodName, null, options, -1); }
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { send(methodName, value, options); }
+		public void SendMessage(string methodName, SendMessageOptions options) { send(methodName, null, options); }
 
-		void send(string method, object value, SendMessageOptions options, int dir)
+		void send(string method, object value, SendMessageOptions options)
 		{
 			bool received = false;
-			foreach (Component c in collect(typeof(MonoBehaviour), dir, false))
+			foreach (Component c in collect(typeof(MonoBehaviour), 0, false))
 			{
 				if (!c.m_gameObject.activeInHierarchy) continue;
 				MethodInfo m = EngineLoop.find_method(c.GetType(), method, value);

@@ -52,15 +52,8 @@ namespace UnityEngine
 			if (is_null(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			return Cloner.clone(original, null, position, rotation);
 		}
-		public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			if (is_null(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			return Cloner.clone(original, parent, null, null, instantiateInWorldSpace);
-		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
 
 		// Instantiate of an asset (material, clip...): a copy of its values.
 		internal Object clone_asset()

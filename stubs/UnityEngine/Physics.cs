@@ -5,7 +5,7 @@ using System;
 
 namespace UnityEngine
 {
-	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+	[Flags] public enum CollisionFlags { None = 0, Below = 4 }
 	public enum ForceMode2D { Force = 0, Impulse = 1 }
 
 	public class Collider : Component
@@ -15,7 +15,6 @@ namespace UnityEngine
 	}
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 	}
 	public class CharacterController : Collider
@@ -28,10 +27,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider2D : Behaviour
-	{
-		public bool isTrigger;
-	}
+	public class Collider2D : Behaviour { }
 	public class CapsuleCollider2D : Collider2D { }
 
 	public class Rigidbody2D : Component
@@ -45,29 +41,23 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
-		public float distance;
-		public Collider collider { get; set; }
+		public Vector3 point;
+		public Collider collider { get; }
 		public Transform transform { get { return null != (object)collider ? collider.transform : null; } }
 	}
 
 	public class Collision
 	{
-		public GameObject gameObject { get; set; }
+		public GameObject gameObject { get; }
 	}
 	public class Collision2D
 	{
-		public GameObject gameObject { get; set; }
+		public GameObject gameObject { get; }
 	}
 
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -5)
-		{
-			hitInfo = default(RaycastHit);
-			return false;
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -5)
 		{
 			hitInfo = default(RaycastHit);
 			return false;

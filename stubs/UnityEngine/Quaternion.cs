@@ -74,7 +74,6 @@ namespace UnityEngine
 				}
 				return new Vector3(wrap(ex * Mathf.Rad2Deg), wrap(ey * Mathf.Rad2Deg), wrap(ez * Mathf.Rad2Deg));
 			}
-			set { this = Euler(value); }
 		}
 		static float wrap(float a) { a %= 360f; return a < 0f ? a + 360f : a; }
 

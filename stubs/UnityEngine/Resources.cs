@@ -188,7 +188,6 @@ namespace UnityEngine
 			return c;
 		}
 		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest(Load(path, type)); }
-		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(true); }
 	}
 

@@ -20,7 +20,6 @@ namespace UnityEngine
 			s_time = s_unscaled_time = s_delta = s_unscaled_delta = s_fixed_time = s_level_load_time = 0f;
 			s_in_fixed = false;
 			s_time_scale = 1f;
-			s_fixed_delta = 0.02f;
 		}
 
 		public static float time { get { return s_in_fixed ? s_fixed_time : s_time; } }
@@ -29,7 +28,7 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get { return s_unscaled_delta; } }
 		public static float realtimeSinceStartup { get { return s_unscaled_time; } }
 		public static float timeSinceLevelLoad { get { return s_time - s_level_load_time; } }
-		public static float fixedDeltaTime { get { return s_fixed_delta; } set { s_fixed_delta = value > 0.0001f ? value : 0.0001f; } }
+		public static float fixedDeltaTime { get { return s_fixed_delta; } }
 		public static float timeScale
 		{
 			get { return s_time_scale; }
