@@ -198,8 +198,7 @@ namespace UnityEngine
 				return null;
 			}
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (null != t && null == go.GetComponent(t)) add_component(go, t);
+				if (null != r.m_Type0 && null == go.GetComponent(r.m_Type0)) add_component(go, r.m_Type0);
 			return attach(go, type);
 		}
 
