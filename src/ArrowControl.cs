@@ -72,9 +72,9 @@ public class ArrowControl : MonoBehaviour
 
 	void Missile_Action()
 	{
-		// Runs every physics step, so an arrow may claim one more enemy on each call and keep only
-		// the last one as its target.
-		set_missile_target();
+		// Runs every physics step, so an arrow claims an enemy only while it has no target.
+		if( _target == null )
+			set_missile_target();
 		// For the first 0.2 seconds the missile flies like a plain arrow before homing starts.
 		if( _target == null || _acc_time < 0.2f )
 		{
@@ -125,7 +125,7 @@ public class ArrowControl : MonoBehaviour
         }
         else
         {
-			new_rotation = targeta * Time.fixedDeltaTime * homingAngleSpeed; 
+			new_rotation = -targeta * Time.fixedDeltaTime * homingAngleSpeed; 
         }
 		// The rotated velocity is scaled by _speed, so it must come back as a unit vector or the
 		// speed grows each step.
