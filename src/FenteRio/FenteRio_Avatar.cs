@@ -153,11 +153,14 @@ namespace FenteRio
 		
 		public override void read(string _text)
 		{
-             // There is no empty-text check before deserializing, unlike the other readers here.
+             // Empty text leaves only the target id copied in write(), as in the other readers here.
+             if ( string.IsNullOrEmpty(_text) ) {
+                 return;
+             }
              var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
 		
 			// An empty object leaves only the target id copied in write().
-			if ( _json_dic.Count <= 0 ) {
+			if ( null == _json_dic || _json_dic.Count <= 0 ) {
 				return;
 			}
 			UnityEngine.Debug.Log( _json_dic.Count);
