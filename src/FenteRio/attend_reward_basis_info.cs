@@ -46,6 +46,7 @@ public class attend_reward_basis_info
 		{
 			_attend_reward_dic.Clear();
 		}
+		_total_recv_count = 0;
 		// json 문자열 파싱.
 		var dic = (Dictionary<string, object>)Json.Deserialize_custom(_attend_basis_info_json);
 		{
@@ -104,7 +105,7 @@ public class attend_reward_basis_info
 	public info_attend_reward				get_info						(uint _info_id)
 	{
 		info_attend_reward info;
-		if (false == _attend_reward_dic.TryGetValue(_info_id, out info
+		if (null == _attend_reward_dic || false == _attend_reward_dic.TryGetValue(_info_id, out info
 			))
 			return null;
 		return info;
