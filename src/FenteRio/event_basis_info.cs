@@ -378,7 +378,7 @@ namespace FenteRio
             List<info_event> find_return_list = new List<info_event>();
 
             List<info_event> find_list = null;
-            if (!_info_event_list_by_type_dic.TryGetValue(_event_type, out find_list))
+            if (null == _info_event_list_by_type_dic || !_info_event_list_by_type_dic.TryGetValue(_event_type, out find_list))
             {
                 return null;
             }
