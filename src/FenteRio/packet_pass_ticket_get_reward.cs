@@ -65,9 +65,9 @@ namespace FenteRio
 			
 			_response._st_reward = json_dic_parse.parse_st_reward ("apply_reward", _parse_result);
 		    // This must run after apply_reward is parsed, since it reads _st_reward. If
-		    // parse_st_reward returns null, this line throws before the helper's own null check is
-		    // reached.
-		    _response._st_reward._st_pass_ticket_reward_dic = make_st_pass_ticket_reward_dic();
+		    // parse_st_reward returns null, this line is skipped.
+		    if (null != _response._st_reward)
+		        _response._st_reward._st_pass_ticket_reward_dic = make_st_pass_ticket_reward_dic();
 
             _response._st_hidden_dungeon2 = json_dic_parse.parse_ipacket<st_hidden_dungeon2>("new_hd", _parse_result);   //히든 던전 데이터
 
