@@ -46,7 +46,7 @@ namespace FenteRio
             _response = new response();
 
             // An empty array leaves _history_list null rather than an empty list.
-            if (0 >= _parse_result.Count)
+            if (null == _parse_result || 0 >= _parse_result.Count)
                 return;
             List<st_pvp2_history> history_list = new List<st_pvp2_history>();
             foreach (var _item in _parse_result)
