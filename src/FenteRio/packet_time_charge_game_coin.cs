@@ -64,7 +64,7 @@ namespace FenteRio
         public override void read(String _text)
         {
             Dictionary<System.String, object> _dic = (Dictionary<System.String, object>)MiniJSON.Json.Deserialize_custom(_text);
-            if (0 >= _dic.Count)
+            if (null == _dic || 0 >= _dic.Count)
                 return;
 
             // "update_count" must be present and numeric, or this throws. The charge time is
