@@ -71,9 +71,12 @@ namespace FenteRio
 					_response._b_not_joined = false;
 					_response._st_tpvp_info = json_dic_parse.parse_ipacket<st_tpvp_info>("info", _dic);
 					// Rank and win count from the top level overwrite the fields parsed from
-					// "info"; this assumes "info" is present whenever the rank is positive.
-					_response._st_tpvp_info._rank = (uint)_response._rank;
-					_response._st_tpvp_info._win_cnt = _win_count;
+					// "info" when "info" is present.
+					if (_response._st_tpvp_info != null)
+					{
+						_response._st_tpvp_info._rank = (uint)_response._rank;
+						_response._st_tpvp_info._win_cnt = _win_count;
+					}
 
 					//새 히스토리가 있는지
 					uint _new_history = json_dic_parse.parse_uint("new", _dic, 0); 
@@ -477,6 +480,7 @@ namespace FenteRio
 
 			List<st_tpvp_rankinfo> _user_info_list = new List<st_tpvp_rankinfo>();
 			var _json = Json.Deserialize_custom(_text) as List<object>;
+			if (_json == null) return;
 
 			foreach (object _object in _json)
 			{
