@@ -187,9 +187,11 @@ namespace FenteRio
                 _packet_tran_rule._tran_start_time = DateTime.Now;
             }
 
-            // This assignment also clears a global block left by another rule when this rule lacks
-            // the flag.
-            this.m_b_entire_send_blocked = _packet_tran_rule.is_on(e_packet_rule_flag.e_entire_send_block_flag);
+            // Only a rule with the flag sets the global block; a rule without it leaves the block
+            // as it is.
+            if (_packet_tran_rule.is_on(e_packet_rule_flag.e_entire_send_block_flag)) {
+                this.m_b_entire_send_blocked = true;
+            }
         }
 
         private void end_tran(packet_tran_rule _packet_tran_rule) {
@@ -198,8 +200,11 @@ namespace FenteRio
             }
 
             _packet_tran_rule._b_transacting = false;
-            // Any end_tran lifts the global block, even one set by another rule.
-            this.m_b_entire_send_blocked = false;
+            // Only a rule with the flag lifts the global block; the end of another rule's request
+            // leaves it as it is.
+            if (_packet_tran_rule.is_on(e_packet_rule_flag.e_entire_send_block_flag)) {
+                this.m_b_entire_send_blocked = false;
+            }
         }
 
         private bool m_b_entire_send_blocked;
