@@ -264,11 +264,11 @@ namespace FenteRio
                 string top_rank_str = zlib.parse_and_unzip(top_rank_zipped_str);
                 if (string.Empty != top_rank_str)
                 {
-                    Dictionary<string, object> top_rank_dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
+                    Dictionary<string, object> top_rank_dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(top_rank_str);
                     if (0 < top_rank_dic.Count)
                     {
                         _response._st_rvr_top_rank_info = new st_rvr_top_rank_info();
-                        _response._st_rvr_rank_record.read(top_rank_dic);
+                        _response._st_rvr_top_rank_info.read(top_rank_dic);
                     }
                 }
             }
