@@ -53,6 +53,7 @@ public class point_shop_basis_info
 		if( "0" == version)
 		{
 			Debug.LogError("point_shop_basis_info.load() fail : _version <= 0");
+			_b_load_succeed = false;
 			return;
 		}
 		__version = version.ToString();
