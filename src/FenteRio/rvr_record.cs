@@ -307,6 +307,12 @@ namespace FenteRio
             _st_attack_record._death_avatar_count = _st_rvr_attack_result._death_avatar_count;
             _st_attack_record._destroy_tower_count = _st_rvr_attack_result._destroy_tower_count;
 
+            if (_st_rvr_attack_record_list == null)
+            {
+                _st_rvr_attack_record_list = new List<st_rvr_attack_record>();
+            }
+            _st_rvr_attack_record_list.Add(_st_attack_record);
+
         }
 
         /// <summary>
@@ -351,6 +357,16 @@ namespace FenteRio
             if (_update_st_rvr._st_rvr_attack_record_list != null)
             {
                 _st_rvr_attack_record_list = _update_st_rvr._st_rvr_attack_record_list;
+            }
+
+            if (_update_st_rvr._st_rvr_latest != null)
+            {
+                _st_rvr_latest = _update_st_rvr._st_rvr_latest;
+            }
+
+            if (_update_st_rvr._st_rvr_rank_record_list != null)
+            {
+                _st_rvr_rank_record_list = _update_st_rvr._st_rvr_rank_record_list;
             }
 
 
