@@ -24,8 +24,8 @@ namespace FenteRio {
 		public string					m_serviceinfo_Pridaro_Open_Sever;
 
 		/// <summary>
-		/// Set true only when a request returns without error, and never reset here, so one success
-		/// keeps it true across later failed requests.
+		/// Set true when a request returns without error, and false when a request returns with an
+		/// error.
 		/// </summary>
 		public ObscuredBool				_b_load_succeed = false;
 		public ObscuredString			_server_addr = string.Empty;
@@ -494,7 +494,8 @@ namespace FenteRio {
 			yield return www;
 			
 			if( null != www.error ) {
-				
+				_b_load_succeed		= false;
+				Debug.Log("service_info.www_request() error : " + www.error);
 			}
 			else {
 				_b_load_succeed		= true;
