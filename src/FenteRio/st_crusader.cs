@@ -66,8 +66,8 @@ namespace FenteRio
 			_cur_mi_index = json_dic_parse.parse_int("cur_mi_idx", _dic);
             _level_of_difficulty = (ObscuredInt)json_dic_parse.parse_int("lod", _dic);
 
-            // Each "asm" entry maps an avatar id to its hp and cost. Add throws if an id is
-            // already present from an earlier read or sync.
+            // Each "asm" entry maps an avatar id to its hp and cost. An id already present
+            // from an earlier read or sync is replaced.
             Dictionary<string, object> _avatar_status_dic = json_dic_parse.parse_dic("asm", _dic);
             if (null != _avatar_status_dic && 0 < _avatar_status_dic.Count)
             {
@@ -82,7 +82,7 @@ namespace FenteRio
 					// The id is set after read, so logs from read's setters show the previous id
 					// value.
 					_st_avatar_status_obj._ava_id = (ObscuredString)_kp.Key;
-					_st_avatar_status_dic.Add(_kp.Key, _st_avatar_status_obj);
+					_st_avatar_status_dic[_kp.Key] = _st_avatar_status_obj;
                     
                 }
             }
