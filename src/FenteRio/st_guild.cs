@@ -144,9 +144,9 @@ namespace FenteRio
             _intro = json_dic_parse.parse_str("intro", _dic);
             _member_count = json_dic_parse.parse_uint("cnt", _dic);
             _min_level = json_dic_parse.parse_uint("min_lv", _dic);
-            // Unlike st_guild, this casts "join_tp" to string directly, so a missing key or a
-            // numeric value throws.
-            _e_join_type = (e_GUILD_JOIN_TYPE)Enum.Parse(typeof(e_GUILD_JOIN_TYPE), (string)_dic["join_tp"]);
+            // Unlike st_guild, this reads "join_tp" from the dictionary directly, so a missing key
+            // throws.
+            _e_join_type = (e_GUILD_JOIN_TYPE)Enum.Parse(typeof(e_GUILD_JOIN_TYPE), Convert.ToString(_dic["join_tp"]));
 
         }
 
