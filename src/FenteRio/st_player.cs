@@ -153,7 +153,7 @@ public class st_player
         if (_st_guild_mercenary_list == null || _st_guild_mercenary_list.Count <= 0) return false;
 
         st_guild_mercenary _mercenary = get_st_guild_member(_aid);
-        if (_mercenary == null) return true;
+        if (_mercenary != null) return true;
 
         return false;
     }
