@@ -60,7 +60,7 @@ namespace FenteRio
 			if(_lst.Count>0)
 			{
 				_weapon = new st_pvp_weapon();
-				_weapon.read(_lst);
+				_weapon.read(_lst.Count > 1 && _lst[1] is List<object> ? (List<object>)_lst[1] : _lst);
 			}
 		}
 
