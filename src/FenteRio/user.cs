@@ -266,9 +266,12 @@ public class game_coin
 	// 스케줄 설정.
 	public void							set_schedule		    (schedule.event_scheduler _event_scheduler, System.DateTime _next_time)
 	{
-		// Past times and the time already set are ignored, so repeated calls do not restart the
-		// countdown.
-		if(_next_time < util.server_now() || _st_game_coin._next_charge_time == _next_time)
+		// A set time that has already passed starts from now. An unset time and the time already
+		// set are ignored, so repeated calls do not restart the countdown.
+		System.DateTime temp_now = util.server_now();
+		if(_next_time > System.DateTime.MinValue && _next_time < temp_now)
+			_next_time = temp_now;
+		if(_next_time < temp_now || _st_game_coin._next_charge_time == _next_time)
 		{
 			Debug.Log("set_schedule() return");
 			return;
