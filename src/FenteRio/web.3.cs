@@ -1145,9 +1145,11 @@ namespace FenteRio
 					m_web_packet_tran.set_cool(_res_packet._pid);
 
 					// When the server reports changes, a full select is sent in place of applying
-					// the refresh list. It has no callback, and this return skips the pause stop
-					// and never calls the refresh callback.
-					send_buddy_select_req(_res_packet._request._b_get_hidden_dungeon_score);
+					// the refresh list. The refresh callback is handed to that select, whose reply
+					// stops the pause and calls it.
+					on_req__callback _refresh_callback = _on_buddy_select_refresh_callback;
+					_on_buddy_select_refresh_callback = null;
+					send_buddy_select_req(_res_packet._request._b_get_hidden_dungeon_score, _refresh_callback);
 					return;
 				}
 
