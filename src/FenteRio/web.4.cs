@@ -134,25 +134,25 @@ namespace FenteRio
 
 			bool is_success = true;
 			// The cached list and version are replaced only when the response carries a version.
-			// With no version, the error branch is skipped entirely and the callback still reports
-			// success.
+			// The error check below applies whether or not a version is present.
 			if (_resp._st_guild_mercenary_version != null) {
 				web.singleton._user_info._st_player._st_guild_mercenary_list = _resp._st_guild_mercenary_list;
 				web.singleton._user_info._st_player._st_guild_mercenary_version = _resp._st_guild_mercenary_version;
                 // The test-scene check comes after the cache write, so a test run still updates
                 // the player's mercenary list but gets no callback.
                 if (web_test_scene.is_web_test()) return;
+			}
 
-				if (string.Empty != _resp._error) {
-					is_success = false;
+			if (string.Empty != _resp._error) {
+				is_success = false;
 
-					// The guild message is looked up but never shown here, so a failed list
-					// request closes the loading state silently and skips the callback.
-					var message = mgr_gui.singleton.get_str_guild_msg (_resp._error);
+				// The guild message is shown, the loading state is closed and the callback is
+				// skipped.
+				var message = mgr_gui.singleton.get_str_guild_msg (_resp._error);
+				mgr_gui.singleton.show_msg(e_ui_msg_type._e_normal , message, e_ui_msg._e_ok);
 
-					mgr_gui.singleton.web_pause_stop ();
-					return;
-				}
+				mgr_gui.singleton.web_pause_stop ();
+				return;
 			}
 
 			mgr_gui.singleton.web_pause_stop ();
@@ -857,10 +857,19 @@ namespace FenteRio
             UnityEngine.Debug.Log("on_hidden_dungeon_get_reward_rep");
 
 			// The reward sync is skipped when the response has no reward. The registered callback
-			// is never invoked or cleared.
+			// is invoked and cleared in either case.
 			if ( _resp._st_dungeon_reward != null ) {
 				_user_info.sync_st_dungeon_reward( _resp._st_dungeon_reward , m_event_scheduler );
 			}
+
+            if (_on_hidden_dungeon_get_reward_rep__callback != null)
+            {
+                var parameter = new object[]{
+                    true
+                };
+                _on_hidden_dungeon_get_reward_rep__callback(parameter);
+                _on_hidden_dungeon_get_reward_rep__callback = null;
+            }
         }
 
 
