@@ -477,9 +477,12 @@ namespace FenteRio
             }
 
             mgr_charge.singleton.Req_Consume();
-            // Reads the mission list count from the reply without a null check, unlike the guarded
-            // init above.
-            UnityEngine.Debug.Log("on_mission_select_rep : ok - " + _resp._mission_info_list.Count);
+            // Reads the mission list count from the reply only when a reply is present, like the
+            // guarded init above.
+            if (null != _resp)
+            {
+                UnityEngine.Debug.Log("on_mission_select_rep : ok - " + _resp._mission_info_list.Count);
+            }
         }
 
         //########################
@@ -739,8 +742,8 @@ namespace FenteRio
             request(packet);
         }
         /// <summary>
-        /// A non-empty error ends handling without calling the callback and without clearing it, so
-        /// the wait flag set by on_clear_cooltime_req is never raised in that case.
+        /// A non-empty error ends handling after calling the callback with false and clearing it, so
+        /// the wait flag set by on_clear_cooltime_req is still raised in that case.
         /// </summary>
         void on_clear_cooltime_rep(packet_clear_cooltime.response _resp)
         {
@@ -751,7 +754,15 @@ namespace FenteRio
             }
 
             if(_resp._error != string.Empty)
+            {
+                if (null != _on_clear_cooltime_rep__callback)
+                {
+                    object[] error_parameters = new object[] {false};
+                    _on_clear_cooltime_rep__callback(error_parameters);
+                    _on_clear_cooltime_rep__callback = null;
+                }
                 return;
+            }
 
             switch (_resp._e_clear_cooltime_type)
             {
