@@ -517,6 +517,7 @@ namespace FenteRio
 			packet_quest_end.request _request = new packet_quest_end.request();
 			_request._quest_index = _quest_index;
 			_request._end_type = _e_quest_end_type;
+			_request._st_mission_prog_info = _st_mission_prog_info;
 			_request._ava_id_list = _ava_id_list;
 			// Avatar ids that are not found are dropped silently. If none resolve, _ava_idx_list
 			// stays unset while _ava_id_list is still sent.
@@ -570,8 +571,8 @@ namespace FenteRio
 		}
 				
 		/// <summary>
-		/// The mission progress argument is forwarded here, while the other overload with the
-		/// callback ignores it.
+		/// The mission progress argument is forwarded here, as it is in the other overload with
+		/// the callback.
 		/// </summary>
 		public void send_quest_end_req( uint _quest_index, e_pvp_result _e_pvp_result, st_mission_prog_info _st_mission_prog_info = null )
 		{
