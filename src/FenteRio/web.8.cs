@@ -442,6 +442,10 @@ public partial class web : MonoBehaviour
                 if (_st_gold_exchange_ui_info._usable_count <= _st_gold_exchange_ui_info._used_count)
                 {
                     Debug.LogError("골드 충전 가능횟수를 초과하였습니다.");
+                    if (p_callback != null)
+                    {
+                        p_callback(new object[] { false });
+                    }
                     return;
                 }
             }
