@@ -218,14 +218,22 @@ namespace FenteRio
             // default
             bool result = true;
 
-            // On error the message is shown and the method returns before the callback runs. The
-            // UI callback is then never invoked and the wait flag stays false.
+            // On error the message is shown and the callback runs with result false before the
+            // method returns.
             if (string.Empty != _resp._error)
             {
                 result = false;
 
                 string msg = mgr_gui.singleton.get_str_guild_msg(_resp._error);
                 mgr_gui.singleton.show_msg(e_ui_msg_type._e_normal, msg, e_ui_msg._e_ok);
+                if (this._on_hd_ranking_rep__callback != null)
+                {
+                    object[] parameters = new object[] {result
+                        , _resp._st_hidden_dungeon2_rankinfo_list};
+
+                    this._on_hd_ranking_rep__callback(parameters);
+                    this._on_hd_ranking_rep__callback = null;
+                }
                 return;
             }
             else
