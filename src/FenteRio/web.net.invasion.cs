@@ -764,10 +764,11 @@ namespace FenteRio
                 st_invasion.st_mine _mine = _user_info._st_invasion.get_st_mine(_resp._mine_id);
                 if (_mine != null)
                 {
-                    // The indexer throws if the mine has no entry for this party number.
-                    st_invasion.st_party _old_party = _mine._st_party_dic[_resp._party_number];
+                    // The mine may have no entry for this party number yet.
+                    st_invasion.st_party _old_party;
+                    _mine._st_party_dic.TryGetValue(_resp._party_number, out _old_party);
 
-                    for (int i = 0; i < _old_party._st_avatar_list.Count; i++)
+                    for (int i = 0; _old_party != null && i < _old_party._st_avatar_list.Count; i++)
                     {
                         st_avatar _avatar = _old_party._st_avatar_list[i];
                         if (_avatar == null)
