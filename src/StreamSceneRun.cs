@@ -20,6 +20,11 @@ public class StreamSceneRun : MonoBehaviour
 		Debug.Log("DownLoad : " + _result_version_url);
 		WWW _version_www = new WWW(_result_version_url);
 		yield return _version_www;
+		if(!string.IsNullOrEmpty(_version_www.error))
+		{
+			Debug.LogError(_version_www.error);
+			yield break;
+		}
 		Debug.Log(_version_www.text);
 
 		string[] _array = _version_www.text.Split(',');
