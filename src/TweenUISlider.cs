@@ -19,13 +19,17 @@ public class TweenUISlider : UITweener
     {
         get
         {
-            return _slice_amount;
+            if(null == _ui_slider)
+            {
+                _ui_slider = GetComponent<UIProgressBar>();
+            }
+            return (null != _ui_slider) ? _ui_slider.value : _slice_amount;
         }
 
         set
         {
-            // The value is stored even with no progress bar present, so the getter always gives
-            // back the last value set.
+            // The value is stored even with no progress bar present, so the getter can give
+            // back the last value set when there is no progress bar.
             _slice_amount = value;
             // The progress bar is looked up lazily on this object when none was assigned.
             if(null == _ui_slider)
