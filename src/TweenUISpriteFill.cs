@@ -19,13 +19,17 @@ public class TweenUISpriteFill : UITweener
     {
         get
         {
-            return _slice_amount;
+            if(null == _ui_slider)
+            {
+                _ui_slider = GetComponent<UISprite>();
+            }
+            return (null != _ui_slider) ? _ui_slider.fillAmount : _slice_amount;
         }
 
         set
         {
-            // The value is stored even with no sprite present, so the getter always gives back the
-            // last value set.
+            // The value is stored even with no sprite present, so the getter gives back the
+            // last value set when there is no sprite to read.
             _slice_amount = value;
             // The sprite is looked up lazily on this object when none was assigned.
             if(null == _ui_slider)
