@@ -93,7 +93,7 @@ public class TweenWorldTransform : UITweener
         // the tween stops.
         if (parentWhenFinished && _save_finish)
         {
-            if (null != _gcam)
+            if (null != _gcam && null != from)
             {
                 _v_from = _gcam.WorldToViewportPoint(from.position);
             }
