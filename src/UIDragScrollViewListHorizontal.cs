@@ -87,7 +87,7 @@ public class UIDragScrollViewListHorizontal : MonoBehaviour
 
 		SpringPanel panel = get_spring_panel();
 
-		Vector3 pos = _scrollview.transform.localPosition;
+		Vector3 pos = panel.enabled ? panel.target : _scrollview.transform.localPosition;
 		pos.x += delta_range;
 
 		// The spring animates toward the target; callback_spring_panel_on_finish clears the moving
