@@ -40,7 +40,8 @@ public class char_item : slot_item
             return false;
         }
 
-        return get_info_item().info_set_group_id == p_info_avatar.info_set_group_id;
+        var _info_item = get_info_item();
+        return _info_item != null && _info_item.info_set_group_id == p_info_avatar.info_set_group_id;
     }
     //초보자 무기인지도 체크 
     public bool is_exclusive_weapon_for_some_avatar()
@@ -51,7 +52,8 @@ public class char_item : slot_item
         }
 
         // Any set group id above zero counts as bound to some avatar.
-        return get_info_item().info_set_group_id > 0;
+        var _info_item = get_info_item();
+        return _info_item != null && _info_item.info_set_group_id > 0;
     }
     /// <summary>
     /// Every info getter below goes through here, so a missing storage item is logged once per call
@@ -208,7 +210,7 @@ public class char_item : slot_item
         // Price is grade weight × 2^grade plus enchant weight × 2^enchant step, truncated to int.
         // With weights 10 and 5, grade 3 and step 2: 10×8 + 5×4 = 100.
         _result = _weighted_grade * (float)System.Math.Pow(2, _info_item.info_grade);
-        _result += _weighted_enchant * (float)System.Math.Pow(2, _item.get_st_item()._enchant_step);
+        _result += _weighted_enchant * (float)System.Math.Pow(2, get_enchant_step());
         
         return (int)_result;
     }
