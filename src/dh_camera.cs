@@ -421,17 +421,22 @@ public class dh_camera : MonoBehaviour
 
     /// <summary>
     /// Passing false while not in _follow changes nothing. Passing true while already in _follow
-    /// also changes nothing. In both other cases, including false while in _follow, the mode
-    /// becomes _follow and arrival is rechecked.
+    /// also changes nothing. Passing false while in _follow leaves _follow for _switch with no
+    /// glide. Passing true from another mode makes the mode _follow and rechecks arrival.
     /// </summary>
     public void set_follow( bool p_val )
     {
         if( p_val == false )
         {
-            if( _type != e_camera_type._follow )
+            if( _type == e_camera_type._follow )
             {
-                return;
+                _type           = e_camera_type._switch;
+                _b_arrive       = false;
+                _b_check_arrive = false;
+                m_move          = Vector3.zero;
             }
+
+            return;
         }
         else
         {
