@@ -1,11 +1,12 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 using FenteRio;
 
 /// <summary>
 /// One achievement row. Dates are stored as DateTime.ToString text and read back with
-/// DateTime.Parse, both using the current culture.
+/// DateTime.Parse, both in the invariant culture.
 /// </summary>
 public class info_achieve
 {
@@ -50,12 +51,12 @@ public class info_achieve
 		p_writer.Write(info_condition2);
 		p_writer.Write(info_reward_id);
 		p_writer.Write(info_reward_str);
-		p_writer.Write(info_start_date.ToString());
-		p_writer.Write(info_end_date.ToString());
-		p_writer.Write(info_reward_start_date.ToString());
-		p_writer.Write(info_reward_end_date.ToString());
-		p_writer.Write(info_show_start_date.ToString());
-		p_writer.Write(info_show_end_date.ToString());
+		p_writer.Write(info_start_date.ToString(CultureInfo.InvariantCulture));
+		p_writer.Write(info_end_date.ToString(CultureInfo.InvariantCulture));
+		p_writer.Write(info_reward_start_date.ToString(CultureInfo.InvariantCulture));
+		p_writer.Write(info_reward_end_date.ToString(CultureInfo.InvariantCulture));
+		p_writer.Write(info_show_start_date.ToString(CultureInfo.InvariantCulture));
+		p_writer.Write(info_show_end_date.ToString(CultureInfo.InvariantCulture));
 
 		// info_type is written before info_reward_type, which differs from the order the fields
 		// are declared in. read_file follows the written order, so the two must change together.
@@ -83,12 +84,12 @@ public class info_achieve
 		info_condition2 = p_reader.ReadInt32();
 		info_reward_id = p_reader.ReadInt32();
 		info_reward_str = p_reader.ReadInt32();
-		info_start_date = DateTime.Parse(p_reader.ReadString());
-		info_end_date = DateTime.Parse(p_reader.ReadString());
-		info_reward_start_date = DateTime.Parse(p_reader.ReadString());
-		info_reward_end_date = DateTime.Parse(p_reader.ReadString());
-		info_show_start_date = DateTime.Parse(p_reader.ReadString());
-		info_show_end_date = DateTime.Parse(p_reader.ReadString());
+		info_start_date = DateTime.Parse(p_reader.ReadString(), CultureInfo.InvariantCulture);
+		info_end_date = DateTime.Parse(p_reader.ReadString(), CultureInfo.InvariantCulture);
+		info_reward_start_date = DateTime.Parse(p_reader.ReadString(), CultureInfo.InvariantCulture);
+		info_reward_end_date = DateTime.Parse(p_reader.ReadString(), CultureInfo.InvariantCulture);
+		info_show_start_date = DateTime.Parse(p_reader.ReadString(), CultureInfo.InvariantCulture);
+		info_show_end_date = DateTime.Parse(p_reader.ReadString(), CultureInfo.InvariantCulture);
 
 		info_type = (e_achieve_type)p_reader.ReadByte();
 		info_reward_type = (e_reward_type)p_reader.ReadByte();
