@@ -103,6 +103,9 @@ public class mgr_ad_plugin : MonoBehaviour
 			_admob_result = p_callback;
 			this._reward_based_video.Show();
 		}
+		else if(p_callback != null){
+			p_callback(ShowResult.Failed);
+		}
 	}
 
 	public	void	request_admob_by_callback(System.Action<ShowResult> p_callback){
@@ -128,6 +131,7 @@ public class mgr_ad_plugin : MonoBehaviour
 		_is_request				= false;
 		if(_admob_result != null){
 			_admob_result(ShowResult.Failed);
+			_admob_result = null;
 		}
         }
 
@@ -143,16 +147,19 @@ public class mgr_ad_plugin : MonoBehaviour
 
         public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
         {
+		_is_Loaded 				= false;
 		if(_admob_result != null){
-			_is_Loaded 				= false;
-			request_admob_Load();
+			_admob_result(ShowResult.Skipped);
+			_admob_result = null;
 		}
+		request_admob_Load();
         }
 
         public void HandleRewardBasedVideoRewarded(object sender, Reward args)
         {
 		if(_admob_result != null){
 			_admob_result(ShowResult.Finished);
+			_admob_result = null;
 		}
 		_is_Loaded 				= false;
         }
