@@ -259,12 +259,11 @@ public class mgr_blackboard : MonoBehaviour
 			return;
 		}
 		
-		if( null != p_con && p_con.get_friend_ship() != e_friendship._e_friend ){
+		if( null == p_con || p_con.get_friend_ship() != e_friendship._e_friend ){
 			return;
 		}
 
-		// p_con is dereferenced here, so a null container reaches this line only when no skill is
-		// selected.
+		// p_con is dereferenced here; a null container has already returned above.
 		var _z_char_skill = p_con.get_select_skill();
 		if( is_same_sel_skill( _z_char_skill ) ){	
 			Debug.Log( string.Format( "@@@@@@@@@@@@@@@@@@@@@@@@@ reset_skill_by_con {0}, {1} ", _z_char_skill.get_skill_id(), p_con.get_avatar_name() ) );
