@@ -86,8 +86,8 @@ public class mgr_dgs : MonoBehaviour
     }
 
     /// <summary>
-    /// The callback fires with null on every failure except a failed bundle load, which only logs
-    /// and never calls back.
+    /// The callback fires with null on every failure; a failed bundle load also logs and marks a
+    /// passed condition complete.
     /// </summary>
     public IEnumerator load_dgs(int p_idx)
     {
@@ -120,6 +120,14 @@ public class mgr_dgs : MonoBehaviour
         if (null == _z_obj)
         {
             Debug.Log(string.Format("################### load_dgs error  {0} {1}", _z_resource._bundle_name, _z_resource._name));
+            if (null != _qt_condi)
+            {
+                _qt_condi._complete = true;
+            }
+            if (null != _query_load)
+            {
+                _query_load((dgs_checker)null);
+            }
             yield break;
         }
 
