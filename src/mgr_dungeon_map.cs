@@ -278,7 +278,7 @@ public class mgr_dungeon_map : MonoBehaviour
 		{
 			case e_quest_type.SCENARIO_QUEST:
 			case e_quest_type.EVENT_SCENE:
-				// -1 disables the repeat-quest filter, and the scenario index is never compared.
+				// -1 disables the repeat-quest filter; the scenario index is matched instead.
 				_z_dungeon_local_map_slot_info = get_dungeon_local_map_slot_info__inner(p_dungeon_difficulty, -1, p_quest_index);
 				break;
 		}
@@ -297,13 +297,15 @@ public class mgr_dungeon_map : MonoBehaviour
 			return null;
 		}
 
+		util_dungeon.dungeon_local_map_slot_info _z_scenario_target = (0 < p_scenario_quest_index) ? _dungeon_group.find_dungeon_local_map_slot_info__by_quest_index(p_scenario_quest_index) : null;
+
 		foreach (util_dungeon.dungeon_act _z_dungeon_act in _dungeon_group._local_map_dungeon_act_list.Values)
 		{
-			// Checks every difficulty of every act in enum order.
+			// Checks only the requested difficulty of every act.
 			foreach (System.Enum _z_sl_enum in System.Enum.GetValues(typeof(e_dungeon_difficulty)))
 			{
 				util_dungeon.dungeon_act_difficulty _z_dungeon_act_difficulty = _z_dungeon_act.get_dungeon_act_difficulty((e_dungeon_difficulty)_z_sl_enum);
-				if (null == _z_dungeon_act_difficulty)
+				if (null == _z_dungeon_act_difficulty || p_dungeon_difficulty != (e_dungeon_difficulty)_z_sl_enum)
 				{
 					continue;
 				}
@@ -315,8 +317,12 @@ public class mgr_dungeon_map : MonoBehaviour
 						continue;
 					}
 					bool _z_found = true;
-					// With no positive repeat index, the first non-null slot found is returned.
+					// With no positive repeat or scenario index, the first non-null slot of the difficulty is returned.
 					if (0 < p_repeat_quest_index && p_repeat_quest_index != _z_li._repeat_slot_info.get_quest_index())
+					{
+						_z_found = false;
+					}
+					if (0 < p_scenario_quest_index && _z_scenario_target != _z_li)
 					{
 						_z_found = false;
 					}
