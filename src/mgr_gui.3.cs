@@ -619,12 +619,11 @@ public partial class mgr_gui : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Skips only when the lobby is not 3D and no scene database is loaded. A 3D lobby always
-	/// continues, even with a null _db_scene.
+	/// Skips when no scene database is loaded, whatever the lobby type.
 	/// </summary>
 	public void check_main_scene_and_set_active_lobby_main(bool p_active)
 	{
-		if (mgr_gui.singleton._lobby_type != e_lobby_type.lobby_3d && null == mgr_loader.singleton._db_scene)
+		if (null == mgr_loader.singleton._db_scene)
 		{
 			return;
         }
