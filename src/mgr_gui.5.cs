@@ -961,7 +961,7 @@ public partial class mgr_gui : MonoBehaviour
 
             if (_z_panel_stack_data._is_popup)
             {
-                pop_ui_stack();
+                _current_ui_stack.RemoveAt(_process);
             }
             else
             {
