@@ -82,7 +82,8 @@ public class mgr_gui_effect : MonoBehaviour {
 			
             // Each update moves the object one fixed step, not scaled by frame time, so the speed
             // is in units per frame.
-            _mv_cur_pos = _mv_cur_pos + (_mv_speed * _mv_vector);
+            float fremain = Vector3.Distance(_mv_to_pos, _mv_cur_pos);
+            _mv_cur_pos = (_mv_speed >= fremain) ? _mv_to_pos : _mv_cur_pos + (_mv_speed * _mv_vector);
             _mv_target.transform.position = _mv_cur_pos;
             float fdistance = Vector3.Distance(_mv_to_pos, _mv_cur_pos);
             if (fdistance <= _mv_snapoffset)
@@ -132,7 +133,7 @@ public class mgr_gui_effect : MonoBehaviour {
         // during foreach throws.
         if (_lst_mv_unit.Count == 0) { return; }
 
-        foreach (move_unit _unit in _lst_mv_unit)
+        foreach (move_unit _unit in _lst_mv_unit.ToArray())
         {
             _unit.UpdateMoveObj();
             if (_unit._b_effectFinish == true)
