@@ -129,6 +129,8 @@ public class mgr_ingame : MonoBehaviour
 
 	private int _sp_atk_idx = 0;
 	private int _prev_sp_atk_idx = 0;
+
+	public float _base_arrow_interval_ms = 0;
 	#endregion
 
         
@@ -144,6 +146,7 @@ public class mgr_ingame : MonoBehaviour
 	void Awake()
 	{
 		m_singleton = this;
+		_base_arrow_interval_ms = _arrow_interval_ms;
 	}
 
 	void Start()
@@ -322,7 +325,7 @@ public class mgr_ingame : MonoBehaviour
                 
         // Each normal-skill level shaves 0.01 off the interval, e.g. 0.5 at level 10 becomes 0.4,
         // clamped at 0 below.
-        _arrow_interval_ms	= _arrow_interval_ms - ((long)_normal_skill._level * 0.01f);
+        _arrow_interval_ms	= ( _b_apply_test ? _ts_arrow_interval_ms : _base_arrow_interval_ms ) - ((long)_normal_skill._level * 0.01f);
 		if( _arrow_interval_ms < 0 )
 		{
 			_arrow_interval_ms = 0;
@@ -370,10 +373,9 @@ public class mgr_ingame : MonoBehaviour
 
 		// create boss
 		Transform tf = _db_scene._list_tf_boss_respawn_pos[0];
-		// Random.Range with int arguments excludes the upper bound, so with N boss prefabs only
-		// indices 0..N-2 are drawn and the last prefab is never picked; with a single prefab the
-		// range is (0,0), which returns 0.
-		int rand_boss_idx = Random.Range( 0, _list_pf_boss.Count - 1 );
+		// Random.Range with int arguments excludes the upper bound, so passing Count lets every
+		// boss prefab index 0..N-1 be drawn.
+		int rand_boss_idx = Random.Range( 0, _list_pf_boss.Count );
 		_b_create_boss = true;
 		
 		GameObject obj_enermy = Instantiate( _list_pf_boss[rand_boss_idx], tf.position, Quaternion.identity ) as GameObject;
@@ -444,9 +446,9 @@ public class mgr_ingame : MonoBehaviour
 							// Integer Random.Range excludes the maximum, so the last respawn point
 							// is never chosen; with one point the call still returns 0.
 							int _random_pos_idx = Random.Range( 0, _list_respawn.Count - 1 );
-							// Same exclusive bound: the last entry of the enemy package is never
-							// spawned, and a one-entry package always yields index 0.
-							int _random_enermy_idx = Random.Range( 0, _em_count - 1 );
+							// Same exclusive bound: passing the count lets every entry of the
+							// enemy package be spawned.
+							int _random_enermy_idx = Random.Range( 0, _em_count );
 							{
 								if( _list_respawn.Count > 0 )
 								{
@@ -915,8 +917,6 @@ public class mgr_ingame : MonoBehaviour
 
         Time.timeScale	= 1;
 
-		Initialize_battle_data();
-		
         foreach( EnermyControl _em_control in _list_enermy )
         {
             // Destroyed immediately so no enemy from the old run can hit the hero or be counted
@@ -925,6 +925,8 @@ public class mgr_ingame : MonoBehaviour
         }
 
         _list_enermy.Clear();
+
+		Initialize_battle_data();
 
 		set_skill_in_battle( _normal_skill );
 		
@@ -963,9 +965,9 @@ public class mgr_ingame : MonoBehaviour
 			}
 		}
 
-        // This subtracts from the already reduced interval, so each restart shortens it again
-        // until it clamps at 0.
-        _arrow_interval_ms	= _arrow_interval_ms - ( (long)_normal_skill._level * 0.01f );
+        // The reduction is taken from the base interval, so repeated restarts do not stack it;
+        // the result clamps at 0.
+        _arrow_interval_ms	= ( _b_apply_test ? _ts_arrow_interval_ms : _base_arrow_interval_ms ) - ( (long)_normal_skill._level * 0.01f );
 		if( _arrow_interval_ms < 0 )
 		{
 			_arrow_interval_ms = 0;

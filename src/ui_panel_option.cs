@@ -109,6 +109,7 @@ public class ui_panel_option : ui_panel_base
 		// test interval.
 		mgr_ingame.singleton._arrow_interval_ms = float.Parse(input);
 		mgr_ingame.singleton._ts_arrow_interval_ms = mgr_ingame.singleton._arrow_interval_ms;
+		mgr_ingame.singleton._base_arrow_interval_ms = mgr_ingame.singleton._arrow_interval_ms;
 	}
 	
 	public void on_init()
