@@ -632,9 +632,9 @@ public class mgr_input : MonoBehaviour {
                     // Releasing over an ally retargets only when the current selection is a
                     // cleric. The ally becomes the selection and is also set as the manual target.
                     if( null != _con_sel_drag && null != _con_seleted && ZENVOVIA.e_class.CLERIC == _con_seleted.get_avatar_class() ) {
-                        select_player( _con_sel_drag );
-
                         _con_seleted.set_manual_target( _con_sel_drag );
+
+                        select_player( _con_sel_drag );
                     }
                 }
                 else if( e_sel_type._e_enemy == _e_sel_type ) {
@@ -1163,8 +1163,8 @@ public class mgr_input : MonoBehaviour {
                 control.set_active_team_shadow(true);
             }
 
-            // When orbiting, control is used here even though it may be null above.
-            if ( !_select_line._obj_player.activeSelf && !control._b_lobby_hero_move_start ) {
+            // When orbiting, control is used here only if it exists.
+            if ( !_select_line._obj_player.activeSelf && (null == control || !control._b_lobby_hero_move_start) ) {
                 _select_line._obj_player.SetActive(true);
             }
 
