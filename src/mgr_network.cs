@@ -261,7 +261,7 @@ public class mgr_network : MonoBehaviour
 
     public void on_skill_update(obj_property _prop)
     {
-        update_char_data(_prop, 2);
+        update_char_data(_prop, 1);
     }
 
     public void update_char_data(obj_property _prop, int _data_index)
