@@ -1250,7 +1250,7 @@ public class mgr_quest : MonoBehaviour
         _remove_quest_from_panel_msg = false;
 
         FenteRio.user_info _opp_info = this._opponent_user_info;
-        if (_opp_info != null)
+        if (_opp_info != null && _tpvp_start_resp != null)
         {
             obj_control _ctl = mgr_obj.singleton._ctl_self;
             uint _team_power = (uint)_ctl.get_dps_cur_team();
