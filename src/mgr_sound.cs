@@ -470,11 +470,11 @@ public class mgr_sound : MonoBehaviour
         play_sfx( p_res, _sfx_volume );
     }
     /// <summary>
-    /// The volume argument is ignored here and _sfx_volume is used instead.
+    /// The volume argument is passed on as given.
     /// </summary>
     public void play_sfx( int p_res, float volume )
     {
-        play_sfx(p_res, _sfx_volume, e_sound_interrupt.DontCare );
+        play_sfx(p_res, volume, e_sound_interrupt.DontCare );
     }
     /// <summary>
     /// Clears the shared _lst_temp, so no interrupt names are passed on.
@@ -482,7 +482,7 @@ public class mgr_sound : MonoBehaviour
     public void play_sfx( int p_res, float volume, e_sound_interrupt interruptType )
     {
         _lst_temp.Clear();
-        play_sfx(p_res,_sfx_volume, interruptType,ref _lst_temp);
+        play_sfx(p_res,volume, interruptType,ref _lst_temp);
     }
     public void play_sfx( int p_res , float volume, e_sound_interrupt interruptType, ref List<string> p_lst )
     {
