@@ -9,10 +9,10 @@ public class obj_agro : MonoBehaviour {
 
 
     /// <summary>
-    /// Ascending by _agro_val, so _lst_agro[0] holds the lowest value.
+    /// Descending by _agro_val, so _lst_agro[0] holds the highest value.
     /// </summary>
     static int compare_func(agro_info a, agro_info b) {
-        return a._agro_val.CompareTo(b._agro_val);
+        return b._agro_val.CompareTo(a._agro_val);
     }
 
     // Use this for initialization
