@@ -1649,6 +1649,11 @@ public class obj_avatar : MonoBehaviour
 		//
 		//
 		_lst_dm_mtl.Clear();
+		//
+		if(null != _query_color)
+		{
+			_query_color();
+		}
 	}
 	//	아이템, 더미, 추가 더미 머트리얼 리스트 빌드
 	public void build_dm_item_mtl()
