@@ -1075,6 +1075,7 @@ public class obj_avatar_team
             {
                 _lst_avatar_container[p_slot_index] = null;
                 con.delete_team_info(get_team_index());
+                decrease_number_of_members();
             }
         }
 
