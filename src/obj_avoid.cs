@@ -196,7 +196,7 @@ public class obj_avoid : MonoBehaviour {
                             _t_cur = 0.0f;
                         }
 					} else {
-                        _result_dir += _desti_dir;
+                        _result_dir += _desti_dir.normalized;
                         _result_dir.Normalize();
                     }
                     _v_old_dir = _result_dir;
