@@ -96,10 +96,11 @@ public class obj_avoid_ : MonoBehaviour {
 		_v_left = _v_owner_pos;
         _v_right = _v_owner_pos;
 
-		// Side rays are offset along world X, not the owner's local right, so their spread does
-		// not turn with the owner.
-		_v_left.x -= 2.0f;
-		_v_right.x += 2.0f;
+		// Side rays are offset along the owner's horizontal right, so their spread
+		// turns with the owner.
+		Vector3 _v_side = Vector3.Cross(Vector3.up, _con_owner.get_dir()).normalized * 2.0f;
+		_v_left -= _v_side;
+		_v_right += _v_side;
 
 		if(Physics.Raycast(_v_left, _con_owner.get_dir(), out _hit, _f_sensor, _layerMask)) {
 			Debug.DrawLine(_v_left, _hit.point, Color.yellow);
