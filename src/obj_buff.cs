@@ -283,7 +283,7 @@ public class obj_buff : MonoBehaviour
                 }
             }
 
-            if (!_b_physical && !_b_skill_by_physical && _info_buff.info_key == ZENVOVIA.e_buff.DE_PHYSICAL_DAMAGE)
+            if (!_b_physical && !_b_skill_by_physical && _info_buff.info_key == ZENVOVIA.e_buff.GD_ADD_PHY_DAMAGE)
             {
                 int _n_temp = 0;
                 if (0 < _con_owner._stat._after_shock._point.GD_ADD_PHY_DAMAGE)
