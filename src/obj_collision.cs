@@ -358,6 +358,7 @@ public class obj_collision : MonoBehaviour
             {
                 f_hold_hp = _con_owner.get_hp_max() * _con_owner._hold_hp / 100f;
 				_con_owner.set_hp((int)f_hold_hp);
+                i_cur_hp = (int)f_hold_hp;
             }
         }
 
