@@ -1131,8 +1131,8 @@ public class obj_container : MonoBehaviour
 	{
 		FenteRio.st_equips st_equips = get_st_equips();
 		string account_id = get_user_aid();
-		// get_st_equips can return null, and this line does not check for it.
-		if (st_equips._weapon_st_item != null)
+		// get_st_equips can return null, so that is checked first.
+		if (st_equips != null && st_equips._weapon_st_item != null)
 		{
 			return mgr_inven.singleton.find_item(account_id, st_equips._weapon_st_item._id);
 		}
@@ -1855,19 +1855,23 @@ public class obj_container : MonoBehaviour
 		FenteRio.st_item st_item = item_to_equip.get_st_item();
 		// Weapons always go to socket 0.
 		uint socket_index = 0;
-		// Returns the db id of the item that was displaced. It must exist in the inventory, or
-		// this method fails after the new item is already flagged as equipped.
+		// Returns the db id of the item that was displaced, empty when the slot held nothing. A
+		// displaced item must exist in the inventory, or this method fails after the new item is
+		// already flagged as equipped.
 		string prev_item_to_remove_db_id = st_avatar.equip_item(st_item, socket_index);
 		
 		item_to_equip.set_equipped(true);
 		
-		current_weapon_item = mgr_inven.singleton.find_item(account_id, prev_item_to_remove_db_id);
-		if (current_weapon_item == null)
+		if (!string.IsNullOrEmpty(prev_item_to_remove_db_id))
 		{
-			log_reporter.ReportError(string.Format("There is no item in inven. db id = {0}", prev_item_to_remove_db_id));
-			return false;
+			current_weapon_item = mgr_inven.singleton.find_item(account_id, prev_item_to_remove_db_id);
+			if (current_weapon_item == null)
+			{
+				log_reporter.ReportError(string.Format("There is no item in inven. db id = {0}", prev_item_to_remove_db_id));
+				return false;
+			}
+			current_weapon_item.set_equipped(false);
 		}
-		current_weapon_item.set_equipped(false);
 		
 		if (item_to_equip.get_equip_type() == ZENVOVIA.e_item_equip.WEAPON)
 		{
