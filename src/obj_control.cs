@@ -417,6 +417,7 @@ public class obj_control : MonoBehaviour
                 if(avatar_set == null)
                 {
                     log_reporter.ReportError(string.Format("There is no avatar set in table. avatar set id = {0}", avatar_set_id));
+                    return false;
                 }
 
                 res = true;
@@ -1149,9 +1150,9 @@ public class obj_control : MonoBehaviour
     public void set_slot(int p_slot, obj_container p_con)
     {
         _lst_slot[p_slot] = p_con;
-        // The member count goes down here, which is the opposite of what is_full_team expects when
-        // a slot is filled.
-        _cnt_member--;
+        // The member count goes up here, which is what is_full_team expects when a slot is
+        // filled.
+        _cnt_member++;
     }
 
     //----------------------------------------------------------------------------------------------------
@@ -2626,8 +2627,8 @@ public class obj_control : MonoBehaviour
         _lst_temp.Clear();
     }
     /// <summary>
-    /// The scratch list is not cleared between teams, so a member can be added once per team pass
-    /// and appear more than once.
+    /// The scratch list is cleared before each team pass, so only that team's members are added in
+    /// each pass.
     /// </summary>
     public void get_lst_team_pvp_ava(ref List<uint> p_lst)
     {
@@ -2636,6 +2637,7 @@ public class obj_control : MonoBehaviour
 
         for (int i = 0; i < _lst_team_pvp.Count; i++)
         {
+            _lst_temp.Clear();
             obj_avatar_team ava_team = _lst_team_pvp[i];
             ava_team.get_team_members_all(ref _lst_temp);
             foreach (obj_container container in _lst_temp)
