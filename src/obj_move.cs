@@ -352,13 +352,13 @@ public class obj_move : MonoBehaviour
         clear_navmesh();
 
         // If the path fails from the current position, it retries from the nearest NavMesh edge
-        // found at zero distance.
+        // in the walkable areas.
         bool b_result = NavMesh.CalculatePath(_con_owner.get_pos(), p_v_target, area, _nav_path);
 
 
         if (!b_result)
         {
-            if (NavMesh.FindClosestEdge(_con_owner.get_pos(), out _nav_hit, 0))
+            if (NavMesh.FindClosestEdge(_con_owner.get_pos(), out _nav_hit, area))
             {
                 b_result = NavMesh.CalculatePath(_nav_hit.position, p_v_target, area, _nav_path);
             }
@@ -904,9 +904,8 @@ public class obj_move : MonoBehaviour
         _b_fallback = false;
         if (null != m_tf_dm_pos)
         {
-            // This sets the world position of the motion transform, whereas reset_dm_pos clears
-            // its local position.
-            m_tf_dm_pos.transform.position = Vector3.zero;
+            // This clears the local position of the motion transform, as reset_dm_pos does.
+            m_tf_dm_pos.localPosition = Vector3.zero;
         }
         _query_rot = null;
     }
