@@ -226,6 +226,11 @@ public class obj_parts : MonoBehaviour
                 GameObject _ref_game_dummy = _obj_item.get_dummy(i);
                 if (null != _ref_game_dummy)
                 {
+                    Vector3 _v_d = _ref_game_dummy.transform.position;
+                    Quaternion _q_d = _ref_game_dummy.transform.rotation;
+                    _ref_game_dummy.transform.parent = _ref_obj_item.transform;
+                    _ref_game_dummy.transform.localRotation = _q_d;
+                    _ref_game_dummy.transform.localPosition = _v_d;
                     _ref_obj_item._lst_dummy.Add(_ref_game_dummy);
                 }
             }
