@@ -83,9 +83,9 @@ public class obj_quest : MonoBehaviour
             _cur_time += Time.deltaTime;
             if (_cur_time >= _expire_time)
             {
-                // On expiry _t_remain is set to the full expire time, not zero, and the block
+                // On expiry _t_remain is set to zero, and the block
                 // below is skipped because the update flag is now off.
-                _t_remain = (int)_expire_time;
+                _t_remain = 0;
                 _updat_expire_time = false;
                 _b_expire = true;
             }
