@@ -184,7 +184,14 @@ public class obj_siege : MonoBehaviour {
 		}
 		//여러개 있을때 가장 가까운데 넘김
 		_lst_target.Sort(compare_dist);
-		return _lst_target[0];
+		foreach(obj_container con in _lst_target)
+		{
+			if(false == con.is_dead())
+			{
+				return con;
+			}
+		}
+		return null;
 
 	}
 	public void add_target(obj_container p_target)
