@@ -331,7 +331,7 @@ public class obj_stat: MonoBehaviour
         _stat_result._atk_speed = _stat_result._atk_speed + _stat_weapon._atk_speed + _stat_rune._atk_speed + (_result._point.GD_ATK_SPEED * 0.1f);
         // Weapon and rune attack speed rates share the per-mille scale with the buff percent: 100
         // + 50 + 0 gives 0.15.
-        _stat_result._atk_speed_rate = (_result._percent.GD_ATK_SPEED + _stat_weapon._atk_speed_rate + _stat_rune._atk_speed_rate) * 0.001f;
+        _stat_result._atk_speed_rate = _stat_result._atk_speed_rate + (_result._percent.GD_ATK_SPEED + _stat_weapon._atk_speed_rate + _stat_rune._atk_speed_rate) * 0.001f;
         _stat_result._cool_time_group = (_stat_result._cool_time_group + _result._point.GD_COOL_TIME_GROUP) * (1 + (_result._percent.GD_COOL_TIME_GROUP * 0.001f));
         _stat_result._critical_rate = (_stat_result._critical_rate + _stat_weapon._critical_rate + _stat_rune._critical_rate + _result._point.GD_CRITICAL_RATE) * (1 + (_result._percent.GD_CRITICAL_RATE * 0.001f));
         _stat_result._critical_damage = (_stat_result._critical_damage + _stat_weapon._critical_damage + _stat_rune._critical_damage + _result._point.GD_CRITICAL_DAMAGE) * (1 + (_result._percent.GD_CRITICAL_DAMAGE * 0.001f));
