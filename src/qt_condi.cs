@@ -484,7 +484,7 @@ public class qt_condi : MonoBehaviour
     public void cb_pd_arrive()
     {
         dh_camera l_cam = mgr_loader.singleton._dh_cam;
-        if (null != l_cam)
+        if (null != l_cam && null != l_cam._orbit_cam)
         {
             l_cam._orbit_cam._b_processing_shake = false;
         }
