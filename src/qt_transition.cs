@@ -176,6 +176,7 @@ public class qt_transition : MonoBehaviour
 	public void clear_info()
 	{
 		this._dic_perform.Clear();
+		this._mdic_perform = new MultiDictionary<e_qt_condi, perform_result>();
 		this._dic_complete.Clear();
 		this._kill_count = 0;
 		this._cnt_enemy = 0;
