@@ -430,8 +430,11 @@ namespace qualalio
             }
 
             _packet_tran_rule._b_transacting = false;
-            // Clears the global block whichever rule set it.
-            m_b_entire_send_blocked = false;
+            // Clears the global block only when this rule is one that sets it.
+            if (_packet_tran_rule._b_entire_send_blocked)
+            {
+                m_b_entire_send_blocked = false;
+            }
         }
 
         private bool is_single_game_blocked(short _s_pid)
