@@ -176,7 +176,7 @@ namespace qualalio
 
         public Queue<T> get_enqueue()
         {
-            return m_out_queue;
+            return m_in_queue;
         }
     }
 
