@@ -91,7 +91,7 @@ namespace qualalio
 		}
 
 		/// <summary>
-		/// Re-creates all state, dropping existing timers. The thread is created but never started
+		/// Re-creates all state, dropping existing timers. The thread is created and started
 		/// here.
 		/// </summary>
 		public bool begin(bool _b_run_thread) {
@@ -103,8 +103,9 @@ namespace qualalio
 			if (_b_run_thread)
 			{
 				m_destroyevent = new ManualResetEvent(false);
-				// No Start call follows, so the thread never runs; end therefore skips the Join.
+				// The thread runs until end sets the destroy event and joins it.
 				m_thread = new Thread(new ThreadStart(thread_handle));
+				m_thread.Start();
 			}
 
 			return true;
@@ -264,9 +265,14 @@ namespace qualalio
 		public void process() {
 			while(true) {
 
+				m_threadlock.Lock();
+
 				// 대기중인 항목이 없으면 그냥 돌아간다
 				if (m_priority_queue.count() == 0)
+				{
+					m_threadlock.UnLock();
 					break;
+				}
 
 				// 대기중인 항목이 있으면...
 				// 가장 우선 순위가 높은(시간이 가장 작은) 항목을 검색한다.
@@ -276,6 +282,7 @@ namespace qualalio
 				if (st_timer.is_kill())
 				{
 					m_priority_queue.dequeue();
+					m_threadlock.UnLock();
 					continue;
 				}
 
@@ -287,10 +294,12 @@ namespace qualalio
 				// 실행대기인지 체크.
 				if (nTime <= new TimeSpan(0))
 				{
-					// 실행해준다.
-					bool bRet = st_timer._parent_timer_object.on_timer(st_timer._timerid, st_timer._arg_object);
 					// 큐에서 뺀다. 
 					m_priority_queue.dequeue();
+					m_threadlock.UnLock();
+
+					// 실행해준다.
+					bool bRet = st_timer._parent_timer_object.on_timer(st_timer._timerid, st_timer._arg_object);
 
 					// 계속 처리를 해야하면 다시 큐에 넣는다.
 					if (bRet)
@@ -298,7 +307,8 @@ namespace qualalio
 						// 주기동작이 아니면 그냥 처리 끅.
 						if (st_timer._period_time == -1)
 						{
-							kill_timer(st_timer._parent_timer_object, st_timer._timerid);
+							if (!st_timer.is_kill())
+								kill_timer(st_timer._parent_timer_object, st_timer._timerid);
 						}
 						// 주기 동작이면.
 						else
@@ -308,13 +318,16 @@ namespace qualalio
 							st_timer._next_time = st_timer._next_time.AddMilliseconds(st_timer._period_time);
 
 							// 큐에 넣는다.
+							m_threadlock.Lock();
 							m_priority_queue.enqueue(st_timer);
+							m_threadlock.UnLock();
 						}
 					}
 					// 처리를 중단해야 하면 타이머 제거.
 					else
 					{
-						kill_timer(st_timer._parent_timer_object, st_timer._timerid);
+						if (!st_timer.is_kill())
+							kill_timer(st_timer._parent_timer_object, st_timer._timerid);
 					}
 
 					// 다시 실행.
@@ -323,6 +336,8 @@ namespace qualalio
 				// 실행할 시간이 아니면, (시간 남았으면..) 돌아간다.
 				else
 				{
+					m_threadlock.UnLock();
+
 					// 쓰레딩을 돌리는 경우에만 사용함.
 					if (m_thread != null && TimeSpan.Zero < nTime)
 					{
