@@ -45,8 +45,8 @@ namespace schedule{
             // Time left until the next begin on the loop grid. With loop 60000 ms and 15000 ms
             // since _begin_datetime, this is 60000 - 15000 = 45000 ms. Exactly on the grid it
             // gives a full loop, not zero.
-            double n_begin_total_ms = _schedule._loop_timespan.TotalMilliseconds - (n_begin_timespanpos.TotalMilliseconds % _schedule._loop_timespan.TotalMilliseconds);
-            double n_end_total_ms = _schedule._loop_timespan.TotalMilliseconds - (n_end_timespanpos.TotalMilliseconds % _schedule._loop_timespan.TotalMilliseconds);
+            double n_begin_total_ms = _schedule._loop_timespan.TotalMilliseconds - (((n_begin_timespanpos.TotalMilliseconds % _schedule._loop_timespan.TotalMilliseconds) + _schedule._loop_timespan.TotalMilliseconds) % _schedule._loop_timespan.TotalMilliseconds);
+            double n_end_total_ms = _schedule._loop_timespan.TotalMilliseconds - (((n_end_timespanpos.TotalMilliseconds % _schedule._loop_timespan.TotalMilliseconds) + _schedule._loop_timespan.TotalMilliseconds) % _schedule._loop_timespan.TotalMilliseconds);
 
             // Overwrites both times with the next upcoming occurrence, so the caller's original
             // anchors are lost.
