@@ -18,9 +18,12 @@ public class scrolling_uv : MonoBehaviour {
 	}
 	public IEnumerator update_scroll()
 	{
+		float lastTime = Time.time;
 		while (true)
 		{
-			uvOffset += ( uvAnimationRate * Time.deltaTime );
+			float now = Time.time;
+			uvOffset += ( uvAnimationRate * ( now - lastTime ) );
+			lastTime = now;
             if ( GetComponent<Renderer>().enabled )
             {
                 GetComponent<Renderer>().materials[ materialIndex ].SetTextureOffset( textureName, uvOffset );
