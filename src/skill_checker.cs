@@ -328,7 +328,8 @@ public class skill_checker : MonoBehaviour
                 // even if a later condition matches, and the scan moves on.
                 if (_owner._t_auto_cur_manual_sel <= condi._value_a)
                 {
-                    _lst_select.Add(_owner.get_manual_target());
+                    if (_owner.get_manual_target() != null)
+                        _lst_select.Add(_owner.get_manual_target());
                     b = true;
                 }
 
@@ -496,7 +497,7 @@ public class skill_checker : MonoBehaviour
                 else
                 {
                     obj_container obj = _owner.get_target();
-                    if (_owner.get_class() == condi._value_class && obj.is_dead() == condi._b_dead)
+                    if (obj != null && obj.get_class() == condi._value_class && obj.is_dead() == condi._b_dead)
                     {
                         _lst_select.Add(obj);
                         b = true;
@@ -748,7 +749,7 @@ public class skill_checker : MonoBehaviour
                     {
                         if (obj.is_dead() == condi._b_value)
                         {
-                            _lst_select.Add(_owner);
+                            _lst_select.Add(obj);
                             b = true;
                         }
                     }
@@ -766,7 +767,7 @@ public class skill_checker : MonoBehaviour
                     {
                         if (obj.is_dead() == condi._b_value)
                         {
-                            _lst_select.Add(_owner);
+                            _lst_select.Add(obj);
                             b = true;
                         }
                     }
@@ -862,7 +863,6 @@ public class skill_checker : MonoBehaviour
                                 if (condi.check_value(v.magnitude, char_sk.get_max()))
                                 {
                                     b = true;
-                                    break;
                                 }
 
                             }                        
@@ -873,7 +873,6 @@ public class skill_checker : MonoBehaviour
                             if (condi.check_value(v.magnitude, condi._value_a))
                             {
                                 b = true;
-                                break;
                             }
                         }
 
@@ -1220,7 +1219,8 @@ public class skill_checker : MonoBehaviour
 
                 if (_owner._t_auto_cur_manual_sel <= condi._value_a)
                 {
-                    _lst_select.Add(_owner.get_manual_target());
+                    if (_owner.get_manual_target() != null)
+                        _lst_select.Add(_owner.get_manual_target());
                     b = true;
                 }
 
@@ -1381,7 +1381,7 @@ public class skill_checker : MonoBehaviour
                 else
                 {
                     obj_container obj = _owner.get_target();
-                    if (_owner.get_class() == condi._value_class && obj.is_dead() == condi._b_dead)
+                    if (obj != null && obj.get_class() == condi._value_class && obj.is_dead() == condi._b_dead)
                     {
                         _lst_select.Add(obj);
                         b = true;
@@ -1715,7 +1715,6 @@ public class skill_checker : MonoBehaviour
                                 if (condi.check_value(v.magnitude, char_sk.get_max()))
                                 {
                                     b = true;
-                                    break;
                                 }
 
                             }
@@ -1725,7 +1724,6 @@ public class skill_checker : MonoBehaviour
                             if (condi.check_value(v.magnitude, condi._value_a))
                             {
                                 b = true;
-                                break;
                             }
                         }
                     }
