@@ -122,7 +122,7 @@ public class skill_info : MonoBehaviour {
 		Transform tf_skill	= go_obj.transform;
 		// The prefab's own rotation and position are treated as offsets local to the owner: a
 		// prefab at (0,0,2) ends up 2 units in front of the owner.
-		tf_skill.rotation	= tf_skill.rotation * tf_owner.rotation;
+		tf_skill.rotation	= tf_owner.rotation * tf_skill.rotation;
 		tf_skill.position	= tf_owner.TransformPoint( tf_skill.position );
 		return ts;
 	}
