@@ -2422,8 +2422,6 @@ public class st_quest_base : obj_state
 								}
 
 								mgr_quest.singleton.start_check_dead ();
-
-								mgr_quest.singleton.stop_check_dead ();
 							}
 							else if (_child._type == e_qt_condi._e_input_active)
 							{
@@ -2892,7 +2890,6 @@ public class st_quest_base : obj_state
 								}
 
 								mgr_quest.singleton.start_check_dead ();
-								mgr_quest.singleton.stop_check_dead ();
 							}
 							else if (_child._type == e_qt_condi._e_interface)
 							{
@@ -4568,8 +4565,6 @@ public class st_quest_base : obj_state
 					}
 
 					mgr_quest.singleton.start_check_dead ();
-
-					mgr_quest.singleton.stop_check_dead ();
 				}
 				else if (_condi_start._type == e_qt_condi._e_check_child)
 				{
@@ -4652,8 +4647,6 @@ public class st_quest_base : obj_state
 								}
 
 								mgr_quest.singleton.start_check_dead ();
-
-								mgr_quest.singleton.stop_check_dead ();
 							}
 							else if (_child._type == e_qt_condi._e_cam_pos)
 							{
@@ -5168,8 +5161,6 @@ public class st_quest_base : obj_state
                                 }
 
                                 mgr_quest.singleton.start_check_dead ();
-
-								mgr_quest.singleton.stop_check_dead ();
 							}
 						}
 					}
