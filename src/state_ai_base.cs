@@ -883,6 +883,7 @@ public class state_ai_base : obj_state
 			}
 			_o_con.set_ai_info ( "state_ai_lock_target:enter" );
 			_accept = false;
+			_atk_lock = null;
 			atk_lock a_lock = mgr_blackboard.singleton.get_atk_lock ( _o_con.get_cid() );
 			if ( null != a_lock )
 			{
@@ -979,7 +980,7 @@ public class state_ai_base : obj_state
 				_f_cur_time = 0f;
 				b_move = true;
 			}
-			Transform _tm = _atk_lock._tm;
+			Transform _tm = ( null != _atk_lock ) ? _atk_lock._tm : null;
 			if ( null == _tm )
 			{
 				_o_con.set_target ( null );
@@ -1008,7 +1009,7 @@ public class state_ai_base : obj_state
 					Vector3 v_dist = _tm.position - _o_con.get_tf().position;
 					v_dist.y = 0;
 					float f_dist = v_dist.magnitude;
-					if ( Mathf.Approximately ( f_dist, mgr_blackboard.singleton._lock_eps ) )
+					if ( f_dist <= mgr_blackboard.singleton._lock_eps )
 					{
 						Debug.Log ( string.Format ( "------------> state_ai_lock_target : check_lock_target" ) );
 						return true;
@@ -1443,11 +1444,10 @@ public class state_ai_base : obj_state
 			if ( null != _o_con && true == _b_prod_skill ) 
 			{
 				// check production camera enabled.
-				if ( false == Constant.Feature._off_skill_camera )
+				if ( false == Constant.Feature._off_skill_camera && null != pl )
 				{
-					// With the skill camera enabled and no saved panel info, this returns early,
-					// and the animation change and apply_skill below never run for a skill that
-					// passed the check above.
+					// Without saved panel info the skill camera step is skipped, and the animation
+					// change and apply_skill below still run.
 					if ( null == pl )
 					{
 						return;
@@ -1937,6 +1937,7 @@ public class state_ai_base : obj_state
 				return;
 			}
 			_f_finish = false;
+			_t_cur = 0f;
 			_t_hold = 1f;
 			_o_con.set_beaten ( true );
 			// With no beaten clip there is nothing to wait for, so the next state is picked at
@@ -2542,7 +2543,7 @@ public class state_ai_base : obj_state
 			{
 				return;
 			}
-			_o_con.change_state( StateID.ai_targeting );
+			_o_con.change_state_ai ( StateID.ai_targeting );
 		}
 
 		public override void exit () 
