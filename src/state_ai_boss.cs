@@ -912,17 +912,15 @@ public class state_ai_boss : obj_state
                 b_check = true;
             }
 
-            // Needs _atk_lock set by enter(); a missing lock point returns the boss to targeting.
-            Transform tr = _atk_lock._tm;
+            // A missing lock or lock point returns the boss to targeting.
+            Transform tr = (null != _atk_lock) ? _atk_lock._tm : null;
             if (null == tr) {
                 _o_con.set_target(null);
                 _o_con.change_state_ai(StateID.ai_targeting);
                 return;
             }
 
-            // Reached means the ground distance is approximately the blackboard _lock_eps;
-            // Mathf.Approximately allows only a tiny difference, so this seldom holds unless the
-            // values meet exactly.
+            // Reached means the ground distance is within the blackboard _lock_eps.
             if (check_lock_target()) {
                 UnityEngine.Debug.Log("------------> state_ai_lock_target : check_lock_target ---> true");
                 _o_con.change_state_ai(StateID.ai_tracking);
@@ -943,7 +941,7 @@ public class state_ai_boss : obj_state
                     Vector3 v = tr.position - _o_con.get_tf().position;
                     v.y = 0.0f;
                     float result = v.magnitude;
-                    if (UnityEngine.Mathf.Approximately(result, mgr_blackboard.singleton._lock_eps)) {
+                    if (result <= mgr_blackboard.singleton._lock_eps) {
                         UnityEngine.Debug.Log("------------> state_ai_lock_target : check_lock_target");
                         return true;
                     }
@@ -1286,16 +1284,14 @@ public class state_ai_boss : obj_state
             if (null != _o_con && _b_prod_skill && et != ZENVOVIA.e_damage.CRITICAL) {
                 if (!Constant.Feature._off_skill_camera) {
                     ui_panel_info pl = mgr_blackboard.singleton._save_pl_info;
-                    if (null == pl) {
-                        // Without saved panel info this returns early, so the scene effect,
-                        // animation and apply_skill below are also skipped.
-                        return;
-                    }
                     bool b_check_prod = false;
 
+                    // Without saved panel info the skill camera is skipped.
                     // The camera always runs on the collection and avatar-information panels;
                     // elsewhere only for friendly units that pass the probability check.
-                    if (pl._e_type == ui_panel_info.e_type._collection) {
+                    if (null == pl) {
+                        b_check_prod = false;
+                    } else if (pl._e_type == ui_panel_info.e_type._collection) {
                         b_check_prod = true;
                     } else if (pl._e_type == ui_panel_info.e_type._avatar_information) {
                         b_check_prod = true;
