@@ -1029,6 +1029,8 @@ public class state_ai_tower : obj_state
                 ui_panel_info pl_info = mgr_blackboard.singleton._save_pl_info;
                 if( null == pl_info )
                 {
+                    _o_con.change_state(StateID.action);
+                    _b_rot = false;
                     return;
                 }
                                 
@@ -1138,6 +1140,7 @@ public class state_ai_tower : obj_state
 
             _b_animation = false;
             _b_expire = false;
+            _b_dissolve = false;
 
             _o_con.set_dead(true);
             // NameToLayer yields -1 when no layer has this name.
@@ -1187,7 +1190,7 @@ public class state_ai_tower : obj_state
                     if (_o_con.is_finish())
                     {
                         _o_con.request_dissolve(new query_empty(_query_dissolve));
-                        // _b_dissolve makes sure the dissolve is requested only once per instance.
+                        // _b_dissolve makes sure the dissolve is requested only once per death.
                         _b_dissolve = true;
                         return;
                     }
@@ -1561,6 +1564,7 @@ public class state_ai_tower : obj_state
                 return;
             }
 
+            _o_con.set_petrify(false);
             _o_con.set_current_ani_speed(1f);
         }
 
