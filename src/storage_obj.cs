@@ -187,6 +187,7 @@ public class storage_char
         
 		_id  			  = p_char._id;
 		_id_avatar        = p_char._id_avatar;
+		_info             = null;
 		_count            = p_char._count;
 		_id_slot          = p_char._id_slot;
 		_lvl_char         = p_char._lvl_char;
