@@ -514,7 +514,8 @@ public class table_avatar : MonoBehaviour
                     // indexed under the target id.
                     if (info_avatar_tmp != null)
                     {
-                        if (_dic_avatar_evolution.ContainsKey(info.info_target_avatar_id) == false)
+                        if (_dic_avatar_evolution.ContainsKey(info.info_target_avatar_id) == false
+                            && _dic_avatar_evolution__target_is_grademax.ContainsKey(info.info_target_avatar_id) == false)
                         {
                             _dic_avatar_evolution__target_is_grademax.Add(info.info_target_avatar_id, info);
                         }
