@@ -140,9 +140,9 @@ public class table_resource : MonoBehaviour
 	//-------------------------------------------------------------------------------------
 	public void clear_all()
 	{
-		// The sound map is not cleared, so names from an earlier load stay and reloaded names keep
-		// their old index.
+		// The sound map is cleared too, so reloaded names take their new index.
 		_dic_info.Clear() ; 
+		_dic_sound_key.Clear() ;
 	}
 
 	//-------------------------------------------------------------------------------------
