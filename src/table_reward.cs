@@ -250,12 +250,12 @@ public class table_reward : MonoBehaviour
             return true;
         }
 
-        // A new group is recorded only when the id differs from the previous entry. The package
-        // list must keep each group's entries adjacent, or one group is rolled more than once.
+        // Each group id is recorded once, even when its entries are not adjacent in the package
+        // list, so every group is rolled a single time.
         int old_group = -1;
         foreach (info_reward_package info in package_list)
         {
-            if(old_group != info.info_group_id) {
+            if(old_group != info.info_group_id && !_lst_group.Contains(info.info_group_id)) {
                 _lst_group.Add(info.info_group_id);
                 old_group = info.info_group_id;
             }
