@@ -47,6 +47,7 @@ public class trigger_skill : MonoBehaviour
     public e_damage         _damage_type = e_damage.NORMAL;
 
     bool                    _b_pause;
+    bool                    _b_delay_wait;
 
     MultiDictionary<int, buff_target>  
                             _mdic_target = new MultiDictionary<int, buff_target>();
@@ -83,6 +84,7 @@ public class trigger_skill : MonoBehaviour
 
         if (_time_delay > 0.001f) {
             mgr_obj.singleton.add_delay_act(gameObject, _time_delay, true);
+            _b_delay_wait = true;
             gameObject.SetActive(false);
         }
 
@@ -104,6 +106,7 @@ public class trigger_skill : MonoBehaviour
 
     void OnEnable()
     {
+        _b_delay_wait = false;
     }
 
     void OnDisable()
@@ -117,7 +120,9 @@ public class trigger_skill : MonoBehaviour
                 _z_con.remove_inst_buff();
             }
         }
-        DestroyObject(gameObject);
+        if (false == _b_delay_wait) {
+            DestroyObject(gameObject);
+        }
     }
 
     void Update()
@@ -262,7 +267,7 @@ public class trigger_skill : MonoBehaviour
 
                 if (true == _b_arc_ball) {
                     // arc 관련 추가 계산 
-                    if (true == _z_force_stop && null != _tf_target) {
+                    if (false == _z_force_stop && null != _tf_target) {
                         Vector3 _v_target = _tf_target.position - _tf_owner.position;
                         float _x = _v_target.magnitude;
                         float _z_x_h = UnityEngine.Random.Range(-_point_deviation, _point_deviation);
