@@ -72,6 +72,7 @@ public class ui_account_info : MonoBehaviour
 					reset_hp();
 					reset_mp();
 					off_highlight();
+					off_alert_heal();
 					if( _spr_grade_back != null )
 					{
 						_spr_grade_back.color = _clr_death;
