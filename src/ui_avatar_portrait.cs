@@ -121,6 +121,7 @@ public class ui_avatar_portrait : MonoBehaviour
     {
         // Takes a render slot before chanage_avatar, because the texture lookups need
         // _current_index.
+        push_index_to_list();
         pop_index_from_list();
         chanage_avatar(p_avatar);
 
