@@ -339,6 +339,23 @@ public class ui_avatar_slot_base : MonoBehaviour
 
         util_common.set_active(_sprite_icon.gameObject, false);
         util_common.set_active(_sprite_class.gameObject, false);
+
+        _avatar_slot_info = null;
+        _prev_selected = null;
+        util_common.set_active(_sprite_selected.gameObject, false);
+        util_common.set_active(_transforminfo_stars.gameObject, false);
+        util_common.set_active(_label_level.gameObject, false);
+        util_common.set_active(_label_enchant_step.gameObject, false);
+
+        if (null != _progressbar_hp)
+        {
+            util_common.set_active(_progressbar_hp.gameObject, false);
+        }
+
+        if (null != _progressbar_energy)
+        {
+            util_common.set_active(_progressbar_energy.gameObject, false);
+        }
     }
 
     public virtual void set_sprites_active()
