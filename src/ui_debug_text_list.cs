@@ -189,8 +189,17 @@ public class ui_debug_text_list : MonoBehaviour
 		int panel_height			= (int)_panel_region.height;
 		int visible_item_count		= panel_height / item_height;
 
+		if ( 0 >= _debug_text_item_for_ui.Count )
+		{
+			_on_updating_list = false;
+			return;
+		}
+
 		// Share of the list that fits on screen, e.g. 10 visible of 40 lines gives 0.25.
 		_uiscrollbar.barSize		= ( (float)visible_item_count / (float)_debug_text_item_for_ui.Count );
+
+		// Sorting by index keeps the range from get_valid_index_by_region tied to the same lines.
+		sort_list( _debug_text_item_for_ui );
 
 		int _z_valid_index__start	= 0;
 		int _z_valid_index__end		= 0;
@@ -211,9 +220,6 @@ public class ui_debug_text_list : MonoBehaviour
 
 			add_debug_text_to_list( debug_text_item );
 		}
-
-		// Sorting by index keeps the range from get_valid_index_by_region tied to the same lines.
-		sort_list( _debug_text_item_for_ui );
 
 		// Rows outside the visible range go back to the pool, so in-use rows stay about the screen
 		// size.
