@@ -58,6 +58,7 @@ public class ui_ingame_slot_skill : MonoBehaviour
             if (null != skill_info)
             {
                 UIAtlas atlas = mgr_gui.singleton.get_ui_atlas(skill_info.info_atlas);
+                _spr_icon.atlas = atlas;
 
                 _spr_icon.spriteName = skill_info.info_icon;
             }
