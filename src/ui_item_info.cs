@@ -198,6 +198,7 @@ public class ui_item_info : MonoBehaviour
         util_common.set_active_force(_button_sell_consume_item.gameObject, false);
         util_common.set_active_force(_button_origin_consume_item.gameObject, false);
         util_common.set_active_force(_content__sell_price__weapon.gameObject, false);
+        util_common.set_active_force(_content__sell_price__consume_item.gameObject, false);
     }
 
     void update_ui__set_activate_ui__etc_item(bool p_active)
