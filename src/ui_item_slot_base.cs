@@ -370,6 +370,9 @@ public class ui_item_slot_base : MonoBehaviour
     //----------
     void update_ui__quantity()
     {
+        if( null == _lbl_value )
+            return;
+
         util_common.set_active( _lbl_value.gameObject, _item_slot_info._show_quantity );
         if( false == _item_slot_info._show_quantity )
             return;
