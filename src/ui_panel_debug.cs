@@ -39,6 +39,7 @@ public class ui_panel_debug : MonoBehaviour
 		if( null == _ui_show_debug_button )
 		{
 			log_reporter.ReportError( "failed to get ui_show_debug_button." );
+			Object.Destroy( obj );
 			return;
 		}
 		// Reset the local position and scale after reparenting so the button sits exactly on the
