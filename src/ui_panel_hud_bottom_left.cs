@@ -63,13 +63,13 @@ public class ui_panel_hud_bottom_left : ui_panel_base {
 
     string strDesc = table_string.singleton.get_string_by_key( 60000070 );
     mgr_gui.singleton.show_msg( e_ui_msg_type._e_quite,  strDesc, e_ui_msg._e_ok_cancel, base.gameObject, "ok_quit_process", "cancel_quit_process" );
-    // Pauses the battle while the prompt is open; both ok_quit_process and cancel_quit_process
-    // restore timeScale to 1, so a new answer path must too.
+    // Pauses the battle while the prompt is open; ok_quit_process restores timeScale to 1 and
+    // cancel_quit_process restores the current speed, so a new answer path must restore it too.
     Time.timeScale = 0f;
   }
 
   public void cancel_quit_process() {
-    Time.timeScale = 1f;
+    Time.timeScale = ( _b_2x && null != mgr_gui.singleton ) ? mgr_gui.singleton._val_2x : 1f;
   }
 
   public void ok_quit_process() {
