@@ -31,7 +31,7 @@ public class ui_panel_inp_drag : ui_panel_base {
 
 
 	/// <summary>
-	/// Ignored while a press is held. Each drag axis replaces the velocity rather than adding to
+	/// Ignored unless a press is held. Each drag axis replaces the velocity rather than adding to
 	/// it, scaled by the camera speed times 0.02. For example, xSpeed 250 with a 4-pixel drag gives
 	/// velocityX 20.
 	/// </summary>
@@ -39,7 +39,7 @@ public class ui_panel_inp_drag : ui_panel_base {
 	{
 		if (null == _orbit_cam) return;
 
-		if(_b_press) return;
+		if(!_b_press) return;
 
 		if( Mathf.Abs( delta.x ) > 0.0f )
 		{
