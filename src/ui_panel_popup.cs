@@ -390,7 +390,7 @@ public class ui_panel_popup : ui_panel_base
     }
 
     /// <summary>
-    /// Pass ticket view. It has the same layout as coin and also shows the COIN string as its name.
+    /// Pass ticket view. It has the same layout as coin and shows the item's own name.
     /// </summary>
     private void update_ui__item__pass_ticket()
     {
@@ -414,7 +414,7 @@ public class ui_panel_popup : ui_panel_base
         util_common.set_active(_label_type.gameObject, false);
 
         // name
-        _label_name.text = table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.COIN);
+        _label_name.text = _item_slot_info.get_name();
 
         // enchant step
         util_common.set_active(_label_enchant_step.gameObject, false);
