@@ -186,18 +186,18 @@ public class ui_panel_portrait : ui_panel_base
         {
             if (_dgs_condi._inter_speaker == e_dgs_inter._portrait_center)
             {
-                _v_from = m_tw_end_pos.from;
-                _v_to = m_tw_end_pos.to;
+                _v_from = (null != m_tw_end_pos) ? m_tw_end_pos.from : _v_from;
+                _v_to = (null != m_tw_end_pos) ? m_tw_end_pos.to : _v_to;
             }
             else if (_dgs_condi._inter_speaker == e_dgs_inter._portrait_left)
             {
-                _v_from = -1f * m_tw_end_pos.from;
+                _v_from = (null != m_tw_end_pos) ? -1f * m_tw_end_pos.from : _v_from;
                 _v_to = -1f * _v_to_right;
                 _rot *= -1f;
             }
             else if (_dgs_condi._inter_speaker == e_dgs_inter._portrait_right)
             {
-                _v_from = m_tw_end_pos.from;
+                _v_from = (null != m_tw_end_pos) ? m_tw_end_pos.from : _v_from;
                 _v_to = _v_to_right;
                 if (null != _ui_bg)
                 {
@@ -216,18 +216,18 @@ public class ui_panel_portrait : ui_panel_base
         {
             if (_dgs_condi._inter_hearer == e_dgs_inter._portrait_center)
             {
-                _v_from = m_tw_end_pos.from;
-                _v_to = m_tw_end_pos.to;
+                _v_from = (null != m_tw_end_pos) ? m_tw_end_pos.from : _v_from;
+                _v_to = (null != m_tw_end_pos) ? m_tw_end_pos.to : _v_to;
             }
             else if (_dgs_condi._inter_hearer == e_dgs_inter._portrait_left)
             {
-                _v_from = -1f * m_tw_end_pos.from;
+                _v_from = (null != m_tw_end_pos) ? -1f * m_tw_end_pos.from : _v_from;
                 _v_to = -1f * _v_to_right;
                 _rot *= -1f;
             }
             else if (_dgs_condi._inter_hearer == e_dgs_inter._portrait_right)
             {
-                _v_from = m_tw_end_pos.from;
+                _v_from = (null != m_tw_end_pos) ? m_tw_end_pos.from : _v_from;
                 _v_to = _v_to_right;
                 if (null != _ui_bg)
                 {
