@@ -433,6 +433,10 @@ public class ui_panel_qt_dialog : ui_panel_base {
                     _audio_clip = mgr_sound.singleton.load_audio_clip(d_text._sound);
                     mgr_sound.singleton.play_sfx(_audio_clip);
                 }
+                else
+                {
+                    _audio_clip = null;
+                }
             }
         }
 
@@ -453,6 +457,10 @@ public class ui_panel_qt_dialog : ui_panel_base {
                 
                 if (b_create)
                 {
+                    if (null != _pl_qt_image)
+                    {
+                        _pl_qt_image.request_finish();
+                    }
                     GameObject c_image = mgr_gui.singleton.create_ui(p_condi._ui_res_image, e_ui_anchor._e_center);
                     if (null != c_image)
                     {
@@ -468,11 +476,11 @@ public class ui_panel_qt_dialog : ui_panel_base {
         }
         else
         {
-            // Conditions without an image close the current one. The reference is kept, so a later
-            // is_same check still compares against it.
+            // Conditions without an image close the current one and clear the reference.
             if (null != _pl_qt_image)
             {
                 _pl_qt_image.request_finish();
+                _pl_qt_image = null;
             }
         }
 
@@ -640,6 +648,7 @@ public class ui_panel_qt_dialog : ui_panel_base {
         if (null == _dgs_checker)
         {
             finish();
+            return;
         }
 
         int depth = 180;
