@@ -7,6 +7,8 @@ public class ui_panel_request_friend : ui_panel_base
 {
 	public UILabel m_lbl_explain;
 
+	private bool m_event_opened = false;
+
 	void Awake()
 	{
 	}
@@ -25,6 +27,12 @@ public class ui_panel_request_friend : ui_panel_base
 	//
 	public void on_public_event()
 	{
+		if( m_event_opened )
+		{
+			return;
+		}
+		m_event_opened = true;
+
 		// This panel is asked to close before the event panel is created.
 		request_finish();
 
@@ -75,6 +83,7 @@ public class ui_panel_request_friend : ui_panel_base
 
 	public override void start_panel()
 	{
+		m_event_opened = false;
 		base.start_panel();
 	}
 
