@@ -778,14 +778,13 @@ public class ui_panel_result : ui_panel_base {
 		// Drains from 1 to 0 over _f_progress_time seconds. With the default 100.3 s, one third
 		// has drained after about 33 s.
 		_effect_progressbar.value = 1.0f;
-		// Time.time follows timeScale, and the panel sets it to 0, so the bar only moves once time
-		// runs again.
-		float _z_start_time	= Time.time;
+		// Unscaled time is used because the panel sets timeScale to 0 while it shows.
+		float _z_start_time	= Time.unscaledTime;
 
 		float		fvalue		= 0.0f;
 		while(fvalue < 1.0f)
 		{
-			float _z_current_time_ratio		= (Time.time - _z_start_time) / _f_progress_time;
+			float _z_current_time_ratio		= (Time.unscaledTime - _z_start_time) / _f_progress_time;
 			fvalue = _z_current_time_ratio;
 			_effect_progressbar.value = 1.0f - fvalue;
 

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Time: the engine clock. It is simulated: each EngineLoop.Frame moves it
-// on by EngineLoop.frame_seconds (scaled by timeScale); realtimeSinceStartup is the unscaled clock.
+// on by EngineLoop.frame_seconds (scaled by timeScale); realtimeSinceStartup and unscaledTime are the unscaled clock.
 namespace UnityEngine
 {
 	public static class Time
@@ -25,6 +25,7 @@ namespace UnityEngine
 		public static float time { get { return s_in_fixed ? s_fixed_time : s_time; } }
 		public static float deltaTime { get { return s_in_fixed ? s_fixed_delta : s_delta; } }
 		public static float smoothDeltaTime { get { return s_delta; } }
+		public static float unscaledTime { get { return s_unscaled_time; } }
 		public static float unscaledDeltaTime { get { return s_unscaled_delta; } }
 		public static float realtimeSinceStartup { get { return s_unscaled_time; } }
 		public static float timeSinceLevelLoad { get { return s_time - s_level_load_time; } }
