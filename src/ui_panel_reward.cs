@@ -56,7 +56,7 @@ public class ui_panel_reward : ui_panel_base
 	
 	/// <summary>
 	/// A null container leaves the panel with no owner. Update then never initialises, and finish
-	/// would dereference _con_owner.
+	/// skips releasing the avatar.
 	/// </summary>
 	public	void	set_info( obj_container p_con ) {
 		_con_owner = p_con;
@@ -165,10 +165,12 @@ public class ui_panel_reward : ui_panel_base
 		
 		// An avatar in the active team must survive, so it is only hidden. Any other avatar is
 		// unloaded.
-		if ( false == _con_owner.is_belong_to_active_team() ) {
-			_con_owner.unload_avatar();
-		} else {
-			_con_owner.set_active( false );
+		if ( null != _con_owner ) {
+			if ( false == _con_owner.is_belong_to_active_team() ) {
+				_con_owner.unload_avatar();
+			} else {
+				_con_owner.set_active( false );
+			}
 		}
 		
 		base.finish();
