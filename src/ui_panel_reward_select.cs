@@ -287,9 +287,11 @@ public class ui_panel_reward_select : ui_panel_base
 			} else if ( rw_pkg.info_drop_type == ZENVOVIA.e_package_drop.ITEM ) {
 				Debug.Log( string.Format( "--- info_reward_package ITEM drop id {0} ", rw_pkg.info_drop_id ) );
 				info_item item = table_item.singleton.find_item( rw_pkg.info_drop_id );
-				// An item that is not found is passed on as null. The set_info overload for items
-				// reads its grade without checking.
-				set_info( item );
+				// An item that is not found leaves the card unset, because the set_info overload
+				// for items reads its grade without checking.
+				if ( item != null ) {
+					set_info( item );
+				}
 			} else if ( rw_pkg.info_drop_type == ZENVOVIA.e_package_drop.GACHAPON ) {
 				Debug.Log( string.Format( "--- info_reward_package GACHAPON drop id {0} ", rw_pkg.info_drop_id ) );
 				
