@@ -153,6 +153,9 @@ public class ui_panel_reward_type_b : ui_panel_base
                 string l_msg = "There is not enough Cash";
                 mgr_gui.singleton.show_msg(e_ui_msg_type._e_notice, l_msg, e_ui_msg._e_ok, gameObject, null, null);
 
+                if (null != _btn_ok) _btn_ok.SetActive(true);
+                if (null != _btn_cash) _btn_cash.SetActive(true);
+
                 return;
             }
         }
@@ -162,6 +165,9 @@ public class ui_panel_reward_type_b : ui_panel_base
             {
                 string l_msg = "There is not enough Coin";
                 mgr_gui.singleton.show_msg(e_ui_msg_type._e_notice, l_msg, e_ui_msg._e_ok, gameObject, null, null);
+
+                if (null != _btn_ok) _btn_ok.SetActive(true);
+                if (null != _btn_cash) _btn_cash.SetActive(true);
 
                 return;
             }
@@ -239,6 +245,7 @@ public class ui_panel_reward_type_b : ui_panel_base
 
         // _cur_process must be 0 at this point, or cards would be spawned from the middle of the
         // list.
+        _cur_process = 0;
         FenteRio.st_content l_content = _lst_content[_cur_process];
         create_net_pl_rw_select(l_content, _cur_process);
     }
@@ -265,7 +272,7 @@ public class ui_panel_reward_type_b : ui_panel_base
 
         // Pushes the newly granted avatar container into the local inventory once. The references
         // are then cleared so a later response does not apply it again.
-        if (null != _comp_char_item && null != _comp_container)
+        if (null != _comp_container)
         {
             obj_control _self = mgr_obj.singleton.get_self_control();
             if (null != _self)
