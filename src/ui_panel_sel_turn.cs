@@ -16,6 +16,7 @@ public class ui_panel_sel_turn : ui_panel_base {
 
     public e_type_dice m_e_dice = e_type_dice._e_move;
     public query_p1_int _query_dice = null;
+    private bool m_b_rolled = false;
 
     // Use this for initialization
     void Start () {
@@ -34,11 +35,16 @@ public class ui_panel_sel_turn : ui_panel_base {
     public void on_release_roll_dice()
     {
         Debug.Log("on_release_roll_dice");
+        if (m_b_rolled)
+        {
+            return;
+        }
         mgr_rule l_rule = mgr_loader.singleton._mgr_rule;
         if(null == l_rule)
         {
             return;
         }
+        m_b_rolled = true;
 
         // The upper bound is exclusive, so the values are 0 to 5. create_dice_by_prefab receives
         // this value.
@@ -91,6 +97,7 @@ public class ui_panel_sel_turn : ui_panel_base {
     {
         mgr_rule l_rule = mgr_loader.singleton._mgr_rule;
 
+        m_b_rolled = false;
         set_text();
         base.start_panel();
     }
