@@ -179,17 +179,20 @@ public class ui_panel_shop_cash : ui_panel_base
 			mgr_ad_plugin.singleton.store_open();
 		}
 		
-		// Input stays locked until request_finish releases it.
+		// Input stays locked until request_finish releases it, or, when the panel finishes at once
+		// below, until that finish.
 		mgr_input.singleton.set_lock_control(true);
 		
 		if (null == m_tw_end_alpha)
 		{
+			mgr_input.singleton.set_lock_control(false);
 			finish();
 			return;			
 		}
 		
 		if (null == m_tw_start_scale)
 		{
+			mgr_input.singleton.set_lock_control(false);
 			finish();
 			return;			
 		}
