@@ -413,10 +413,11 @@ public class ui_panel_story : ui_panel_base
 
     public override void start_panel()
 	{
-        // finish runs here, but setup continues afterward and still creates the background layer.
+        // Without a checker the panel finishes here and setup stops.
         if (null == _dgs_checker)
         {
             finish();
+            return;
         }
 
         int depth = 180;
