@@ -454,10 +454,12 @@ public class ui_panel_tooltip : MonoBehaviour
 
 	private void set_content__msg()
 	{
-		// Unlike the other contents, this one does not reset the width to zero or re-measure
+		// Like the other contents, this one resets the width to zero and re-measures
 		// before comparing with _max_width.
 		_label_msg.overflowMethod = UILabel.Overflow.ResizeFreely;
+		_label_msg.width = 0;
 		_label_msg.text = _parameter._msg;
+		_label_msg.ProcessText( false, true );
 
 		if( _max_width < _label_msg.width )
 		{
