@@ -105,7 +105,7 @@ public class ui_panel_tuto_inst_idx : ui_panel_base {
         // Claims the explanation slot for this quest; request_finish gives it back by resetting it
         // to -1.
         if (p_condi._turn_off_another_explain) {
-            mgr_gui.singleton._idx_condi_explain = _id_quest;
+            mgr_gui.singleton._idx_condi_explain = _condi._qt_tran._owner.get_quest_id();
         }
 
         // Replaces any earlier callback on the owner panel with one that completes this condition.
