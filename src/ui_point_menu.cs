@@ -83,9 +83,8 @@ public class ui_point_menu : MonoBehaviour
 				{
 					TimeSpan	span = refreshtime.Subtract( today);
 
-					// Only minutes and seconds are shown, so waits of an hour or more lose the
-					// hour part.
-					_lbl_refreshtime.text = string.Format("남은시간: {0} 분 {1}초",	 span.Minutes.ToString("D2"), span.Seconds.ToString("D2"));
+					// Total hours, minutes and seconds are shown.
+					_lbl_refreshtime.text = string.Format("남은시간: {0} 시간 {1} 분 {2}초",	 ((int)span.TotalHours).ToString("D2"), span.Minutes.ToString("D2"), span.Seconds.ToString("D2"));
 
 					bRefresh = true;
 				}
