@@ -54,7 +54,7 @@ public class ui_pos_marker : MonoBehaviour {
         if (null == _target || null == _spr_marker) { return; }
         if (_gcam == null || _uicam == null) { return; }
 
-        mgr_rule mgr_rule = mgr_loader.singleton._mgr_rule;
+        mgr_rule mgr_rule = (null == mgr_loader.singleton) ? null : mgr_loader.singleton._mgr_rule;
         if(null == mgr_rule) {
             return;
         }
