@@ -83,7 +83,7 @@ public class ui_reco_server_lst : MonoBehaviour
 		
 		// Indices run from minIndex up to 0. on_initialize takes the absolute value, so -1 maps to
 		// group 1.
-		if( _gp_cnt == 1 )
+		if( _gp_cnt == 1 || ( _gp_cnt > 1 && _max % _item != 0 ) )
 		{
 			_ui_wrap_cont.minIndex = -_gp_cnt;
 		}
