@@ -272,7 +272,7 @@ public class ui_reco_server_lst_item : MonoBehaviour
             {
                 continue;
             }
-            temp_color[i] = float.Parse(temp);
+            temp_color[i] = float.Parse(temp, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         return temp_color;
