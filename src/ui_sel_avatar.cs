@@ -98,12 +98,13 @@ public class ui_sel_avatar : MonoBehaviour {
                 }
 
                 // Revival check. The grade colour comes back from the character's grade, and the
-                // flag clears so a later death runs the setup again. _spr_grade_back is not
-                // null-checked here, unlike in the death branch.
+                // flag clears so a later death runs the setup again. _spr_grade_back is
+                // null-checked here, as in the death branch.
                 if (_b_dead)
                 {
                     storage_char stg = _con_owner._char;
-                    _spr_grade_back.color = get_grade(stg.get_grade());
+                    if (_spr_grade_back != null)
+                        _spr_grade_back.color = get_grade(stg.get_grade());
                     _b_dead = false;
                 }
             }
@@ -469,8 +470,8 @@ public class ui_sel_avatar : MonoBehaviour {
         }
 
         // The heal or hit effect is picked by comparing the new value with the bar's current
-        // value, before the bar is retweened. It reads _pb_hp before the null check below.
-        if (_skill_group != null)
+        // value, before the bar is retweened. It is skipped when no health bar is assigned.
+        if (_skill_group != null && null != _pb_hp)
         {
             if (_pb_hp.value < p_val)
             {
