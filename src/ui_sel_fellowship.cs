@@ -286,13 +286,13 @@ public class ui_sel_fellowship : MonoBehaviour
             v_s_grade = table_coding_string.singleton.get_coding_string(ZENVOVIA.e_coding_string.AVATAR_GRADE_6);
         }
 
-        // Each part is read with float.Parse and the current culture, so a comma-decimal locale
-        // reads "0.5" differently.
+        // Each part is read with float.Parse and the invariant culture, so "0.5" reads the same in
+        // every locale.
         string[] v_split = v_s_grade.Split('|');
         for (int i = 0; i < v_split.Length; ++i)
         {
             string s_txt = v_split[i];
-            v_clr[i] = float.Parse(s_txt);
+            v_clr[i] = float.Parse(s_txt, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         return v_clr;
@@ -359,7 +359,7 @@ public class ui_sel_fellowship : MonoBehaviour
         for (int i = 0; i < v_split.Length; ++i)
         {
             string s_txt = v_split[i];
-            v_clr[i] = float.Parse(s_txt);
+            v_clr[i] = float.Parse(s_txt, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         return v_clr;
