@@ -183,6 +183,11 @@ public class ui_slot_set_skill : MonoBehaviour
 		_t_cur = 0;
 		_b_active = false;
 
+		if (null != _spr_frame)
+		{
+			_spr_frame.spriteName = _nor_frame_spr_name;
+		}
+
 		if (_effect != null)
 		{
 			_effect.SetActive(false);
@@ -227,6 +232,10 @@ public class ui_slot_set_skill : MonoBehaviour
 		if (mgr_input.singleton == null)
 			return;
 
+		// Input is unlocked before any other check, so a release on a slot that is unset or not
+		// ready still ends the lock taken on press.
+		mgr_input.singleton.set_lock_control(false);
+
 		if (null == mgr_obj.singleton)
 			return;
 
@@ -235,10 +244,6 @@ public class ui_slot_set_skill : MonoBehaviour
 
 		if (null == _skill)
 			return;
-
-		// Input is unlocked before the ready check, so a release on a skill that is not ready
-		// still ends the lock taken on press.
-		mgr_input.singleton.set_lock_control(false);
 
 		if (_skill.is_enable_only_cool() == false)
 			return;
