@@ -290,6 +290,14 @@ public class ui_slot_skill : MonoBehaviour
 			return;
 
 		mgr_input.singleton.set_lock_control(false);
+		_b_pressed = false;
+		_t_cur = 0;
+
+		if (_b_show_tooltip)
+		{
+			_b_show_tooltip = false;
+			on_show_tooltip(false);
+		}
 	}
 	
 	public void on_apply_dragdrop()
