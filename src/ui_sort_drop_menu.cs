@@ -170,9 +170,8 @@ public class ui_sort_drop_menu : MonoBehaviour
         new_state._callback     = new query_empty(on_click_sort_order__ascendent);
         state_list.Add(new_state);
 
-        int state_int = (int)p_initial_sort_order;
-        // The initial order is passed as an index, so the e_sort_order values must match list
-        // positions.
+        // The initial order's position in the list is passed as the index.
+        int state_int = state_list.FindIndex(s => s._state == (int)p_initial_sort_order);
         _button_sort_order.set_data(state_list, state_int, _transforminfo__sort_order, _transforminfo__sort_order, _transforminfo__sort_order_fg);
     }
     

@@ -59,8 +59,8 @@ public class ui_state_button : MonoBehaviour
             }
         }
         
-        // The initial index argument is ignored; the button always starts at index 0.
-        this._current_state_index = 0;
+        // The button starts at the given initial index.
+        this._current_state_index = p_initial_state_index;
         this.update_ui__state(_current_state_index);
     }
     
