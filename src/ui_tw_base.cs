@@ -132,9 +132,9 @@ public class ui_tw_base : MonoBehaviour
 			return;
 		}
 
-		_evt_finish_start.Set(p_mono, p_func);
+		EventDelegate _evt = new EventDelegate(p_mono, p_func);
 		UITweener _item = _lst_tw_start[p_idx];
-		_item.SetOnFinished(_evt_finish_start);
+		_item.SetOnFinished(_evt);
 	}
 	
 	public void add_callback_start(int p_idx, MonoBehaviour p_mono, string p_func)
@@ -144,9 +144,9 @@ public class ui_tw_base : MonoBehaviour
 			return;
 		}
 
-		_evt_finish_start.Set(p_mono, p_func);
+		EventDelegate _evt = new EventDelegate(p_mono, p_func);
 		UITweener _item = _lst_tw_start[p_idx];
-		_item.AddOnFinished(_evt_finish_start);
+		_item.AddOnFinished(_evt);
 	}
 	
 	public void set_callback_end(int p_idx, MonoBehaviour p_mono, string p_func)
