@@ -284,6 +284,9 @@ public class ui_unit_skill : MonoBehaviour
             return;
         }
 
+        if (_pl_equip == null)
+            return;
+
         if (_mode == mode.normal_mode)
         {
             _pl_equip.on_equip(this);
