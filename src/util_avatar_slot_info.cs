@@ -149,8 +149,7 @@ public class util_avatar_slot_info
 
 	/// <summary>
 	/// A value of -1 means not yet computed. The result stat is filled once and shared with
-	/// get_max_energy. The cached value is never cleared by initialize, so it survives setting new
-	/// data.
+	/// get_max_energy. The cached value is cleared by initialize when new data is set.
 	/// </summary>
 	public int get_max_hp()
 	{
@@ -403,7 +402,7 @@ public class util_avatar_slot_info
 		if (null != this._obj_container)
 		{
 			// inc_enchant_grade is added once, when the value is cached. Changing it later has no
-			// effect until _enchant_step is reset, and initialize does not reset it.
+			// effect until _enchant_step is reset, which initialize does when new data is set.
 			this._enchant_step = this._obj_container.get_avatar_enchant_step() + inc_enchant_grade;
 		}
 		return this._enchant_step;
@@ -414,6 +413,15 @@ public class util_avatar_slot_info
 	{
 		this._avatar_result_stat._valid = false;
 		this._obj_container = null;
+		this._info_avatar = null;
+		this._st_avatar = null;
+		this._max_hp = -1;
+		this._max_energy = -1;
+		this._atlas = null;
+		this._spritename = string.Empty;
+		this._exp = -1;
+		this._level = -1;
+		this._enchant_step = -1;
 	}
 
 	public void set_data__none()
@@ -459,8 +467,8 @@ public class util_avatar_slot_info
 	/// </summary>
 	public void set_data__st_avatar(st_avatar p_st_avatar)
 	{
-		this._st_avatar = p_st_avatar;
 		this.set_data__info_avatar(p_st_avatar._info_avatar);
+		this._st_avatar = p_st_avatar;
 		this._exp = (int)p_st_avatar._exp;
 		this._enchant_step = (int)p_st_avatar._enchant_step;
 	}
