@@ -99,9 +99,9 @@ public class util_avatar_stat
 	public static void get_result_stat_from_st_avatar(FenteRio.user_info p_user_info, FenteRio.st_avatar p_st_avatar, ref avatar_stat_data p_avatar_stat_data)
 	{
 		string _z_aid = "none";
-		// The aid is copied only when it is null or empty; otherwise "none" stays as the inventory
+		// The aid is copied only when it is not null or empty; otherwise "none" stays as the inventory
 		// key.
-		if (p_user_info != null && string.IsNullOrEmpty(p_user_info._aid))
+		if (p_user_info != null && !string.IsNullOrEmpty(p_user_info._aid))
 			_z_aid = p_user_info._aid;
 
 		bool _z_need_dummy_container_remove = false;
@@ -110,6 +110,7 @@ public class util_avatar_stat
 		List<char_item> _z_replaced_new_equip_list = new List<char_item>();
 		data_item_inven _z_inven = null;
 		char_item _z_weapon = null;
+		bool _z_need_weapon_remove = false;
 
 		_z_container = mgr_obj.singleton.find_obj_container_with_db_id(p_st_avatar._id);
 		if (null == _z_container)
@@ -138,6 +139,7 @@ public class util_avatar_stat
 					_z_need_dummy_inven_remove = true;
 				}
 
+				_z_need_weapon_remove = null == _z_inven.find_item(p_st_avatar._st_equips._weapon_st_item._id);
 				_z_weapon = mgr_inven.singleton.create_and_add_item_from_st_item(_z_aid, p_st_avatar._st_equips._weapon_st_item);
 				_z_container.change_weapon(_z_weapon);
 			}
@@ -155,11 +157,13 @@ public class util_avatar_stat
 			_z_container = null;
 		}
 
-		// This flag is only set inside the equips branch, so the weapon id read here is reached
-		// only when equips were present.
-		if (_z_need_dummy_inven_remove)
+		// Only a weapon this call added is removed; one the inventory already held stays.
+		if (_z_need_weapon_remove)
 		{
 			_z_inven.remove_item(p_st_avatar._st_equips._weapon_st_item._id);
+		}
+		if (_z_need_dummy_inven_remove)
+		{
 			mgr_inven.singleton.remove_inven(_z_aid);
 		}
 	}
