@@ -14,12 +14,12 @@ public class util_common
 	}
 
 	/// <summary>
-	/// Compares with activeInHierarchy, so an object whose parent is inactive is still told to
-	/// activate; set_active_force compares with activeSelf instead.
+	/// Compares with activeInHierarchy as well as activeSelf, so an object whose parent is inactive is
+	/// still told to activate or deactivate; set_active_force compares with activeSelf only.
 	/// </summary>
 	public static void set_active(GameObject p_gameobject, bool p_active)
 	{
-		if (p_active != p_gameobject.activeInHierarchy)
+		if (p_active != p_gameobject.activeInHierarchy || p_active != p_gameobject.activeSelf)
 			p_gameobject.SetActive(p_active);
 	}
 
