@@ -186,7 +186,7 @@ public class util_dps
 	static int calc_dps__by_st_avatar(FenteRio.st_avatar p_st_avatar, FenteRio.user_info p_user_info)
 	{
 		string _user_aid = "none";
-		if (p_user_info != null && string.IsNullOrEmpty(p_user_info._aid))
+		if (p_user_info != null && !string.IsNullOrEmpty(p_user_info._aid))
 		{
 			_user_aid = p_user_info._aid;
 		}
@@ -198,6 +198,7 @@ public class util_dps
 		List<char_item> _tmp_created_items = new List<char_item>();
 		data_item_inven _tmp_user_data_inven = null;
 		char_item _tmp_created_weapon = null;
+		bool _is_tmp_weapon_added = false;
 
 		// An avatar already loaded is measured as is and left in place. Only a container built
 		// here is removed afterwards.
@@ -235,6 +236,7 @@ public class util_dps
 				}
 				// The weapon is added to the inventory as an item before equipping, so its stats
 				// count toward DPS.
+				_is_tmp_weapon_added = null == _tmp_user_data_inven.find_item(p_st_avatar._st_equips._weapon_st_item._id);
 				_tmp_created_weapon = mgr_inven.singleton.create_and_add_item_from_st_item(_user_aid, p_st_avatar._st_equips._weapon_st_item);
 
 				_tmp_avatar_obj_container.change_weapon(_tmp_created_weapon);
@@ -254,9 +256,12 @@ public class util_dps
 			mgr_obj.singleton.remove_container_obj_by_cid(_tmp_avatar_obj_container.get_cid(), false);
 			_tmp_avatar_obj_container = null;
 		}
-		if (_is_tmp_user_inven_created)
+		if (_is_tmp_weapon_added)
 		{
 			_tmp_user_data_inven.remove_item(p_st_avatar._st_equips._weapon_st_item._id);
+		}
+		if (_is_tmp_user_inven_created)
+		{
 			mgr_inven.singleton.remove_inven(_user_aid);
 		}
 
