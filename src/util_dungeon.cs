@@ -310,9 +310,9 @@ public class util_dungeon
         {
             foreach (dungeon_act _z_dungeon_act in _local_map_dungeon_act_list.Values)
             {
-                // Only difficulties cast from 1 and 2 are searched here (i < 3). The
-                // local-map-slot search below uses i <= 3 and so also covers 3.
-                for (int i = 1; i < 3; ++i)
+                // Difficulties cast from 1 to 3 are searched here (i <= 3), the same as the
+                // local-map-slot search below.
+                for (int i = 1; i <= 3; ++i)
                 {
 
                     e_dungeon_difficulty difficulty = (e_dungeon_difficulty)i;
@@ -349,7 +349,6 @@ public class util_dungeon
         {
             foreach (dungeon_act _z_dungeon_act in _local_map_dungeon_act_list.Values)
             {
-                // Unlike the search above, this loop includes difficulty value 3.
                 for (int i = 1; i <= 3; ++i)
                 {
 
@@ -908,9 +907,9 @@ public class util_dungeon
                 return false;
             }
 
-            // is_cleared only handles REPEAT_QUEST. The type was just set to EPISODE_QUEST, so
-            // this always logs and returns false, and the scenario lookup always runs.
-            bool clear = is_cleared();
+            // is_cleared only handles REPEAT_QUEST and the type was just set to EPISODE_QUEST,
+            // so the quest's clear state is read directly.
+            bool clear = is_quest_cleared();
             if (false == clear)
             {
                 info_local_map local_map = table_local_map.singleton.get_info_local_map(_z_scene_info.info_medium_category);
