@@ -83,9 +83,9 @@ public class util_item{
             return e_weapon_list_slot_state.not_listup;
         }
 
-        // z_target_weapon is dereferenced here, so this expects an equipped weapon when the avatar
-        // info exists.
-        if (z_target_weapon.get_grade() < p_item.get_grade()) {
+        // With no equipped weapon there is no grade to compare against, so the item counts as
+        // normal.
+        if (z_target_weapon != null && z_target_weapon.get_grade() < p_item.get_grade()) {
             return e_weapon_list_slot_state.greater_grade_than_current;
         }
 
