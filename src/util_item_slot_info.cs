@@ -281,8 +281,8 @@ public class util_item_slot_info
     }
 
     /// <summary>
-    /// Clears only the UI and selection state. Item references, _st_item and _quantity keep their
-    /// old values across set_data__* calls.
+    /// Clears only the UI and selection state. Item references and _quantity keep their old values
+    /// across set_data__* calls, and _st_item is reset only by set_data__char_item.
     /// </summary>
     private void initialize()
     {
@@ -359,6 +359,7 @@ public class util_item_slot_info
         _item_type = e_item_type.item;
         
         _char_item = p_char;
+        _st_item = null;
 
         if (p_char == null)
             _info_item = null;
@@ -778,8 +779,8 @@ public class util_item_slot_info
     }
 
     /// <summary>
-    /// Cached on first use and never cleared by the set_data__* methods, so reusing a slot for
-    /// another char_item keeps the previous st_item.
+    /// Cached on first use and cleared when set_data__char_item assigns a char_item, so reusing a
+    /// slot for another char_item resolves that item's st_item.
     /// </summary>
     private FenteRio.st_item get_st_item()
     {
