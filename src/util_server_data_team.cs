@@ -67,9 +67,8 @@ public class util_server_data_team
 
 	void add_team_data__st_party( string p_avatar_db_id , int p_team_member_index )
 	{
-		// Adds only one empty slot, so this works just when the index equals the count; a larger
-		// index throws.
-		if( _st_party._array.Count <= p_team_member_index )
+		// Adds empty slots until the index exists.
+		while( _st_party._array.Count <= p_team_member_index )
 		{
 			_st_party._array.Add( string.Empty );
 		}
