@@ -126,9 +126,8 @@ public class util_skill_setting
 			int skill_grade = _skill_slot_info.get_skill_grade( );
 			int max_skill_level = get_max_skill_level_in_this_avatar_grade( );
 
-			// Compares a grade with a level limit: with avatar grade 3 the limit is 30, and the
-			// skill grade reaches that only at level 291 or above.
-			return ( skill_grade == max_skill_level );
+			// Compares the skill level with the level limit: with avatar grade 3 the limit is 30.
+			return ( max_skill_level <= get_level( ) );
 		}
 
 		public int get_max_skill_level_in_this_avatar_grade( )
