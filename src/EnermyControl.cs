@@ -350,7 +350,7 @@ public class EnermyControl : MonoBehaviour
         }
         else
         {
-            targetAngle = angleDiff * Time.fixedDeltaTime * power;
+            targetAngle = -angleDiff * Time.fixedDeltaTime * power;
         }
         Vector2 rotatedHeading1 = Vector2Math.Vector2Angle(_rigidbody.velocity, targetAngle);
         float speed = _rigidbody.velocity.magnitude;
