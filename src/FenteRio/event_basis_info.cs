@@ -346,7 +346,7 @@ namespace FenteRio
         public info_event get_event_info(uint _event_info_id)
         {
             info_event find_info_event = null;
-            if (!_dic_info_event.TryGetValue(_event_info_id, out find_info_event))
+            if (null == _dic_info_event || !_dic_info_event.TryGetValue(_event_info_id, out find_info_event))
             {
                 return null;
             }
@@ -361,7 +361,7 @@ namespace FenteRio
         public List<info_event> get_event_info_list(string _event_type)
         {
             List<info_event> find_list = null;
-            if (!_info_event_list_by_type_dic.TryGetValue(_event_type, out find_list))
+            if (null == _info_event_list_by_type_dic || !_info_event_list_by_type_dic.TryGetValue(_event_type, out find_list))
             {
                 return null;
             }

@@ -82,12 +82,12 @@ public class hidden_dungeon_season_reward_basis_info
 		ObscuredPrefs.Save();
 	}
 	/// <summary>
-	/// Needs a prior load() with stored JSON, or the dictionary is null. Unknown ids give null.
+	/// Unknown ids give null, as does any id before load() has run with stored JSON.
 	/// </summary>
 	public info_hidden_dungeon_season_reward					get_shop_info					(uint _hidden_dungeon_season_reward_info_id)
 	{
 		info_hidden_dungeon_season_reward info;
-		if (false == _dic_info_hidden_dungeon_season_reward.TryGetValue(_hidden_dungeon_season_reward_info_id, out info))
+		if (null == _dic_info_hidden_dungeon_season_reward || false == _dic_info_hidden_dungeon_season_reward.TryGetValue(_hidden_dungeon_season_reward_info_id, out info))
 			return null;
 		return info;
 	}

@@ -83,13 +83,12 @@ public class point_shop_basis_info
 		ObscuredPrefs.Save();
 	}
 	/// <summary>
-	/// Needs load() to have run with stored JSON, or the dictionary is still null. Unknown ids give
-	/// null.
+	/// Unknown ids give null, as does any id before load() has run with stored JSON.
 	/// </summary>
 	public info_point_shop					get_shop_info					(uint _point_shop_info_id)
 	{
 		info_point_shop info;
-		if (false == _dic_info_point_shop.TryGetValue(_point_shop_info_id, out info
+		if (null == _dic_info_point_shop || false == _dic_info_point_shop.TryGetValue(_point_shop_info_id, out info
 			))
 			return null;
 		return info;
