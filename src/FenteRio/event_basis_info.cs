@@ -242,8 +242,8 @@ namespace FenteRio
         }
 
         /// <summary>
-        /// Same load rules as the shop data: empty storage leaves things unchanged, and version "0"
-        /// leaves the tables cleared without changing the success flag.
+        /// Empty storage leaves things unchanged, and version "0" leaves the tables cleared and the
+        /// load failed.
         /// </summary>
         public void load()
         {
@@ -293,6 +293,7 @@ namespace FenteRio
                 // 기본 버젼 일때는 load하지 않기
                 if (version_str == "0")
                 {
+                    _b_load_succeed = false;
                     return;
                 }
 

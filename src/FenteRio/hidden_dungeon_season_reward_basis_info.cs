@@ -49,11 +49,11 @@ public class hidden_dungeon_season_reward_basis_info
 				return;
 			}
 		}
-		// A stored version of "0" is rejected and the method returns before _b_load_succeed is
-		// set.
+		// A stored version of "0" is rejected as a failed load.
 		if( "0" == version)
 		{
 			Debug.LogError("hidden_dungeon_season_reward_basis_info.load() fail : _version <= 0");
+			_b_load_succeed = false;
 			return;
 		}
 		__version = version.ToString();
