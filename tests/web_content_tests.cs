@@ -161,6 +161,39 @@ public class web_content_tests : IDisposable
 	}
 
 	[Fact]
+	public void a_buddy_refresh_that_reports_changes_calls_back_once_the_full_select_has_answered()
+	{
+		web _web = logged_in();
+		bool _b_called = false;
+		_web.request_buddy_select_refresh(false, false, p => _b_called = true);
+		Assert.True(SpinWait.SpinUntil(() => m_host.web_api.seen().Exists(r => "/on_buddy_select_refresh" == r.pid), 10000));
+
+		// the server reports changes: a full select is sent in place of the refresh list, and its
+		// reply releases the refresh's caller
+		reply(new packet_buddy_select_refresh { _request = new packet_buddy_select_refresh.request() }, "{\"b_upd_info\":true}");
+		Assert.True(SpinWait.SpinUntil(() => m_host.web_api.seen().Exists(r => "/on_buddy_select" == r.pid), 10000));
+		Assert.False(_b_called);
+		reply(new packet_buddy_select { _request = new packet_buddy_select.request() }, "{\"v\":2}");
+		Assert.True(_b_called);
+		Assert.Equal(2u, _web._user_info._st_buddy_infos._version);
+	}
+
+	[Fact]
+	public void a_pvp_refresh_reads_its_zipped_top_ranks()
+	{
+		web _web = logged_in();
+		// the PvP state a login with it leaves; the refresh's top ranks come zipped inside its reply
+		_web._user_info._st_pvp = new st_pvp();
+		packet_pvp_refresh _refresh = new packet_pvp_refresh { _request = new packet_pvp_refresh.request() };
+		reply(_refresh, "{\"new_rank\":3,\"top_rank\":\"" + zipped("{\"unxs\":100,\"lst\":[{\"name\":\"ace\",\"pvp_pnt\":1500}]}") + "\"}");
+
+		Assert.Equal(3, _web._user_info._st_pvp._rank);
+		st_pvp_top_rank_info _top = _web._user_info._st_pvp_top_rank_info;
+		Assert.Equal(100u, _top._unix_sec);
+		Assert.Equal("ace", Assert.Single(_top._st_pvp_ranker_list)._name);
+	}
+
+	[Fact]
 	public void mission_progress_of_a_reply_reaches_the_missions_and_the_reward_is_applied()
 	{
 		web _web = logged_in();
