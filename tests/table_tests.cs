@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using Xunit;
@@ -67,5 +68,22 @@ public class table_tests : IDisposable
 		table_player player = table<table_player>();
 		Assert.Throws<EndOfStreamException>(() => player.load_data(short_file));
 		Assert.NotNull(player.find_info(1));
+	}
+
+	[Fact]
+	public void the_shipped_achieve_table_loads_its_dates_on_a_device_of_another_culture()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			table_achieve achieve = table<table_achieve>();
+			achieve.load_data("game_data/info_achieve");
+			Assert.Equal(new DateTime(2099, 12, 31), achieve.find_info(1).info_end_date);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 }
