@@ -443,9 +443,9 @@ public class mgr_ingame : MonoBehaviour
 								Debug.LogError( "respawn is null" );
 							}
 		
-							// Integer Random.Range excludes the maximum, so the last respawn point
-							// is never chosen; with one point the call still returns 0.
-							int _random_pos_idx = Random.Range( 0, _list_respawn.Count - 1 );
+							// Integer Random.Range excludes the maximum, so passing the count lets
+							// every respawn point be chosen.
+							int _random_pos_idx = Random.Range( 0, _list_respawn.Count );
 							// Same exclusive bound: passing the count lets every entry of the
 							// enemy package be spawned.
 							int _random_enermy_idx = Random.Range( 0, _em_count );
