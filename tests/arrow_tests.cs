@@ -199,11 +199,12 @@ public class arrow_tests : IDisposable
 	}
 
 	// The rest of the stage's enemies reach the bottom line (a kill each), dropping nothing.
-	static void rest_reach_the_bottom(Bottom_FinishControl p_bottom)
+	static void rest_reach_the_bottom(Bottom_FinishControl p_bottom, HashSet<int> p_enemy_ids = null)
 	{
 		while (mgr_ingame.singleton._kill_mob_count < mgr_ingame.singleton._info_quest.info_mob_count)
 		{
 			EnermyControl enemy = next_enemy();
+			p_enemy_ids?.Add(enemy._if_enermy.info_id);
 			next_roll(15, 100);
 			p_bottom.SendMessage("OnTriggerEnter2D", enemy.GetComponent<Collider2D>());
 		}
@@ -218,6 +219,8 @@ public class arrow_tests : IDisposable
 		ui_panel_main_menu menu = to_lobby();
 		Bottom_FinishControl bottom = to_battle_stand_ins();
 		mgr_storage.singleton.set_skill_slot(0, SKILL_FIRE);
+		// the engine's random seeded: the package's draws give enemy 1 first (hp 110, 10 gold)
+		UnityEngine.Random.InitState(1);
 		menu.on_battle();
 		frames(70);
 		errors_none();
@@ -285,7 +288,10 @@ public class arrow_tests : IDisposable
 		Assert.Equal(200002, mgr_ingame.singleton._info_quest.info_id);
 		Assert.Equal(30, mgr_ingame.singleton._limit_arrow_count);
 		Assert.Equal(1f, Time.timeScale);
-		rest_reach_the_bottom(bottom);
+		// the package's enemies all come, its last one (enemy 2) too
+		HashSet<int> enemy_ids = new HashSet<int>();
+		rest_reach_the_bottom(bottom, enemy_ids);
+		Assert.Contains(2, enemy_ids);
 		errors_none();
 		Assert.NotNull(mgr_gui.singleton._pl_result);
 		Assert.Equal(1010UL, FenteRio.web.singleton._user_info._coin);
