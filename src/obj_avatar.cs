@@ -1217,6 +1217,11 @@ public class obj_avatar : MonoBehaviour
 				GameObject				sub_item			= item.get_dummy(i);
 				if(null != sub_item)
 				{
+					Vector3		v_d	= sub_item.transform.position;
+					Quaternion	q_d	= sub_item.transform.rotation;
+					sub_item.transform.parent			= tmp_item.transform;
+					sub_item.transform.localRotation	= q_d;
+					sub_item.transform.localPosition	= v_d;
 					tmp_item._lst_dummy.Add(sub_item);
 				}
 				old_smr.gameObject.SetActive(true);
@@ -1288,6 +1293,11 @@ public class obj_avatar : MonoBehaviour
 				GameObject				sub_item			= item.get_dummy(i);	//	추가 처리 - 더미
 				if(null != sub_item)
 				{
+					Vector3		v_d	= sub_item.transform.position;
+					Quaternion	q_d	= sub_item.transform.rotation;
+					sub_item.transform.parent			= tmp_item.transform;
+					sub_item.transform.localRotation	= q_d;
+					sub_item.transform.localPosition	= v_d;
 					tmp_item._lst_dummy.Add(sub_item);
 				}
 
