@@ -335,7 +335,7 @@ public class obj_stat: MonoBehaviour
         _stat_result._cool_time_group = (_stat_result._cool_time_group + _result._point.GD_COOL_TIME_GROUP) * (1 + (_result._percent.GD_COOL_TIME_GROUP * 0.001f));
         _stat_result._critical_rate = (_stat_result._critical_rate + _stat_weapon._critical_rate + _stat_rune._critical_rate + _result._point.GD_CRITICAL_RATE) * (1 + (_result._percent.GD_CRITICAL_RATE * 0.001f));
         _stat_result._critical_damage = (_stat_result._critical_damage + _stat_weapon._critical_damage + _stat_rune._critical_damage + _result._point.GD_CRITICAL_DAMAGE) * (1 + (_result._percent.GD_CRITICAL_DAMAGE * 0.001f));
-        _stat_result._damage_rate = (_result._percent.GD_DAMAGE_RATE * 0.001f);
+        _stat_result._damage_rate = _stat_result._damage_rate + (_result._percent.GD_DAMAGE_RATE * 0.001f);
         _stat_result._phy_def = (_stat_result._phy_def + _stat_weapon._phy_def + _stat_rune._phy_def + _result._point.GD_PHY_DEF) * (1 + (_result._percent.GD_PHY_DEF * 0.001f));
         _stat_result._mag_def = (_stat_result._mag_def + _stat_weapon._mag_def + _stat_rune._mag_def + _result._point.GD_MAG_DEF) * (1 + (_result._percent.GD_MAG_DEF * 0.001f));
         _stat_result._dodge_rate = (_stat_result._dodge_rate + _stat_weapon._dodge_rate + _stat_rune._dodge_rate + _result._point.GD_DODGE_RATE) * (1 + (_result._percent.GD_DODGE_RATE * 0.001f));
