@@ -50,5 +50,13 @@ public class protocol_tests : IDisposable
 		im = arrive(eMobilePid.MPID_GU_STAMINA_NOTIFY, om => new MPT_GU_STAMINA_NOTIFY { _stamina = 30, _next_stamina_gift_time = gift }.write(om));
 		network.parsing(im);
 		Assert.InRange(mgr_network.singleton.get_next_stamina_charge_timespan().TotalMinutes, 59, 60);
+
+		// a user update asked before a blocking load: its reply leaves the load's hold on the other
+		// ruled requests
+		packet_transaction tran = network.m_packet_transaction;
+		Assert.False(tran.is_blocked((short)eMobilePid.MPID_UG_UPDATE_USER_REQ));
+		Assert.False(tran.is_blocked((short)eMobilePid.MPID_UG_LOAD_CHAR_REQ));
+		network.parsing(arrive(eMobilePid.MPID_GU_UPDATE_USER_REP, om => new MPT_GU_UPDATE_USER_REP().write(om)));
+		Assert.True(tran.is_blocked((short)eMobilePid.MPID_UG_CREATE_ZONE_REQ));
 	}
 }
