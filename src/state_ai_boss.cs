@@ -826,10 +826,11 @@ public class state_ai_boss : obj_state
             _o_con.set_ai_info("state_ai_lock_target:enter");
 
             _accept = false;
+            _atk_lock = null;
 
             atk_lock lk = mgr_blackboard.singleton.get_atk_lock(_o_con.get_cid());
-            // With no lock on the blackboard the state ends at once; a lock with no holder keeps
-            // the old _atk_lock.
+            // With no lock on the blackboard the state ends at once; a lock with no holder leaves
+            // _atk_lock null, and execute returns to targeting.
             if (null != lk) {
                 if (null != lk._con) {
                     _atk_lock = lk._con.get_lock_by_con(_o_con);
