@@ -166,6 +166,29 @@ public class party_quest_tests : IDisposable
 		Assert.Same(hero, foe.get_target());
 	}
 
+	// a skill condition on the distance to the current target (no sort): a target within range
+	// matches, so the skill is picked
+	[Fact]
+	public void a_distance_condition_matches_a_target_within_its_range()
+	{
+		build_scene();
+		build_unit_prefabs();
+		obj_container hero = mgr_quest.singleton.create_char_by_avatar(AVATAR, e_friendship._e_friend, 0, 0, null);
+		obj_container foe = mgr_quest.singleton.create_char_by_avatar(AVATAR, e_friendship._e_enemy, 0, 0, null);
+		foe.set_position(new Vector3(2f, 0f, 0f));
+		frames(5);
+
+		skill_checker checker = new GameObject("checker").AddComponent<skill_checker>();
+		checker._owner = hero;
+		skill_condi within = checker.gameObject.AddComponent<skill_condi>();
+		within._condi = skill_condi.e_condi._e_distance;
+		within._op = skill_condi.e_operator._e_less_than_or_equal;
+		within._value_a = 5f;
+		checker._lst_condi.Add(within);
+		hero.set_target(foe);
+		Assert.True(checker.check_skill());
+	}
+
 	// ---- quest stages ----
 
 	const int QUEST = 200001, DGS_LINE = 1, ENEMY = 9701;
