@@ -166,6 +166,33 @@ public class party_quest_tests : IDisposable
 		Assert.Same(hero, foe.get_target());
 	}
 
+	// a trigger whose prefab sets a delay waits hidden, then comes out and strikes
+	[Fact]
+	public void a_delayed_skill_trigger_comes_out_after_its_delay_and_hits()
+	{
+		build_scene();
+		build_unit_prefabs();
+		trigger_skill delayed = ((GameObject)mgr_resource.singleton._www_dic_pool["test"]._dic_obj["trigger"]).GetComponent<trigger_skill>();
+		delayed._time_delay = 0.2f;
+		delayed._time_apply = 1f;
+		obj_container hero = mgr_quest.singleton.create_char_by_avatar(AVATAR, e_friendship._e_friend, 0, 0, null);
+		obj_container foe = mgr_quest.singleton.create_char_by_avatar(AVATAR, e_friendship._e_enemy, 0, 0, null);
+		foe.set_position(new Vector3(2f, 0f, 0f));
+		frames(5);
+		mgr_quest.singleton.change_state_by_friendship(StateID.ai_targeting, e_friendship._e_friend);
+		frames(30);
+
+		hero._avatar.SendMessage("event_enter_hit", (object)0);
+		frames(2);
+		Assert.Null(GameObject.Find("trigger(Clone)"));
+		frames(20);
+		GameObject hit = GameObject.Find("trigger(Clone)");
+		Assert.NotNull(hit);
+		int hp = foe.get_hp();
+		foe._obj_col.SendMessage("OnTriggerEnter", hit.GetComponent<BoxCollider>());
+		Assert.True(foe.get_hp() < hp);
+	}
+
 	// a skill condition on the distance to the current target (no sort): a target within range
 	// matches, so the skill is picked
 	[Fact]
