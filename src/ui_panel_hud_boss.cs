@@ -183,7 +183,7 @@ public class ui_panel_hud_boss : ui_panel_base {
 
     public void cancel_quit_process()
     {
-        Time.timeScale = 1f;
+        Time.timeScale = mgr_gui.singleton._b_2x ? mgr_gui.singleton._val_2x : 1f;
     }
 
     public override void end_panel()

@@ -146,11 +146,11 @@ public class ui_panel_hud_reward : ui_panel_base {
 	}
 
 	/// <summary>
-	/// Restores a fixed scale of 1, not whatever scale was active before the prompt.
+	/// Restores the battle's speed: 2x while it is on, else 1.
 	/// </summary>
 	public	void	cancel_quit_process( ) {
 
-		Time.timeScale = 1.0f;
+		Time.timeScale = mgr_gui.singleton._b_2x ? mgr_gui.singleton._val_2x : 1.0f;
 
 	}
 
