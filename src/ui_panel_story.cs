@@ -331,8 +331,10 @@ public class ui_panel_story : ui_panel_base
         // 없으면 제거.
         else if (null != _pl_qt_image)
         {
-            // A line without an image closes any image left from the previous line.
+            // A line without an image closes any image left from the previous line and clears the
+            // reference.
             _pl_qt_image.request_finish();
+            _pl_qt_image = null;
         }
         
         //  이미지가 없는 경우 그대로 진행.
