@@ -416,6 +416,7 @@ public class ui_panel_reward_type_b : ui_panel_base
 
         _b_lock_select = true;
 
+        _cur_process = 0;
         info_reward_package l_rw = _lst_package[_cur_process];
         create_single_pl_rw_select(l_rw, _cur_process);
     }
