@@ -309,6 +309,23 @@ public class party_quest_tests : IDisposable
 		rig._tw_fov = rig.gameObject.AddComponent<TweenFOV>();
 		mgr_loader.singleton._dh_cam = rig;
 
+		// a stage's interface condition opens the bottom-left HUD; with 2x on, its stop button's quit
+		// prompt pauses the battle, and the prompt's cancel resumes it at 2x; 2x off, the HUD closed
+		mgr_gui.singleton.request_hud_bottom_left();
+		frames(70);
+		ui_panel_hud_bottom_left hud = mgr_gui.singleton._pl_hud_bottom_left;
+		hud._tg_fast_battle.value = true;
+		hud.on_change_2X();
+		hud.on_release_stop();
+		Assert.Equal(0f, Time.timeScale);
+		mgr_gui.singleton.m_dic_type_msg[e_ui_msg_type._e_quite].on_click_cancel();
+		frames(2);
+		Assert.Equal(2f, Time.timeScale);
+		hud._tg_fast_battle.value = false;
+		hud.on_change_2X();
+		mgr_gui.singleton.disappear_hud_bottom_left();
+		frames(70);
+
 		obj_quest quest = mgr_quest.singleton.request_quest_by_id(QUEST);
 		quest.change_state(StateID.qt_start);
 		frames(5);
