@@ -156,9 +156,9 @@ public class ui_tw_base : MonoBehaviour
 			return;
 		}
 
-		_evt_finish_end.Set(p_mono, p_func);
+		EventDelegate _evt = new EventDelegate(p_mono, p_func);
 		UITweener _item = _lst_tw_end[p_idx];
-		_item.SetOnFinished(_evt_finish_end);
+		_item.SetOnFinished(_evt);
 	}
 	//[ callback ] ///////////////////////////////////////////////
 }
