@@ -312,7 +312,7 @@ public partial class mgr_gui : MonoBehaviour
 		for(int i = 0 ; i < strTemps.Length; i++)
 		{
 			string str = strTemps[i];
-			ret[i] = float.Parse(str);
+			ret[i] = float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		return ret;

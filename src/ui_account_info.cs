@@ -670,7 +670,7 @@ public class ui_account_info : MonoBehaviour
 		for( int i = 0; i < sa.Length; i++ )
 		{
 			string ss = sa[i];
-			c[i] = float.Parse( ss );
+			c[i] = float.Parse( ss, System.Globalization.CultureInfo.InvariantCulture );
 		}
 		
 		return c;
@@ -736,7 +736,7 @@ public class ui_account_info : MonoBehaviour
 		for( int i = 0; i < sa.Length; i++ )
 		{
 			string ss = sa[i];
-			c[i] = float.Parse( ss );
+			c[i] = float.Parse( ss, System.Globalization.CultureInfo.InvariantCulture );
 		}
 		
 		return c;

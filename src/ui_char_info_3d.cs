@@ -269,7 +269,7 @@ public class ui_char_info_3d : ui_hud {
         for( int i = 0; i < color32.Length; ++i )
         {
             string color1 = color32[i];
-            color[i] = float.Parse(color1);
+            color[i] = float.Parse(color1, System.Globalization.CultureInfo.InvariantCulture);
         }
         return color;
     }

@@ -533,7 +533,7 @@ public class ui_panel_reward_select : ui_panel_base
 		int n = 0;
 		while ( n < val.Length ) {
 			string s = val[n];
-			color[n] = float.Parse( s );
+			color[n] = float.Parse( s, System.Globalization.CultureInfo.InvariantCulture );
 			n++;
 		}
 		return color;
@@ -563,7 +563,7 @@ public class ui_panel_reward_select : ui_panel_base
 		int n = 0;
 		while ( n < val.Length ) {
 			string s = val[n];
-			color[n] = float.Parse( s );
+			color[n] = float.Parse( s, System.Globalization.CultureInfo.InvariantCulture );
 			n++;
 		}
 		return color;

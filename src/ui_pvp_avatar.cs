@@ -138,7 +138,7 @@ public class ui_pvp_avatar : MonoBehaviour {
         string[] _valus = _value.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
         for(int i = 0; i < _valus.Length; i++) {
             string _s = _valus[i];
-            _color[i] = float.Parse(_s);
+            _color[i] = float.Parse(_s, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         return _color;
@@ -184,7 +184,7 @@ public class ui_pvp_avatar : MonoBehaviour {
         string[] _valus = _value.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
         for(int i = 0; i < _valus.Length; i++) {
             string _s = _valus[i];
-            _color[i] = float.Parse(_s);
+            _color[i] = float.Parse(_s, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         return _color;

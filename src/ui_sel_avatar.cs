@@ -708,7 +708,7 @@ public class ui_sel_avatar : MonoBehaviour {
 		string[] str_cul = str.Split('|');
 		for (int i = 0; i < str_cul.Length; ++i) {
 			string str_hit = str_cul [i];
-			cr[i] = float.Parse(str_hit);
+			cr[i] = float.Parse(str_hit, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		return cr;
 	}
@@ -771,7 +771,7 @@ public class ui_sel_avatar : MonoBehaviour {
 		string[] str_cul = str.Split('|');
 		for (int i = 0; i < str_cul.Length; ++i) {
 			string str_hit = str_cul [i];
-			cr[i] = float.Parse(str_hit);
+			cr[i] = float.Parse(str_hit, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		return cr;
 	}

@@ -597,7 +597,7 @@ public class ui_slot_skill : MonoBehaviour
 		for (int i=0; i < arrays.Length; i++)
 		{
 			string str2 = arrays[i];
-			col[i] = float.Parse(str2);
+			col[i] = float.Parse(str2, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		return col;
@@ -661,7 +661,7 @@ public class ui_slot_skill : MonoBehaviour
 		for (int i=0; i < arrays.Length; i++)
 		{
 			string str2 = arrays[i];
-			col[i] = float.Parse(str2);
+			col[i] = float.Parse(str2, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		return col;
