@@ -387,6 +387,10 @@ public class arrow_tests : IDisposable
 		frames(5);
 		Assert.NotNull(mgr_gui.singleton._pl_skill);
 		Assert.NotNull(unit_of<ui_unit_skill>(mgr_gui.singleton._pl_skill.obj_scroll, u => SKILL_ICE == (int)u._st_skill._index));
+		// the list's own equip button (no upgrade panel behind it) does nothing
+		unit_of<ui_unit_skill>(mgr_gui.singleton._pl_skill.obj_scroll, u => SKILL_ICE == (int)u._st_skill._index).on_equip();
+		errors_none();
+		Assert.Equal(SKILL_ICE, mgr_storage.singleton.get_skill_slot(0));
 		pl_equip.Equip_Hero();
 		frames(5);
 		Assert.NotNull(mgr_gui.singleton._pl_hero);
