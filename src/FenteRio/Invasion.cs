@@ -55,7 +55,7 @@ namespace FenteRio
 
 			var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 
-			if (dic.Count <= 0)
+			if (null == dic || dic.Count <= 0)
 			{
 				return;
 			}
@@ -117,7 +117,7 @@ namespace FenteRio
 
 			var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 
-			if (dic.Count <= 0)
+			if (null == dic || dic.Count <= 0)
 			{
 				return;
 			}
@@ -170,7 +170,7 @@ namespace FenteRio
 
 			var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 
-			if (dic.Count <= 0)
+			if (null == dic || dic.Count <= 0)
 			{
 				return;
 			}

@@ -45,7 +45,7 @@ namespace FenteRio
 
 			var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 
-			if (dic.Count <= 0)
+			if (null == dic || dic.Count <= 0)
 			{
 				return;
 			}
@@ -105,7 +105,7 @@ namespace FenteRio
 			// The reply is cast with no empty-text check. An empty object leaves _response null.
 			var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 
-			if (dic.Count <= 0)
+			if (null == dic || dic.Count <= 0)
 			{
 				return;
 			}

@@ -136,7 +136,7 @@ namespace FenteRio
 
 			Dictionary<string, object> dic_base = MiniJSON.Json.Deserialize_custom(_text) as Dictionary<string, object>;
 
-			if (dic_base.Count <= 0)
+			if (null == dic_base || dic_base.Count <= 0)
 				return;
 
 			// _response is created only after a non-empty reply, so on an empty or blank reply it
@@ -212,7 +212,7 @@ namespace FenteRio
 
 			Dictionary<string, object> dic_base = MiniJSON.Json.Deserialize_custom(_text) as Dictionary<string, object>;
 
-			if (dic_base.Count <= 0)
+			if (null == dic_base || dic_base.Count <= 0)
 				return;
 
 			Dictionary<string, object> dic_party = json_dic_parse.parse_dic("party", dic_base);
@@ -272,7 +272,7 @@ namespace FenteRio
 
 			Dictionary<string, object> dic_base = MiniJSON.Json.Deserialize_custom(_text) as Dictionary<string, object>;
 
-			if (dic_base.Count <= 0)
+			if (null == dic_base || dic_base.Count <= 0)
 				return;
 
 			_response = new packet_invasion_matching.response();
@@ -324,7 +324,7 @@ namespace FenteRio
 
 			Dictionary<string, object> dic_base = MiniJSON.Json.Deserialize_custom(_text) as Dictionary<string, object>;
 
-			if (dic_base.Count <= 0)
+			if (null == dic_base || dic_base.Count <= 0)
 				return;
 
 			_response = new packet_invasion_battle_start.response();

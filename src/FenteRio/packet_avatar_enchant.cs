@@ -46,7 +46,7 @@ namespace FenteRio
 		public override void	read(string _text)
 		{
 			var _dic = MiniJSON.Json.Deserialize_custom(_text) as System.Collections.Generic.Dictionary<string, object>;
-			if (_dic.Count <= 0) return;
+			if (null == _dic || _dic.Count <= 0) return;
 			UnityEngine.Debug.Log(_dic.Count);
 
 			_response._update_st_consume_item = json_dic_parse.parse_st_consume_item_list("ucii", _dic);
@@ -111,7 +111,7 @@ namespace FenteRio
 		public override void	read(string _text)
 		{
 			var _dic = MiniJSON.Json.Deserialize_custom(_text) as System.Collections.Generic.Dictionary<string, object>;
-			if (_dic.Count <= 0) return;
+			if (null == _dic || _dic.Count <= 0) return;
 			UnityEngine.Debug.Log(_dic.Count);
 
 			// The socket is parsed only when "sock" is present; otherwise it stays null.

@@ -49,7 +49,7 @@ namespace FenteRio
         {
             var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 
-            if (0 >= dic.Count) { return; }
+            if (null == dic || 0 >= dic.Count) { return; }
 
             Debug.Log(dic.Count);
 

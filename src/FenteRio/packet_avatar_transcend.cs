@@ -50,7 +50,7 @@ namespace FenteRio
             var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 
             // An empty reply leaves _response null, because it is created only after this check.
-            if (0 >= dic.Count) { return; }
+            if (null == dic || 0 >= dic.Count) { return; }
 
             _response = new response();
 

@@ -64,7 +64,7 @@ namespace FenteRio
 
             Dictionary<String, object> _dic = (Dictionary<String, object>)MiniJSON.Json.Deserialize_custom(_text);
 
-            if (0 >= _dic.Count)
+            if (null == _dic || 0 >= _dic.Count)
                 return;
             Debug.Log(_dic.Count);
 

@@ -65,7 +65,7 @@ namespace FenteRio
 
             Dictionary<String, object> _dic = (Dictionary<String, object>)MiniJSON.Json.Deserialize_custom(_text);
 
-            if (0 >= _dic.Count)
+            if (null == _dic || 0 >= _dic.Count)
                 return;
 
             _response._msg = json_dic_parse.parse_str("msg", _dic);

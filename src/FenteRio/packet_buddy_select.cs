@@ -61,7 +61,7 @@ namespace FenteRio
             Dictionary<string, object> _json_dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
             {
                 // An empty object also returns early before _response is replaced.
-                if (_json_dic.Count <= 0)
+                if (null == _json_dic || _json_dic.Count <= 0)
                 { return; }
             }
 

@@ -32,7 +32,7 @@ namespace FenteRio
 
 			var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 
-			if (dic.Count <= 0)
+			if (null == dic || dic.Count <= 0)
 			{
 				return;
 			}

@@ -62,7 +62,7 @@ namespace FenteRio
             if (string.IsNullOrEmpty(_text)) { return; }
 
             var dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
-            if (0 >= dic.Count) { return; }
+            if (null == dic || 0 >= dic.Count) { return; }
 
             if (null == _response._dic) { _response._dic = new Dictionary<string, object>(); }
             // The raw reply dictionary is kept whole, so callers can read keys this method does

@@ -40,7 +40,7 @@ namespace FenteRio
 
             var _parse_result = Json.Deserialize_custom(_text) as Dictionary<string, object>;
 
-            if ( 0 >= _parse_result.Count )
+            if ( null == _parse_result || 0 >= _parse_result.Count )
                 return;
 
 			// Consumed items and the opened list and quest index are the only fields taken from

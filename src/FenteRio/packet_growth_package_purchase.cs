@@ -28,7 +28,7 @@ namespace FenteRio
 
             Dictionary<string, object> dicData = (Dictionary<string, object>) Json.Deserialize_custom(_text);
             // An empty reply leaves _st_player_update null.
-            if (dicData.Count <= 0) {
+            if (null == dicData || dicData.Count <= 0) {
                 return;
             }
 

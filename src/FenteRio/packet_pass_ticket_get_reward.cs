@@ -47,7 +47,7 @@ namespace FenteRio
 
             var _parse_result = Json.Deserialize_custom(_text) as Dictionary<string, object>;
 
-            if ( 0 >= _parse_result.Count )
+            if ( null == _parse_result || 0 >= _parse_result.Count )
                 return;
 
             var _parse_list = json_dic_parse.parse_list("mission", _parse_result);

@@ -55,7 +55,7 @@ namespace FenteRio
 			if (string.IsNullOrEmpty(_text)) return;
 
 			var _dic = MiniJSON.Json.Deserialize_custom(_text) as System.Collections.Generic.Dictionary<string, object>;
-			if (_dic.Count <= 0) return;
+			if (null == _dic || _dic.Count <= 0) return;
 
             _response = new response();
 

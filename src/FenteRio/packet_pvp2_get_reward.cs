@@ -37,7 +37,7 @@ namespace FenteRio
 			if (string.IsNullOrEmpty(_text)) return;
 
 			var _dic = Json.Deserialize_custom(_text) as Dictionary<string, object>;
-			if (_dic.Count <= 0) return;
+			if (null == _dic || _dic.Count <= 0) return;
 
 			_response = new response();
 

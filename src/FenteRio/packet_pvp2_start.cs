@@ -49,7 +49,7 @@ namespace FenteRio
 			if (string.IsNullOrEmpty(_text)) return;
 
 			var _dic = MiniJSON.Json.Deserialize_custom(_text) as System.Collections.Generic.Dictionary<string, object>;
-			if (_dic.Count <= 0) return;
+			if (null == _dic || _dic.Count <= 0) return;
 
 			_response._error = json_dic_parse.parse_str("err", _dic);
 			// An error reply stops parsing, so the other response fields keep their defaults.

@@ -46,7 +46,7 @@ namespace FenteRio
             }
 
             Dictionary<string, object> resultDic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
-            if (resultDic.Count <= 0)
+            if (null == resultDic || resultDic.Count <= 0)
             {
                 return;
             }

@@ -133,7 +133,7 @@ namespace FenteRio
 
             Dictionary<string, object> _json_dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
             {
-                if (_json_dic.Count <= 0)
+                if (null == _json_dic || _json_dic.Count <= 0)
                 { return; }
             }
 

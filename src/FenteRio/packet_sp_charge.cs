@@ -40,7 +40,7 @@ namespace FenteRio
 			}
 			
             var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
-			if ( _json_dic.Count <= 0 ) {
+			if ( null == _json_dic || _json_dic.Count <= 0 ) {
 				return;
 			}
 			

@@ -34,7 +34,7 @@ namespace FenteRio
 
             var _parse_result = Json.Deserialize_custom(_text) as Dictionary<string, object>;
 
-            if ( 0 >= _parse_result.Count )
+            if ( null == _parse_result || 0 >= _parse_result.Count )
                 return;
 
 			// The response stays null when the reply is empty or is an empty JSON object.

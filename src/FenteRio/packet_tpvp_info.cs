@@ -47,7 +47,7 @@ namespace FenteRio
 			if (string.IsNullOrEmpty(_text))							return;
 			
 			var _dic = Json.Deserialize_custom(_text) as Dictionary<string, object>;
-			if (_dic.Count <= 0)											return;
+			if (null == _dic || _dic.Count <= 0)											return;
 
 			_response = new response();
 
@@ -263,7 +263,7 @@ namespace FenteRio
 			if (string.IsNullOrEmpty(_text)) return;
 
 			var _dic = MiniJSON.Json.Deserialize_custom(_text) as System.Collections.Generic.Dictionary<string, object>;
-			if (_dic.Count <= 0) return;
+			if (null == _dic || _dic.Count <= 0) return;
 
 			_response._error = json_dic_parse.parse_str("err", _dic);
 			if (string.Empty != _response._error) { UnityEngine.Debug.LogError("_error:" + _response._error); return; }
@@ -361,7 +361,7 @@ namespace FenteRio
 			if (string.IsNullOrEmpty(_text)) return;
 
 			var _dic = MiniJSON.Json.Deserialize_custom(_text) as System.Collections.Generic.Dictionary<string, object>;
-			if (_dic.Count <= 0) return;
+			if (null == _dic || _dic.Count <= 0) return;
 
 			_response = new response();
 
@@ -422,7 +422,7 @@ namespace FenteRio
 			if (string.IsNullOrEmpty(_text)) return;
 
 			var _dic = Json.Deserialize_custom(_text) as Dictionary<string, object>;
-			if (_dic.Count <= 0) return;
+			if (null == _dic || _dic.Count <= 0) return;
 
 			_response = new response();
 

@@ -75,7 +75,7 @@ namespace FenteRio
             // The reply must be a JSON object; on an empty one the response keeps only what write
             // set.
             Dictionary<string, object> resultDic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
-            if (resultDic.Count <= 0)
+            if (null == resultDic || resultDic.Count <= 0)
             {
                 return;
             }
@@ -194,7 +194,7 @@ namespace FenteRio
         {
             Debug.Log(_text);
             Dictionary<string, object> resultDic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
-            if (resultDic.Count <= 0)
+            if (null == resultDic || resultDic.Count <= 0)
             {
                 return;
             }
@@ -351,7 +351,7 @@ namespace FenteRio
             Debug.Log(_text);
 
             Dictionary<string, object> resultDic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
-            if (resultDic.Count <= 0)
+            if (null == resultDic || resultDic.Count <= 0)
             {
                 return;
             }
@@ -494,7 +494,7 @@ namespace FenteRio
         {
             Debug.Log(_text);
             Dictionary<string, object> resultDic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
-            if (resultDic.Count <= 0)
+            if (null == resultDic || resultDic.Count <= 0)
             {
                 return;
             }
@@ -719,7 +719,7 @@ namespace FenteRio
         public override void read(string _text)
         {
             Dictionary<string, object> resultDic = (Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
-            if (resultDic.Count <= 0)
+            if (null == resultDic || resultDic.Count <= 0)
             {
                 return;
             }
