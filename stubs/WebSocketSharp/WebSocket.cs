@@ -1,5 +1,5 @@
 // Stand-in for websocket-sharp's WebSocketSharp.WebSocket and its event args: the members the web
-// client uses (src/FenteRio/web.2.cs), on System.Net.WebSockets.ClientWebSocket. The package
+// client uses (src/FenteRio/web.connection.cs), on System.Net.WebSockets.ClientWebSocket. The package
 // (WebSocketSharp-netstandard 1.0.1) calls delegate BeginInvoke, which net10.0 refuses. As in
 // websocket-sharp, the events are raised on background threads: OnOpen once connected,
 // OnMessage per text or binary message, OnError on a failure, then OnClose once.
