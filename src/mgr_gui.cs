@@ -395,7 +395,7 @@ public partial class mgr_gui : MonoBehaviour
                         return false;
                 }
 
-                int _i_grade = (int)_info__avatar.info_grade;
+                int _i_grade = _info__avatar.info_grade;
 
                 if( _i_result_move_avatar_grade < _i_grade )
                 {

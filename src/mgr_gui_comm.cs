@@ -38,7 +38,7 @@ public partial class mgr_gui : MonoBehaviour
 
                 // Assumes the gold-shop entry's item code exists in table_item; a missing item
                 // there is not checked.
-                string str_name = table_item.singleton.get_info_item_w_code( (int)item_gold.info_item_code_level ).info_item_name;
+                string str_name = table_item.singleton.get_info_item_w_code( item_gold.info_item_code_level ).info_item_name;
 
                 str = str_name + " +" + item_gold.info_item_add_level;
 
@@ -120,7 +120,7 @@ public partial class mgr_gui : MonoBehaviour
                 string _grade_icon = util_etc.get_icon_grade(_grade);
                 // The star count is the second character of the grade icon name, read as one
                 // digit. This only works when that character is a digit 0 to 9.
-                int _total_star = (int)(_grade_icon[ 1 ] - '0');
+                int _total_star = (_grade_icon[ 1 ] - '0');
 
                 for (int i = 0; i < _total_star; i++)
                 {

@@ -4497,9 +4497,9 @@ public class mgr_quest : MonoBehaviour
             qt_lv_min_max _qt_lv_min_max = _lst_tut_inst[i];
 
             info_quest _qt_info = _qt_lv_min_max._quest;
-            if (_lst_del_inst_id.Contains((int)_qt_info.info_id))
+            if (_lst_del_inst_id.Contains(_qt_info.info_id))
             {
-                _lst_del_inst_id.Remove((int)_qt_info.info_id);
+                _lst_del_inst_id.Remove(_qt_info.info_id);
             }
             else
             {

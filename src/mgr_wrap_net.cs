@@ -1206,7 +1206,7 @@ public class mgr_wrap_net : MonoBehaviour
 		        // The command is cut to a short to match the packet-id field, then the object id
 		        // follows as a 32-bit int. Command values above short range would be truncated.
 		        t_out_strm.Write((short)p_cmd);
-		        t_out_strm.Write((Int32)p_obj_id);
+		        t_out_strm.Write(p_obj_id);
 
 		        
 		        mgr_network.singleton.network.rsend_to_all(t_out_strm);

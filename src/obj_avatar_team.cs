@@ -192,7 +192,7 @@ public class obj_avatar_team
                     continue;
 
                 con.calc_crusader_value();
-                p_list.set_status(con.get_avatar_db_id(), con._crusader_hp, (int)con._crusader_cost);
+                p_list.set_status(con.get_avatar_db_id(), con._crusader_hp, con._crusader_cost);
                 if (p_avatar_name_list_for_debuging != null)
                     p_avatar_name_list_for_debuging.Add(con.get_avatar_db_id(), con.get_avatar_name());
             }
@@ -253,7 +253,7 @@ public class obj_avatar_team
                     continue;
 
                 con.calc_crusader_value();
-                p_list.set_status(con.get_avatar_db_id(), con._crusader_hp, (int)con._crusader_cost);
+                p_list.set_status(con.get_avatar_db_id(), con._crusader_hp, con._crusader_cost);
                 if (p_avatar_name_list_for_debuging != null)
                     p_avatar_name_list_for_debuging.Add(con.get_avatar_db_id(), con.get_avatar_name());
             }

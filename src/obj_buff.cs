@@ -492,32 +492,32 @@ public class obj_buff : MonoBehaviour
     {
         if (_value_a == 0)
         {
-            _value_a = ((int)_info_buff.info_value_a + (int)((_skill_level - 1) * (_info_buff.info_value_a_lvup)));
+            _value_a = (_info_buff.info_value_a + (int)((_skill_level - 1) * (_info_buff.info_value_a_lvup)));
         }
         else if (_info_buff.info_value_a < 0)
         {
-            _value_a = Mathf.Min(_value_a, (int)_info_buff.info_value_a + (int)((_skill_level - 1) * (_info_buff.info_value_a_lvup)));
+            _value_a = Mathf.Min(_value_a, _info_buff.info_value_a + (int)((_skill_level - 1) * (_info_buff.info_value_a_lvup)));
         }
         else if (_info_buff.info_value_a > 0)
         {
-            _value_a = Mathf.Max(_value_a, (int)_info_buff.info_value_a + (int)((_skill_level - 1) * (_info_buff.info_value_a_lvup)));
+            _value_a = Mathf.Max(_value_a, _info_buff.info_value_a + (int)((_skill_level - 1) * (_info_buff.info_value_a_lvup)));
         }
     }
     public void set_value_b()
     {
         if (_value_b == 0)
         {
-            _value_b = ((int)_info_buff.info_value_b + (int)((_skill_level - 1) * (_info_buff.info_value_b_lvup)));
+            _value_b = (_info_buff.info_value_b + (int)((_skill_level - 1) * (_info_buff.info_value_b_lvup)));
         }
         // Unlike value_a this check is not else-chained, so a fresh value is also compared against
         // itself, which leaves it unchanged.
         if (_info_buff.info_value_b < 0)
         {
-            _value_b = Mathf.Min(_value_b, (int)_info_buff.info_value_b + (int)((_skill_level - 1) * (_info_buff.info_value_b_lvup)));
+            _value_b = Mathf.Min(_value_b, _info_buff.info_value_b + (int)((_skill_level - 1) * (_info_buff.info_value_b_lvup)));
         }
         else if (_info_buff.info_value_b > 0)
         {
-            _value_b = Mathf.Max(_value_b, (int)_info_buff.info_value_b + (int)((_skill_level - 1) * (_info_buff.info_value_b_lvup)));
+            _value_b = Mathf.Max(_value_b, _info_buff.info_value_b + (int)((_skill_level - 1) * (_info_buff.info_value_b_lvup)));
         }
     }
     public void set_probability()

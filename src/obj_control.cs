@@ -423,7 +423,7 @@ public class obj_control : MonoBehaviour
                 res = true;
                 obj_control self_con = mgr_obj.singleton.get_self_control();
 
-                for (int i = 0; i < (int)Constant.Logic._max_number_of_dungeon_monster_slot; ++i)
+                for (int i = 0; i < Constant.Logic._max_number_of_dungeon_monster_slot; ++i)
                 {
                     int avatar_id = avatar_set.get_avatar_id_by_index(i);
                     if( avatar_id == 0 )
@@ -528,7 +528,7 @@ public class obj_control : MonoBehaviour
             mgr_inven.singleton.create_and_add_item_from_st_item(user_aid, st_item_weapon);
             // The cast assumes find_item returns the char_item that
             // create_and_add_item_from_st_item just added under this db id.
-            char_item item_weapon = (char_item)mgr_inven.singleton.find_item(user_aid, st_item_weapon._id);
+            char_item item_weapon = mgr_inven.singleton.find_item(user_aid, st_item_weapon._id);
 			item_weapon.set_equipped(true);
 			_new_avatar_con.change_weapon(item_weapon);
         }

@@ -535,26 +535,26 @@ public class table_avatar : MonoBehaviour
                     info_list_by_pre_cha.Add(info);
 
                     List<info_avatar_evolution> info_list_by_group;
-                    if(_dic_avatar_evolution_group.ContainsKey((int)info.info_group))
+                    if(_dic_avatar_evolution_group.ContainsKey(info.info_group))
                     {
-                        info_list_by_group = _dic_avatar_evolution_group[(int)info.info_group];
+                        info_list_by_group = _dic_avatar_evolution_group[info.info_group];
                     }
                     else
                     {
                         info_list_by_group = new List<info_avatar_evolution>();
-                        _dic_avatar_evolution_group.Add((int)info.info_group, info_list_by_group);
+                        _dic_avatar_evolution_group.Add(info.info_group, info_list_by_group);
                     }
                     info_list_by_group.Add(info);
 
                     List<info_avatar> info_list_with_same_group;
-                    if (_dic_avatar_list_with_same_evolution_group.ContainsKey((int)info.info_group))
+                    if (_dic_avatar_list_with_same_evolution_group.ContainsKey(info.info_group))
                     {
-                        info_list_with_same_group = _dic_avatar_list_with_same_evolution_group[(int)info.info_group];
+                        info_list_with_same_group = _dic_avatar_list_with_same_evolution_group[info.info_group];
                     }
                     else
                     {
                         info_list_with_same_group = new List<info_avatar>();
-                        _dic_avatar_list_with_same_evolution_group.Add((int)info.info_group, info_list_with_same_group);
+                        _dic_avatar_list_with_same_evolution_group.Add(info.info_group, info_list_with_same_group);
                     }
 
                     // The source hero joins its group's list. The final-stage target is added too,
@@ -569,13 +569,13 @@ public class table_avatar : MonoBehaviour
                         {
                             if (_dic_avatar_evolution.ContainsKey(info.info_target_avatar_id) == false)
                             {
-                                info_avatar_tmp._evolution_group_id = (int)info.info_group;
+                                info_avatar_tmp._evolution_group_id = info.info_group;
                                 info_list_with_same_group.Add(info_avatar_tmp);
                             }
                         }
 
                         info_avatar_for_evolution.info_avatar_evolution = info;
-                        info_avatar_for_evolution._evolution_group_id = (int)info.info_group;
+                        info_avatar_for_evolution._evolution_group_id = info.info_group;
                     }
                 }
             }
@@ -739,7 +739,7 @@ public class table_avatar : MonoBehaviour
         _st_avatar._info_avatar = info;
         _st_avatar._id = _st_content_create._id;
         _st_avatar._aid = FenteRio.web.singleton._user_info._aid;
-        _st_avatar._index = (uint)_st_content_create._code;
+        _st_avatar._index = _st_content_create._code;
         _st_avatar._exp = _st_content_create._exp;
         _st_avatar._enchant_step = _st_content_create._enchant_step;
 
@@ -750,7 +750,7 @@ public class table_avatar : MonoBehaviour
         _st_avatar._st_equips._sock_item_id_lst = new System.Collections.Generic.List<string>();
 
         _st_avatar._insert_date = FenteRio.util.server_now();
-        _st_avatar._insert_unxs = (uint)FenteRio.util.server_unix_now_sec();
+        _st_avatar._insert_unxs = FenteRio.util.server_unix_now_sec();
 
         return _st_avatar;      
     }
@@ -790,7 +790,7 @@ public class table_avatar : MonoBehaviour
 
         List<info_avatar_enchant_material> info_list = _dic_avatar_enchant_material[p_enchant_id];
         // Returns the first material row whose current enchant grade matches, or null.
-        info_avatar_enchant_material result = info_list.Find(p_info => p_current_enchant_grade == p_info.info_current_enchant_grade) as info_avatar_enchant_material;
+        info_avatar_enchant_material result = info_list.Find(p_info => p_current_enchant_grade == p_info.info_current_enchant_grade);
         if(result == null)
         {
             return null;

@@ -45,7 +45,7 @@ public class table_tip : MonoBehaviour
             Dictionary<int, string_tip>.ValueCollection lst_value = this._dic_info.Values;
             // The record count is written first because load_data reads an Int32 count before the
             // records; both sides must keep this layout.
-            output.Write((int)lst_value.Count);
+            output.Write(lst_value.Count);
             foreach (string_tip info in lst_value)
             {
                 info.write_file(output);

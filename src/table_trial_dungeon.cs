@@ -22,7 +22,7 @@ public class table_trial_dungeon : MonoBehaviour
         using (BinaryWriter output = new BinaryWriter(fs))
         {
             // Count comes first, matching the Int32 load_data reads before the records.
-            output.Write((int)this._dic_info.Count);
+            output.Write(this._dic_info.Count);
             Debug.Log("achieve --------- " + this._dic_info.Count);
             foreach (var cur in _dic_info.Values)
             {

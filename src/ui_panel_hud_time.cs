@@ -68,7 +68,7 @@ public class ui_panel_hud_time : ui_panel_base {
 	/// </summary>
 	private	void	update_time() {
 		
-		int		v_remain	= (int)mgr_ingame.singleton._t_remain;
+		int		v_remain	= mgr_ingame.singleton._t_remain;
 
 		if( 0 < _t_old_time  ) {
 			if( _t_old_time == mgr_ingame.singleton._t_remain ) {
@@ -98,7 +98,7 @@ public class ui_panel_hud_time : ui_panel_base {
 		}
 
 
-		_t_old_time = (int)v_remain;
+		_t_old_time = v_remain;
 	}
 
 	/// <summary>

@@ -148,7 +148,7 @@ public class ui_panel_nicname : ui_panel_base
 
 		mgr_gui.adjust_depth( this.gameObject, depth );
 
-		m_bg_layer = mgr_gui.singleton.create_ui_by_path( "res_ui_base/panel/panel_bg", e_ui_anchor._e_center ) as GameObject;
+		m_bg_layer = mgr_gui.singleton.create_ui_by_path( "res_ui_base/panel/panel_bg", e_ui_anchor._e_center );
 		m_bg_layer.layer = this.gameObject.layer;
 		// The background sits one depth below the panel so it covers the screen behind it.
 		mgr_gui.adjust_depth( m_bg_layer.gameObject, depth - 1 );

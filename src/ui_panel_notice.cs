@@ -210,7 +210,7 @@ public class ui_panel_notice : ui_panel_base
 
 		mgr_gui.adjust_depth( this.gameObject, depth );
 
-		_bg_layer = mgr_gui.singleton.create_ui_by_path( "res_ui_base/panel/panel_bg", e_ui_anchor._e_center ) as GameObject;
+		_bg_layer = mgr_gui.singleton.create_ui_by_path( "res_ui_base/panel/panel_bg", e_ui_anchor._e_center );
 		if( null != _bg_layer )
 		{
 			_bg_layer.layer = this.gameObject.layer;

@@ -144,11 +144,11 @@ public class ui_panel_reward_select : ui_panel_base
 				_spr_grade_5.enabled = true;
 			}
 			if ( null != _lst_grade[1] ) {
-				(_lst_grade[1] as UISprite).enabled = true;
+				_lst_grade[1].enabled = true;
 			}
 		} else {
 			for ( var n = 0; n < d_d.get_grade(); n++ ) {
-				(_lst_grade[n] as UISprite).enabled = true;
+				_lst_grade[n].enabled = true;
 			}
 		}
 		
@@ -187,11 +187,11 @@ public class ui_panel_reward_select : ui_panel_base
 				_spr_grade_5.enabled = true;
 			}
 			if ( null != _lst_grade[1] ) {
-				(_lst_grade[1] as UISprite).enabled = true;
+				_lst_grade[1].enabled = true;
 			}
 		} else {
 			for ( var n = 0; n < p_item.info_grade; n++ ) {
-				(_lst_grade[n] as UISprite).enabled = true;
+				_lst_grade[n].enabled = true;
 			}
 		}
 		if ( _spr_grade_back != null ) {

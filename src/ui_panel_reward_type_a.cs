@@ -748,8 +748,8 @@ public class ui_panel_reward_type_a : ui_panel_base
 
                     ownoer = obj_control.create_avatar_container_with_st_content_create(p_content);
 
-                    int max_slots = (int)obj_avatar_team.get_number_of_team_slots();
-                    int curr_mem = (int)active_team.get_number_of_team_members();
+                    int max_slots = obj_avatar_team.get_number_of_team_slots();
+                    int curr_mem = active_team.get_number_of_team_members();
 
                     //----------
                     if (curr_mem < max_slots &&
@@ -880,8 +880,8 @@ public class ui_panel_reward_type_a : ui_panel_base
 
                         ownoer = obj_control.create_avatar_container_with_st_content_create(p_content);
 
-                        int max_slots = (int)obj_avatar_team.get_number_of_team_slots();
-                        int curr_mem = (int)active_team.get_number_of_team_members();
+                        int max_slots = obj_avatar_team.get_number_of_team_slots();
+                        int curr_mem = active_team.get_number_of_team_members();
 
                         //----------
                         if (curr_mem < max_slots &&

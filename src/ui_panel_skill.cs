@@ -130,7 +130,7 @@ public class ui_panel_skill : ui_panel_base
 		if(obj != null)
 		{
 			ui_skill_row_container container = obj.GetComponent<ui_skill_row_container>();
-			container.InitUnit(p_index, (FenteRio.st_skill)p_skill);
+			container.InitUnit(p_index, p_skill);
 			
 			int rowindex;
 			if(sve.columnSize > 1)

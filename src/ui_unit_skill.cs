@@ -114,7 +114,7 @@ public class ui_unit_skill : MonoBehaviour
 
         _st_skill._level = (uint)sk_level;
         _lbl_level.text = string.Format("{0} Lv", sk_level);
-        info_skill_price price = table_skill_price.singleton.find_data((int)sk_level+1);
+        info_skill_price price = table_skill_price.singleton.find_data(sk_level+1);
 
         if(price == null)
             return;

@@ -19,7 +19,7 @@ public class util_avatar
 		p_avatar_list.Clear();
 		for (int index = 0; index < p_st_party._array.Count; ++index)
 		{
-			string db_id = (string)p_st_party._array[index];
+			string db_id = p_st_party._array[index];
 			obj_container p_container = local_control.find_obj_container_with_db_id(db_id);
 			if (null == p_container)
 			{
@@ -317,7 +317,7 @@ public class util_avatar
 			int v1 = p_data_1.get_avatar_grade();
 			int v2 = p_data_2.get_avatar_grade();
 
-			return (int)_order_factor * v1.CompareTo(v2);
+			return _order_factor * v1.CompareTo(v2);
 		}
 	}
 
@@ -338,7 +338,7 @@ public class util_avatar
 			int v1 = p_data_1.get_avatar_level();
 			int v2 = p_data_2.get_avatar_level();
 
-			return (int)_order_factor * v1.CompareTo(v2);
+			return _order_factor * v1.CompareTo(v2);
 		}
 		
 	}
@@ -360,7 +360,7 @@ public class util_avatar
 			int v1 = p_data_1.get_avatar_enchant_step();
 			int v2 = p_data_2.get_avatar_enchant_step();
 
-			return (int)_order_factor * v1.CompareTo(v2);
+			return _order_factor * v1.CompareTo(v2);
 		}
 		
 	}
@@ -420,7 +420,7 @@ public class util_avatar
 			int v1 = p_data_1.info_grade;
 			int v2 = p_data_2.info_grade;
 
-			return (int)_order_factor * v1.CompareTo(v2);
+			return _order_factor * v1.CompareTo(v2);
 		}
 	}
 }

@@ -119,7 +119,7 @@ public class util_avatar_stat
 			util_server_data_avatar _z_dummy_server_data = new util_server_data_avatar();
 			_z_dummy_server_data.set_data__user_info(p_user_info);
 
-			int _z_info_avatar_db_index = (int)p_st_avatar._info_avatar.info_id;
+			int _z_info_avatar_db_index = p_st_avatar._info_avatar.info_id;
 			_z_container = mgr_obj.singleton.create_char(_z_info_avatar_db_index, mgr_obj.singleton._root_game);
 
 			_z_container.set_st_avatar_in_user_info(p_st_avatar);

@@ -40,7 +40,7 @@ public class util_reward
 
 		for( int i = 0; i < p_st_content_list.Count; ++i )
 		{
-			FenteRio.st_content st_content = p_st_content_list[ i ] as FenteRio.st_content;
+			FenteRio.st_content st_content = p_st_content_list[ i ];
 			if( null == st_content )
 				continue;
 
@@ -187,7 +187,7 @@ public class util_reward
 		{
 			for( int i = 0; i < p_st_reward._reward_package_st_content_create_list.Count; ++i )
 			{
-				FenteRio.st_content_create st_content_create = p_st_reward._reward_package_st_content_create_list[ i ] as FenteRio.st_content_create;
+				FenteRio.st_content_create st_content_create = p_st_reward._reward_package_st_content_create_list[ i ];
 				if( null == st_content_create )
 					continue;
 
@@ -319,7 +319,7 @@ public class util_reward
 
 					for( int i = 0; i < info_avatar_groups.Count; ++i )
 					{
-						info_avatar_group info_avatar_group = info_avatar_groups[ i ] as info_avatar_group;
+						info_avatar_group info_avatar_group = info_avatar_groups[ i ];
 						if( null == info_avatar_group )
 							continue;
 
@@ -338,7 +338,7 @@ public class util_reward
 
 					for( int i = 0; i < info_item_groups.Count; ++i )
 					{
-						info_item_group info_item_group = info_item_groups[ i ] as info_item_group;
+						info_item_group info_item_group = info_item_groups[ i ];
 						if( null == info_item_group )
 							continue;
 
@@ -357,7 +357,7 @@ public class util_reward
 
 					for( int i = 0; i < info_item_groups.Count; ++i )
 					{
-						info_item_group info_item_group = info_item_groups[ i ] as info_item_group;
+						info_item_group info_item_group = info_item_groups[ i ];
 						if( null == info_item_group )
 							continue;
 

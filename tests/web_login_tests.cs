@@ -116,7 +116,7 @@ public class web_login_tests : IDisposable
 		Assert.Equal(new[] { "/on_login", "/on_login", "/on_buddy_select", "/on_buddy_select_recommended", "/on_shop_info_select" }, seen.Take(5).Select(r => r.pid));
 		Assert.Equal(new[] { "/on_event_info_select", "/on_mission_select" }, seen.Skip(5).Take(2).Select(r => r.pid).OrderBy(p => p));
 		Assert.Equal(web.singleton.get_token(), seen[4].token);
-		Assert.Equal("p1", (string)mgr_msg_process.singleton._self_user._aid);
+		Assert.Equal("p1", mgr_msg_process.singleton._self_user._aid);
 
 		// a login whose chain meets a request the server cannot handle fails
 		m_host.web_api.refuse("/on_shop_info_select");

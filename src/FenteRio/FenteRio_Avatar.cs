@@ -72,7 +72,7 @@ namespace FenteRio
 				return;
 			}
 			
-             var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
+             var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 		
 			// Called on the response built in write(); if write() returned null for a missing
 			// request, _response is null here.
@@ -157,7 +157,7 @@ namespace FenteRio
              if ( string.IsNullOrEmpty(_text) ) {
                  return;
              }
-             var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
+             var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 		
 			// An empty object leaves only the target id copied in write().
 			if ( null == _json_dic || _json_dic.Count <= 0 ) {

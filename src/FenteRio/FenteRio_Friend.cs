@@ -61,7 +61,7 @@ namespace FenteRio
 				return;
 			}
 			
-            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom (_text as string);
+            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom (_text);
 			if ( _json_dic.Count <= 0 ) {
 				return;
 			}
@@ -201,7 +201,7 @@ namespace FenteRio
 			// There is no empty-text guard; null or invalid text makes the cast or the lookups
 			// fail.
 			_response = new response();
-			var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
+			var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
             _response._day				=	json_dic_parse.parse_uint("d", _json_dic);
 
 			uint _n, _v;

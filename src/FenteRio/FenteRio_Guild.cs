@@ -140,7 +140,7 @@ namespace FenteRio
 		{
 			_response											=	new response();
 
-            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
+            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 		
 
 			// An empty string is treated as success.
@@ -211,7 +211,7 @@ namespace FenteRio
 		{
 			_response												=	new response();
 			
-            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
+            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 		
 
 			_response._error										=	json_dic_parse.parse_str("err", _json_dic);
@@ -282,7 +282,7 @@ namespace FenteRio
 		{
 			_response								=	new response();
 			
-            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
+            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 		
 
 			_response._error						=	json_dic_parse.parse_str("err", _json_dic);
@@ -360,7 +360,7 @@ namespace FenteRio
 		{
 			_response														=	new response();
 			
-            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
+            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 		
 
 			_response._error												=	json_dic_parse.parse_str("err", _json_dic);
@@ -435,7 +435,7 @@ namespace FenteRio
 		{
 			_response														=	new response();
 			
-            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
+            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 		
 
 			_response._error												=	json_dic_parse.parse_str("err", _json_dic);

@@ -123,7 +123,7 @@ namespace FenteRio
                 object val_res;
                 if (dic.TryGetValue("_doc", out val_res))
                 {
-                    _response._resp_text = MiniJSON.Json.Serialize((object)val_res);
+                    _response._resp_text = MiniJSON.Json.Serialize(val_res);
                 }
                 else
                 {

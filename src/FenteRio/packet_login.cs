@@ -279,7 +279,7 @@ namespace FenteRio
                     st_guild_avatar _st = new st_guild_avatar();
                     Dictionary<string, object> _dic = json_dic_parse.parse_dic(_n.ToString(), _guild_list);
                     if (null != _dic)
-                        _st.read((Dictionary<string, object>)_dic);
+                        _st.read(_dic);
 
                     _response._st_guild_avatar_list.Add(_st);
                 }

@@ -100,8 +100,8 @@ namespace FenteRio
             // A _use_count of 0 would divide by zero here whenever exp or coin went up.
             if (0 < exp_rate || 0 < coin_rate)
 	        {
-                var _update_exp_rate = (Int64)exp_rate / _response._use_count;
-                var _update_coin_rate = (Int64)coin_rate / _response._use_count;
+                var _update_exp_rate = exp_rate / _response._use_count;
+                var _update_coin_rate = coin_rate / _response._use_count;
                 for (int q = 1; q <= _response._use_count; ++q)
                 {
                     st_pass_ticket_reward _reward;

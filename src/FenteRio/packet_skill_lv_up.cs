@@ -57,7 +57,7 @@ namespace FenteRio
 				return;
 			}
 			
-            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text as string);
+            var _json_dic =  (System.Collections.Generic.Dictionary<string, object>)MiniJSON.Json.Deserialize_custom(_text);
 			if ( null == _json_dic || _json_dic.Count <= 0 ) {
 				return;
 			}

@@ -66,7 +66,7 @@ namespace FenteRio {
 			// is always set.
 			if ( _insert_date == DateTime.MinValue ) {
 				_insert_date = util.server_now();
-				_insert_unxs = ( uint )util.server_unix_now_sec();
+				_insert_unxs = util.server_unix_now_sec();
 			}
 			else {
 				// The date is converted to UTC before the Unix seconds are taken, so both fields

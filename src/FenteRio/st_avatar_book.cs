@@ -12,7 +12,7 @@ namespace FenteRio {
 		public void read( Dictionary<string, object> _dic ) {
 			_index = json_dic_parse.parse_uint( "index", _dic );
 			// The acquisition time is the moment of reading, not a value from the server.
-			_insert_unxs = ( uint )util.server_unix_now_sec();
+			_insert_unxs = util.server_unix_now_sec();
 		}
 	} // end class( st_avatar_book )
 }

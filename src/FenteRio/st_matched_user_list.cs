@@ -87,7 +87,7 @@ namespace FenteRio
                 }else{
                     foreach ( object _avatar_obj in _avatar_list_obj ) {
 						Dictionary<string, object> _avatar_dic = (Dictionary<string, object>)_avatar_obj;
-                        string _id = json_dic_parse.parse_str("_id", (Dictionary<string, object>)_avatar_dic);
+                        string _id = json_dic_parse.parse_str("_id", _avatar_dic);
                         
 						// An avatar block without an owner id cannot be matched, so it is skipped
 						// rather than stopping the whole list.

@@ -31,14 +31,14 @@ namespace FenteRio {
 			row.MoveNext();
 			uint i_value = 0;
 
-			string _key = ( string )row.Current.ToString();
+			string _key = row.Current.ToString();
 			if ( uint.TryParse( _key, out i_value ) ) {
 				_index = i_value;
 			}
 
 			row.MoveNext();
 
-			_key = ( string )row.Current.ToString();
+			_key = row.Current.ToString();
 			if ( uint.TryParse( _key, out i_value ) ) {
 				_level = i_value;
 			}

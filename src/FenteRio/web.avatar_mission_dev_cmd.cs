@@ -663,8 +663,8 @@ namespace FenteRio
 
             // Assumes the target container exists. Transcending resets the avatar's soul to 0.
             obj_container container = mgr_obj.singleton.find_obj_container_with_db_id(_resp._avatar_id_target);
-            container.set_avatar_transcend_step((uint)_resp._target_transcend_step);
-            container.set_current_soul((int)0);
+            container.set_avatar_transcend_step(_resp._target_transcend_step);
+            container.set_current_soul(0);
             if (null != _resp._st_player_update)
             {
                 _user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);

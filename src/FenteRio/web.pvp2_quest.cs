@@ -103,7 +103,7 @@ namespace FenteRio
 			// The wait flag is passed by out, so mgr_gui resets it before the packet is sent.
 			mgr_gui.singleton.send_and_wait_server_response( out _get_response__on_pvp2_info_rep,
 															  new mgr_gui.send_and_wait_server_response__send_packet( send_and_wait_server_response__pvp2_info__send_packet ),
-															  (object[])parameters,
+															  parameters,
 															  new mgr_gui.send_and_wait_server_response__check_get_server_response( send_and_wait_server_response__pvp2_info__check_get_server_response ),
 															  callback );
 		}
@@ -169,7 +169,7 @@ namespace FenteRio
 			web.on_req__callback callback = new on_req__callback( on_pvp2_ranking_req );
 			mgr_gui.singleton.send_and_wait_server_response( out _get_response__on_pvp2_ranking_rep,
 															  new mgr_gui.send_and_wait_server_response__send_packet( send_and_wait_server_response__pvp2_ranking__send_packet ),
-															  (object[])parameters,
+															  parameters,
 															  new mgr_gui.send_and_wait_server_response__check_get_server_response( send_and_wait_server_response__pvp2_ranking__check_get_server_response ),
 															  callback );
 		}
@@ -235,7 +235,7 @@ namespace FenteRio
 			web.on_req__callback callback = new on_req__callback( on_pvp2_ranking2_req );
 			mgr_gui.singleton.send_and_wait_server_response( out _get_response__on_pvp2_ranking2_rep,
 															  new mgr_gui.send_and_wait_server_response__send_packet( send_and_wait_server_response__pvp2_ranking2__send_packet ),
-															  (object[])parameters,
+															  parameters,
 															  new mgr_gui.send_and_wait_server_response__check_get_server_response( send_and_wait_server_response__pvp2_ranking2__check_get_server_response ),
 															  callback );
 		}
@@ -305,7 +305,7 @@ namespace FenteRio
 			web.on_req__callback callback = new on_req__callback( on_pvp2_search_req );
 			mgr_gui.singleton.send_and_wait_server_response( out _get_response__on_pvp2_search_rep, 
 															  new mgr_gui.send_and_wait_server_response__send_packet( send_and_wait_server_response__pvp2_search__send_packet ), 
-															  (object[])parameters,
+															  parameters,
 															  new mgr_gui.send_and_wait_server_response__check_get_server_response( send_and_wait_server_response__pvp2_search__check_get_server_response ), 
 															  callback );
 		}
@@ -401,7 +401,7 @@ namespace FenteRio
 			web.on_req__callback callback = new on_req__callback( on_pvp2_start_req );
 			mgr_gui.singleton.send_and_wait_server_response( out _get_response__on_pvp2_start_rep,
 															  new mgr_gui.send_and_wait_server_response__send_packet( send_and_wait_server_response__pvp2_start__send_packet ),
-															  (object[])parameters,
+															  parameters,
 															  new mgr_gui.send_and_wait_server_response__check_get_server_response( send_and_wait_server_response__pvp2_start__check_get_server_response ),
 															  callback );
 		}
@@ -492,7 +492,7 @@ namespace FenteRio
 			web.on_req__callback callback = new on_req__callback( on_episode_quest_open_req );
 			mgr_gui.singleton.send_and_wait_server_response( out _get_response__on_episode_quest_open_rep, 
 															  new mgr_gui.send_and_wait_server_response__send_packet( send_and_wait_server_response__episode_quest_open__send_packet ), 
-															  (object[])parameters,
+															  parameters,
 															  new mgr_gui.send_and_wait_server_response__check_get_server_response( send_and_wait_server_response__episode_quest_open__check_get_server_response ),
 															  callback );
 		}

@@ -190,7 +190,7 @@ namespace qualalio
 			st_timer st_timer = new st_timer();
 			st_timer._parent_timer_object = _timer;
 			// Based on the local clock at the time of the call, not on any schedule time.
-			st_timer._next_time = (DateTime)DateTime.Now;
+			st_timer._next_time = DateTime.Now;
 			st_timer._next_time = st_timer._next_time.AddMilliseconds(n_after_time);
 			st_timer._period_time = _period;
 			st_timer._timerid = _timerid;
