@@ -54,7 +54,7 @@ public class mgr_dgs : MonoBehaviour
         if (null == _z_dgs) {
 
             if (null != _query_load) {
-                _query_load((dgs_checker)null);
+                _query_load(null);
             }
 
             return;
@@ -77,7 +77,7 @@ public class mgr_dgs : MonoBehaviour
             }
             if (null != _query_load)
             {
-                _query_load((dgs_checker)null);
+                _query_load(null);
             }
 
             return;
@@ -97,7 +97,7 @@ public class mgr_dgs : MonoBehaviour
         {
             if (null != _query_load)
             {
-                _query_load((dgs_checker)null);
+                _query_load(null);
             }
 
             yield break;
@@ -109,7 +109,7 @@ public class mgr_dgs : MonoBehaviour
         {
             if (null != _query_load)
             {
-                _query_load((dgs_checker)null);
+                _query_load(null);
             }
 
             yield break;
@@ -126,7 +126,7 @@ public class mgr_dgs : MonoBehaviour
             }
             if (null != _query_load)
             {
-                _query_load((dgs_checker)null);
+                _query_load(null);
             }
             yield break;
         }
@@ -136,7 +136,7 @@ public class mgr_dgs : MonoBehaviour
         if (null == _z_new_dgs) {
 
             if (null != _query_load) {
-                _query_load((dgs_checker)null);
+                _query_load(null);
             }
 
             yield break;
@@ -154,7 +154,7 @@ public class mgr_dgs : MonoBehaviour
         if (null == _checker) {
 
             if (null != _query_load) {
-                _query_load((dgs_checker)null);
+                _query_load(null);
             }
 
             yield break;
@@ -211,7 +211,7 @@ public class mgr_dgs : MonoBehaviour
         {
             if (null != _query_load)
             {
-                _query_load((dgs_checker)null);
+                _query_load(null);
             }
 
             yield break;
@@ -230,7 +230,7 @@ public class mgr_dgs : MonoBehaviour
         {
             if (null != _query_load)
             {
-                _query_load((dgs_checker)null);
+                _query_load(null);
             }
 
             yield break;

@@ -2386,7 +2386,7 @@ public class mgr_quest : MonoBehaviour
         }
 
         obj_control _z_self = mgr_obj.singleton.get_self_control();
-        if (_z_self != (obj_control)null)
+        if (_z_self != null)
         {
             obj_avatar_team team = _z_self.get_active_avatar_team();
             if (team != null)
@@ -2408,7 +2408,7 @@ public class mgr_quest : MonoBehaviour
         }
 
         obj_control _z_self = mgr_obj.singleton.get_self_control();
-        if (_z_self != (obj_control)null)
+        if (_z_self != null)
         {
             obj_avatar_team team = _z_self.get_active_avatar_team();
             if (team != null)
@@ -2430,7 +2430,7 @@ public class mgr_quest : MonoBehaviour
         }
 
         obj_control _z_self = mgr_obj.singleton.get_self_control();
-        if (_z_self != (obj_control)null)
+        if (_z_self != null)
         {
             obj_avatar_team team = _z_self.get_active_avatar_team();
             if (team != null)

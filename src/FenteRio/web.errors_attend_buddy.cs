@@ -762,8 +762,8 @@ namespace FenteRio
 					mgr_gui.singleton.show_msg(e_ui_msg_type._e_normal,
 						get_coding_string.common.msg_full_friend_list(),
 						e_ui_msg._e_ok,
-						(GameObject)null,
-						(string)null);
+						null,
+						null);
 					break;
 				default:
 					_b_continue = true;
@@ -951,8 +951,8 @@ namespace FenteRio
 					mgr_gui.singleton.show_msg(e_ui_msg_type._e_normal,
 						get_coding_string.common.msg_exceed_friend_request_limit(),                                     // msg exceed friend request
 						e_ui_msg._e_ok,
-						(GameObject)null,
-						(string)null);
+						null,
+						null);
 					break;
 
 				case "dest_user_accpet_wait_cnt_limit":
@@ -960,8 +960,8 @@ namespace FenteRio
 					mgr_gui.singleton.show_msg(e_ui_msg_type._e_normal,
 						get_coding_string.common.msg_friend_reqeust_list_of_requestee_is_full(),                        // msg exceed accept_wait user's request
 						e_ui_msg._e_ok,
-						(GameObject)null,
-						(string)null);
+						null,
+						null);
 					break;
 				case "has_relation":
 					string _str_message = table_coding_string.singleton.get_coding_string(e_coding_string.ERROR_MSG_REQUEST_FRIENDS);
