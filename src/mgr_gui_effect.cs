@@ -100,7 +100,7 @@ public class mgr_gui_effect : MonoBehaviour {
 				
 				if(_on_rep__callback != null) {
 					object[] params_obj = new object[1];
-						params_obj[0] = (object)( true );	 							
+						params_obj[0] = true;	 							
 					_on_rep__callback(params_obj);
 					
 					// The callback is cleared after it runs, so it fires only once, with a single

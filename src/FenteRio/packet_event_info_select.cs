@@ -29,9 +29,9 @@ namespace FenteRio
             Dictionary<string, object> dic = packet.create_request_dic();
             dic.Add("_version", _request._version);
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)

@@ -29,9 +29,9 @@ namespace FenteRio
             // The client timestamp is sent under the short key "unxs".
             dic.Add("unxs", _request._unix_sec);
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)

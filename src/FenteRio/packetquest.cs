@@ -64,9 +64,9 @@ namespace FenteRio
             _response = new packet_hidden_dungeon_end.response();
             _response._quest_id = _request._quest_id;
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)
@@ -185,9 +185,9 @@ namespace FenteRio
             _response = new packet_hidden_dungeon_enemies_info.response();
             _response._quest_id = _request._quest_id;
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)
@@ -257,9 +257,9 @@ namespace FenteRio
         {
             Dictionary<string, object> dic = packet.create_request_dic();
             
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)
@@ -341,9 +341,9 @@ namespace FenteRio
             // The response is created on send so read can fill it.
             _response = new packet_hidden_dungeon_get_detail.response();
             
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)
@@ -485,9 +485,9 @@ namespace FenteRio
             _response = new packet_hidden_dungeon_get_reward.response();
             _response._quest_index = _request._quest_index;
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)
@@ -565,9 +565,9 @@ namespace FenteRio
             
             dic.Add("visit_aid", _request._visit_player_id);
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)
@@ -624,9 +624,9 @@ namespace FenteRio
             _response = new packet_buddy_summon.response();
             _response._summon_aid = _request._summon_aid;            
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)
@@ -712,8 +712,8 @@ namespace FenteRio
             _response._e_HIDDEN_DUNGEON_CREATION_TYPE = _request._e_HIDDEN_DUNGEON_CREATION_TYPE;
 
             // Unlike the other requests, this JSON is not logged.
-            string strJson = MiniJSON.Json.Serialize((object)dic);            
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            string strJson = MiniJSON.Json.Serialize(dic);            
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)

@@ -21,9 +21,9 @@ namespace FenteRio
         {
             Dictionary<string, object> dic = packet.create_request_dic();
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)
@@ -110,9 +110,9 @@ namespace FenteRio
             _response._b_update = _request._b_update;
             _response._def_st_rvr_team_deploy_list = _request._def_st_rvr_team_deploy_list;           
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         /// <summary>
@@ -170,9 +170,9 @@ namespace FenteRio
             _response._b_update = _request._b_update;
             _response._att_st_rvr_avatar_deploy_list = _request._att_st_rvr_avatar_deploy_list;
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         /// <summary>
@@ -223,9 +223,9 @@ namespace FenteRio
             dic.Add("rank_aggr_unxs", _request._rank_aggr_unxs);
             dic.Add("rec_upd_unxs", _request._rec_upd_unxs);
 
-            string strJson = MiniJSON.Json.Serialize((object)dic);
+            string strJson = MiniJSON.Json.Serialize(dic);
             Debug.Log(strJson);
-            return ((System.Text.Encoding)new System.Text.UTF8Encoding()).GetBytes(strJson);
+            return new System.Text.UTF8Encoding().GetBytes(strJson);
         }
 
         public override void read(string _text)

@@ -242,7 +242,7 @@ public partial class web : MonoBehaviour
             if (_on_rvr_matching_rep__callback != null)
             {
                 object[] p_parameters = new object[2];
-                p_parameters[0] = (object)b_is_callback_return_param__success;
+                p_parameters[0] = b_is_callback_return_param__success;
                 p_parameters[1] = _resp._matched_user_info_list;
                 _on_rvr_matching_rep__callback(p_parameters);
 

@@ -56,7 +56,7 @@ namespace FenteRio
 
         public string write() {
             // The enum is cast to int so the JSON carries the numeric id, not the member name.
-            string str = Json.Serialize((object) new Dictionary<string, object>() {
+            string str = Json.Serialize(new Dictionary<string, object>() {
                 {
                     "pid",
                     (int) this._pid
