@@ -33,11 +33,11 @@ public class util_event {
     /// </summary>
     public static int get_event_medium_category(int p_event_info_key) {
         switch(p_event_info_key) {
-            case 2000: return 45000;
-            case 2001: return 45001;
-            case 2002: return 45002;
-            case 2003: return 45003;
-            case 2004: return 45004;
+            case Constant.Logic._event_key__trial__monday: return Constant.Logic._event_medium_category__trial__monday;
+            case Constant.Logic._event_key__trial__tuesday: return Constant.Logic._event_medium_category__trial__tuesday;
+            case Constant.Logic._event_key__trial__wendsday: return Constant.Logic._event_medium_category__trial__wendsday;
+            case Constant.Logic._event_key__trial__thursday: return Constant.Logic._event_medium_category__trial__thursday;
+            case Constant.Logic._event_key__trial__friday: return Constant.Logic._event_medium_category__trial__friday;
         }
 
         log_reporter.ReportError("invalid event info key.");

@@ -10,11 +10,11 @@ public class util_trial
     {
         switch (p_scene_info.info_medium_category)
         {
-            case 45000: return 2000;
-            case 45001: return 2001;
-            case 45002: return 2002;
-            case 45003: return 2003;
-            case 45004: return 2004;
+            case Constant.Logic._event_medium_category__trial__monday: return Constant.Logic._event_key__trial__monday;
+            case Constant.Logic._event_medium_category__trial__tuesday: return Constant.Logic._event_key__trial__tuesday;
+            case Constant.Logic._event_medium_category__trial__wendsday: return Constant.Logic._event_key__trial__wendsday;
+            case Constant.Logic._event_medium_category__trial__thursday: return Constant.Logic._event_key__trial__thursday;
+            case Constant.Logic._event_medium_category__trial__friday: return Constant.Logic._event_key__trial__friday;
         }
         return 0;
     }
