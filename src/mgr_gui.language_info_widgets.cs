@@ -184,8 +184,7 @@ public partial class mgr_gui : MonoBehaviour
 	{
 		string icon = string.Empty;
 
-		// This compares the raw enum value 0 and does not use a named member.
-		if( (int)m_e_lan_type == 0 )
+		if( m_e_lan_type == e_language_type._e_ko )
 		{
 			icon = "ui_Global_KR";
 		}

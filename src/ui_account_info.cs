@@ -702,7 +702,7 @@ public class ui_account_info : MonoBehaviour
 		string s = string.Empty;
 		
 		// Element 0 has no colour and stays white.
-		if( (int)p_val == 0 )
+		if( p_val == ZENVOVIA.e_elem.ALL )
 		{
 			s = string.Empty;
 		}
