@@ -103,9 +103,6 @@ public class mgr_ad_plugin : MonoBehaviour
 			_admob_result = p_callback;
 			this._reward_based_video.Show();
 		}
-		else if(p_callback != null){
-			p_callback(ShowResult.Failed);
-		}
 	}
 
 	public	void	request_admob_by_callback(System.Action<ShowResult> p_callback){
