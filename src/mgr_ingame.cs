@@ -246,6 +246,7 @@ public class mgr_ingame : MonoBehaviour
 		
 		_expire_sec						= p_info.info_expired_time;
 		_t_remain						= (int)_expire_sec;
+		_arrow_interval_ms				= _base_arrow_interval_ms;
 		
 		init_hp();
 	}
@@ -325,7 +326,7 @@ public class mgr_ingame : MonoBehaviour
                 
         // Each normal-skill level shaves 0.01 off the interval, e.g. 0.5 at level 10 becomes 0.4,
         // clamped at 0 below.
-        _arrow_interval_ms	= ( _b_apply_test ? _ts_arrow_interval_ms : _base_arrow_interval_ms ) - ((long)_normal_skill._level * 0.01f);
+        _arrow_interval_ms	= _arrow_interval_ms - ((long)_normal_skill._level * 0.01f);
 		if( _arrow_interval_ms < 0 )
 		{
 			_arrow_interval_ms = 0;
@@ -965,9 +966,9 @@ public class mgr_ingame : MonoBehaviour
 			}
 		}
 
-        // The reduction is taken from the base interval, so repeated restarts do not stack it;
-        // the result clamps at 0.
-        _arrow_interval_ms	= ( _b_apply_test ? _ts_arrow_interval_ms : _base_arrow_interval_ms ) - ( (long)_normal_skill._level * 0.01f );
+        // set_quest_data and set_test_data reset the interval first, so repeated restarts do not
+        // stack the reduction; the result clamps at 0.
+        _arrow_interval_ms	= _arrow_interval_ms - ( (long)_normal_skill._level * 0.01f );
 		if( _arrow_interval_ms < 0 )
 		{
 			_arrow_interval_ms = 0;
