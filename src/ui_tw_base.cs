@@ -43,7 +43,6 @@ public class ui_tw_base : MonoBehaviour
 	public List<UITweener> _lst_tw_end = new List<UITweener>();
 	
 	EventDelegate _evt_finish_start = new EventDelegate();
-	EventDelegate _evt_finish_end = new EventDelegate();
 	
 	//[ function ]===============================================
 	public void set_delay_start(float p_val)
