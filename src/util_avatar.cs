@@ -297,7 +297,7 @@ public class util_avatar
 
 	/// <summary>
 	/// The factor starts at -1, which reverses CompareTo and gives descending order by default.
-	/// set_order sets it to 1 for DESC and never resets it, so it must be called on a fresh
+	/// set_order sets it to 1 for ascending and never resets it, so it must be called on a fresh
 	/// comparer.
 	/// </summary>
 	public class AvatarComparer__Grade : IComparer<obj_container>
@@ -306,7 +306,7 @@ public class util_avatar
 		
 		public void set_order(e_sort_order p_sort_order)
 		{
-			if (e_sort_order.descending == p_sort_order)
+			if (e_sort_order.ascending == p_sort_order)
 			{
 				this._order_factor = 1;
 			}
@@ -327,7 +327,7 @@ public class util_avatar
 		
 		public void set_order(e_sort_order p_sort_order)
 		{
-			if (e_sort_order.descending == p_sort_order)
+			if (e_sort_order.ascending == p_sort_order)
 			{
 				this._order_factor = 1;
 			}
@@ -349,7 +349,7 @@ public class util_avatar
 		
 		public void set_order(e_sort_order p_sort_order)
 		{
-			if (e_sort_order.descending == p_sort_order)
+			if (e_sort_order.ascending == p_sort_order)
 			{
 				this._order_factor = 1;
 			}
@@ -409,7 +409,7 @@ public class util_avatar
 		
 		public void set_order(e_sort_order p_sort_order)
 		{
-			if (e_sort_order.descending == p_sort_order)
+			if (e_sort_order.ascending == p_sort_order)
 			{
 				this._order_factor = 1;
 			}

@@ -216,6 +216,29 @@ public class party_quest_tests : IDisposable
 		Assert.True(checker.check_skill());
 	}
 
+	// a hero list sorted by level: descending gives the highest first, ascending the lowest; the
+	// avatar table's rows sorted by grade, descending, the highest first
+	[Fact]
+	public void heroes_sorted_descending_come_highest_first_and_ascending_lowest_first()
+	{
+		build_scene();
+		List<obj_container> heroes = new List<obj_container>();
+		foreach (int level in new[] { 2, 3, 1 })
+		{
+			obj_container hero = new GameObject("hero").AddComponent<obj_container>();
+			hero._char._lvl_char = level;
+			heroes.Add(hero);
+		}
+		util_avatar.sort_avatar_list(e_avatar_sort_by.level, e_sort_order.descending, false, false, ref heroes);
+		Assert.Equal(new[] { 3, 2, 1 }, heroes.ConvertAll(h => h.get_avatar_level()));
+		util_avatar.sort_avatar_list(e_avatar_sort_by.level, e_sort_order.ascending, false, false, ref heroes);
+		Assert.Equal(new[] { 1, 2, 3 }, heroes.ConvertAll(h => h.get_avatar_level()));
+
+		List<info_avatar> rows = new List<info_avatar> { new info_avatar { info_grade = 1 }, new info_avatar { info_grade = 3 }, new info_avatar { info_grade = 2 } };
+		util_avatar.sort_avatar_list__info_avatar(e_sort_by.grade, e_sort_order.descending, ref rows);
+		Assert.Equal(new[] { 3, 2, 1 }, rows.ConvertAll(r => r.info_grade));
+	}
+
 	// ---- quest stages ----
 
 	const int QUEST = 200001, DGS_LINE = 1, ENEMY = 9701;
