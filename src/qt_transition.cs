@@ -251,7 +251,7 @@ public class qt_transition : MonoBehaviour
 
 	/// <summary>
 	/// Tallies one kill or count. If an entry with the same code exists under p_type its count
-	/// grows; otherwise a new entry is always filed under _e_hunt, whatever p_type was.
+	/// grows; otherwise a new entry is filed under p_type.
 	/// </summary>
 	public void calc_perform(e_friendship p_e_friend, e_qt_condi p_type, int p_code, int p_count)
 	{
@@ -284,7 +284,7 @@ public class qt_transition : MonoBehaviour
 		perform_result._type = 0;
 		perform_result._code = p_code;
 		perform_result._count = p_count;
-		this._mdic_perform.Add(e_qt_condi._e_hunt, perform_result);
+		this._mdic_perform.Add(p_type, perform_result);
 	}
 
 	/// <summary>

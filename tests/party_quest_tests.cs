@@ -389,4 +389,17 @@ public class party_quest_tests : IDisposable
 		Assert.True(null == quest);
 		Assert.Equal(mgr_loader.singleton._base_scene, mgr_loader.singleton._next_scene);
 	}
+
+	// a stage tallies a code under the condition type given: two deaths of the enemy add up
+	// under that type, and none of them counts as its hunt
+	[Fact]
+	public void a_stage_tallies_a_count_under_its_own_condition_type()
+	{
+		build_scene();
+		qt_transition t = stage(new GameObject("qt_stage"), new qt_condi[0], new qt_condi[0]);
+		t.calc_perform(e_friendship._e_enemy, e_qt_condi._e_dead, ENEMY, 1);
+		t.calc_perform(e_friendship._e_enemy, e_qt_condi._e_dead, ENEMY, 1);
+		Assert.Equal(2, t.get_perform_result(e_qt_condi._e_dead, ENEMY)._count);
+		Assert.Null(t.get_perform_result(e_qt_condi._e_hunt, ENEMY));
+	}
 }
