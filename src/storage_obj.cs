@@ -1194,7 +1194,7 @@ public class storage_skill
 		if(null == _res)
 			return 0f;
 		
-		return _res.info_aniuse;
+		return _res.info_apply;
 	}
 	
 	public float get_interval()
