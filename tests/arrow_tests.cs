@@ -332,6 +332,25 @@ public class arrow_tests : IDisposable
 		Assert.False(mgr_gui.singleton._pl_result._b_success);
 	}
 
+	// a windshot's hit (ArrowControl.Do_AfterEffect calls Wind) stops the enemy's steering toward
+	// the hero for about two seconds; after them it steers again
+	[Fact]
+	public void an_enemy_in_the_wind_steers_toward_the_hero_again_after_two_seconds()
+	{
+		to_stage_1();
+		EnermyControl enemy = next_enemy();
+		Rigidbody2D body = enemy.GetComponent<Rigidbody2D>();
+		// the physics stand-in moves nothing: the enemy's heading set here, away from the hero
+		Vector2 away = new Vector2(1f, 0f);
+		body.velocity = away;
+		enemy.Wind(100f);
+		frames(60);
+		Assert.Equal(away, body.velocity);
+		frames(120);
+		errors_none();
+		Assert.NotEqual(away, body.velocity);
+	}
+
 	// ---- upgrade ----
 
 	// The open message box's OK, then the frame its closing answers in.
