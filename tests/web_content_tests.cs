@@ -228,4 +228,64 @@ public class web_content_tests : IDisposable
 		Assert.Equal(new object[] { false, "system_fail", "/on_mission_get_reward" }, _refused);
 		Assert.Same(_reward._response, _called[1]);
 	}
+
+	[Fact]
+	public void a_socket_enchant_through_the_wait_flow_reaches_the_avatar_and_its_caller()
+	{
+		web _web = logged_in();
+		reply(new packet_attend { _request = new packet_attend.request { _year = 2024, _month = 5, _day = 1 } },
+			"{\"d\":1,\"n\":1,\"ccl\":[{\"type\":\"AVATAR\",\"id\":\"a1\",\"code\":100001}]}");
+
+		object[] _called = null;
+		_web.request_avatar_sock_enchant("a1", 7, 2, p => _called = p);
+		Assert.True(SpinWait.SpinUntil(() => m_host.web_api.seen().Exists(r => "/on_avatar_sock_enchant" == r.pid), 10000));
+		reply(new packet_avatar_sock_enchant { _request = new packet_avatar_sock_enchant.request { _avatar_id = "a1", _consume_item_index = 7, _sock_idx = 2 } },
+			"{\"sock\":{\"2\":7},\"ucii\":{\"idx\":7,\"cnt\":3}}");
+
+		Assert.Equal(new object[] { true }, _called);
+		Assert.Equal(7u, _web._user_info.get_st_avatar("a1")._st_avatar_sock._list[2]);
+	}
+
+	[Fact]
+	public void a_null_crusader_reward_reply_answers_false_and_keeps_the_stage_and_a_reward_moves_it_on()
+	{
+		web _web = logged_in();
+		// the crusader state of a login: stage 0, its one opponent avatar down to 0 hp
+		st_crusader _crusader = new st_crusader { _cur_mi_index = 0 };
+		user_info _opponent = new user_info();
+		_opponent._st_avatar_list.Add(new st_avatar { _id = "e1" });
+		_crusader._matching_user_info_list.Add(_opponent);
+		_crusader._st_avatar_status_dic.Add("e1", new st_avatar_status { _hp = 0 });
+		_web._user_info._st_crusader = _crusader;
+
+		// the web stand-in's reply, an empty object, reads as no reply
+		object[] _called = null;
+		_web.send_crusader_get_reward_req(p => _called = p);
+		reply(new packet_crusader_get_reward(), "{}");
+		Assert.Equal(new object[] { false, null }, _called);
+		Assert.Equal(0, _crusader._cur_mi_index);
+
+		_web.send_crusader_get_reward_req(p => _called = p);
+		packet_crusader_get_reward _reward = reply(new packet_crusader_get_reward(), "{\"apply_reward\":{\"updated_player_info\":{\"inc\":true,\"cash\":5}}}");
+		Assert.Equal(new object[] { true, _reward._response._st_reward }, _called);
+		Assert.Equal(1, _crusader._cur_mi_index);
+		Assert.Equal(105ul, _web._user_info._cash);
+	}
+
+	[Fact]
+	public void a_null_evolution_reply_ends_the_wait_with_false_and_changes_no_avatar()
+	{
+		web _web = logged_in();
+		reply(new packet_attend { _request = new packet_attend.request { _year = 2024, _month = 5, _day = 1 } },
+			"{\"d\":1,\"n\":1,\"ccl\":[{\"type\":\"AVATAR\",\"id\":\"a1\",\"code\":100001}]}");
+
+		object[] _called = null;
+		_web.request_avatar_evolution("a1", p => _called = p);
+		Assert.True(SpinWait.SpinUntil(() => m_host.web_api.seen().Exists(r => "/on_avatar_evolution2" == r.pid), 10000));
+		// a reply packet with no response, as route hands it on
+		reply(new packet_avatar_evolution(), "");
+
+		Assert.Equal(new object[] { false, string.Empty }, _called);
+		Assert.Equal(100001u, (uint)_web._user_info.get_st_avatar("a1")._index);
+	}
 }

@@ -406,17 +406,16 @@ namespace FenteRio/*네임 스페이스*/
             if ((_resp != null) && (_resp._st_reward != null))
             {
                 _user_info.sync_st_reward(_resp._st_reward, m_event_scheduler);
+                // The stage index advances only on a reward received.
+                _user_info._st_crusader._cur_mi_index++;
             }
-
-            // The stage index advances on every reward reply, even when the reply or its reward is
-            // null, and _resp is read again below without a null check.
-            _user_info._st_crusader._cur_mi_index++;
 
             if (null != _on_crusader_get_reward__callback)
             {
+                // A null reply answers false with no reward.
                 object[] _response = new object[2];
-                _response[0] = true;
-                _response[1] = _resp._st_reward;
+                _response[0] = (null != _resp);
+                _response[1] = (null != _resp) ? _resp._st_reward : null;
 
                 _on_crusader_get_reward__callback(_response);
                 _on_crusader_get_reward__callback = null;
@@ -1003,11 +1002,10 @@ namespace FenteRio/*네임 스페이스*/
         {
             Debug.Log("on_buddy_select_rep");
 
-            bool _is_evolutionable = true;
+            // A null reply answers false with an empty id and changes nothing.
+            bool _is_evolutionable = (null != _resp);
 
-            // _resp is dereferenced without a null check, unlike the other reply handlers in this
-            // file.
-            st_avatar _st_avatar = _user_info.get_st_avatar(_resp._avatar_id_target);
+            st_avatar _st_avatar = _is_evolutionable ? _user_info.get_st_avatar(_resp._avatar_id_target) : null;
             if (null != _st_avatar)
             {
                 // The evolved hero keeps its id but takes the new table index, and enchant point,
@@ -1060,13 +1058,13 @@ namespace FenteRio/*네임 스페이스*/
             }
 
             // player 정보 갱신
-            if (null != _resp._st_player_update)
+            if (_is_evolutionable && null != _resp._st_player_update)
             {
                 _user_info._st_player.set_st_player_update(_resp._st_player_update, _user_info._game_coin_mng, m_event_scheduler);
             }
 
             // 소모 아이템 정보 갱신
-            if (null != _resp._update_st_consume_item)
+            if (_is_evolutionable && null != _resp._update_st_consume_item)
             {
                 _user_info.update_st_consume_item_list(_resp._update_st_consume_item);
             }
