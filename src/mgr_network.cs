@@ -227,7 +227,7 @@ public class mgr_network : MonoBehaviour
     public void save_st_prefs_account(st_prefs_account _st_prefs_account)
     {
         PlayerPrefs.SetString("qualalio_account_id", _st_prefs_account._id);
-        PlayerPrefs.SetString("qualalio_account_pwd", _st_prefs_account._id);
+        PlayerPrefs.SetString("qualalio_account_pwd", _st_prefs_account._pwd);
         // Prefs stores no bool, so the auto-access flag is kept as 1 or 0.
         int t_auto_access = _st_prefs_account._b_auto_access == true ? 1 : 0;
         PlayerPrefs.SetInt("qualalio_auto_access", t_auto_access);

@@ -326,4 +326,16 @@ public class lidgren_tests : IDisposable
 		req._st_pc._charid = _charid;
 		return req;
 	}
+
+	[Fact]
+	public void the_saved_account_prefs_keep_the_password_apart_from_the_account_id()
+	{
+		first_scene.build();
+		st_prefs_account _account = new st_prefs_account { _id = "acc", _pwd = "pw", _b_auto_access = true };
+		mgr_network.singleton.save_st_prefs_account(_account);
+
+		Assert.Equal("acc", PlayerPrefs.GetString("qualalio_account_id"));
+		Assert.Equal("pw", PlayerPrefs.GetString("qualalio_account_pwd"));
+		Assert.Equal(1, PlayerPrefs.GetInt("qualalio_auto_access"));
+	}
 }
