@@ -169,11 +169,10 @@ public class Network
 				case e_language_type._e_ko:
 				case e_language_type._e_en:
 				case e_language_type._e_jp:
+				default:
 				mgr_resource._server_info._ip = "203.0.113.23";
 				mgr_resource._server_info._port = 10102;
 				break;
-				case e_language_type._e_ch:
-					break;
 			}
 		}
 
