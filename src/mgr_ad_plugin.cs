@@ -89,9 +89,9 @@ public class mgr_ad_plugin : MonoBehaviour
 		_is_request = true;
 
 		string _id = FenteRio.util.get_device_id() ;
-		AdRequest request = new AdRequest.Builder()
-				.AddTestDevice(_id)
-				.Build();
+		AdRequest.Builder _builder = new AdRequest.Builder();
+		if(_b_test_unity_ads_mode == true) _builder.AddTestDevice(_id);
+		AdRequest request = _builder.Build();
 		this._reward_based_video.LoadAd(request, 		_admob_Unitid);
 
 		Debug.Log(string.Format("admob LoadAd : {0}, {1}",  _id, _admob_Unitid));
@@ -108,9 +108,9 @@ public class mgr_ad_plugin : MonoBehaviour
 	public	void	request_admob_by_callback(System.Action<ShowResult> p_callback){
 		_admob_result = p_callback;
 		string _id = FenteRio.util.get_device_id() ;
-		AdRequest request = new AdRequest.Builder()
-				.AddTestDevice(_id)
-				.Build();
+		AdRequest.Builder _builder = new AdRequest.Builder();
+		if(_b_test_unity_ads_mode == true) _builder.AddTestDevice(_id);
+		AdRequest request = _builder.Build();
 		this._reward_based_video.LoadAd(request, _admob_Unitid);
 
 		Debug.Log(string.Format("admob LoadAd : {0}, {1}",  _id, _admob_Unitid));

@@ -58,4 +58,22 @@ public class launch_tests : IDisposable
 		Assert.NotNull(table_hidden_dungeon.singleton.find_info_hidden_dungeon(1));
 		Assert.Equal(1, table_reward.singleton.find_data(table_achieve.singleton.find_info(1).info_reward_id).info_confirm);
 	}
+
+	[Fact]
+	public void the_ad_plugin_marks_the_device_a_test_device_only_in_its_test_ads_mode()
+	{
+		test_scene.fresh("launch_tests");
+		first_scene.build();
+		EngineLoop.Frame();
+		GoogleMobileAds.Api.RewardBasedVideoAd _video = GoogleMobileAds.Api.RewardBasedVideoAd.Instance;
+
+		// the first load at Start, in the test ads mode (the inspector's default)
+		Assert.Equal(new[] { FenteRio.util.get_device_id() }, _video.last_request.test_devices);
+
+		UnityEngine.Advertisements.ShowResult? _result = null;
+		mgr_ad_plugin.singleton._b_test_unity_ads_mode = false;
+		mgr_ad_plugin.singleton.request_admob_by_callback(r => _result = r);
+		Assert.Empty(_video.last_request.test_devices);
+		Assert.Equal(UnityEngine.Advertisements.ShowResult.Failed, _result);
+	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in's RewardBasedVideoAd: no ad ever loads. Each LoadAd answers
-// with OnAdFailedToLoad, so nothing is ever loaded and Show has nothing to show.
+// with OnAdFailedToLoad, so nothing is ever loaded and Show has nothing to show. The last request
+// loaded is kept for tests.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -25,8 +26,11 @@ namespace GoogleMobileAds.Api
 			get { return instance; }
 		}
 
+		public AdRequest last_request;
+
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
+			last_request = request;
 			EventHandler<AdFailedToLoadEventArgs> handler = OnAdFailedToLoad;
 			if (null != handler)
 			{
