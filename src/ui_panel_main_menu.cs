@@ -144,8 +144,8 @@ public class ui_panel_main_menu : ui_panel_base
     }
     public override void request_finish()
     {
-        // Closing this panel also clears the global SNS panel reference.
-        mgr_gui.singleton._pl_connect_sns = null;
+        // Closing this panel clears the main-menu reference start_panel set.
+        mgr_gui.singleton._pl_main_menu = null;
         base.request_finish();
     }
     public override void end_panel()

@@ -232,6 +232,8 @@ public class arrow_tests : IDisposable
 	{
 		// stage 1 from the main menu: the single player's team, the scene, the HUD and its skill slots open
 		Bottom_FinishControl bottom = to_stage_1();
+		// the main menu closed for the battle, and mgr_gui's main-menu reference with it
+		Assert.Null(mgr_gui.singleton._pl_main_menu);
 		Assert.NotNull(mgr_obj.singleton.get_self_control().get_active_avatar_team());
 		Assert.Equal(200001, mgr_ingame.singleton._info_quest.info_id);
 		Assert.NotNull(mgr_gui.singleton._pl_hud);
