@@ -124,11 +124,11 @@ public class ui_panel_tuto_inst_idx : ui_panel_base {
     }
 
     /// <summary>
-    /// Input is locked on press and unlocked in on_btn_apply, so a press that ends while the button
-    /// is locked leaves input locked.
+    /// Input is locked on press and unlocked in on_btn_apply; a press while the button is locked
+    /// locks nothing, as on_btn_apply then returns before the unlock.
     /// </summary>
     public void on_press() {        
-        if (null != mgr_input.singleton) {
+        if (null != mgr_input.singleton && !_lock_button) {
             mgr_input.singleton.set_lock_control(true);
         }
     }

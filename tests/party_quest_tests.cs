@@ -366,4 +366,43 @@ public class party_quest_tests : IDisposable
 		Assert.True(null == quest);
 		Assert.Equal(mgr_loader.singleton._base_scene, mgr_loader.singleton._next_scene);
 	}
+
+	// A tutorial pointer on an open panel's control, its owner and condition as set_info sets
+	// them, while the quest's dialog (the shipped row's placeholder panel, as query_dgs_load opens
+	// it) is open; tapped while the dialog closes, the tap is refused and, the dialog gone, the
+	// input is as the dialog gave it back: unlocked.
+	[Fact]
+	public void a_tutorial_pointer_tapped_while_the_quest_dialog_closes_leaves_the_input_unlocked()
+	{
+		build_scene();
+		table_dgs.singleton.load_data("game_data/data_dgs");
+		dgs_checker checker = new GameObject("dgs").AddComponent<dgs_checker>();
+		checker._dgs = table_dgs.singleton.find_info(QUEST);
+		checker._current = new GameObject("line").AddComponent<dgs_condi>();
+		checker.request_load_interface();
+		ui_panel_qt_dialog dialog = checker._interface.GetComponent<ui_panel_qt_dialog>();
+		dialog.set_dgs_checker(checker);
+		dialog.start_panel();
+
+		GameObject owner = new GameObject("owner", typeof(UIPanel));
+		ui_panel_skill_slot owner_panel = owner.AddComponent<ui_panel_skill_slot>();
+		owner_panel._list_trsSkillUnit = new List<Transform> { new GameObject("control").transform };
+		owner_panel._list_trsSkillUnit[0].parent = owner.transform;
+		ui_panel_tuto_inst_idx pointer = new GameObject("pointer").AddComponent<ui_panel_tuto_inst_idx>();
+		pointer._pl_ui = owner_panel;
+		pointer._condi = new GameObject("pointer_condi").AddComponent<qt_condi>();
+		pointer._ui_index = new GameObject("pointer_index");
+		frames(70);
+		Assert.Same(dialog, mgr_gui.singleton.get_ui_pl(ui_panel_qt_dialog.type_name()));
+		Assert.True(mgr_input.singleton.is_lock());
+
+		dialog.SendMessage("on_ignore");
+		frames(2);
+		pointer.on_press();
+		pointer.on_btn_apply();
+		Assert.False(pointer._condi._complete);
+		frames(70);
+		Assert.Null(mgr_gui.singleton.get_ui_pl(ui_panel_qt_dialog.type_name()));
+		Assert.False(mgr_input.singleton.is_lock());
+	}
 }
