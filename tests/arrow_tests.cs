@@ -371,6 +371,9 @@ public class arrow_tests : IDisposable
 		errors_none();
 		Assert.Equal(30UL, FenteRio.web.singleton._user_info._cash);
 		Assert.Equal(e_equip_state.RELEASE, mgr_storage.singleton.get_skill_state(SKILL_ICE));
+		// a level-up of a skill the player does not hold changes nothing
+		FenteRio.web.singleton._user_info.do_levelup_skill(999);
+		Assert.Equal(1, mgr_storage.singleton.get_skill_level(999));
 
 		// the fire arrow into the first slot, then the ice arrow over it: the fire arrow is owned,
 		// no longer equipped, and the hero's HP counts the ice arrow only

@@ -103,15 +103,20 @@ public class web_content_tests : IDisposable
 	}
 
 	[Fact]
-	public void a_gacha_avatar_drop_lands_and_the_cash_balance_applies()
+	public void gacha_avatar_drops_land_with_their_book_entries_and_the_cash_balance_applies()
 	{
 		web _web = logged_in();
 		packet_gacha_play _gacha = new packet_gacha_play();
 		_gacha._request = new packet_gacha_play.request { _aid = "u1", _gacha_id = 1, _e_cost_type = ZENVOVIA.e_cost_type.CASH, _cost = 30, _balance = 100 };
-		reply(_gacha, "{\"cost_type\":\"CASH\",\"balance\":70,\"drop_type\":\"AVATAR\",\"drop_list\":[{\"id\":\"g1\",\"code\":100001}]}");
+		// a second hero of the data files' hero's set group, of a higher grade
+		table_avatar.singleton._dic_info.Add(100002, new info_avatar { info_id = 100002, info_grade = 2, info_set_group_id = 1 });
+		reply(_gacha, "{\"cost_type\":\"CASH\",\"balance\":70,\"drop_type\":\"AVATAR\",\"drop_list\":[{\"id\":\"g1\",\"code\":100001},{\"id\":\"g2\",\"code\":100002}]}");
 
 		Assert.Equal(100001u, (uint)_web._user_info.get_st_avatar("g1")._index);
 		Assert.Equal(70ul, _web._user_info._cash);
+		// each hero keeps its own book entry; the group's entry is the higher grade's
+		Assert.NotNull(_web._user_info.get_st_avatar_book(100001));
+		Assert.Equal(100002u, (uint)_web._user_info._st_avatar_group_book_dic[1]._index);
 	}
 
 	[Fact]

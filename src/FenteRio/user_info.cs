@@ -642,10 +642,7 @@ namespace FenteRio
 
                 if (_find_info_avatar.info_grade > tmp_find_info_avatar.info_grade)
                 {
-                    // This mutates the stored st_avatar_book, so it also changes the _index of
-                    // that object inside _st_avatar_book_list.
-                    _st_avatar_group_book_dic[_find_info_avatar.info_set_group_id]._index = _st_avatar_book._index;
-                    _st_avatar_group_book_dic[_find_info_avatar.info_set_group_id]._insert_unxs = _st_avatar_book._insert_unxs;
+                    _st_avatar_group_book_dic[_find_info_avatar.info_set_group_id] = _st_avatar_book;
                 }
 
 
@@ -782,11 +779,9 @@ namespace FenteRio
             _shop_info.set_shop_basis_info(web.singleton._db_basis_info._shop_basis_info);
             _st_player._event_info.set_event_basis_info(web.singleton._db_basis_info._event_basis_info);
 
-            // The null check is on _st_player, but the loop reads _resp._st_player, so a null
-            // player in the response throws here even when _st_player is set.
-            if (_st_player != null && _resp._st_player._st_game_coin_list != null)
+            if (_st_player != null && _st_player._st_game_coin_list != null)
             {
-                foreach (st_game_coin _tmp_st_game_coin in _resp._st_player._st_game_coin_list)
+                foreach (st_game_coin _tmp_st_game_coin in _st_player._st_game_coin_list)
                 {
                     Debug.Log(_tmp_st_game_coin._type + " : " + _tmp_st_game_coin._next_charge_time + " : " + util.server_now());
                     st_game_coin_basis _tmp_game_coin_basis = web.singleton._db_basis_info.get_game_coin_basis_info(_tmp_st_game_coin._type);
@@ -857,11 +852,7 @@ namespace FenteRio
 
                     if (_info_avatar.info_grade > info_check_avatar.info_grade)
                     {
-                        // This writes into the stored st_avatar_book object itself. That object is
-                        // also an entry of _st_avatar_book_list, so the list entry's index changes
-                        // too.
-                        _st_avatar_group_book_dic[_info_avatar.info_set_group_id]._index = tmp_avatar_book._index;
-                        _st_avatar_group_book_dic[_info_avatar.info_set_group_id]._insert_unxs = tmp_avatar_book._insert_unxs;
+                        _st_avatar_group_book_dic[_info_avatar.info_set_group_id] = tmp_avatar_book;
                     }
 
 
@@ -1669,7 +1660,7 @@ namespace FenteRio
         }
 
         /// <summary>
-        /// When the skill is missing, the null is still dereferenced after the if block and throws.
+        /// A skill missing from the player's skill list is left alone.
         /// </summary>
         public void do_levelup_skill(uint p_skill_id)
         {
@@ -1679,9 +1670,9 @@ namespace FenteRio
                 uint _level = skill._level;
                 _level++;
                 skill._level = _level;
+                build_skill_stat(p_skill_id, skill._level);
+                mgr_storage.singleton.set_skill_level(p_skill_id, (int)skill._level);
             }
-            build_skill_stat(p_skill_id, skill._level);
-            mgr_storage.singleton.set_skill_level(p_skill_id, (int)skill._level);
         }
 
         /// <summary>
