@@ -125,17 +125,37 @@ public class web_login_tests : IDisposable
 		Assert.Equal(e_login_result.e_fail, web.singleton.get_login_result());
 	}
 
-	[Fact]
-	public void a_login_reply_with_two_avatars_leaves_both_in_user_info()
+	// A login reply as www_request hands it on, routed.
+	static packet_login login_reply(string p_player_info)
 	{
-		scene();
-		service_info.singleton._server_addr = m_host.url;
-		string text = "0{\"token\":\"t\",\"server_unxs\":100,\"table_game_coin_basis\":[{\"type\":\"SP\",\"charge_count\":1,\"max_charge_count\":1,\"charge_min\":1}],\"player_info\":{\"player\":{\"_id\":\"p9\",\"name\":\"nine\"},"
-			+ "\"avatars\":[{\"_id\":\"a1\",\"index\":100001},{\"_id\":\"a2\",\"index\":100001}]}}";
+		string text = "0{\"token\":\"t\",\"server_unxs\":100,\"table_game_coin_basis\":[{\"type\":\"SP\",\"charge_count\":1,\"max_charge_count\":1,\"charge_min\":1}],\"player_info\":" + p_player_info + "}";
 		packet_login login = new packet_login();
 		Assert.True(login.is_readable(ref text));
 		login.read(text);
 		web.singleton.route(login);
-		Assert.Equal(new[] { "a1", "a2" }, web.singleton._user_info._st_avatar_list.Select(a => (string)a._id));
+		return login;
+	}
+
+	[Fact]
+	public void a_login_reply_keeps_its_new_account_flag_avatars_and_books_and_a_later_one_without_the_player_its_coins()
+	{
+		scene();
+		service_info.singleton._server_addr = m_host.url;
+		// a second hero of the first one's set group, of a higher grade
+		table_avatar.singleton._dic_info[100001] = new info_avatar { info_id = 100001, info_grade = 1, info_set_group_id = 1 };
+		table_avatar.singleton._dic_info[100002] = new info_avatar { info_id = 100002, info_grade = 2, info_set_group_id = 1 };
+		packet_login login = login_reply("{\"b_new_create\":true,\"player\":{\"_id\":\"p9\",\"name\":\"nine\",\"game_coins\":[{\"type\":\"SP\",\"count\":\"1\"}]},"
+			+ "\"avatars\":[{\"_id\":\"a1\",\"index\":100001},{\"_id\":\"a2\",\"index\":100001}],\"ava_book\":[100001,100002]}");
+		user_info user = web.singleton._user_info;
+		Assert.True(login._response._b_new_create);
+		Assert.Equal(new[] { "a1", "a2" }, user._st_avatar_list.Select(a => (string)a._id));
+		// each book entry keeps its own hero; the group's entry is the higher grade's
+		Assert.Equal(new uint[] { 100001, 100002 }, user._st_avatar_book_list.Select(b => (uint)b._index));
+		Assert.Equal(100002u, (uint)user._st_avatar_group_book_dic[1]._index);
+
+		// a later login reply without the player keeps the player held, and its coins
+		login_reply("{}");
+		Assert.Equal("p9", user._aid);
+		Assert.NotNull(user._game_coin_mng.get_game_coin("SP"));
 	}
 }

@@ -224,8 +224,7 @@ namespace FenteRio
 
             Dictionary<string, object> _player_info_dic = (Dictionary<string, object>)_dic2["player_info"];
 
-            // The parsed value is discarded, so _b_new_create keeps its default of false.
-            json_dic_parse.parse_bool("b_new_create", _player_info_dic);
+            _response._b_new_create = json_dic_parse.parse_bool("b_new_create", _player_info_dic);
 
             object _player_object;
             if (_player_info_dic.TryGetValue("player", out _player_object))
