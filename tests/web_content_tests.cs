@@ -120,6 +120,19 @@ public class web_content_tests : IDisposable
 	}
 
 	[Fact]
+	public void a_match_list_gives_each_opponent_its_avatars_with_their_default_weapons()
+	{
+		logged_in();
+		st_matched_user_list _list = new st_matched_user_list();
+		_list.read(json("{\"oppz\":[{\"id\":\"o1\",\"r\":3}],\"players\":[{\"_id\":\"o1\",\"name\":\"one\"}],"
+			+ "\"avatars\":[{\"_id\":\"o1\",\"lst\":[{\"_id\":\"b1\",\"index\":100001}]}]}"));
+
+		user_info _opponent = _list._opponent_list[0]._user_info;
+		Assert.Equal("b1", (string)_opponent._st_avatar_list[0]._id);
+		Assert.NotNull(_opponent._st_avatar_list[0]._st_equips._weapon_st_item);
+	}
+
+	[Fact]
 	public void the_shop_list_is_read_and_a_buy_applies_its_stamina_once()
 	{
 		web _web = logged_in();

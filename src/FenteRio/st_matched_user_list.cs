@@ -115,6 +115,7 @@ namespace FenteRio
                         {
 							st_avatar _st_avatar = new st_avatar();
 							_st_avatar.read((Dictionary<string, object>)_obj);
+							_user_info_tar._st_avatar_list.Add(_st_avatar);
                         }
 
                         // Runs once per avatar block, after its "lst" entries have been read.
