@@ -126,11 +126,10 @@ public class info_avatar
     public void write_file( BinaryWriter p_writer )
     {
         // Fields go out in a fixed order that read_file must mirror exactly, since the file
-        // carries no field names or tags. info_series_id, info_exp_transmit's neighbours aside,
-        // info_series_id and info_set_group_id-adjacent fields are written only if listed here, so
-        // info_series_id never reaches the file.
+        // carries no field names or tags.
         p_writer.Write(info_id);
         p_writer.Write(info_grade);
+        p_writer.Write(info_series_id);
         p_writer.Write(info_index);
         p_writer.Write(info_name_id);
         p_writer.Write(info_prefix_01_id);
@@ -218,6 +217,7 @@ public class info_avatar
     {
         info_id = p_reader.ReadInt32();
         info_grade = p_reader.ReadInt32();
+        info_series_id = p_reader.ReadInt32();
         info_index = p_reader.ReadInt32();
         info_name_id = p_reader.ReadInt32();
         info_prefix_01_id = p_reader.ReadInt32();

@@ -71,6 +71,21 @@ public class table_tests : IDisposable
 	}
 
 	[Fact]
+	public void an_avatar_table_saved_and_loaded_keeps_its_series_ids()
+	{
+		table_avatar saved = table<table_avatar>();
+		saved._dic_info.Add(7, new info_avatar { info_id = 7, info_series_id = 3, info_icon = "icon_7", info_release = ZENVOVIA.e_collection_type.OPEN });
+		string path = Path.GetTempFileName();
+		saved.save_data(path);
+		string avatars = resource("test_avatar", w => w.Write(File.ReadAllBytes(path)));
+		File.Delete(path);
+		table_avatar loaded = table<table_avatar>();
+		loaded.load_data(avatars);
+		Assert.Equal(3, loaded.get_avatar(7).info_series_id);
+		Assert.Equal("icon_7", loaded.get_avatar(7).info_icon);
+	}
+
+	[Fact]
 	public void the_shipped_achieve_table_loads_its_dates_on_a_device_of_another_culture()
 	{
 		CultureInfo culture = CultureInfo.CurrentCulture;
