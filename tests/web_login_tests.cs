@@ -137,7 +137,7 @@ public class web_login_tests : IDisposable
 	}
 
 	[Fact]
-	public void a_login_reply_keeps_its_new_account_flag_avatars_and_books_and_a_later_one_without_the_player_its_coins()
+	public void a_login_reply_keeps_its_new_account_flag_avatars_their_weapons_and_books_and_a_later_one_without_the_player_its_coins()
 	{
 		scene();
 		service_info.singleton._server_addr = m_host.url;
@@ -145,13 +145,15 @@ public class web_login_tests : IDisposable
 		table_avatar.singleton._dic_info[100001] = new info_avatar { info_id = 100001, info_grade = 1, info_set_group_id = 1 };
 		table_avatar.singleton._dic_info[100002] = new info_avatar { info_id = 100002, info_grade = 2, info_set_group_id = 1 };
 		packet_login login = login_reply("{\"b_new_create\":true,\"player\":{\"_id\":\"p9\",\"name\":\"nine\",\"game_coins\":[{\"type\":\"SP\",\"count\":\"1\"}]},"
-			+ "\"avatars\":[{\"_id\":\"a1\",\"index\":100001},{\"_id\":\"a2\",\"index\":100001}],\"ava_book\":[100001,100002]}");
+			+ "\"avatars\":[{\"_id\":\"a1\",\"index\":100001,\"equips\":{\"w\":{\"_id\":\"w1\"}}},{\"_id\":\"a2\",\"index\":100001}],\"ava_book\":[100001,100002]}");
 		user_info user = web.singleton._user_info;
 		Assert.True(login._response._b_new_create);
 		Assert.Equal(new[] { "a1", "a2" }, user._st_avatar_list.Select(a => (string)a._id));
 		// each book entry keeps its own hero; the group's entry is the higher grade's
 		Assert.Equal(new uint[] { 100001, 100002 }, user._st_avatar_book_list.Select(b => (uint)b._index));
 		Assert.Equal(100002u, (uint)user._st_avatar_group_book_dic[1]._index);
+		// with no inventory items, the weapon a hero holds is still found
+		Assert.Same(user._st_avatar_list[0]._st_equips._weapon_st_item, user.get_st_item("w1"));
 
 		// a later login reply without the player keeps the player held, and its coins
 		login_reply("{}");

@@ -457,16 +457,12 @@ namespace FenteRio
 
 
         /// <summary>
-        /// Searches inventory items first, then the weapons equipped on heroes. An empty inventory
-        /// list returns null without checking the weapons.
+        /// Searches inventory items first, then the weapons equipped on heroes, also when the
+        /// inventory list is empty.
         /// </summary>
         public st_item get_st_item(string _item_id)
         {
-            if (_st_item_list == null || _st_item_list.Count <= 0)
-            {
-                return null;
-            }
-            else
+            if (_st_item_list != null && 0 < _st_item_list.Count)
             {
                 st_item item = _st_item_list.Find(delegate (st_item _st_item)
                 {
